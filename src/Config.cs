@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Addresses are rebuilt on each read from areaCode and i18n, and the enum formats as its name. For
+/// example, areaCode "tw" with zhcn gives .../server-list/tw/zhcn_VersionInfo.txt.
+/// </summary>
+public static class Config
+{
+    public static I18n i18n;
+    public enum I18n
+    {
+        zhtw,
+        zhcn,
+    };
+
+    public static string areaCode = null;
+
+    public static string VersionInfoURL
+    {
+        get
+        {
+            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_VersionInfo.txt", areaCode, i18n);
+        }
+    }
+    public static string ServerInfoURL
+    {
+        get
+        {
+            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_ServerInfo.txt", areaCode, i18n);
+        }
+    }
+    public static string AnnouncementURL
+    {
+        get
+        {
+            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_Announcement.txt", areaCode, i18n);
+        }
+    }
+    public static string TermsURL
+    {
+        get
+        {
+            return string.Format(@"http://softupdate.example/ccb/node9/{0}", TermsName);
+        }
+    }
+    /// <summary>
+    /// For example, areaCode "tw" with zhtw gives "tw_zhtw_terms.txt", which TermsURL appends to
+    /// its path.
+    /// </summary>
+    public static string TermsName
+    {
+        get
+        {
+            return string.Format(@"{0}_{1}_terms.txt", areaCode, i18n);
+        }
+    }
+    public static string NodeInfoURL
+    {
+        get
+        {
+            return string.Format(@"http://softupdate.example/ccb/node9/{0}_nodeinfo.txt", areaCode);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// 每個Layer的專屬String
+/// </summary>
+public class Layers
+{
+	
+	/// <summary>
+	/// Each value must match a layer name in the project settings exactly, spaces included.
+	/// </summary>
+	public const string Default = "Default";
+	public const string TransparentFX = "TransparentFX";
+	public const string Ignore_Raycast = "Ignore Raycast";
+	public const string Water = "Water";
+	public const string UI = "UI";
+	public const string _2D_UI = "2D UI";
+	public const string _3D_UI = "3D UI";
+	public const string SubCamera = "SubCamera";
+	public const string CameraEffectOnly = "CameraEffectOnly";
+	
+}

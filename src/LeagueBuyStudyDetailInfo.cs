@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class LeagueBuyStudyDetailInfo : MonoBehaviour
+{
+	[SerializeField]
+	private UILabel StudyDetailTitleText;
+	[SerializeField]
+	private UILabel StudyDetailText;
+	
+	public void setStudyDetailTextInfo(string i_titletext, string i_detailtext)
+	{
+		// Both labels are overwritten on every call.
+		StudyDetailTitleText.text = i_titletext;
+		StudyDetailText.text = i_detailtext;
+		
+	}
+	
+	// Use this for initialization
+	void Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update()
+	{
+		
+	}
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// The icon is named by sprite only, with no atlas field, unlike most other records.
+/// </summary>
+public class LeagueResearchData
+{
+		public long id;
+		public string projectName;
+		public string iconsprite;
+		public int researchType;
+		public int projectLevel;
+		public int requireInvestment;
+		public int value;
+		public string description;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Pairs a text tag with an integer type under a long id.
+/// </summary>
+public class MailTagData
+{
+		public long id;
+		public string tag;
+		public int type;
+}
