@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using ColorExtension;
 
 /// <summary>
 /// Drives the chat screen. Update polls flags on chatroomModule and resets each flag before acting

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Common.Logic;
 
 /// <summary>
 /// 跨模擬區域會寄

@@ -28,7 +28,7 @@ public interface IPartnerService
     /// Own partners need only the Partner. Rival and battle helper totals need that side's
     /// equipment, treasures, holy treasures, star sum and league research passed in.
     /// </summary>
-    PartnerTotalAbility GetRivalPartnerTotalAbility(Partner partner_,List<Equipment> rivalEquipments_,List<Treasure> rivalTreasures_,List<HolyTreasure> rivalHolyTreasures_,int starSum_, List<LeagueResearch> leagueResearchList_);
+    PartnerTotalAbility GetRivalPartnerTotalAbility(Partner partner_,List<Equipment> rivalEquipments_ = null,List<Treasure> rivalTreasures_ = null,List<HolyTreasure> rivalHolyTreasures_ = null,int starSum_ = 0, List<LeagueResearch> leagueResearchList_ = null);
     string GetPartnerAbilityTypeName(int type_);
     int GetPartnerReqClipAmount(int starRank_);
     /// <summary>

@@ -3,6 +3,14 @@
 /// </summary>
 public class ItemData
 {
+	/// <summary>
+	/// Values of type, as in Constants.ItemType.
+	/// </summary>
+	public enum Type
+	{
+		TreasureDebris = Constants.ItemType.SLICE_TREASURE,
+	}
+
 	public long		id;//encId;
 	
 	public string	name;

@@ -1,4 +1,3 @@
-using Mathd;
 
 /// <summary>
 /// ジョブマスタ

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Map button for one country. It tints itself by lock state, shows a reminder badge, and on click

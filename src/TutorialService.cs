@@ -1,4 +1,3 @@
-using GameModuleAPI;
 using System.Linq;
 using UnityEngine;
 

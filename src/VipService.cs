@@ -1,4 +1,3 @@
-using GameModuleAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Constants;
+using static Constants;
 using System;
 using System.Linq;
-using P31RestKit;
 
 public partial class VirtualServer : INetwork
 {

@@ -2,7 +2,7 @@ using Packet;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Constants;
+using static Constants;
 
 public partial class VirtualServer : INetwork {
   //聯盟

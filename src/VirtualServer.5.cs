@@ -556,6 +556,14 @@ public partial class VirtualServer : INetwork
         return (int)ability.hp;
     }
 
+    /// <summary>
+    /// The client sends no battle result in this packet yet, so there is nothing to answer with.
+    /// </summary>
+    IEnumerator OnTrialTowerEndBattlePacket(Packet.TrialTowerEndBattlePacket packet)
+    {
+        throw new NotImplementedException();
+    }
+
     IEnumerator OnTrialTowerGetEnemypacket(Packet.TrialTowerGetEnemyPacket packet)
     {
         // The floor is created on first request and stored, so later requests for the same floor

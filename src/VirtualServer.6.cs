@@ -4,9 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using LitJson;
-using MiniJSON;
 using ICSharpCode.SharpZipLib.GZip;
-using UnityEngine.UI;
 public partial class VirtualServer : INetwork
 {
 	/// <summary>

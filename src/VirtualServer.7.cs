@@ -4,8 +4,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Com.Teldatia.Network;
-using Packet = com.gartevex.sphere.Packet;
-using Constants = com.gartevex.sphere.Constants;
 
 public partial class VirtualServer : INetwork
 {

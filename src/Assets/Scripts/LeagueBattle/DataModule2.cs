@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SmartLocalization;
 using System.Collections;
 using UnityEngine;
 using System.IO;
@@ -39,7 +38,7 @@ namespace Assets.Scripts.LeagueBattle
         /// Keyed by name. LoadData stores under the file name, while LoadSourceData looks up the
         /// type's short name, so a lookup hits only when the two are the same.
         /// </summary>
-        private Hashtable cache = new Hashtable();
+        protected Hashtable cache = new Hashtable();
         /// <summary>
         /// Relation table built once from DataRelative and shared by all instances.
         /// </summary>
@@ -48,10 +47,10 @@ namespace Assets.Scripts.LeagueBattle
         /// <summary>
         /// OnDestroy calls each service in this list, in the order they were added.
         /// </summary>
-        List<ServiceBase> mServices = new List<ServiceBase>();
+        protected List<ServiceBase> mServices = new List<ServiceBase>();
 
         public bool IsDone { get { return isDone; } }
-        bool isDone = false;
+        protected bool isDone = false;
 
         #region --Service--
         public IPlayerService playerService { get; private set; }
@@ -226,7 +225,7 @@ namespace Assets.Scripts.LeagueBattle
         /// Creates every service and records it in mServices. Each one must derive from
         /// ServiceBase, because the as-cast adds null otherwise and OnDestroy calls every entry.
         /// </summary>
-        private void InitService()
+        protected void InitService()
         {
             // Replaces the list, so services from an earlier call are no longer destroyed in
             // OnDestroy.
@@ -408,7 +407,7 @@ namespace Assets.Scripts.LeagueBattle
             return list;
         }
 
-        static Dictionary<string, List<FieldRefInfo>> GetFileRefInfo()
+        protected static Dictionary<string, List<FieldRefInfo>> GetFileRefInfo()
         {
 
             // Built on the first call; later calls return the cached table without reading
@@ -478,7 +477,7 @@ namespace Assets.Scripts.LeagueBattle
         /// One relation row from DataRelative: a field of one table that refers to a field of
         /// another, plus the listed key values.
         /// </summary>
-        private class FieldRefInfo
+        protected class FieldRefInfo
         {
             public string[] RefKeyValue;
             public string MyFieldName = string.Empty;

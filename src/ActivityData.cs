@@ -1,0 +1,6 @@
+public class ActivityData
+{
+	public long id;
+	public int state;
+	public NodeData nodeData;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle's time limit display.
+/// </summary>
+public class Alarm : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+public class ArenaRankRewardData
+{
+	public long rankStart;
+	public long rankEnd;
+	public ArenaRankingRewardData[] itemGroup;
+}

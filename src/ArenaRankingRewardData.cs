@@ -1,0 +1,5 @@
+public class ArenaRankingRewardData
+{
+	public ItemData item;
+	public int amount;
+}

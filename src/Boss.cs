@@ -1,0 +1,6 @@
+/// <summary>
+/// The boss monster of a battle.
+/// </summary>
+public class Boss : Monster
+{
+}

@@ -1,0 +1,4 @@
+public class BuffData
+{
+	public string description;
+}

@@ -1,0 +1,6 @@
+public class BuyApData
+{
+	public long id;
+	public int getAp;
+	public int costShopCoin;
+}

@@ -1,0 +1,7 @@
+public class BuyMoneyData
+{
+	public long id;
+	public int money;
+	public int plusMoney;
+	public int shopCoin;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle camera.
+/// </summary>
+public class CameraManager : MonoBehaviour
+{
+}

@@ -1,0 +1,5 @@
+public class DailyData
+{
+	public MissionListData missionListData;
+	public IntervalData[] openingHours;
+}

@@ -1,0 +1,5 @@
+public class DailyRewardData
+{
+	public int month;
+	public int indexId;
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The game's screens: makes the UI root with its camera and view manager, creates UI objects from
+/// assets and changes the shown view.
+/// </summary>
+public class GUIModule : TeldatiaModule, IGUIModule
+{
+	public GameObject UI_ROOT { get; private set; }
+
+	public string TestIconAssetId { get { throw new NotImplementedException(); } }
+
+	public override IEnumerator Initialize()
+	{
+		UI_ROOT = new GameObject("UI Root");
+		UI_ROOT.AddComponent<UIRoot>();
+		Global.DontDestroyOnLoad(UI_ROOT);
+
+		GameObject camera = new GameObject("Camera");
+		camera.transform.SetParent(UI_ROOT.transform);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<UICamera>();
+
+		ViewManager viewManager = UI_ROOT.AddComponent<ViewManager>();
+		viewManager.UI_Camera = camera;
+		yield break;
+	}
+
+	public IEnumerator CreateGameObject(string assetId, Transform parent, Action<GameObject> callback)
+	{
+		GameObject prefab = null;
+		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
+		callback((GameObject)Instantiate(prefab, parent));
+	}
+
+	/// <summary>
+	/// Shows the texture asset of that name on the widget; an empty name clears it.
+	/// </summary>
+	public static void SetTexture(UITexture texture, string textureName)
+	{
+		if (string.IsNullOrEmpty(textureName))
+		{
+			texture.mainTexture = null;
+			return;
+		}
+		TeldatiaThread.Start(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(textureName, asset => texture.mainTexture = asset));
+	}
+
+	void ChangeView(string assetId, object param = null)
+	{
+		ViewManager.Inst.ChangeView(assetId, param);
+	}
+
+	public void ShowPopupTextEffect(string inputString) { throw new NotImplementedException(); }
+
+	public void ShowItemTooltipResetPosition(GameObject conectObject, ItemData iItem) { throw new NotImplementedException(); }
+
+	public void HideItemTooltipOnTop() { throw new NotImplementedException(); }
+
+	public void ShowECoinNotEnoughMessage(string _titleMessage, string _cancelMessage, string _goMessage, Action<GameObject> _onCancelClick, Action<GameObject> _onGoClick) { throw new NotImplementedException(); }
+
+	public void ChangeViewToHomepage() { ChangeView(Constants.ViewAssetID.HOMEPAGE_VIEW); }
+
+	public void ChangeViewToHomepageWithPrivateChat() { throw new NotImplementedException(); }
+
+	public void ChangeViewToMissionSystem(Action _endFunc = null) { ChangeView(Constants.ViewAssetID.MISSION_COUNTRY_VIEW, _endFunc); }
+
+	public void ChangeViewToDailyMission() { ChangeView(Constants.ViewAssetID.MISSION_DAILY_VIEW); }
+
+	public void ChangeViewToActivityMission() { ChangeView(Constants.ViewAssetID.MISSION_ACTIVITY_VIEW); }
+
+	public void ChangeViewToAngelEye() { throw new NotImplementedException(); }
+
+	public void ChangeViewToPartnerSystem() { ChangeView(Constants.ViewAssetID.PARTNER_SYSTEM); }
+
+	public void ChangeViewToBagSystem() { ChangeView(Constants.ViewAssetID.BAG_VIEW); }
+
+	public void ChangeViewToFriendSystem() { ChangeView(Constants.ViewAssetID.FRIEND_SYSTEM_VIEW); }
+
+	public void ChangeViewToTeamUpSystem() { ChangeView(Constants.ViewAssetID.TEAMUP_VIEW); }
+
+	public void ChangeViewToLogin() { ChangeView(Constants.ViewAssetID.LOGIN_VIEW); }
+
+	public void ChangeViewToCobattleUIView() { ChangeView(Constants.ViewAssetID.COBATTLE_UI_VIEW); }
+
+	public void ChangeViewToCobattle() { ChangeView(Constants.ViewAssetID.COBATTLE_VIEW); }
+
+	public void ChangeViewToBattleResult(bool isGameOver) { ChangeView(Constants.ViewAssetID.BATTLE_REPORT_VIEW, isGameOver); }
+
+	public void ChangeViewToCobattleResult(bool isGameOver) { ChangeView(Constants.ViewAssetID.COBATTLE_REPORT_VIEW, isGameOver); }
+
+	public void ChangeViewToAngelEyeBossBattleResult(Packet.AngelEyeBossBattleResultPacketRes resPacket) { ChangeView(Constants.ViewAssetID.ANGEL_EYE_BOSS_BATTLE_REPORT_VIEW, resPacket); }
+
+	public void ChangeViewToKachaSystem() { ChangeView(Constants.ViewAssetID.KACHA_SYSTEM); }
+
+	public void ChangeViewToAccountInfo() { ChangeView(Constants.ViewAssetID.ACCOUNT_INFO); }
+
+	public void ChangeViewToInviteCode() { ChangeView(Constants.ViewAssetID.INVITE_CODE); }
+
+	public void ChangeViewToAchievementSystem() { ChangeView(Constants.ViewAssetID.ACHIEVEMENT_SYSTEM); }
+
+	public void ChangeViewToActivitySystem() { ChangeView(Constants.ViewAssetID.ACTIVITY_SYSTEM); }
+
+	public void ChangeViewToMail() { ChangeView(Constants.ViewAssetID.MAIL_VIEW); }
+
+	public void ChangeViewToDailyRewardView(bool bFirstTime = false) { ChangeView(Constants.ViewAssetID.DAY_SIGN_VIEW, bFirstTime); }
+
+	public void ChangeViewToChartsSystem() { ChangeView(Constants.ViewAssetID.CHARTS_SYSTEM); }
+
+	public void ChangeViewToAlbum() { ChangeView(Constants.ViewAssetID.ALBUM_VIEW); }
+
+	public void ChangeViewToArenaSystem(ArenaService.ChangeViewType type = ArenaService.ChangeViewType.None) { ChangeView(Constants.ViewAssetID.ARENA_SYSTEM, type); }
+
+	public void ChangeViewToArenaBattle() { ChangeView(Constants.ViewAssetID.ARENA_BATTLE_VIEW); }
+
+	public void ChangeViewArenaToBattleAdjust() { throw new NotImplementedException(); }
+
+	public void ChangeViewToTrialTower(TrialTowerService.ChangeViewType type = TrialTowerService.ChangeViewType.home) { ChangeView(Constants.ViewAssetID.TRIAL_TOWER_VIEW, type); }
+
+	public void ChangeViewTrialTowerToBattleAdjust() { throw new NotImplementedException(); }
+
+	public void ChangeViewToStore(Action endFunc = null) { ChangeView(Constants.ViewAssetID.STORE_SYSTEM, endFunc); }
+
+	public void ChangeViewToStorePane(Packet.Store.StoreType _storeType) { throw new NotImplementedException(); }
+
+	public void ChangeViewToInfiniteView() { ChangeView(Constants.ViewAssetID.INFINITE_VIEW); }
+
+	public void ChangeViewInfiniteViewToBattleAdjust() { throw new NotImplementedException(); }
+
+	public void ChangeViewToHomepageEquipSystem() { ChangeView(Constants.ViewAssetID.HOMEPAGE_EQUIP_SYSTEM); }
+
+	public void WatchStory(long storyId) { throw new NotImplementedException(); }
+
+	public void ChangeViewToStory(MissionData missionData, bool isTutorial = false) { throw new NotImplementedException(); }
+
+	public void ChangeViewToBattleTutorial() { ChangeView(Constants.ViewAssetID.TUTORIAL_BATTLE_VIEW); }
+
+	public void ChangeViewToBattleTutorialFromAccountView() { throw new NotImplementedException(); }
+
+	public void ChangeViewToHomepageTreasureSystem() { ChangeView(Constants.ViewAssetID.HOMEPAGE_TREASURE_SYSTEM); }
+
+	public void ChangeViewToLeagueSystem() { ChangeView(Constants.ViewAssetID.LEAGUE_VIEW); }
+
+	public void ChangeViewToLeagueBattleSystem() { ChangeView(Constants.ViewAssetID.LEAGUE_BATTLE_VIEW); }
+
+	public void ChangeViewToIapStore() { ChangeView(Constants.ViewAssetID.IAP_STORE_VIEW); }
+
+	public void ChangeViewToVIP(Action _closeFunc = null) { throw new NotImplementedException(); }
+
+	public void ChangeViewToSmeltSystem() { ChangeView(Constants.ViewAssetID.SMELT_SYSTEM_VIEW); }
+
+	public void ShowBagFullWindow(string message, Action confirmFunc) { throw new NotImplementedException(); }
+
+	public void ShowMailFullWindow(string message, Action confirmFunc) { throw new NotImplementedException(); }
+
+	public void ChangeSprite(UISprite iUISprite, string atlasName, string spriteName) { throw new NotImplementedException(); }
+
+	public void ChangeSprite(UISprite iUISprite, string spriteName) { throw new NotImplementedException(); }
+
+	public void SortPanelDepth(GameObject iObject, int depth = 0) { throw new NotImplementedException(); }
+
+	public IEnumerator GetAtlas(string atlasName, Action<UIAtlas> response) { throw new NotImplementedException(); }
+
+	public IEnumerator CreateDynamicBatchingTexture(string[] textureName, Action<DynamicBatchingTexture> callback) { throw new NotImplementedException(); }
+
+	public void SetDynamicBatchingTexture(DynamicBatchingTexture DBTexture, string textureName, UITexture Obj) { throw new NotImplementedException(); }
+
+	public void ChangeViewBySystemId(SystemIdEnum systemIdEnum) { throw new NotImplementedException(); }
+
+	public bool IsSystemOpen(SystemIdEnum systemIdEnum) { throw new NotImplementedException(); }
+}

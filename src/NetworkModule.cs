@@ -1,0 +1,70 @@
+using System;
+using System.Collections;
+using Com.Teldatia.Network;
+using Packet;
+
+/// <summary>
+/// Sends the game's packets and hands the answers to the handlers added for their packet types.
+/// The game's server here is the offline VirtualServer.
+/// </summary>
+public class NetworkModule : TeldatiaModule, INetworkModule
+{
+	INetwork network;
+
+	public bool IsConnected { get { return network.IsConnected; } }
+
+	public override IEnumerator Initialize()
+	{
+		network = new VirtualServer();
+		yield break;
+	}
+
+	public void AddPacketHandler<T>(Action<T> callback, int count = 1)
+	{
+		network.AddHook<T>(new PacketFilter<T>(), callback, count);
+	}
+
+	public void RemovePacketHandler<T>()
+	{
+		network.RemoveHook(typeof(T).Name);
+	}
+
+	public void Connect(string ip, int port, Action<bool> callback)
+	{
+		network.ConnectResponse = callback;
+		network.Connect(ip, port);
+	}
+
+	public void Disconnect()
+	{
+		network.Disconnect();
+	}
+
+	public void SendPacket(object packet, bool isTimeout = true)
+	{
+		network.SendPacket(packet);
+	}
+
+	public void SendPacketWithoutTimeout(object packet)
+	{
+		SendPacket(packet, false);
+	}
+
+	public void SendPacket(object packet, PacketType pType)
+	{
+		network.SendPacket(packet);
+	}
+
+	/// <summary>
+	/// Takes the packets of one type; its key is the type's name.
+	/// </summary>
+	class PacketFilter<T> : IFilter
+	{
+		public string Key { get { return typeof(T).Name; } }
+
+		public bool DoFilter(object obj)
+		{
+			return obj is T;
+		}
+	}
+}

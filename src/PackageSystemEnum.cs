@@ -1,0 +1,6 @@
+public class PackageSystemEnum
+{
+	public enum ePackageSystemType
+	{
+	}
+}

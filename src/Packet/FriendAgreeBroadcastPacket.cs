@@ -1,0 +1,24 @@
+namespace Packet
+{
+    using System;
+    using ProtoBuf;
+
+    [Serializable, ProtoBuf.ProtoContractAttribute(Name="FriendAgreeBroadcastPacket")]
+    public class FriendAgreeBroadcastPacket : IExtensible
+    {
+        private Friend _friend;
+        private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="friend", DataFormat=DataFormat.Default)]
+        public Friend friend
+        {
+            get { return  this._friend; }
+            set { this._friend = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace Packet
+{
+    using System;
+    using ProtoBuf;
+
+    [Serializable, ProtoBuf.ProtoContractAttribute(Name="MailAttachment")]
+    public class MailAttachment : IExtensible
+    {
+        private long _itemId;
+        private int _amount;
+        private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="itemId", DataFormat=DataFormat.TwosComplement)]
+        public long itemId
+        {
+            get { return  this._itemId; }
+            set { this._itemId = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(2, IsRequired=true, Name="amount", DataFormat=DataFormat.TwosComplement)]
+        public int amount
+        {
+            get { return  this._amount; }
+            set { this._amount = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace Packet
+{
+    using System;
+    using ProtoBuf;
+
+    [Serializable, ProtoBuf.ProtoContractAttribute(Name="PartnerHP")]
+    public class PartnerHP : IExtensible
+    {
+        private long _partnerId;
+        private int _HP;
+        private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="partnerId", DataFormat=DataFormat.TwosComplement)]
+        public long partnerId
+        {
+            get { return  this._partnerId; }
+            set { this._partnerId = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(2, IsRequired=true, Name="HP", DataFormat=DataFormat.TwosComplement)]
+        public int HP
+        {
+            get { return  this._HP; }
+            set { this._HP = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

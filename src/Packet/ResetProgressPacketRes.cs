@@ -1,0 +1,32 @@
+namespace Packet
+{
+    using System;
+    using ProtoBuf;
+
+    [Serializable, ProtoBuf.ProtoContractAttribute(Name="ResetProgressPacketRes")]
+    public class ResetProgressPacketRes : IExtensible
+    {
+        private int _errorCode;
+        private MissionList _missionList;
+        private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
+        public int errorCode
+        {
+            get { return  this._errorCode; }
+            set { this._errorCode = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(2, IsRequired=true, Name="missionList", DataFormat=DataFormat.Default)]
+        public MissionList missionList
+        {
+            get { return  this._missionList; }
+            set { this._missionList = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

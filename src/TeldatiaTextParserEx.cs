@@ -1,0 +1,7 @@
+public static class TeldatiaTextParserEx
+{
+	public static string[] SplitLines(string text)
+	{
+		return TeldatiaTextParser.SplitLines(text);
+	}
+}

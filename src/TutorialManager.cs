@@ -1,0 +1,38 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The tutorial's manager: the conditions (tutorial progress and player level) that open the
+/// systems the tutorial leads to.
+/// </summary>
+public class TutorialManager : MonoBehaviour
+{
+	[System.Serializable]
+	public class Condition
+	{
+		public int progress;
+		public int level;
+	}
+
+	public static TutorialManager Inst { get; private set; }
+
+	public Condition homepageEquipSystemCondition = new Condition();
+	public Condition equipCompositeCondition = new Condition();
+	public Condition equipChangeCondition = new Condition();
+	public Condition treasureSystemCondition = new Condition();
+	public Condition partnerBondingCondition = new Condition();
+
+	/// <summary>
+	/// Until the tutorial reaches this progress, the equipment with this id stays hidden.
+	/// </summary>
+	public int hide_equipment_progress;
+	public long hide_equipment_id;
+
+	public static IEnumerator Initialize()
+	{
+		GameObject go = new GameObject("TutorialManager");
+		Global.DontDestroyOnLoad(go);
+		Inst = go.AddComponent<TutorialManager>();
+		yield break;
+	}
+}

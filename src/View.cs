@@ -1,0 +1,86 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Base of the game's screens. ViewManager shows one view at a time and runs its Initialize with
+/// the parameter the screen was opened with.
+/// </summary>
+public class View : MonoBehaviour
+{
+	protected DataModule dataModule;
+
+	/// <summary>
+	/// Sends a packet and hands its answer of type T to responceEvent, with the loading animation
+	/// shown while waiting when isLoading is set.
+	/// </summary>
+	public static void SendPacketToServer<T>(object packet, Action<T> responceEvent, bool isLoading)
+	{
+		if (isLoading)
+			LoadingAnimation.Open(LoadingAnimationType.NoMask);
+		INetworkModule network = TeldatiaModuleManager.networkModule;
+		network.AddPacketHandler<T>(resPacket =>
+		{
+			if (isLoading)
+				LoadingAnimation.Close();
+			responceEvent(resPacket);
+		});
+		network.SendPacket(packet);
+	}
+
+	/// <summary>
+	/// Opens the asset's view as a child of the current view, over the child open before.
+	/// </summary>
+	public static void OpenChild(string assetId, object param, Action endFunc = null)
+	{
+		ViewManager.Inst.OpenChild(assetId, param, endFunc);
+	}
+
+	/// <summary>
+	/// Closes the top child view and shows the one under it.
+	/// </summary>
+	public static void PrevChildView()
+	{
+		ViewManager.Inst.PrevChildView();
+	}
+
+	/// <summary>
+	/// Closes every child view and shows the current view again, initialized with param.
+	/// </summary>
+	public static void OpenHome(object param = null)
+	{
+		ViewManager.Inst.OpenHome(param);
+	}
+
+	public virtual IEnumerator Initialize(object param)
+	{
+		dataModule = TeldatiaModuleManager.dataModule;
+		yield return StartCoroutine(OnStart(param));
+	}
+
+	protected virtual IEnumerator OnStart(object param)
+	{
+		yield break;
+	}
+
+	/// <summary>
+	/// Leaves the view for the homepage.
+	/// </summary>
+	public virtual void OnBack()
+	{
+		TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
+	}
+
+	public virtual void OnEndRefresh()
+	{
+	}
+
+	protected virtual void OverrideOnDestroy()
+	{
+	}
+
+	void OnDestroy()
+	{
+		OverrideOnDestroy();
+	}
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows the game's screens under the UI root: changing the view loads the screen's asset, puts it
+/// in place of the current one and initializes it.
+/// </summary>
+public class ViewManager : MonoBehaviour
+{
+	public static ViewManager Inst { get; private set; }
+
+	public View CurrentView { get; set; }
+
+	public GameObject UI_Camera { get; set; }
+
+	List<View> children = new List<View>();
+
+	void Awake()
+	{
+		Inst = this;
+	}
+
+	public void ChangeView(string assetId, object param = null)
+	{
+		StartCoroutine(ChangeViewRoutine(assetId, param));
+	}
+
+	IEnumerator ChangeViewRoutine(string assetId, object param)
+	{
+		GameObject prefab = null;
+		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
+
+		if (CurrentView != null)
+		{
+			Destroy(CurrentView.gameObject);
+		}
+		children.Clear();
+		GameObject viewObject = (GameObject)Instantiate(prefab, transform);
+		viewObject.name = assetId;
+		CurrentView = viewObject.GetComponent<View>();
+		yield return StartCoroutine(CurrentView.Initialize(param));
+	}
+
+	public void OpenChild(string assetId, object param, Action endFunc)
+	{
+		StartCoroutine(OpenChildRoutine(assetId, param, endFunc));
+	}
+
+	IEnumerator OpenChildRoutine(string assetId, object param, Action endFunc)
+	{
+		GameObject prefab = null;
+		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
+
+		if (children.Count > 0)
+		{
+			children[children.Count - 1].gameObject.SetActive(false);
+		}
+		GameObject childObject = (GameObject)Instantiate(prefab, CurrentView.transform);
+		childObject.name = assetId;
+		View child = childObject.GetComponent<View>();
+		children.Add(child);
+		yield return StartCoroutine(child.Initialize(param));
+		if (endFunc != null)
+			endFunc();
+	}
+
+	public void PrevChildView()
+	{
+		if (children.Count == 0)
+			return;
+
+		Destroy(children[children.Count - 1].gameObject);
+		children.RemoveAt(children.Count - 1);
+		if (children.Count > 0)
+		{
+			children[children.Count - 1].gameObject.SetActive(true);
+		}
+	}
+
+	public void OpenHome(object param)
+	{
+		foreach (View child in children)
+		{
+			Destroy(child.gameObject);
+		}
+		children.Clear();
+		StartCoroutine(OpenHomeRoutine(param));
+	}
+
+	IEnumerator OpenHomeRoutine(object param)
+	{
+		yield return StartCoroutine(CurrentView.Initialize(param));
+		CurrentView.OnEndRefresh();
+	}
+}

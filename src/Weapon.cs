@@ -1,0 +1,6 @@
+public class Weapon
+{
+	public enum WeaponType
+	{
+	}
+}

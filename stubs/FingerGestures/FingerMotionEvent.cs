@@ -1,0 +1,14 @@
+// Stand-in for FingerGestures: FingerMotionEvent, sent while a finger moves.
+public enum FingerMotionPhase
+{
+    None,
+    Started,
+    Updated,
+    Ended,
+}
+
+public class FingerMotionEvent
+{
+    public FingerMotionPhase Phase { get; set; }
+    public FingerGestures.Finger Finger { get; set; }
+}

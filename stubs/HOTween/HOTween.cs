@@ -1,0 +1,29 @@
+// Stand-in for HOTween: HOTween.To sets the tweened properties to their end values at once.
+using System.Reflection;
+
+namespace Holoville.HOTween
+{
+    public class HOTween
+    {
+        public static void To(object target, float duration, TweenParms parms)
+        {
+            foreach (TweenParms.PropValue prop in parms.props)
+            {
+                PropertyInfo property = target.GetType().GetProperty(prop.name);
+                if (property != null)
+                {
+                    property.SetValue(target, prop.value, null);
+                }
+                else
+                {
+                    target.GetType().GetField(prop.name).SetValue(target, prop.value);
+                }
+            }
+        }
+
+        // Tweens end when they start, so none is left to stop.
+        public static void Kill()
+        {
+        }
+    }
+}

@@ -1,0 +1,69 @@
+// Stand-in for the NGUI kit: UIGrid, lays its active children out in cells.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+    public enum Arrangement
+    {
+        Horizontal,
+        Vertical,
+    }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public int maxPerLine = 0;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+
+    // Children taken out of the layout; they stay children until they are destroyed or moved.
+    List<Transform> mRemoved = new List<Transform>();
+
+    public List<Transform> GetChildList()
+    {
+        List<Transform> list = new List<Transform>();
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            list.Add(transform.GetChild(i));
+        }
+        return list;
+    }
+
+    public bool RemoveChild(Transform t)
+    {
+        if (t == null || t.parent != transform || mRemoved.Contains(t))
+        {
+            return false;
+        }
+        mRemoved.Add(t);
+        Reposition();
+        return true;
+    }
+
+    public void Reposition()
+    {
+        mRemoved.RemoveAll(t => t == null || t.parent != transform);
+        int x = 0;
+        int y = 0;
+        foreach (Transform t in GetChildList())
+        {
+            if (!t.gameObject.activeSelf || mRemoved.Contains(t))
+            {
+                continue;
+            }
+            float z = t.localPosition.z;
+            if (arrangement == Arrangement.Horizontal)
+            {
+                t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
+            }
+            else
+            {
+                t.localPosition = new Vector3(cellWidth * y, -cellHeight * x, z);
+            }
+            if (++x >= maxPerLine && maxPerLine > 0)
+            {
+                x = 0;
+                ++y;
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the NGUI kit: UILabel, a widget showing a text.
+public class UILabel : UIWidget
+{
+    public string text = "";
+}

@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine (UnityEngine): Application and Screen, for a desktop player with its data under the temp folder.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2,
+    }
+
+    public static class Application
+    {
+        static string Folder(string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "unity-player", name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                if (OperatingSystem.IsWindows())
+                {
+                    return RuntimePlatform.WindowsPlayer;
+                }
+                return OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+            }
+        }
+
+        public static string persistentDataPath
+        {
+            get { return Folder("persistent"); }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return Folder("cache"); }
+        }
+
+        public static string dataPath
+        {
+            get { return Folder("data"); }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets"); }
+        }
+
+        public static string version
+        {
+            get { return "1.0"; }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+        }
+
+        // There is no browser to open.
+        public static void OpenURL(string url)
+        {
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 1280; }
+        }
+
+        public static int height
+        {
+            get { return 720; }
+        }
+    }
+}

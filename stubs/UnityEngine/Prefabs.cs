@@ -1,0 +1,113 @@
+// Stand-in for the Unity engine (UnityEngine): prefab assets. No prefab files exist, so a prefab is a
+// blank placeholder: an object carrying the component its asset stands for, whose serialized references
+// are filled with blank objects. Assets/Resources/Prefabs.txt maps an asset id to its class where the
+// two names differ ("assetId ClassName" a line).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    static class Prefabs
+    {
+        static Dictionary<string, string> s_ClassNames;
+
+        internal static Object Load(string path, Type type)
+        {
+            string assetId = Path.GetFileName(path);
+            Type componentType = FindComponentType(ClassName(assetId));
+            GameObject prefab = Placeholder(assetId, componentType, 2);
+            return type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
+        }
+
+        static string ClassName(string assetId)
+        {
+            if (s_ClassNames == null)
+            {
+                s_ClassNames = new Dictionary<string, string>();
+                string file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", "Prefabs.txt");
+                if (File.Exists(file))
+                {
+                    foreach (string line in File.ReadAllLines(file))
+                    {
+                        string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (parts.Length == 2)
+                        {
+                            s_ClassNames[parts[0]] = parts[1];
+                        }
+                    }
+                }
+            }
+            string name;
+            return s_ClassNames.TryGetValue(assetId, out name) ? name : assetId;
+        }
+
+        static Type FindComponentType(string name)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                foreach (Type t in assembly.GetTypes())
+                {
+                    if (t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        return t;
+                    }
+                }
+            }
+            return null;
+        }
+
+        // An object outside the scene (no life cycle until instantiated) with the component and its
+        // serialized fields filled, down to the given depth of placeholder objects.
+        static GameObject Placeholder(string name, Type componentType, int depth)
+        {
+            GameObject go = new GameObject(name);
+            PlayerLoop.Objects.Remove(go);
+            if (componentType != null && !componentType.IsAbstract && componentType != typeof(Transform))
+            {
+                Component component = go.AddComponentQuiet(componentType);
+                Fill(component, go, depth);
+            }
+            return go;
+        }
+
+        static void Fill(Component component, GameObject owner, int depth)
+        {
+            for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != null; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsStatic;
+                    if (!serialized || f.GetValue(component) != null)
+                    {
+                        continue;
+                    }
+                    Type type = f.FieldType;
+                    if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+                    {
+                        GameObject child = Placeholder(f.Name, type == typeof(GameObject) ? null : type, depth - 1);
+                        child.transform.SetParent(owner.transform, false);
+                        f.SetValue(component, type == typeof(GameObject) ? (object)child : child.GetComponent(type));
+                    }
+                    else if (type.IsArray)
+                    {
+                        f.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                    }
+                    else if (type == typeof(string))
+                    {
+                        f.SetValue(component, string.Empty);
+                    }
+                    else if (typeof(IList).IsAssignableFrom(type) || (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)))
+                    {
+                        if (type.GetConstructor(Type.EmptyTypes) != null)
+                        {
+                            f.SetValue(component, Activator.CreateInstance(type));
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
