@@ -1,5 +1,6 @@
 // The host's part: what the Unity player does for the game. It creates the objects of the main
-// scene (a GameObject with GameManager), runs frames, prints the screen and passes taps on.
+// scene (GameManager, and the CrossAreaConsole the offline server reads), runs frames, prints the
+// screen and passes taps on.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -13,6 +14,7 @@ static class Program
 	{
 		Console.OutputEncoding = Encoding.UTF8;
 		new GameObject("GameManager").AddComponent<GameManager>();
+		new GameObject("CrossAreaConsole").AddComponent<CrossAreaConsole>();
 
 		List<string> commands = new List<string>();
 		if (Console.IsInputRedirected)

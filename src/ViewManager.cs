@@ -16,6 +16,7 @@ public class ViewManager : MonoBehaviour
 	public GameObject UI_Camera { get; set; }
 
 	List<View> children = new List<View>();
+	GameObject currentObject;
 
 	void Awake()
 	{
@@ -32,15 +33,17 @@ public class ViewManager : MonoBehaviour
 		GameObject prefab = null;
 		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
 
-		if (CurrentView != null)
+		if (currentObject != null)
 		{
-			Destroy(CurrentView.gameObject);
+			Destroy(currentObject);
 		}
 		children.Clear();
-		GameObject viewObject = (GameObject)Instantiate(prefab, transform);
-		viewObject.name = assetId;
-		CurrentView = viewObject.GetComponent<View>();
-		yield return StartCoroutine(CurrentView.Initialize(param));
+		currentObject = (GameObject)Instantiate(prefab, transform);
+		currentObject.name = assetId;
+		CurrentView = currentObject.GetComponent<View>();
+		// A screen whose view class is not built yet shows as its blank object.
+		if (CurrentView != null)
+			yield return StartCoroutine(CurrentView.Initialize(param));
 	}
 
 	public void OpenChild(string assetId, object param, Action endFunc)

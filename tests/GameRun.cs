@@ -13,6 +13,7 @@ static class GameRun
     {
         PlayerLoop.Reset();
         new GameObject("GameManager").AddComponent<GameManager>();
+        new GameObject("CrossAreaConsole").AddComponent<CrossAreaConsole>();
         Until(() => ViewManager.Inst != null && ViewManager.Inst.CurrentView is LoginView);
     }
 
