@@ -84,9 +84,14 @@ public class BagService : ServiceBase, IBagService
 		return true;
 	}
 
+	/// <summary>
+	/// Replaces the whole bag; no item counts as new.
+	/// </summary>
 	public bool InitBag(IList<Pack> iItems)
 	{
-		throw new NotImplementedException();
+		bagItems = iItems.ToList();
+		newIds.Clear();
+		return true;
 	}
 
 	public bool RemoveItem(Pack iItem)

@@ -10,9 +10,11 @@ public class LeagueService : ServiceBase, ILeagueService {
 
     private int leagueId;
     private int leagueLevel;
+    private string leagueName;
 
     public void OnInitializePacket(LeagueInitPacket initPacket) {
-        throw new NotImplementedException();
+        leagueId = initPacket.leagueId;
+        leagueName = initPacket.leagueName;
     }
 
     public int LeagueId {
@@ -20,7 +22,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public string LeagueName {
-        get { throw new NotImplementedException(); }
+        get { return leagueName; }
     }
 
     public int LeagueLevel {

@@ -11,40 +11,48 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
 
     public int BuyMaterialCount { get; set; }
 
+    // End times of the three timed packs in server time; 0 while the pack is not on offer.
+    private long smallMoneyGodEndTime;
+    private long materialEndTime;
+    private long levelUpdateEndTime;
+    private List<long> levelUpdateGoodsIds = new List<long>();
+    private long smallMoneyGodGoodsId;
+    private long materialGoodsId;
+
     public long SmallMoneyGodPackageReciprocalTime {
-        get { throw new NotImplementedException(); }
+        get { return smallMoneyGodEndTime; }
     }
 
     public long MaterialPackageReciprocalTime {
-        get { throw new NotImplementedException(); }
+        get { return materialEndTime; }
     }
 
     public long LevelUpdatePackageReciprocalTime {
-        get { throw new NotImplementedException(); }
+        get { return levelUpdateEndTime; }
     }
 
     public DateTime getSmallMoneyGodPackageReciprocalTime() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.ConvertToLocalTime(smallMoneyGodEndTime);
     }
 
     public DateTime getMaterialPackageReciprocalTime() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.ConvertToLocalTime(materialEndTime);
     }
 
     public DateTime getLevelUpdatePackageReciprocalTime() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.ConvertToLocalTime(levelUpdateEndTime);
     }
 
     public bool getSmallMoneyGodPackageIsOver() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.Now >= getSmallMoneyGodPackageReciprocalTime();
     }
 
     public bool getMaterialPackageIsOver() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.Now >= getMaterialPackageReciprocalTime();
     }
 
     public bool getLevelUpdatePackageIsOver() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.Now >= getLevelUpdatePackageReciprocalTime();
     }
 
     public int ratioValue {
@@ -52,31 +60,31 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public void setLevelUpdateGoodsPackageList(long i_ItemId) {
-        throw new NotImplementedException();
+        levelUpdateGoodsIds.Add(i_ItemId);
     }
 
     public List<long> getLevelUpdateGoodsPackageList() {
-        throw new NotImplementedException();
+        return levelUpdateGoodsIds;
     }
 
     public void OnClearLevelUpdateGoodsPackageList() {
-        throw new NotImplementedException();
+        levelUpdateGoodsIds.Clear();
     }
 
     public void setSmallMoneyGodGoodsPackageList(long i_ItemId) {
-        throw new NotImplementedException();
+        smallMoneyGodGoodsId = i_ItemId;
     }
 
     public long getSmallMoneyGodGoodsPackageList() {
-        throw new NotImplementedException();
+        return smallMoneyGodGoodsId;
     }
 
     public void setMaterialGoodsPackageList(long i_ItemId) {
-        throw new NotImplementedException();
+        materialGoodsId = i_ItemId;
     }
 
     public long getMaterialGoodsPackageList() {
-        throw new NotImplementedException();
+        return materialGoodsId;
     }
 
     public void setChangePackageBtnListEvent(Action i_ChangePackageBtnList) {
@@ -99,8 +107,28 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Takes the packs on offer at login: each one's end time and goods by its type, and the
+    /// material buys made so far.
+    /// </summary>
     public void OnInitializePacket(ValuePackageInitPacket initPacket) {
-        throw new NotImplementedException();
+        BuyMaterialCount = initPacket.materialBuyTimes;
+        foreach (ValuePackage package in initPacket.packages) {
+            switch (package.type) {
+                case ValuePackage.ValuePackageType.LevelUp:
+                    levelUpdateEndTime = package.finishTime;
+                    setLevelUpdateGoodsPackageList(package.id);
+                    break;
+                case ValuePackage.ValuePackageType.GodofWealth:
+                    smallMoneyGodEndTime = package.finishTime;
+                    setSmallMoneyGodGoodsPackageList(package.id);
+                    break;
+                case ValuePackage.ValuePackageType.Material:
+                    materialEndTime = package.finishTime;
+                    setMaterialGoodsPackageList(package.id);
+                    break;
+            }
+        }
     }
 
     public void SendPackageBuyTypePacket(ValuePackage i_ValuePackage, Action<int, List<Acquisition>> i_BuyPackageCallback) {

@@ -77,11 +77,7 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int Level { get; set; }
 
-    public int Exp
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public int Exp { get; set; }
 
     public int MaxExp
     {
@@ -105,17 +101,9 @@ public class PlayerService : ServiceBase, IPlayerService
         get { throw new NotImplementedException(); }
     }
 
-    public int SendGiftCount
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public int SendGiftCount { get; set; }
 
-    public int DeleteFriendCount
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public int DeleteFriendCount { get; set; }
 
     /// <summary>
     /// The cap of the player level plus the raise of the VIP level.
@@ -125,23 +113,11 @@ public class PlayerService : ServiceBase, IPlayerService
         get { return GetLevelData().maxFriend + vipData.friendMaxUp; }
     }
 
-    public string ip
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public string ip { get; set; }
 
-    public int port
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public int port { get; set; }
 
-    public string inviteCode
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public string inviteCode { get; set; }
 
     public string token
     {

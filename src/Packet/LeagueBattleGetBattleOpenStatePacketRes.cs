@@ -9,7 +9,7 @@ namespace Packet
         [ProtoBuf.ProtoContract(Name=@"LeagueTimeState")]
         public enum LeagueTimeState
         {
-            [ProtoBuf.ProtoEnum(Name=@"Join")]
+            [ProtoBuf.ProtoEnum(Name=@"Join", Value=0)]
             Join = 0
         }
 

@@ -9,11 +9,11 @@ namespace Packet
         [ProtoBuf.ProtoContract(Name=@"LeagueMemberClass")]
         public enum LeagueMemberClass
         {
-            [ProtoBuf.ProtoEnum(Name=@"NORMAL")]
+            [ProtoBuf.ProtoEnum(Name=@"NORMAL", Value=0)]
             NORMAL = 0,
-            [ProtoBuf.ProtoEnum(Name=@"VICE_PRESIDENT")]
+            [ProtoBuf.ProtoEnum(Name=@"VICE_PRESIDENT", Value=1)]
             VICE_PRESIDENT = 1,
-            [ProtoBuf.ProtoEnum(Name=@"PRESIDENT")]
+            [ProtoBuf.ProtoEnum(Name=@"PRESIDENT", Value=2)]
             PRESIDENT = 2
         }
 

@@ -9,11 +9,11 @@ namespace Packet
         [ProtoBuf.ProtoContract(Name=@"MarqueeType")]
         public enum MarqueeType
         {
-            [ProtoBuf.ProtoEnum(Name=@"DEFAULT")]
+            [ProtoBuf.ProtoEnum(Name=@"DEFAULT", Value=0)]
             DEFAULT = 0,
-            [ProtoBuf.ProtoEnum(Name=@"IMMEDIATE_APP")]
+            [ProtoBuf.ProtoEnum(Name=@"IMMEDIATE_APP", Value=1)]
             IMMEDIATE_APP = 1,
-            [ProtoBuf.ProtoEnum(Name=@"IMMEDIATE_SERVER")]
+            [ProtoBuf.ProtoEnum(Name=@"IMMEDIATE_SERVER", Value=2)]
             IMMEDIATE_SERVER = 2
         }
 

@@ -6,7 +6,14 @@ namespace Packet
     [Serializable, ProtoBuf.ProtoContractAttribute(Name="TreasureInitPacket")]
     public class TreasureInitPacket : IExtensible
     {
+        private readonly System.Collections.Generic.List<Treasure> _treasures = new System.Collections.Generic.List<Treasure>();
         private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, Name="treasures", DataFormat=DataFormat.Default)]
+        public System.Collections.Generic.List<Treasure> treasures
+        {
+            get { return this._treasures; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {

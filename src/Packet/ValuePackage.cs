@@ -9,11 +9,11 @@ namespace Packet
         [ProtoBuf.ProtoContract(Name=@"ValuePackageType")]
         public enum ValuePackageType
         {
-            [ProtoBuf.ProtoEnum(Name=@"LevelUp")]
+            [ProtoBuf.ProtoEnum(Name=@"LevelUp", Value=0)]
             LevelUp = 0,
-            [ProtoBuf.ProtoEnum(Name=@"GodofWealth")]
+            [ProtoBuf.ProtoEnum(Name=@"GodofWealth", Value=1)]
             GodofWealth = 1,
-            [ProtoBuf.ProtoEnum(Name=@"Material")]
+            [ProtoBuf.ProtoEnum(Name=@"Material", Value=2)]
             Material = 2
         }
 
