@@ -16,5 +16,4 @@ public class DataTests
         Assert.Equal(6, row.bonusAmount);
         Assert.True(row.isCompleted);
     }
-
 }
