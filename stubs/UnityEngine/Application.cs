@@ -13,13 +13,6 @@ namespace UnityEngine
         LinuxPlayer = 13,
     }
 
-    public enum NetworkReachability
-    {
-        NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
-        ReachableViaLocalAreaNetwork = 2,
-    }
-
     public static class Application
     {
         static string Folder(string name)
@@ -51,34 +44,9 @@ namespace UnityEngine
             get { return Folder("persistent"); }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Folder("cache"); }
-        }
-
-        public static string dataPath
-        {
-            get { return Folder("data"); }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets"); }
-        }
-
         public static string version
         {
             get { return "1.0"; }
-        }
-
-        public static NetworkReachability internetReachability
-        {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
-        }
-
-        // There is no browser to open.
-        public static void OpenURL(string url)
-        {
         }
     }
 

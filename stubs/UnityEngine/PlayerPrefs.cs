@@ -57,9 +57,5 @@ namespace UnityEngine
         {
             s_Values.Clear();
         }
-
-        public static void Save()
-        {
-        }
     }
 }

@@ -6,16 +6,10 @@ namespace UnityEngine
         const float FrameStep = 1f / 30f;
 
         internal static double s_Time;
-        static double s_UnscaledTime;
 
         public static float time
         {
             get { return (float)s_Time; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)s_UnscaledTime; }
         }
 
         public static float deltaTime { get; private set; }
@@ -31,13 +25,11 @@ namespace UnityEngine
             unscaledDeltaTime = FrameStep;
             deltaTime = FrameStep * timeScale;
             s_Time += deltaTime;
-            s_UnscaledTime += unscaledDeltaTime;
         }
 
         internal static void Reset()
         {
             s_Time = 0;
-            s_UnscaledTime = 0;
             deltaTime = 0f;
             unscaledDeltaTime = 0f;
             timeScale = 1f;
