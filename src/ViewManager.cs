@@ -30,15 +30,15 @@ public class ViewManager : MonoBehaviour
 
 	IEnumerator ChangeViewRoutine(string assetId, object param)
 	{
-		GameObject prefab = null;
-		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
+		GameObject viewObject = null;
+		yield return StartCoroutine(TeldatiaModuleManager.guiModule.CreateGameObject(assetId, transform, go => viewObject = go));
 
 		if (currentObject != null)
 		{
 			Destroy(currentObject);
 		}
 		children.Clear();
-		currentObject = (GameObject)Instantiate(prefab, transform);
+		currentObject = viewObject;
 		currentObject.name = assetId;
 		CurrentView = currentObject.GetComponent<View>();
 		// A screen whose view class is not built yet shows as its blank object.
@@ -53,14 +53,13 @@ public class ViewManager : MonoBehaviour
 
 	IEnumerator OpenChildRoutine(string assetId, object param, Action endFunc)
 	{
-		GameObject prefab = null;
-		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, go => prefab = go));
+		GameObject childObject = null;
+		yield return StartCoroutine(TeldatiaModuleManager.guiModule.CreateGameObject(assetId, CurrentView.transform, go => childObject = go));
 
 		if (children.Count > 0)
 		{
 			children[children.Count - 1].gameObject.SetActive(false);
 		}
-		GameObject childObject = (GameObject)Instantiate(prefab, CurrentView.transform);
 		childObject.name = assetId;
 		View child = childObject.GetComponent<View>();
 		children.Add(child);

@@ -482,15 +482,20 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
-                            && !typeof(Delegate).IsAssignableFrom(f.FieldType);
-                        if (serialized || t.Namespace == "UnityEngine")
+                        if (IsSerialized(f) || t.Namespace == "UnityEngine")
                         {
                             f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map));
                         }
                     }
                 }
             }
+        }
+
+        // A field the editor would save with the object: public or [SerializeField], and not a delegate.
+        internal static bool IsSerialized(FieldInfo f)
+        {
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
+                && !typeof(Delegate).IsAssignableFrom(f.FieldType);
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)

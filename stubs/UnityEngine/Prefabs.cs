@@ -79,8 +79,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsStatic;
-                    if (!serialized || f.GetValue(component) != null)
+                    if (!PlayerLoop.IsSerialized(f) || f.GetValue(component) != null)
                     {
                         continue;
                     }
@@ -99,7 +98,7 @@ namespace UnityEngine
                     {
                         f.SetValue(component, string.Empty);
                     }
-                    else if (typeof(IList).IsAssignableFrom(type) || (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)))
+                    else if (typeof(IList).IsAssignableFrom(type) || (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type)))
                     {
                         if (type.GetConstructor(Type.EmptyTypes) != null)
                         {
