@@ -18,6 +18,16 @@ static class GameRun
     }
 
     /// <summary>
+    /// Starts the game and taps the login view's button, as the player does, up to the homepage.
+    /// </summary>
+    public static void LogIn()
+    {
+        Start();
+        UICamera.Notify(GameObject.Find("UI Root/LoginView/loginButton"), "OnClick", null);
+        Until(() => GameObject.Find("UI Root/Homepage") != null);
+    }
+
+    /// <summary>
     /// Runs frames until the condition holds; fails after 600 frames.
     /// </summary>
     public static void Until(Func<bool> condition)

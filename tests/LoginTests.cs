@@ -5,17 +5,10 @@ using Xunit;
 
 public class LoginTests
 {
-    static void LogIn()
-    {
-        GameRun.Start();
-        UICamera.Notify(GameObject.Find("UI Root/LoginView/loginButton"), "OnClick", null);
-        GameRun.Until(() => GameObject.Find("UI Root/Homepage") != null);
-    }
-
     [Fact]
     public void TappingLoginBringsThePlayersStateIntoTheServicesThenAsksForTheHomepage()
     {
-        LogIn();
+        GameRun.LogIn();
 
         DataModule data = TeldatiaModuleManager.dataModule;
         Assert.Equal(1000000, data.playerService.Money);
@@ -32,7 +25,7 @@ public class LoginTests
     [Fact]
     public void LoggingInAgainReplacesTheBagRatherThanAddingToIt()
     {
-        LogIn();
+        GameRun.LogIn();
         bool completed = false;
         TeldatiaModuleManager.dataModule.loginService.Connect(() => completed = true);
         GameRun.Until(() => completed);

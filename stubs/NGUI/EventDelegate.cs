@@ -1,15 +1,33 @@
-// Stand-in for the NGUI kit: EventDelegate, a callback kept in a widget's event list.
+// Stand-in for the NGUI kit: EventDelegate, a callback kept in a widget's event list: a delegate, or a
+// target behaviour and the name of its method, as a prefab saves it (the method's parameters take their
+// default values).
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    Callback mCallback;
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
+    [NonSerialized] Callback mCallback;
 
     public EventDelegate(Callback call)
     {
         mCallback = call;
+    }
+
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+    }
+
+    EventDelegate()
+    {
     }
 
     public void Execute()
@@ -17,6 +35,24 @@ public class EventDelegate
         if (mCallback != null)
         {
             mCallback();
+        }
+        else if (mTarget != null)
+        {
+            MethodInfo method = Array.Find(mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == mMethodName);
+            ParameterInfo[] parameters = method.GetParameters();
+            object[] args = new object[parameters.Length];
+            for (int i = 0; i < args.Length; i++)
+            {
+                args[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+            }
+            try
+            {
+                method.Invoke(mTarget, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
         }
     }
 

@@ -524,6 +524,21 @@ namespace UnityEngine
                 }
                 return list;
             }
+            // An object of a serializable class of the game's or a library's is copied field by field.
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly)
+            {
+                object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (IsSerialized(f))
+                    {
+                        f.SetValue(copy, CopyValue(f.GetValue(value), map));
+                    }
+                }
+                return copy;
+            }
             return value;
         }
     }

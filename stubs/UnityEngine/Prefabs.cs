@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine): prefab assets. No prefab files exist, so a prefab is a
 // blank placeholder: an object carrying the component its asset stands for, whose serialized references
 // are filled with blank objects. Assets/Resources/Prefabs.txt maps an asset id to its class where the
-// two names differ ("assetId ClassName" a line).
+// two names differ ("assetId ClassName" a line), and holds what the prefab wires: "assetId/child/path
+// Name" makes that child object, carrying the component Name, or, when Name is a method of a component
+// above it, a button whose click calls that method.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,21 +14,35 @@ namespace UnityEngine
 {
     static class Prefabs
     {
-        static Dictionary<string, string> s_ClassNames;
+        static List<KeyValuePair<string, string>> s_Lines;
 
         internal static Object Load(string path, Type type)
         {
             string assetId = Path.GetFileName(path);
-            Type componentType = FindComponentType(ClassName(assetId));
-            GameObject prefab = Placeholder(assetId, componentType, 2);
+            string className = assetId;
+            foreach (KeyValuePair<string, string> line in Lines())
+            {
+                if (line.Key == assetId)
+                {
+                    className = line.Value;
+                }
+            }
+            GameObject prefab = Placeholder(assetId, FindComponentType(className), 2);
+            foreach (KeyValuePair<string, string> line in Lines())
+            {
+                if (line.Key.StartsWith(assetId + "/", StringComparison.Ordinal))
+                {
+                    Wire(prefab, line.Key.Substring(assetId.Length + 1), line.Value);
+                }
+            }
             return type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
         }
 
-        static string ClassName(string assetId)
+        static List<KeyValuePair<string, string>> Lines()
         {
-            if (s_ClassNames == null)
+            if (s_Lines == null)
             {
-                s_ClassNames = new Dictionary<string, string>();
+                s_Lines = new List<KeyValuePair<string, string>>();
                 string file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", "Prefabs.txt");
                 if (File.Exists(file))
                 {
@@ -35,13 +51,50 @@ namespace UnityEngine
                         string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                         if (parts.Length == 2)
                         {
-                            s_ClassNames[parts[0]] = parts[1];
+                            s_Lines.Add(new KeyValuePair<string, string>(parts[0], parts[1]));
                         }
                     }
                 }
             }
-            string name;
-            return s_ClassNames.TryGetValue(assetId, out name) ? name : assetId;
+            return s_Lines;
+        }
+
+        // The child at the path (made where missing) gets the component, or a button calling the handler.
+        static void Wire(GameObject prefab, string path, string name)
+        {
+            Transform t = prefab.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform child = t.Find(part);
+                if (child == null)
+                {
+                    child = Placeholder(part, null, 0).transform;
+                    child.SetParent(t, false);
+                }
+                t = child;
+            }
+            Type componentType = FindComponentType(name);
+            if (componentType != null)
+            {
+                if (t.gameObject.GetComponent(componentType) == null && componentType != typeof(Transform))
+                {
+                    Fill(t.gameObject.AddComponentQuiet(componentType), t.gameObject, 2);
+                }
+                return;
+            }
+            for (Transform owner = t; owner != null; owner = owner.parent)
+            {
+                foreach (MonoBehaviour b in owner.gameObject.GetComponents<MonoBehaviour>())
+                {
+                    if (Array.Exists(b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == name))
+                    {
+                        UIButton button = t.gameObject.GetComponent<UIButton>() ?? (UIButton)t.gameObject.AddComponentQuiet(typeof(UIButton));
+                        button.onClick.Add(new EventDelegate(b, name));
+                        return;
+                    }
+                }
+            }
+            throw new ArgumentException("Prefabs.txt: " + prefab.name + "/" + path + ": no component or handler " + name);
         }
 
         static Type FindComponentType(string name)
