@@ -49,7 +49,7 @@ static class Program
 					UICamera.Notify(Find(command.Substring(6)), "OnClick", null);
 					break;
 				case "type":
-					Find(parts[1]).GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : string.Empty;
+					Type(command.Substring(5));
 					break;
 				case "quit":
 					return 0;
@@ -89,16 +89,45 @@ static class Program
 	}
 
 	/// <summary>
+	/// Sets the input field at the path to the text after it; names in the path may hold spaces, so
+	/// the path is the longest start of the line that names an object.
+	/// </summary>
+	static void Type(string pathAndText)
+	{
+		for (int end = pathAndText.Length; end > 0; end = pathAndText.LastIndexOf(' ', end - 1))
+		{
+			GameObject go = TryFind(pathAndText.Substring(0, end));
+			if (go != null)
+			{
+				go.GetComponent<UIInput>().value = end < pathAndText.Length ? pathAndText.Substring(end + 1) : string.Empty;
+				return;
+			}
+		}
+		throw new ArgumentException("no object at " + pathAndText);
+	}
+
+	/// <summary>
 	/// The object at a path of names from a root object, "root/child/...".
 	/// </summary>
 	static GameObject Find(string path)
+	{
+		GameObject go = TryFind(path);
+		if (go == null)
+			throw new ArgumentException("no object at " + path);
+		return go;
+	}
+
+	static GameObject TryFind(string path)
 	{
 		string[] names = path.Split(new char[] { '/' }, 2);
 		foreach (GameObject root in PlayerLoop.Roots)
 		{
 			if (root.name == names[0])
-				return names.Length == 1 ? root : root.transform.Find(names[1]).gameObject;
+			{
+				Transform t = names.Length == 1 ? root.transform : root.transform.Find(names[1]);
+				return t == null ? null : t.gameObject;
+			}
 		}
-		throw new ArgumentException("no object at " + path);
+		return null;
 	}
 }

@@ -19,20 +19,29 @@ public class AchievementService : ServiceBase, IAchievementService {
         }
     }
 
-    public bool IsAchievementStateInit {
-        get { throw new NotImplementedException(); }
-    }
+    public bool IsAchievementStateInit { get; private set; }
 
-    public Packet.GetAchievementStatePacketRes AchievementState {
-        get { throw new NotImplementedException(); }
-    }
+    public Packet.GetAchievementStatePacketRes AchievementState { get; private set; }
 
+    /// <summary>
+    /// Asks the server for the achievement state; the answer is kept until a hint asks again.
+    /// </summary>
     public void AchievementStateInit() {
-        throw new NotImplementedException();
+        IsAchievementStateInit = false;
+        updateType = false;
+        INetworkModule network = TeldatiaModuleManager.networkModule;
+        network.AddPacketHandler<Packet.GetAchievementStatePacketRes>(resPacket => {
+            AchievementState = resPacket;
+            IsAchievementStateInit = true;
+        }, 1);
+        network.SendPacket(new Packet.GetAchievementStatePacket(), true);
     }
 
+    /// <summary>
+    /// Whether a reward of any kind of achievement is waiting, for the homepage's hint.
+    /// </summary>
     public bool SetHomepageAchievementState() {
-        throw new NotImplementedException();
+        return AchievementState.everydayState > 0 || AchievementState.lifelongState > 0 || AchievementState.commanderState > 0;
     }
 
     public void SetAchievementState(int type) {

@@ -8,12 +8,12 @@ public class ActivityService : ServiceBase, IActivityService
 
 	public bool IsActivityStateInit
 	{
-		get { throw new NotImplementedException(); }
+		get { return isActivityStateInit; }
 	}
 
 	public bool ActivityHint
 	{
-		get { throw new NotImplementedException(); }
+		get { return activityHint; }
 	}
 
 	public void InitActivityHint()

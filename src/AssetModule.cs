@@ -13,6 +13,7 @@ public class AssetModule : TeldatiaModule, IAssetModule
 {
 	Dictionary<string, AssetBundleData> assetTable = new Dictionary<string, AssetBundleData>();
 	Dictionary<string, Object> assets = new Dictionary<string, Object>();
+	GameObject sceneRoot;
 
 	public Object this[string key]
 	{
@@ -96,9 +97,16 @@ public class AssetModule : TeldatiaModule, IAssetModule
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// Loads a scene under the views, in place of the one loaded before. No scene is part of this
+	/// build: a scene is its blank root object, named after it.
+	/// </summary>
 	public IEnumerator LoadScene(string name)
 	{
-		throw new NotImplementedException();
+		if (sceneRoot != null)
+			Destroy(sceneRoot);
+		sceneRoot = new GameObject(name);
+		yield return null;
 	}
 
 	public AssetReq<T> Parse<T>(string assetId) where T : Object

@@ -12,6 +12,7 @@ public class ChartsService : ServiceBase, IChartsService {
 
     private List<ChartsActivityDetail> activityDetails = new List<ChartsActivityDetail>();
     private List<ChartsMyActivityInfo> myActivityInfos = new List<ChartsMyActivityInfo>();
+    private const string KNOWN_ACTIVITY_KEY = "ChartsKnownActivity_";
 
     public OnRefresh onRefreshDetail { get; set; }
 
@@ -128,15 +129,19 @@ public class ChartsService : ServiceBase, IChartsService {
     }
 
     public bool HasGlobalReward(long activityId) {
-        throw new NotImplementedException();
+        ChartsMyActivityInfo info = myActivityInfos.Find(x => x.activityId == activityId);
+        return info != null && info.hasGlobalReward > 0;
     }
 
+    /// <summary>
+    /// An activity is new until the player has looked at it (RecordKnowActivity).
+    /// </summary>
     public bool IsNewActivity(long activityId) {
-        throw new NotImplementedException();
+        return !TeldatiaModuleManager.playerPrefsModule.GetBool(KNOWN_ACTIVITY_KEY + activityId);
     }
 
     public void RecordKnowActivity(long activityId) {
-        throw new NotImplementedException();
+        TeldatiaModuleManager.playerPrefsModule.SetBool(KNOWN_ACTIVITY_KEY + activityId, true);
     }
 
     public string GetThousands(int _value) {
@@ -147,15 +152,18 @@ public class ChartsService : ServiceBase, IChartsService {
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether an activity is new or a global reward is waiting, for the homepage's hint.
+    /// </summary>
     public bool CheckChartsHint() {
-        throw new NotImplementedException();
+        return CheckNewCharts() || CheckGlobalReward();
     }
 
     public bool CheckNewCharts() {
-        throw new NotImplementedException();
+        return activityDetails.Exists(x => IsNewActivity(x.activityId));
     }
 
     public bool CheckGlobalReward() {
-        throw new NotImplementedException();
+        return activityDetails.Exists(x => HasGlobalReward(x.activityId));
     }
 }

@@ -74,6 +74,6 @@ public class ChatroomServer
 	ChatMember Self()
 	{
 		IPlayerService player = TeldatiaModuleManager.dataModule.playerService;
-		return new ChatMember() { playerId = player.playerId, nickname = player.Nickname, lv = player.Level };
+		return new ChatMember() { playerId = player.playerId, nickname = player.Nickname, lv = player.Level, leaderPartnerId = player.playerIconID };
 	}
 }

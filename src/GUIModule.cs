@@ -36,6 +36,14 @@ public class GUIModule : TeldatiaModule, IGUIModule
 	}
 
 	/// <summary>
+	/// Shows the text on the label.
+	/// </summary>
+	public static void SetupText(UILabel label, string text)
+	{
+		label.text = text;
+	}
+
+	/// <summary>
 	/// Shows the texture asset of that name on the widget; an empty name clears it.
 	/// </summary>
 	public static void SetTexture(UITexture texture, string textureName)
@@ -167,7 +175,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void SetDynamicBatchingTexture(DynamicBatchingTexture DBTexture, string textureName, UITexture Obj) { throw new NotImplementedException(); }
 
-	public void ChangeViewBySystemId(SystemIdEnum systemIdEnum) { throw new NotImplementedException(); }
+	public void ChangeViewBySystemId(SystemIdEnum systemIdEnum) { TeldatiaModuleManager.dataModule.systemIdService.ChangeViewBySystemEnumName(systemIdEnum.ToString()); }
 
-	public bool IsSystemOpen(SystemIdEnum systemIdEnum) { throw new NotImplementedException(); }
+	public bool IsSystemOpen(SystemIdEnum systemIdEnum) { return TeldatiaModuleManager.dataModule.systemIdService.CheckSystemOpenState(systemIdEnum, false); }
 }

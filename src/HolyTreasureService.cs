@@ -52,10 +52,14 @@ public class HolyTreasureService : ServiceBase, IHolyTreasureService {
             return;
         }
 
+        holyTreasure_.IsNew = true;
         holyTreasures.Add(holyTreasure_);
     }
 
+    /// <summary>
+    /// Whether a holy treasure gained since the player last looked at the list is waiting.
+    /// </summary>
     public bool IsShowHomepageHint() {
-        throw new NotImplementedException();
+        return holyTreasures.Any(x => x.IsNew);
     }
 }

@@ -207,11 +207,14 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether bingo lines have been linked whose rewards are not taken yet.
+    /// </summary>
     public bool newLink {
-        get { throw new NotImplementedException(); }
+        get { return newLinkCount > 0; }
     }
 
     public bool CheckInfiniteBattleHint() {
-        throw new NotImplementedException();
+        return newLink;
     }
 }

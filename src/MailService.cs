@@ -49,9 +49,12 @@ public class MailService : ServiceBase, IMailService
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// Whether new mail is waiting, as the last mail hint said.
+	/// </summary>
 	public bool CheckHint(long serverTime)
 	{
-		throw new NotImplementedException();
+		return haveNewMail;
 	}
 
 	public void ResetHaveNewMail()

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Message window with a title, a message and one confirm button.
+/// Message window with a title, a message, a confirm button and, for a question, a cancel button.
 /// </summary>
 public class NewMessageWindow : FrontView
 {
@@ -17,15 +17,45 @@ public class NewMessageWindow : FrontView
     [SerializeField]
     private UILabel confirmName;
     [SerializeField]
+    private UIButton cancelButton;
+    [SerializeField]
+    private UILabel cancelName;
+    [SerializeField]
     private GameObject mask;
 
     private Action confirmFunc;
+    private Action cancelFunc;
     private bool keepOpen;
 
     private void Awake()
     {
         inst = this;
         EventDelegate.Add(confirmButton.onClick, OnConfirmClick);
+        EventDelegate.Add(cancelButton.onClick, OnCancelClick);
+    }
+
+    /// <summary>
+    /// Asks a question: the ok and cancel buttons run their actions after closing the window.
+    /// isHide covers the screen behind it; isTitle shows the message as the title.
+    /// </summary>
+    public static void TwoButton(string message, string content, bool isHide, Action okAction, Action cancelAction, string okButton, string cancelButton, bool isTitle = true)
+    {
+        Action<NewMessageWindow> open = (win) =>
+        {
+            win.OpenByScene(message, content, isHide, okAction, okButton, false);
+            win.title.gameObject.SetActive(isTitle);
+            win.cancelFunc = cancelAction;
+            win.cancelName.text = cancelButton;
+            win.cancelButton.gameObject.SetActive(true);
+        };
+        if (inst == null)
+        {
+            FrontView.GetFrontView<NewMessageWindow>(open);
+        }
+        else
+        {
+            open(inst);
+        }
     }
 
     /// <summary>
@@ -51,6 +81,9 @@ public class NewMessageWindow : FrontView
     void OpenByScene(string title, string message, bool isMask, Action confirmFunc, string confirmName, bool keepOpen)
     {
         this.confirmFunc = confirmFunc;
+        this.cancelFunc = null;
+        this.title.gameObject.SetActive(true);
+        this.cancelButton.gameObject.SetActive(false);
         this.keepOpen = keepOpen;
         this.title.text = title;
         this.message.text = message;
@@ -66,6 +99,16 @@ public class NewMessageWindow : FrontView
         {
             OnClose();
         }
+        if (func != null)
+        {
+            func();
+        }
+    }
+
+    private void OnCancelClick()
+    {
+        Action func = cancelFunc;
+        OnClose();
         if (func != null)
         {
             func();

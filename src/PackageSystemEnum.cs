@@ -2,5 +2,6 @@ public class PackageSystemEnum
 {
 	public enum ePackageSystemType
 	{
+		LevelUpdatePackage_Type,
 	}
 }

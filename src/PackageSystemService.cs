@@ -8,6 +8,7 @@ using Packet;
 public class PackageSystemService : ServiceBase, IPackageSystemService {
 
     private Action<int, Acquisition, int, int> packageBuyLvUpCallBack;
+    private Action firstInToHomeViewEvent;
 
     public int BuyMaterialCount { get; set; }
 
@@ -193,11 +194,13 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public void setFirstInToHomeViewEvent(Action i_FirstInToHomeView) {
-        throw new NotImplementedException();
+        firstInToHomeViewEvent = i_FirstInToHomeView;
     }
 
     public void getFirstInToHomeViewEvent() {
-        throw new NotImplementedException();
+        if (firstInToHomeViewEvent != null) {
+            firstInToHomeViewEvent();
+        }
     }
 
     public void setLvUpEndTime(long i_EndTime) {

@@ -430,8 +430,26 @@ public class PartnerService : ServiceBase, IPartnerService
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether a partner can raise its star rank with the slices in the bag, or the partners' stars
+    /// reach the next level of the star collection.
+    /// </summary>
     public bool IsShowHomeapgeHint()
     {
-        throw new NotImplementedException();
+        if (IsAchieveNextStarCollection())
+        {
+            return true;
+        }
+        foreach (Partner partner_ in myPartners)
+        {
+            PartnerData data_ = GetPartnerDataByID(partner_.id);
+            int reqAmount_ = GetPartnerReqClipAmount(partner_.starRank + 1);
+            if (data_ != null && data_.sliceItem != null && reqAmount_ != -1
+                && dataModule.bagService.FindByItemId(data_.sliceItem.id).amount >= reqAmount_)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 }

@@ -16,8 +16,8 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int ECoin
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.SHOP_COIN); }
+        set { SetItemAmount(Constants.ItemId.SHOP_COIN, value); }
     }
 
     public int AP

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// At play start, anchors the widget to the UI root using per-edge relative and absolute values. In

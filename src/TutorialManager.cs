@@ -16,6 +16,22 @@ public class TutorialManager : MonoBehaviour
 
 	public static TutorialManager Inst { get; private set; }
 
+	/// <summary>
+	/// While set, no tutorial starts; the homepage clears it when it launches its tutorials.
+	/// </summary>
+	public static bool IsDisable;
+
+	/// <summary>
+	/// Whether a tutorial is being played now.
+	/// </summary>
+	public bool isTutorialing;
+
+	/// <summary>
+	/// The tutorial progress and player level from which the homepage shows the beginner missions.
+	/// </summary>
+	public int beginnerMissionHomeProgress;
+	public int beginnerMissionHomeLv;
+
 	public Condition homepageEquipSystemCondition = new Condition();
 	public Condition equipCompositeCondition = new Condition();
 	public Condition equipChangeCondition = new Condition();

@@ -10,6 +10,9 @@ public class View : MonoBehaviour
 {
 	protected DataModule dataModule;
 
+	[SerializeField]
+	protected Placard placard;
+
 	/// <summary>
 	/// Sends a packet and hands its answer of type T to responceEvent, with the loading animation
 	/// shown while waiting when isLoading is set.
@@ -42,6 +45,15 @@ public class View : MonoBehaviour
 	public static void PrevChildView()
 	{
 		ViewManager.Inst.PrevChildView();
+	}
+
+	/// <summary>
+	/// Goes back one step: closes the top child view, or leaves the view when none is open.
+	/// </summary>
+	public static void Prev()
+	{
+		if (!ViewManager.Inst.PrevChildView())
+			ViewManager.Inst.CurrentView.OnBack();
 	}
 
 	/// <summary>

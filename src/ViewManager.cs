@@ -68,10 +68,10 @@ public class ViewManager : MonoBehaviour
 			endFunc();
 	}
 
-	public void PrevChildView()
+	public bool PrevChildView()
 	{
 		if (children.Count == 0)
-			return;
+			return false;
 
 		Destroy(children[children.Count - 1].gameObject);
 		children.RemoveAt(children.Count - 1);
@@ -79,6 +79,7 @@ public class ViewManager : MonoBehaviour
 		{
 			children[children.Count - 1].gameObject.SetActive(true);
 		}
+		return true;
 	}
 
 	public void OpenHome(object param)

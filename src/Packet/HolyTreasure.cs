@@ -30,6 +30,11 @@ namespace Packet
             get { return TeldatiaModuleManager.dataModule.holyTreasureService.GetHolyTreasureData(this.holyTreasureId); }
         }
 
+        /// <summary>
+        /// Set on a holy treasure just gained, until the player has looked at the list.
+        /// </summary>
+        public bool IsNew { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {
             return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);

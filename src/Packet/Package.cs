@@ -11,6 +11,7 @@ namespace Packet
         private int _isLucky;
         private int _doubleCount;
         private readonly System.Collections.Generic.List<Pack> _luckyPack = new System.Collections.Generic.List<Pack>();
+        private readonly System.Collections.Generic.List<ActivityBonus> _activityBonus = new System.Collections.Generic.List<ActivityBonus>();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="packageId", DataFormat=DataFormat.TwosComplement)]
@@ -45,6 +46,12 @@ namespace Packet
         public System.Collections.Generic.List<Pack> luckyPack
         {
             get { return  this._luckyPack; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(6, Name="activityBonus", DataFormat=DataFormat.Default)]
+        public System.Collections.Generic.List<ActivityBonus> activityBonus
+        {
+            get { return  this._activityBonus; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,4 +1,5 @@
 // Stand-in for HOTween: HOTween.To sets the tweened properties to their end values at once.
+using System;
 using System.Reflection;
 
 namespace Holoville.HOTween
@@ -12,11 +13,12 @@ namespace Holoville.HOTween
                 PropertyInfo property = target.GetType().GetProperty(prop.name);
                 if (property != null)
                 {
-                    property.SetValue(target, prop.value, null);
+                    property.SetValue(target, Convert.ChangeType(prop.value, property.PropertyType), null);
                 }
                 else
                 {
-                    target.GetType().GetField(prop.name).SetValue(target, prop.value);
+                    FieldInfo field = target.GetType().GetField(prop.name);
+                    field.SetValue(target, Convert.ChangeType(prop.value, field.FieldType));
                 }
             }
         }

@@ -17,6 +17,42 @@ public static class NGUITools
         return go;
     }
 
+    public static T AddChild<T>(GameObject parent) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+            go.layer = parent.layer;
+        }
+        return go.AddComponent<T>();
+    }
+
+    public static void Destroy(Object obj)
+    {
+        GameObject go = obj as GameObject;
+        if (go != null)
+        {
+            // Taken out of its parent at once, as NGUI does, so that it no longer counts as a child.
+            go.transform.parent = null;
+        }
+        Object.Destroy(obj);
+    }
+
+    public static void DestroyImmediate(Object obj)
+    {
+        Object.DestroyImmediate(obj);
+    }
+
+    public static void SetLayer(GameObject go, int layer)
+    {
+        go.layer = layer;
+        foreach (Transform child in go.transform)
+        {
+            SetLayer(child.gameObject, layer);
+        }
+    }
+
     public static T FindInParents<T>(GameObject go) where T : Component
     {
         if (go == null)

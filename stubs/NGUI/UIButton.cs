@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIButton : MonoBehaviour
+public class UIButton : UIButtonColor
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
@@ -100,7 +100,18 @@ public class UIButton : MonoBehaviour
         }
     }
 
+    // Shows the state's look; hovering and pressing look normal here.
+    public void SetState(State state, bool immediate)
+    {
+        ShowLook(state != State.Disabled);
+    }
+
     void UpdateState()
+    {
+        ShowLook(isEnabled);
+    }
+
+    void ShowLook(bool normal)
     {
         Init();
         UIWidget widget = GetComponent<UIWidget>();
@@ -108,9 +119,9 @@ public class UIButton : MonoBehaviour
         {
             return;
         }
-        widget.color = isEnabled ? mDefaultColor : mDisabledColor;
+        widget.color = normal ? mDefaultColor : mDisabledColor;
         UISprite sprite = widget as UISprite;
-        string spriteName = isEnabled ? mNormalSprite : mDisabledSprite;
+        string spriteName = normal ? mNormalSprite : mDisabledSprite;
         if (sprite != null && !string.IsNullOrEmpty(spriteName))
         {
             sprite.spriteName = spriteName;

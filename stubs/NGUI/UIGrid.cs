@@ -14,6 +14,7 @@ public class UIGrid : MonoBehaviour
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
+    public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
 
     // Children taken out of the layout; they stay children until they are destroyed or moved.
     List<Transform> mRemoved = new List<Transform>();

@@ -11,4 +11,10 @@ public class UIPanel : MonoBehaviour
     {
         get { return Screen.width; }
     }
+
+    // Bottom-left, top-left, top-right, bottom-right of the screen area the panel draws in, around its centre.
+    public Vector3[] worldCorners
+    {
+        get { return UIWidget.Corners(transform, Screen.width, Screen.height); }
+    }
 }

@@ -42,3 +42,10 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public class MissingReferenceException : System.Exception
+    {
+    }
+}

@@ -102,6 +102,10 @@ namespace UnityEngine
         {
         }
 
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+        }
+
         public void Stop()
         {
         }

@@ -59,6 +59,11 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public Vector3(float x, float y)
+            : this(x, y, 0f)
+        {
+        }
+
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }

@@ -102,5 +102,26 @@ namespace UnityEngine
         {
             PlayerLoop.StopCoroutines(this, c => true);
         }
+
+        // Calls the behaviour's method of that name after the delay, as a coroutine named after it.
+        public void Invoke(string methodName, float time)
+        {
+            Coroutine coroutine = StartCoroutine(InvokeRoutine(methodName, time));
+            if (coroutine != null)
+            {
+                coroutine.m_MethodName = "Invoke:" + methodName;
+            }
+        }
+
+        IEnumerator InvokeRoutine(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            PlayerLoop.Call(this, methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            PlayerLoop.StopCoroutines(this, c => c.m_MethodName == "Invoke:" + methodName);
+        }
     }
 }

@@ -3,7 +3,9 @@
 // are filled with blank objects. Assets/Resources/Prefabs.txt maps an asset id to its class where the
 // two names differ ("assetId ClassName" a line), and holds what the prefab wires: "assetId/child/path
 // Name" makes that child object, carrying the component Name, or, when Name is a method of a component
-// above it, a button whose click calls that method.
+// above it, a button whose click calls that method; "assetId/path field=value" sets a field of a
+// component on that object (the asset's root when the path is empty): an array field takes the
+// components of the children named in the value ("a,b,..."), another field the value itself.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,7 +65,7 @@ namespace UnityEngine
         static void Wire(GameObject prefab, string path, string name)
         {
             Transform t = prefab.transform;
-            foreach (string part in path.Split('/'))
+            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 Transform child = t.Find(part);
                 if (child == null)
@@ -72,6 +74,11 @@ namespace UnityEngine
                     child.SetParent(t, false);
                 }
                 t = child;
+            }
+            if (name.Contains("="))
+            {
+                SetField(t, name.Substring(0, name.IndexOf('=')), name.Substring(name.IndexOf('=') + 1));
+                return;
             }
             Type componentType = FindComponentType(name);
             if (componentType != null)
@@ -95,6 +102,34 @@ namespace UnityEngine
                 }
             }
             throw new ArgumentException("Prefabs.txt: " + prefab.name + "/" + path + ": no component or handler " + name);
+        }
+
+        static void SetField(Transform t, string fieldName, string value)
+        {
+            foreach (Component component in t.gameObject.GetComponents<Component>())
+            {
+                FieldInfo f = component.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null)
+                {
+                    continue;
+                }
+                if (!f.FieldType.IsArray)
+                {
+                    f.SetValue(component, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    return;
+                }
+                string[] childNames = value.Split(',');
+                Type elementType = f.FieldType.GetElementType();
+                Array array = Array.CreateInstance(elementType, childNames.Length);
+                for (int i = 0; i < childNames.Length; i++)
+                {
+                    GameObject child = t.Find(childNames[i]).gameObject;
+                    array.SetValue(elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType), i);
+                }
+                f.SetValue(component, array);
+                return;
+            }
+            throw new ArgumentException("Prefabs.txt: " + t.name + ": no field " + fieldName);
         }
 
         static Type FindComponentType(string name)

@@ -1,0 +1,7 @@
+/// <summary>
+/// Names of the scenes loaded under the views.
+/// </summary>
+public enum SceneName
+{
+	home_001,
+}
