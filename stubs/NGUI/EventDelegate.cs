@@ -38,7 +38,7 @@ public class EventDelegate
         }
         else if (mTarget != null)
         {
-            MethodInfo method = Array.Find(mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == mMethodName);
+            MethodInfo method = Array.Find(mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == mMethodName);
             ParameterInfo[] parameters = method.GetParameters();
             object[] args = new object[parameters.Length];
             for (int i = 0; i < args.Length; i++)

@@ -2,4 +2,6 @@
 public class UILabel : UIWidget
 {
     public string text = "";
+
+    public int fontSize = 16;
 }

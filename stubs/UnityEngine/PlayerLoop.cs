@@ -1,7 +1,9 @@
-// Stand-in for the Unity engine (UnityEngine): PlayerLoop, the frame loop the Unity player runs; not part of Unity's API, it is called by the console player and the tests.
+// Stand-in for the Unity engine (UnityEngine): PlayerLoop, the frame loop the Unity player runs, and the scenes it loads; not
+// part of Unity's API, it is called by the console player and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -11,6 +13,7 @@ namespace UnityEngine
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
+        static readonly List<string> s_SceneQueue = new List<string>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_Methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static int s_Frame;
         // Two phases a frame: the coroutines after Update, then the end of the frame.
@@ -27,7 +30,7 @@ namespace UnityEngine
             get { return s_Objects; }
         }
 
-        // One frame: Start, Update, coroutines, LateUpdate, end-of-frame coroutines, then the Destroys.
+        // One frame: Start, Update, coroutines, LateUpdate, end-of-frame coroutines, the Destroys, then the scene loads.
         public static void RunFrame()
         {
             s_Frame++;
@@ -71,6 +74,12 @@ namespace UnityEngine
                     DestroyNow(obj);
                 }
             }
+            while (s_SceneQueue.Count > 0)
+            {
+                string scene = s_SceneQueue[0];
+                s_SceneQueue.RemoveAt(0);
+                LoadScene(scene);
+            }
             Time.frameCount++;
         }
 
@@ -84,10 +93,37 @@ namespace UnityEngine
             s_Objects.Clear();
             s_Coroutines.Clear();
             s_DestroyQueue.Clear();
+            s_SceneQueue.Clear();
             s_Frame = 0;
             s_Phase = 1;
             PlayerPrefs.DeleteAll();
             Time.Reset();
+        }
+
+        // Destroys the objects not kept by DontDestroyOnLoad, then makes the scene's objects: the assets that
+        // Assets/Resources/Scenes.txt lists for it ("SceneName AssetId" a line), in order.
+        public static void LoadScene(string name)
+        {
+            foreach (GameObject go in Roots)
+            {
+                if (!go.m_DontDestroyOnLoad)
+                {
+                    DestroyNow(go);
+                }
+            }
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", "Scenes.txt")))
+            {
+                string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 2 && parts[0] == name)
+                {
+                    Object.Instantiate((GameObject)Prefabs.Load(parts[1], typeof(GameObject))).name = parts[1];
+                }
+            }
+        }
+
+        internal static void QueueScene(string name)
+        {
+            s_SceneQueue.Add(name);
         }
 
         internal static void Register(GameObject go)

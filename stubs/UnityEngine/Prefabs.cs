@@ -3,7 +3,9 @@
 // are filled with blank objects. Assets/Resources/Prefabs.txt maps an asset id to its class where the
 // two names differ ("assetId ClassName" a line), and holds what the prefab wires: "assetId/child/path
 // Name" makes that child object, carrying the component Name, or, when Name is a method of a component
-// above it, a button whose click calls that method.
+// above it, a button whose click calls that method; "field.Method" calls the method of the component a
+// field above holds; "inactive" saves the object inactive; a field of the asset's component puts the
+// object it holds at that path. A serialized field named after an asset holds that asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,20 +61,31 @@ namespace UnityEngine
             return s_Lines;
         }
 
-        // The child at the path (made where missing) gets the component, or a button calling the handler.
+        // The child at the path (made where missing) gets the component, or a button calling the handler; or the object a
+        // field of the asset's component holds is put at the path.
         static void Wire(GameObject prefab, string path, string name)
         {
-            Transform t = prefab.transform;
-            foreach (string part in path.Split('/'))
+            int slash = path.LastIndexOf('/');
+            Transform t = Walk(prefab.transform, path.Substring(0, slash + 1));
+            foreach (MonoBehaviour component in prefab.GetComponents<MonoBehaviour>())
             {
-                Transform child = t.Find(part);
-                if (child == null)
+                FieldInfo field = component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Object held = field == null ? null : field.GetValue(component) as Object;
+                Transform placed = held is GameObject ? ((GameObject)held).transform : held is Component ? ((Component)held).transform : null;
+                if (placed != null)
                 {
-                    child = Placeholder(part, null, 0).transform;
-                    child.SetParent(t, false);
+                    placed.SetParent(t, false);
+                    placed.name = path.Substring(slash + 1);
+                    return;
                 }
-                t = child;
             }
+            t = Walk(t, path.Substring(slash + 1));
+            if (name == "inactive")
+            {
+                t.gameObject.m_ActiveSelf = false;
+                return;
+            }
+            string[] target = name.Split('.');
             Type componentType = FindComponentType(name);
             if (componentType != null)
             {
@@ -84,17 +97,34 @@ namespace UnityEngine
             }
             for (Transform owner = t; owner != null; owner = owner.parent)
             {
-                foreach (MonoBehaviour b in owner.gameObject.GetComponents<MonoBehaviour>())
+                foreach (MonoBehaviour component in owner.gameObject.GetComponents<MonoBehaviour>())
                 {
-                    if (Array.Exists(b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == name))
+                    FieldInfo field = component.GetType().GetField(target[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    MonoBehaviour b = target.Length == 1 ? component : field == null ? null : field.GetValue(component) as MonoBehaviour;
+                    if (b != null && Array.Exists(b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == target[target.Length - 1]))
                     {
                         UIButton button = t.gameObject.GetComponent<UIButton>() ?? (UIButton)t.gameObject.AddComponentQuiet(typeof(UIButton));
-                        button.onClick.Add(new EventDelegate(b, name));
+                        button.onClick.Add(new EventDelegate(b, target[target.Length - 1]));
                         return;
                     }
                 }
             }
             throw new ArgumentException("Prefabs.txt: " + prefab.name + "/" + path + ": no component or handler " + name);
+        }
+
+        static Transform Walk(Transform t, string path)
+        {
+            foreach (string part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform child = t.Find(part);
+                if (child == null)
+                {
+                    child = Placeholder(part, null, 0).transform;
+                    child.SetParent(t, false);
+                }
+                t = child;
+            }
+            return t;
         }
 
         static Type FindComponentType(string name)
@@ -137,7 +167,11 @@ namespace UnityEngine
                         continue;
                     }
                     Type type = f.FieldType;
-                    if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+                    if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && Lines().Exists(line => line.Key == f.Name))
+                    {
+                        f.SetValue(component, Load(f.Name, type));
+                    }
+                    else if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
                     {
                         GameObject child = Placeholder(f.Name, type == typeof(GameObject) ? null : type, depth - 1);
                         child.transform.SetParent(owner.transform, false);

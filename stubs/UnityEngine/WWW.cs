@@ -1,14 +1,20 @@
-// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm; a file:// address is read from disk, any other is never called.
+// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm; a file:// address is read from disk, an http address on this
+// machine is fetched (posting the form's fields), any other is never called.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 
 namespace UnityEngine
 {
-    // Nothing is sent anywhere, so the form keeps nothing.
+    // Keeps the text fields it posts; binary data is not sent.
     public class WWWForm
     {
+        internal readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
+
         public void AddField(string fieldName, string value)
         {
+            m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
         }
 
         public void AddBinaryData(string fieldName, byte[] contents)
@@ -16,11 +22,18 @@ namespace UnityEngine
         }
     }
 
-    // Done as soon as it is made: a local file's contents, or an error.
-    public class WWW : CustomYieldInstruction
+    // Done as soon as it is made: the answer's contents, or an error.
+    public class WWW : CustomYieldInstruction, IDisposable
     {
+        static readonly HttpClient s_Client = new HttpClient();
+
+        public WWW(string url) : this(url, null)
+        {
+        }
+
         public WWW(string url, WWWForm form)
         {
+            Uri uri;
             if (url.StartsWith("file://"))
             {
                 string path = Uri.UnescapeDataString(url.Substring("file://".Length));
@@ -31,6 +44,29 @@ namespace UnityEngine
                 else
                 {
                     error = "Couldn't open file " + path;
+                }
+            }
+            else if (Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Scheme == "http" && uri.IsLoopback)
+            {
+                HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, uri);
+                if (form != null)
+                {
+                    request.Content = new FormUrlEncodedContent(form.m_Fields);
+                }
+                try
+                {
+                    using (HttpResponseMessage response = s_Client.Send(request))
+                    {
+                        bytes = response.Content.ReadAsByteArrayAsync().Result;
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                        }
+                    }
+                }
+                catch (HttpRequestException e)
+                {
+                    error = e.Message;
                 }
             }
             else
@@ -56,6 +92,10 @@ namespace UnityEngine
         public override bool keepWaiting
         {
             get { return !isDone; }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
