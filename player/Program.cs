@@ -1,8 +1,10 @@
-// The host's part: what the Unity player does for the game. It creates the objects of the main
-// scene (GameManager, and the CrossAreaConsole the offline server reads), runs frames, prints the
-// screen and passes taps on.
+// The host's part: what the Unity player does for the game. It starts the stand-in of the game's web servers and points
+// the game's web addresses at it (GAME_WEB_HOST), keeps PlayerPrefs in a file beside the program, loads the first scene
+// (LogoScene), runs frames, prints the screen and passes taps on.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -13,8 +15,21 @@ static class Program
 	static int Main()
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		new GameObject("GameManager").AddComponent<GameManager>();
-		new GameObject("CrossAreaConsole").AddComponent<CrossAreaConsole>();
+		// The game's scripts, whose components the scenes hold.
+		Assembly.Load("Game");
+		using (WebServer server = WebServer.Start(Path.Combine(AppContext.BaseDirectory, "WebServer", "files"), Path.Combine(AppContext.BaseDirectory, "accounts.json")))
+		{
+			Environment.SetEnvironmentVariable("GAME_WEB_HOST", server.Address);
+			PlayerPrefs.UseFile(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json"));
+			PlayerLoop.LoadScene("LogoScene");
+			int result = Run();
+			PlayerPrefs.Save();
+			return result;
+		}
+	}
+
+	static int Run()
+	{
 
 		List<string> commands = new List<string>();
 		if (Console.IsInputRedirected)
@@ -46,6 +61,7 @@ static class Program
 						Show(root, root.name);
 					break;
 				case "click":
+					// A tap where no button is shown does nothing.
 					UICamera.Notify(Find(command.Substring(6)), "OnClick", null);
 					break;
 				case "type":
@@ -89,16 +105,17 @@ static class Program
 	}
 
 	/// <summary>
-	/// The object at a path of names from a root object, "root/child/...".
+	/// The object at a path of names from a root object, "root/child/...", or null.
 	/// </summary>
 	static GameObject Find(string path)
 	{
 		string[] names = path.Split(new char[] { '/' }, 2);
 		foreach (GameObject root in PlayerLoop.Roots)
 		{
-			if (root.name == names[0])
-				return names.Length == 1 ? root : root.transform.Find(names[1]).gameObject;
+			Transform found = root.name != names[0] ? null : names.Length == 1 ? root.transform : root.transform.Find(names[1]);
+			if (found != null)
+				return found.gameObject;
 		}
-		throw new ArgumentException("no object at " + path);
+		return null;
 	}
 }

@@ -15,32 +15,42 @@ public static class Config
 
     public static string areaCode = null;
 
+    /// <summary>
+    /// An address the code names, moved to the host that the environment variable GAME_WEB_HOST gives (for instance
+    /// http://127.0.0.1:8080) when it is set.
+    /// </summary>
+    public static string Local(string url)
+    {
+        string host = System.Environment.GetEnvironmentVariable("GAME_WEB_HOST");
+        return string.IsNullOrEmpty(host) ? url : host + new System.Uri(url).PathAndQuery;
+    }
+
     public static string VersionInfoURL
     {
         get
         {
-            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_VersionInfo.txt", areaCode, i18n);
+            return Local(string.Format(@"http://softupdate.example/server-list/{0}/{1}_VersionInfo.txt", areaCode, i18n));
         }
     }
     public static string ServerInfoURL
     {
         get
         {
-            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_ServerInfo.txt", areaCode, i18n);
+            return Local(string.Format(@"http://softupdate.example/server-list/{0}/{1}_ServerInfo.txt", areaCode, i18n));
         }
     }
     public static string AnnouncementURL
     {
         get
         {
-            return string.Format(@"http://softupdate.example/server-list/{0}/{1}_Announcement.txt", areaCode, i18n);
+            return Local(string.Format(@"http://softupdate.example/server-list/{0}/{1}_Announcement.txt", areaCode, i18n));
         }
     }
     public static string TermsURL
     {
         get
         {
-            return string.Format(@"http://softupdate.example/ccb/node9/{0}", TermsName);
+            return Local(string.Format(@"http://softupdate.example/ccb/node9/{0}", TermsName));
         }
     }
     /// <summary>
@@ -58,7 +68,7 @@ public static class Config
     {
         get
         {
-            return string.Format(@"http://softupdate.example/ccb/node9/{0}_nodeinfo.txt", areaCode);
+            return Local(string.Format(@"http://softupdate.example/ccb/node9/{0}_nodeinfo.txt", areaCode));
         }
     }
 }

@@ -38,6 +38,16 @@ public class GUIModule : TeldatiaModule, IGUIModule
 	/// <summary>
 	/// Shows the texture asset of that name on the widget; an empty name clears it.
 	/// </summary>
+	/// <summary>
+	/// Leaves the game for the logo scene: the objects kept across scenes go, and the launch starts again.
+	/// </summary>
+	public static IEnumerator GotoLogoScene()
+	{
+		Global.Clear();
+		Application.LoadLevel(Constants.SceneName.LogoScene);
+		yield break;
+	}
+
 	public static void SetTexture(UITexture texture, string textureName)
 	{
 		if (string.IsNullOrEmpty(textureName))

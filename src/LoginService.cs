@@ -3,8 +3,8 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// Logs in to the game server. After the login answer the server sends the player's data as init
-/// packets, each taken into its service, and InitEndPacket last.
+/// Logs in to the game server with the session the launch signed the account in with (LoginData). After the login answer
+/// the server sends the player's data as init packets, each taken into its service, and InitEndPacket last.
 /// </summary>
 public class LoginService : ServiceBase, ILoginService
 {
@@ -26,10 +26,12 @@ public class LoginService : ServiceBase, ILoginService
         network.AddPacketHandler<InitEndPacket>(packet => initPacketCompletedEvent());
 
         IPlayerService playerService = dataModule.playerService;
+        playerService.sid = LoginData.sid;
+        playerService.token = LoginData.token;
         network.Connect(playerService.ip, playerService.port, isConnected => {
             if (isConnected)
             {
-                network.SendPacket(new LoginPacket());
+                network.SendPacket(new LoginPacket() { sid = playerService.sid, token = playerService.token });
             }
         });
     }

@@ -119,17 +119,9 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public string inviteCode { get; set; }
 
-    public string token
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public string token { get; set; }
 
-    public string sid
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public string sid { get; set; }
 
     public int serverId
     {
@@ -204,7 +196,7 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public bool HasToken()
     {
-        throw new NotImplementedException();
+        return !string.IsNullOrEmpty(token);
     }
 
     public int Clover

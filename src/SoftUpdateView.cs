@@ -199,12 +199,12 @@ public class SoftUpdateView : MonoBehaviour
         LogoMessageWindow_Basic.Open(
                 title: i18n["T010"],
                 message: i18n["T011"],
-                useFreeGold: false,
-                callback: () => {
+                showClose: false,
+                confirmAction: () => {
                     //关闭游戏
                     Application.LoadLevel("LogoScene");
                 },
-		        buttonLabel: i18n["T012"]);
+		        confirmButtonName: i18n["T012"]);
 	}
 
 	void OnDestroy()

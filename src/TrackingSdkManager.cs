@@ -13,6 +13,10 @@ public class TrackingSdkManager : MonoBehaviour
 		Inst = this;
 	}
 
+	public void TrackingBeforeSoftupdate()
+	{
+	}
+
 	public void TrackingPurchase(double costAmount, string receiptId, string productId)
 	{
 	}
