@@ -1,6 +1,6 @@
 // Stand-in for the NGUI kit: EventDelegate, a callback kept in a widget's event list: a delegate, or a
-// target behaviour and the name of its method, as a prefab saves it (the method's parameters take their
-// default values).
+// target behaviour and the name of its method, as a prefab saves it; each parameter of the method takes the
+// value of its Parameter (an object, or a field or property of it), else its default value.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,8 +11,40 @@ public class EventDelegate
 {
     public delegate void Callback();
 
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+        public string field;
+
+        public Parameter()
+        {
+        }
+
+        public Parameter(UnityEngine.Object obj, string field)
+        {
+            this.obj = obj;
+            this.field = field;
+        }
+
+        public object value
+        {
+            get
+            {
+                if (obj == null || string.IsNullOrEmpty(this.field))
+                {
+                    return obj;
+                }
+                Type type = obj.GetType();
+                FieldInfo f = type.GetField(this.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                return f != null ? f.GetValue(obj) : type.GetProperty(this.field).GetValue(obj, null);
+            }
+        }
+    }
+
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters;
     [NonSerialized] Callback mCallback;
 
     public EventDelegate(Callback call)
@@ -30,6 +62,23 @@ public class EventDelegate
     {
     }
 
+    MethodInfo Method
+    {
+        get { return Array.Find(mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == mMethodName); }
+    }
+
+    public Parameter[] parameters
+    {
+        get
+        {
+            if (mParameters == null && mTarget != null)
+            {
+                mParameters = Array.ConvertAll(Method.GetParameters(), p => new Parameter());
+            }
+            return mParameters;
+        }
+    }
+
     public void Execute()
     {
         if (mCallback != null)
@@ -38,12 +87,21 @@ public class EventDelegate
         }
         else if (mTarget != null)
         {
-            MethodInfo method = Array.Find(mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == mMethodName);
-            ParameterInfo[] parameters = method.GetParameters();
-            object[] args = new object[parameters.Length];
+            MethodInfo method = Method;
+            ParameterInfo[] infos = method.GetParameters();
+            object[] args = new object[infos.Length];
             for (int i = 0; i < args.Length; i++)
             {
-                args[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+                Parameter parameter = mParameters != null && i < mParameters.Length ? mParameters[i] : null;
+                if (parameter != null && parameter.obj != null)
+                {
+                    object value = parameter.value;
+                    args[i] = value == null || infos[i].ParameterType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, infos[i].ParameterType);
+                }
+                else
+                {
+                    args[i] = infos[i].HasDefaultValue ? infos[i].DefaultValue : null;
+                }
             }
             try
             {

@@ -45,12 +45,14 @@ public class UIGrid : MonoBehaviour
         mRemoved.RemoveAll(t => t == null || t.parent != transform);
         int x = 0;
         int y = 0;
+        List<Transform> placed = new List<Transform>();
         foreach (Transform t in GetChildList())
         {
             if (!t.gameObject.activeSelf || mRemoved.Contains(t))
             {
                 continue;
             }
+            placed.Add(t);
             float z = t.localPosition.z;
             if (arrangement == Arrangement.Horizontal)
             {
@@ -64,6 +66,20 @@ public class UIGrid : MonoBehaviour
             {
                 x = 0;
                 ++y;
+            }
+        }
+        // A centred grid has the middle of its cells at its own position.
+        if (pivot == UIWidget.Pivot.Center && placed.Count > 0)
+        {
+            Bounds bounds = new Bounds(placed[0].localPosition, Vector3.zero);
+            foreach (Transform t in placed)
+            {
+                bounds.Encapsulate(t.localPosition);
+            }
+            Vector3 middle = (bounds.min + bounds.max) * 0.5f;
+            foreach (Transform t in placed)
+            {
+                t.localPosition -= new Vector3(middle.x, middle.y, 0f);
             }
         }
     }

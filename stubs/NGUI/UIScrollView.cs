@@ -32,4 +32,13 @@ public class UIScrollView : MonoBehaviour
     public void DisableSpring()
     {
     }
+
+    // Moves the content by a distance in the world, the clip offset following it.
+    public void MoveAbsolute(Vector3 absolute)
+    {
+        Vector3 from = transform.position;
+        transform.position = from + absolute;
+        Vector3 relative = transform.localPosition - (transform.parent == null ? from : transform.parent.InverseTransformPoint(from));
+        panel.clipOffset -= new Vector2(relative.x, relative.y);
+    }
 }

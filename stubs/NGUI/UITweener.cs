@@ -1,9 +1,11 @@
-// Stand-in for the NGUI kit: UITweener, the base of the tweens; runs once from its start to its end over duration.
+// Stand-in for the NGUI kit: UITweener, the base of the tweens; runs once from its start to its end over duration, then runs its onFinished events.
+using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mTime;
 
@@ -11,6 +13,11 @@ public abstract class UITweener : MonoBehaviour
     {
         mTime = 0f;
         OnUpdate(0f);
+    }
+
+    public void PlayForward()
+    {
+        enabled = true;
     }
 
     void Update()
@@ -21,6 +28,7 @@ public abstract class UITweener : MonoBehaviour
         if (factor >= 1f)
         {
             enabled = false;
+            EventDelegate.Execute(onFinished);
         }
     }
 

@@ -7,8 +7,11 @@
 // field above holds; "inactive" saves the object inactive; a field of the asset's component puts the
 // object it holds at that path; "field=value" sets a field of a component on that object (the asset's
 // root when the path is empty): an array field takes the components of the children named in the
-// value ("a,b,..."), another field the value itself. A serialized field named after an asset holds
-// that asset.
+// value ("a,b,...", an empty name leaving its element empty), another field the value itself. A
+// serialized field named after an asset holds that asset; one of a game component that the asset's
+// root carries holds the root's. A handler written "Method(Type.field)" is handed that field of the
+// component Type on the object or above it ("Method(GameObject)": the object itself); on an object
+// with an onChange list (a slider, a toggle) a handler runs on a change instead of a click.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,7 +96,8 @@ namespace UnityEngine
                 SetField(t, name.Substring(0, name.IndexOf('=')), name.Substring(name.IndexOf('=') + 1));
                 return;
             }
-            string[] target = name.Split('.');
+            string[] call = name.Split('(', ')');
+            string[] target = call[0].Split('.');
             Type componentType = FindComponentType(name);
             if (componentType != null)
             {
@@ -111,13 +115,51 @@ namespace UnityEngine
                     MonoBehaviour b = target.Length == 1 ? component : field == null ? null : field.GetValue(component) as MonoBehaviour;
                     if (b != null && Array.Exists(b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == target[target.Length - 1]))
                     {
-                        UIButton button = t.gameObject.GetComponent<UIButton>() ?? (UIButton)t.gameObject.AddComponentQuiet(typeof(UIButton));
-                        button.onClick.Add(new EventDelegate(b, target[target.Length - 1]));
+                        EventDelegate del = new EventDelegate(b, target[target.Length - 1]);
+                        if (call.Length > 1)
+                        {
+                            del.parameters[0] = Argument(t, call[1]);
+                        }
+                        Events(t.gameObject).Add(del);
                         return;
                     }
                 }
             }
             throw new ArgumentException("Prefabs.txt: " + prefab.name + "/" + path + ": no component or handler " + name);
+        }
+
+        // A slider's or toggle's onChange list, else the click list of the object's button.
+        static List<EventDelegate> Events(GameObject go)
+        {
+            foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+            {
+                FieldInfo onChange = b.GetType().GetField("onChange");
+                if (onChange != null && onChange.FieldType == typeof(List<EventDelegate>))
+                {
+                    return (List<EventDelegate>)onChange.GetValue(b);
+                }
+            }
+            UIButton button = go.GetComponent<UIButton>() ?? (UIButton)go.AddComponentQuiet(typeof(UIButton));
+            return button.onClick;
+        }
+
+        static EventDelegate.Parameter Argument(Transform t, string argument)
+        {
+            string[] parts = argument.Split('.');
+            if (parts[0] == "GameObject")
+            {
+                return new EventDelegate.Parameter(t.gameObject, null);
+            }
+            Type type = FindComponentType(parts[0]);
+            for (Transform owner = t; owner != null; owner = owner.parent)
+            {
+                Component component = owner.gameObject.GetComponent(type);
+                if (component != null)
+                {
+                    return new EventDelegate.Parameter(component, parts.Length > 1 ? parts[1] : null);
+                }
+            }
+            throw new ArgumentException("Prefabs.txt: no " + parts[0] + " at or above " + t.name);
         }
 
         static void SetField(Transform t, string fieldName, string value)
@@ -139,6 +181,10 @@ namespace UnityEngine
                 Array array = Array.CreateInstance(elementType, childNames.Length);
                 for (int i = 0; i < childNames.Length; i++)
                 {
+                    if (childNames[i].Length == 0)
+                    {
+                        continue;
+                    }
                     GameObject child = t.Find(childNames[i]).gameObject;
                     array.SetValue(elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType), i);
                 }
@@ -192,6 +238,21 @@ namespace UnityEngine
             return go;
         }
 
+        // The component of a game type that the root of the owner's prefab carries, if any.
+        static Component RootComponent(GameObject owner, Type type)
+        {
+            if (owner.transform.parent == null || !typeof(Component).IsAssignableFrom(type) || type.Assembly == typeof(Component).Assembly)
+            {
+                return null;
+            }
+            Transform root = owner.transform;
+            while (root.parent != null)
+            {
+                root = root.parent;
+            }
+            return root.GetComponent(type);
+        }
+
         static void Fill(Component component, GameObject owner, int depth)
         {
             for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != null; t = t.BaseType)
@@ -203,7 +264,12 @@ namespace UnityEngine
                         continue;
                     }
                     Type type = f.FieldType;
-                    if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && Lines().Exists(line => line.Key == f.Name))
+                    Component rootComponent = RootComponent(owner, type);
+                    if (rootComponent != null)
+                    {
+                        f.SetValue(component, rootComponent);
+                    }
+                    else if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && Lines().Exists(line => line.Key == f.Name))
                     {
                         f.SetValue(component, Load(f.Name, type));
                     }

@@ -1,0 +1,23 @@
+// Stand-in for the NGUI kit: UIToggle, a check box; a change runs its onChange events.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIToggle : MonoBehaviour
+{
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    bool mValue;
+
+    public bool value
+    {
+        get { return mValue; }
+        set
+        {
+            if (value != mValue)
+            {
+                mValue = value;
+                EventDelegate.Execute(onChange);
+            }
+        }
+    }
+}
