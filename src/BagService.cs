@@ -123,19 +123,36 @@ public class BagService : ServiceBase, IBagService
 		return true;
 	}
 
+	/// <summary>
+	/// Takes the new tag off the item; with no item, off every item.
+	/// </summary>
 	public void RemoveNewTag(long itemId = -1)
 	{
-		throw new NotImplementedException();
+		if (itemId == -1)
+		{
+			newIds.Clear();
+		}
+		else
+		{
+			newIds.Remove(itemId);
+		}
 	}
 
+	/// <summary>
+	/// The items added since the bag was filled at login, until their new tag is taken off.
+	/// </summary>
 	public List<long> newItemIds
 	{
-		get { throw new NotImplementedException(); }
+		get { return newIds; }
 	}
 
+	/// <summary>
+	/// Whether the bag holds as many of the item as its limit.
+	/// </summary>
 	public bool IsItemFull(long itemId)
 	{
-		throw new NotImplementedException();
+		ItemData data = GetItemDataById(itemId);
+		return data != null && FindByItemId(itemId).amount >= data.limit;
 	}
 
 	public IList<Pack> IsAddItemsFull(IList<MailAttachment> items)
@@ -143,19 +160,48 @@ public class BagService : ServiceBase, IBagService
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// The used amount leaves the pack, and what using it gave comes in.
+	/// </summary>
 	public void UseItemSuccess(Pack usedItem, UseItemPacketRes resPacket)
 	{
-		throw new NotImplementedException();
+		DecreaseItemAmount(usedItem.id, usedItem.amount);
+		AddAcquisition(resPacket.items);
 	}
 
+	/// <summary>
+	/// Asks the server to use the amount of usedItem's pack; the bag changes when it agrees, before
+	/// useItemRes gets the answer.
+	/// </summary>
 	public void UseItemPacket(Pack usedItem, Action<UseItemPacketRes> useItemRes)
 	{
-		throw new NotImplementedException();
+		INetworkModule network = TeldatiaModuleManager.networkModule;
+		network.AddPacketHandler<UseItemPacketRes>(resPacket =>
+		{
+			if (resPacket.errorCode == 0)
+			{
+				UseItemSuccess(usedItem, resPacket);
+			}
+			useItemRes(resPacket);
+		});
+		network.SendPacket(new UseItemPacket() { item = usedItem });
 	}
 
+	/// <summary>
+	/// Takes the amount from the pack of that id; a pack that reaches zero leaves the bag.
+	/// </summary>
 	public void DecreaseItemAmount(int iPackIdx_, int iDecAmount_)
 	{
-		throw new NotImplementedException();
+		Pack pack = Find(iPackIdx_);
+		if (pack == null)
+		{
+			return;
+		}
+		pack.amount -= iDecAmount_;
+		if (pack.amount <= 0)
+		{
+			bagItems.Remove(pack);
+		}
 	}
 
 	public void RemoveItemByPackID(int iPackID_)
@@ -170,7 +216,7 @@ public class BagService : ServiceBase, IBagService
 
 	public void AddAcquisitions(List<Acquisition> acquisitionList)
 	{
-		throw new NotImplementedException();
+		acquisitionList.ForEach(AddAcquisition);
 	}
 
 	/// <summary>
@@ -195,17 +241,33 @@ public class BagService : ServiceBase, IBagService
 
 	public void AddPackages(List<Package> packageList)
 	{
-		throw new NotImplementedException();
+		packageList.ForEach(AddPackage);
 	}
 
 	public void AddPackage(Package package)
 	{
-		throw new NotImplementedException();
+		AddAcquisition(package.acquisition);
 	}
 
+	/// <summary>
+	/// Each package, already in the bag, comes in once more for DOUBLE_COST diamonds a package;
+	/// with too few diamonds nothing changes and resFunc gets false.
+	/// </summary>
 	public void GetDoublePackage(List<Package> doublePackageList, Action<bool> resFunc)
 	{
-		throw new NotImplementedException();
+		int cost = (int)ParameterData.Find(ParameterEnum.DOUBLE_COST) * doublePackageList.Count;
+		if (itemEcoin.amount < cost)
+		{
+			resFunc(false);
+			return;
+		}
+		AddItem(Constants.ItemId.SHOP_COIN, -cost);
+		foreach (Package package in doublePackageList)
+		{
+			AddPackage(package);
+			package.doubleCount++;
+		}
+		resFunc(true);
 	}
 
 	public Pack itemMoney
@@ -230,37 +292,37 @@ public class BagService : ServiceBase, IBagService
 
 	public Pack itemCp
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.COBATTLE_COIN); }
 	}
 
 	public Pack itemFriendPoint
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.FRIEND_POINT); }
 	}
 
 	public Pack itemHonor
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.HONOR_COIN); }
 	}
 
 	public Pack itemTrial
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.TRIAL_COIN); }
 	}
 
 	public Pack itemPurify
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.PURIFY); }
 	}
 
 	public Pack storeRefreshTicket
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.STORE_REFRESH_TICKET); }
 	}
 
 	public Pack clover
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindByItemId(Constants.ItemId.CLOVER); }
 	}
 
 	public Pack itemInfiniteTicket

@@ -1,4 +1,6 @@
 public class BuffData
 {
 	public string description;
+
+	public string battleUI;
 }

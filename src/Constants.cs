@@ -1241,6 +1241,19 @@ public class Constants
 	}
 
 	/// <summary>
+	/// What using an item does (ItemData.effect).
+	/// </summary>
+	public enum EffectType
+	{
+		AP = 1,
+		CURE_AP = 2,
+		ADD_AP = 3,
+		Coin = 4,
+		LEAGUE_POINT = 5,
+		Chest = 18,
+	}
+
+	/// <summary>
 	/// NotShow = 0 sits below the real types and Max = 8 is one past Pet. Values 1 to 4 share names
 	/// and numbers with BagType.
 	/// </summary>

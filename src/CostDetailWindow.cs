@@ -1,4 +1,3 @@
-using SkillEngine;
 using UnityEngine;
 using System.Collections.Generic;
 using Packet;

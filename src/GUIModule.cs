@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -20,7 +21,9 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 		GameObject camera = new GameObject("Camera");
 		camera.transform.SetParent(UI_ROOT.transform);
-		camera.AddComponent<Camera>();
+		Camera uiCamera = camera.AddComponent<Camera>();
+		uiCamera.orthographic = true;
+		camera.tag = "MainCamera";
 		camera.AddComponent<UICamera>();
 
 		ViewManager viewManager = UI_ROOT.AddComponent<ViewManager>();
@@ -71,11 +74,31 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		ViewManager.Inst.ChangeView(assetId, param);
 	}
 
-	public void ShowPopupTextEffect(string inputString) { throw new NotImplementedException(); }
+	public void ShowPopupTextEffect(string inputString)
+	{
+		TextEffectWindow.OpenByResources(inputString);
+	}
 
-	public void ShowItemTooltipResetPosition(GameObject conectObject, ItemData iItem) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Shows the item's details just above the object, under the same parent; with no object, over
+	/// the current view.
+	/// </summary>
+	public void ShowItemTooltipResetPosition(GameObject conectObject, ItemData iItem)
+	{
+		if (conectObject == null)
+		{
+			ItemDetailWindow.OpenByResources(iItem);
+			return;
+		}
+		Vector3 position = conectObject.transform.localPosition;
+		position.y += 10f;
+		ItemDetailWindow.OpenByResources(iItem, conectObject.transform.parent, position);
+	}
 
-	public void HideItemTooltipOnTop() { throw new NotImplementedException(); }
+	public void HideItemTooltipOnTop()
+	{
+		ItemDetailWindow.Close();
+	}
 
 	public void ShowECoinNotEnoughMessage(string _titleMessage, string _cancelMessage, string _goMessage, Action<GameObject> _onCancelClick, Action<GameObject> _onGoClick) { throw new NotImplementedException(); }
 
@@ -169,7 +192,13 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToSmeltSystem() { ChangeView(Constants.ViewAssetID.SMELT_SYSTEM_VIEW); }
 
-	public void ShowBagFullWindow(string message, Action confirmFunc) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Tells that the bag is full, with a button to the bag and one going on with confirmFunc.
+	/// </summary>
+	public void ShowBagFullWindow(string message, Action confirmFunc)
+	{
+		FullTipWindow.OpenByResources(message, "背包", ChangeViewToBagSystem, confirmFunc);
+	}
 
 	public void ShowMailFullWindow(string message, Action confirmFunc) { throw new NotImplementedException(); }
 
@@ -181,9 +210,24 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public IEnumerator GetAtlas(string atlasName, Action<UIAtlas> response) { throw new NotImplementedException(); }
 
-	public IEnumerator CreateDynamicBatchingTexture(string[] textureName, Action<DynamicBatchingTexture> callback) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Loads the named textures together and hands them on by name.
+	/// </summary>
+	public IEnumerator CreateDynamicBatchingTexture(string[] textureName, Action<DynamicBatchingTexture> callback)
+	{
+		DynamicBatchingTexture batching = new DynamicBatchingTexture();
+		foreach (string name in textureName.Distinct())
+		{
+			yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(name, tex => batching.spriteTextureDictionary[name] = tex));
+		}
+		callback(batching);
+	}
 
-	public void SetDynamicBatchingTexture(DynamicBatchingTexture DBTexture, string textureName, UITexture Obj) { throw new NotImplementedException(); }
+	public void SetDynamicBatchingTexture(DynamicBatchingTexture DBTexture, string textureName, UITexture Obj)
+	{
+		Obj.mainTexture = DBTexture.spriteTextureDictionary[textureName];
+		Obj.uvRect = new Rect(0f, 0f, 1f, 1f);
+	}
 
 	public void ChangeViewBySystemId(SystemIdEnum systemIdEnum) { TeldatiaModuleManager.dataModule.systemIdService.ChangeViewBySystemEnumName(systemIdEnum.ToString()); }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TeldatiaDSDK;
 using UnityEngine;
 
 public class GetEquipMaterialHintWindow : FrontView {
@@ -100,7 +99,7 @@ public class GetEquipMaterialHintWindow : FrontView {
         itemSourceDataList = TeldatiaModuleManager.dataModule.LoadSourceData<ItemSourceData>().ToList();
     }
 
-    public static void OpenByResources(ItemData itemData_, HINT_TITLE_TYPE hintTitleType_, Transform parent_ = null, Vector3? localPosition_ = null, Action closeAction = null)
+    public static void OpenByResources(ItemData itemData_, HINT_TITLE_TYPE hintTitleType_ = HINT_TITLE_TYPE.GetHint, Transform parent_ = null, Vector3? localPosition_ = null, Action closeAction = null)
     {
         // inst is set in Awake and cleared in OnDestroy, so a live window is reused. Otherwise one
         // is created and opened in the callback.
@@ -129,8 +128,8 @@ public class GetEquipMaterialHintWindow : FrontView {
         int chance = getRadomNember();
         int canGetCount = dataModule.packageSystemService.BuyMaterialCount;
 
-        int Count = ParameterData.Find(ParameterEnum.SELECTIVE_KIT_MATERIAL_BUY_LIMIT);
-        int DrawChance = ParameterData.Find(ParameterEnum.SELECTIVE_KIT_MATERIAL_TRIGGER_CHANCE);
+        int Count = (int)ParameterData.Find(ParameterEnum.SELECTIVE_KIT_MATERIAL_BUY_LIMIT);
+        int DrawChance = (int)ParameterData.Find(ParameterEnum.SELECTIVE_KIT_MATERIAL_TRIGGER_CHANCE);
         bool packageIsOver = dataModule.packageSystemService.getMaterialPackageIsOver();
         ItemData itemID = dataModule.LoadSourceData<ItemData>().FirstOrDefault(x => x.id == itemData_.id);
         // The pack offer runs only when all four checks pass: the 0–99 roll is below the trigger

@@ -3,6 +3,7 @@
 /// </summary>
 public static class ItemID
 {
+	public const int MONEY_GOLD = Constants.ItemType.COIN;
 	public const int PartnerSlice = Constants.ItemType.SLICE_PARTNER;
 	public const int EQUIPMENT = Constants.ItemType.EQUIPMENT;
 	public const int EQUIPMENT_SLICE = Constants.ItemType.SLICE_EQUIPMENT;

@@ -64,22 +64,43 @@ public class NewMessageWindow : FrontView
     /// </summary>
     public static void ErrorCode(string title, long errorCode, bool isMask = false, Action confirmFunc = null, string confirmName = "確  定", bool keepOpen = false)
     {
-        string message = ErrorCodeData.FindErrorText(errorCode);
+        Basic(title, ErrorCodeData.FindErrorText(errorCode), isMask, confirmFunc, confirmName, keepOpen);
+    }
+
+    public static void Basic(string title, string message, bool isMask = false, Action confirmFunc = null, string confirmName = "確  定", bool keepOpen = false)
+    {
+        Show(title, message, null, isMask, confirmFunc, confirmName, keepOpen);
+    }
+
+    /// <summary>
+    /// Basic, at the depths of the given priority.
+    /// </summary>
+    public static void BasicHaveDepth(string title, string message, Priority priority, bool isMask = false, Action confirmFunc = null, string confirmName = "確  定")
+    {
+        Show(title, message, priority, isMask, confirmFunc, confirmName, false);
+    }
+
+    static void Show(string title, string message, Priority? priority, bool isMask, Action confirmFunc, string confirmName, bool keepOpen)
+    {
         if (inst == null)
         {
             FrontView.GetFrontView<NewMessageWindow>((win) =>
             {
-                win.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen);
+                win.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen, priority);
             });
         }
         else
         {
-            inst.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen);
+            inst.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen, priority);
         }
     }
 
-    void OpenByScene(string title, string message, bool isMask, Action confirmFunc, string confirmName, bool keepOpen)
+    void OpenByScene(string title, string message, bool isMask, Action confirmFunc, string confirmName, bool keepOpen, Priority? priority = null)
     {
+        if (priority != null)
+        {
+            this.priority = priority.Value;
+        }
         this.confirmFunc = confirmFunc;
         this.cancelFunc = null;
         this.title.gameObject.SetActive(true);

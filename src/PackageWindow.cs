@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Constants;
+using static Constants;
 using Holoville.HOTween;
 using Packet;
 using UnityEngine;

@@ -126,6 +126,7 @@ public enum PacketType
 	TrialTowerStartSearchPacket,
 	UseCdClearPacket,
 	UseItemPacket,
+	UseSynthesisGemPacket,
 	VipBuyRewardPacket,
 	VipGetInfoPacket,
 }

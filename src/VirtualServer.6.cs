@@ -127,6 +127,9 @@ public partial class VirtualServer : INetwork
 		case PacketType.UseItemPacket:
 			TeldatiaThread.Start(OnUseItemPacket(packet as Packet.UseItemPacket));
 			break;
+		case PacketType.UseSynthesisGemPacket:
+			TeldatiaThread.Start(OnUseSynthesisGemPacket(packet as Packet.UseSynthesisGemPacket));
+			break;
 		case PacketType.ChangeNicknamePacket:
 			TeldatiaThread.Start(OnChangeNicknamePacket(packet as Packet.ChangeNicknamePacket));
 			break;

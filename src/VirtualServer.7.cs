@@ -275,6 +275,39 @@ public partial class VirtualServer : INetwork
 		AddPacket(resPacket);
 	}
 
+	private IEnumerator OnUseSynthesisGemPacket(Packet.UseSynthesisGemPacket packet)
+	{
+		Packet.SynthesisGemPacketRes resPacket = new Packet.SynthesisGemPacketRes();
+		IBagService bagService = TeldatiaModuleManager.dataModule.bagService;
+
+		// The gem and each material count together, as one item id can be both.
+		Dictionary<long, int> costs = new Dictionary<long, int>();
+		foreach (Packet.ItemAmount cost in new[] { packet.toItem }.Concat(packet.fromItems))
+		{
+			costs[cost.itemId] = (costs.ContainsKey(cost.itemId) ? costs[cost.itemId] : 0) + cost.amount;
+		}
+		ItemData gem = bagService.GetItemDataById(packet.toItem.itemId);
+
+		if (costs.Any(x => bagService.FindByItemId(x.Key).amount < x.Value))
+		{
+			resPacket.errorCode = -2; // 沒有該道具
+		}
+		else if (gem == null || gem.forgingEquip == null)
+		{
+			resPacket.errorCode = -1;
+		}
+		else
+		{
+			resPacket.errorCode = 0;
+			// The gem of the next level lands on its pack, or on a new one.
+			Packet.Pack oldItem = bagService.FindByItemId(gem.forgingEquip.id);
+			resPacket.items.packs.Add(new Packet.Pack() { id = oldItem.id > 0 ? oldItem.id : GetRandomPackId(), itemId = gem.forgingEquip.id, amount = packet.toItem.amount });
+		}
+
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
 	private int GetRandomPackId()
 	{
 		// Tries id 1 first, then random ids from 100000 to 199998 (the int overload of

@@ -8,6 +8,7 @@ namespace Packet
     {
         private long _itemId;
         private int _amount;
+        private bool _isIdentify;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="itemId", DataFormat=DataFormat.TwosComplement)]
@@ -22,6 +23,13 @@ namespace Packet
         {
             get { return  this._amount; }
             set { this._amount = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(3, Name="isIdentify", DataFormat=DataFormat.Default)]
+        public bool isIdentify
+        {
+            get { return  this._isIdentify; }
+            set { this._isIdentify = value; }
         }
 
         [Newtonsoft.Json.JsonIgnore]

@@ -38,6 +38,15 @@ namespace Packet
             get { return TeldatiaModuleManager.dataModule.bagService.GetItemDataById(this.itemId); }
         }
 
+        /// <summary>
+        /// Items that stack can be doubled; equipment and treasures cannot.
+        /// </summary>
+        public bool CanDoubleCheck()
+        {
+            ItemData data = this.detail;
+            return data != null && !data.IsEquipment() && !data.IsTreasure() && !data.IsHolyTreasure();
+        }
+
         public Pack CopyNewPack()
         {
             return new Pack() { id = this.id, itemId = this.itemId, amount = this.amount };

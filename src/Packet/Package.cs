@@ -54,6 +54,11 @@ namespace Packet
             get { return  this._activityBonus; }
         }
 
+        public bool IsLucky()
+        {
+            return this.isLucky != 0;
+        }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {
             return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);

@@ -7,7 +7,7 @@ namespace Packet
     public class UseItemPacketRes : IExtensible
     {
         private int _errorCode;
-        private Acquisition _items;
+        private Acquisition _items = new Acquisition();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
