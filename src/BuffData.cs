@@ -1,5 +1,7 @@
 public class BuffData
 {
+	public long id;
+	public string name;
 	public string description;
 
 	public string battleUI;

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using System.Linq;
 
@@ -14,6 +15,25 @@ public class FingerGesturesModule : TeldatiaModule
 	public PinchRecognizer pinchRecognizer;
 	public SwipeRecognizer swipeRecognizer;
 	public LongPressRecognizer longPressRecognizer;
+
+	/// <summary>
+	/// The module's object carries the gesture components that Start looks up.
+	/// </summary>
+	public override IEnumerator Initialize()
+	{
+		gameObject.AddComponent<FingerGestures>();
+		gameObject.AddComponent<ScreenRaycaster>();
+		gameObject.AddComponent<TapRecognizer>().RequiredTaps = 1;
+		gameObject.AddComponent<TapRecognizer>().RequiredTaps = 2;
+		gameObject.AddComponent<FingerMotionDetector>();
+		gameObject.AddComponent<FingerDownDetector>();
+		gameObject.AddComponent<FingerUpDetector>();
+		gameObject.AddComponent<PointCloudRegognizer>();
+		gameObject.AddComponent<PinchRecognizer>();
+		gameObject.AddComponent<SwipeRecognizer>();
+		gameObject.AddComponent<LongPressRecognizer>();
+		yield break;
+	}
 
 	private void Start()
 	{

@@ -69,6 +69,14 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		TeldatiaThread.Start(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(textureName, asset => texture.mainTexture = asset));
 	}
 
+	/// <summary>
+	/// Shows that sprite on the widget; atlases are art, so only the sprite's name is kept.
+	/// </summary>
+	public static void SetSprite(UISprite sprite, string atlasName, string spriteName)
+	{
+		sprite.spriteName = spriteName;
+	}
+
 	void ChangeView(string assetId, object param = null)
 	{
 		ViewManager.Inst.ChangeView(assetId, param);
@@ -202,7 +210,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ShowMailFullWindow(string message, Action confirmFunc) { throw new NotImplementedException(); }
 
-	public void ChangeSprite(UISprite iUISprite, string atlasName, string spriteName) { throw new NotImplementedException(); }
+	public void ChangeSprite(UISprite iUISprite, string atlasName, string spriteName) { SetSprite(iUISprite, atlasName, spriteName); }
 
 	public void ChangeSprite(UISprite iUISprite, string spriteName) { throw new NotImplementedException(); }
 

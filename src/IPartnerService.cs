@@ -57,5 +57,6 @@ public interface IPartnerService
     List<StarsData> GetStarCollectionDatas();
     int GetCurrentStarCollectionIndex();
     Dictionary<int, float> GetPartnerBondingIncreaseAbilities(Partner partner_);
+    Dictionary<int, float> GetBondingGroupAbilities(Partner partner_, BondingData[] bondingGroup_);
     bool IsShowHomeapgeHint();
 }

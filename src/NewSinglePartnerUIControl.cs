@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SelreTro.UI;
-using Live2D.Eden;
 
 //佣兵列表中的單一元件
 public class NewSinglePartnerUIControl : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Battle.Model;
-using Live2D.Eden;
 using UnityEngine;
 
 public class PartnerInfoModelReaction : MonoBehaviour

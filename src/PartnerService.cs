@@ -11,6 +11,30 @@ using Packet;
 /// </summary>
 public class PartnerService : ServiceBase, IPartnerService
 {
+    /// <summary>
+    /// Keys of the partner lists: the primary order (id, level, star rank), the job first
+    /// (secondary) and the element first (third); None leaves a tier out.
+    /// </summary>
+    public enum PartnerListSortType
+    {
+        None,
+        PartnerID,
+        PartnerLv,
+        StarRank,
+        Worrior,
+        Shooting,
+        Magic,
+        Earth,
+        Water,
+        Fire,
+        Wind,
+    }
+
+    /// <summary>
+    /// Stat fields of the talent, bonding and star collection rows, in ability id order 1 to 12.
+    /// </summary>
+    private static readonly string[] abilityFieldNames = { "physicalAtk", "magicAtk", "physicalDef", "magicDef", "cri", "atkSpeed", "hit", "dodge", "hp", "sp", "moveSpeed", "resistant" };
+
     private Partner[] myPartners = new Partner[0];
     private List<long> needSyncPartnerIDs = new List<long>();
     /// <summary>
@@ -53,9 +77,27 @@ public class PartnerService : ServiceBase, IPartnerService
         return TeldatiaModuleManager.dataModule.LoadSourceData<PartnerData>().FirstOrDefault(x => x.sliceItem != null && x.sliceItem.id == sliceID_);
     }
 
+    /// <summary>
+    /// Each time the exp reaches the need of the partner's level, the level rises and the need is
+    /// taken from the exp, up to MAX_KNIGHT_LEVEL, where no exp is kept.
+    /// </summary>
     public void AddPartnerExpByID(long partnerID_, int exp_)
     {
-        throw new NotImplementedException();
+        Partner partner_ = GetMyPartnerByID(partnerID_);
+        if (partner_ == null)
+            return;
+        int maxLv_ = Convert.ToInt32(ParameterData.Find(ParameterEnum.MAX_KNIGHT_LEVEL));
+        partner_.exp += exp_;
+        while (partner_.lv < maxLv_ && partner_.maxExp > 0 && partner_.exp >= partner_.maxExp)
+        {
+            partner_.exp -= partner_.maxExp;
+            partner_.lv += 1;
+        }
+        if (partner_.lv >= maxLv_)
+        {
+            partner_.exp = 0;
+        }
+        AddNeedSyncPartnerID(partner_.id);
     }
 
     /// <summary>
@@ -175,6 +217,14 @@ public class PartnerService : ServiceBase, IPartnerService
             values_[item.Key] += item.Value;
         }
         foreach (var item in GetTotalStarCollectionAbilities(starSum_))
+        {
+            values_[item.Key] += item.Value;
+        }
+        foreach (var item in GetPartnerTalentAbilities(partner_))
+        {
+            values_[item.Key] += item.Value;
+        }
+        foreach (var item in GetPartnerBondingIncreaseAbilities(partner_))
         {
             values_[item.Key] += item.Value;
         }
@@ -305,12 +355,69 @@ public class PartnerService : ServiceBase, IPartnerService
 
     public Dictionary<int, int> GetPartnerAbilitiesDictionary(PartnerTotalAbility totalAbility_)
     {
-        throw new NotImplementedException();
+        return new Dictionary<int, int>()
+        {
+            { 1, totalAbility_.physicalAtk },
+            { 2, totalAbility_.magicAtk },
+            { 3, totalAbility_.physicalDef },
+            { 4, totalAbility_.magicDef },
+            { 5, totalAbility_.cri },
+            { 6, totalAbility_.atkSpeed },
+            { 7, totalAbility_.hit },
+            { 8, totalAbility_.dodge },
+            { 9, totalAbility_.hp },
+            { 10, totalAbility_.spMax },
+            { 11, totalAbility_.moveSpeed },
+            { 12, totalAbility_.resistant },
+        };
     }
 
+    /// <summary>
+    /// The partner's talent row at that node (location), level (talentClass) and star rank; null
+    /// when the table has none, as for a node at level 0.
+    /// </summary>
     public TalentData GetTalentDataByPartnerIDAndSequence(long partnerID, int sequence_, int lv_, int starRank_)
     {
-        throw new NotImplementedException();
+        PartnerData partnerData_ = GetPartnerDataByID(partnerID);
+        if (partnerData_ == null || partnerData_.talent == null)
+            return null;
+        return partnerData_.talent.FirstOrDefault(x => x != null && x.location == sequence_ && x.talentClass == lv_ && x.rank == starRank_);
+    }
+
+    /// <summary>
+    /// Stats of the partner's opened talent nodes (level above 0) at their star rank; skill and
+    /// buff nodes add none.
+    /// </summary>
+    private Dictionary<int, float> GetPartnerTalentAbilities(Partner partner_)
+    {
+        Dictionary<int, float> result_ = NewAbilities();
+        foreach (TalentTree tree_ in partner_.talentTrees.Where(x => x.lv > 0))
+        {
+            TalentData data_ = GetTalentDataByPartnerIDAndSequence(partner_.id, tree_.sequence, tree_.lv, tree_.starRank);
+            if (data_ != null && data_.skillGroupOn <= 0 && data_.buffId == null)
+            {
+                AddAbilities(result_, data_);
+            }
+        }
+        return result_;
+    }
+
+    private static Dictionary<int, float> NewAbilities()
+    {
+        Dictionary<int, float> result_ = new Dictionary<int, float>();
+        for (int i = 1; i <= abilityFieldNames.Length; i++)
+        {
+            result_.Add(i, 0f);
+        }
+        return result_;
+    }
+
+    private static void AddAbilities(Dictionary<int, float> abilities_, object row_)
+    {
+        for (int i = 0; i < abilityFieldNames.Length; i++)
+        {
+            abilities_[i + 1] += Convert.ToSingle(row_.GetType().GetField(abilityFieldNames[i]).GetValue(row_));
+        }
     }
 
     public SkillData GetSkillDataByID(long skillID_)
@@ -343,14 +450,31 @@ public class PartnerService : ServiceBase, IPartnerService
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// A skill node is an active skill, a buff node a buff; a stat node takes the name of the first
+    /// stat it raises.
+    /// </summary>
     public string GetTalentTypeName(long partnerID_, int sequence_)
     {
-        throw new NotImplementedException();
+        TalentData data_ = GetTalentDataByPartnerIDAndSequence(partnerID_, sequence_, 1, 1);
+        if (data_ == null)
+            return string.Empty;
+        if (data_.skillGroupOn > 0)
+            return Constants.TalentTreeConstants.ActTypeName;
+        if (data_.buffId != null)
+            return "BUFF";
+        Dictionary<int, float> abilities_ = NewAbilities();
+        AddAbilities(abilities_, data_);
+        return GetPartnerAbilityTypeName(abilities_.FirstOrDefault(x => x.Value > 0).Key);
     }
 
+    /// <summary>
+    /// The node's own sprite, from its first row.
+    /// </summary>
     public string GetTalentTypeBGSpriteName(long partnerID_, int sequence_)
     {
-        throw new NotImplementedException();
+        TalentData data_ = GetTalentDataByPartnerIDAndSequence(partnerID_, sequence_, 1, 1);
+        return data_ == null ? string.Empty : data_.spriteName;
     }
 
     public PartnerTotalAbility GetBattleHelperTotalAbility(Partner battleHelperPartner_, List<Equipment> battleHelperEquipments_, List<Treasure> battleHelperTreasures_,
@@ -427,7 +551,36 @@ public class PartnerService : ServiceBase, IPartnerService
 
     public Dictionary<int, float> GetPartnerBondingIncreaseAbilities(Partner partner_)
     {
-        throw new NotImplementedException();
+        Dictionary<int, float> result_ = NewAbilities();
+        PartnerData data_ = GetPartnerDataByID(partner_.id);
+        if (data_ == null)
+            return result_;
+        foreach (BondingData[] group_ in new[] { data_.bondingGroup1, data_.bondingGroup2, data_.bondingGroup3 })
+        {
+            foreach (var item in GetBondingGroupAbilities(partner_, group_))
+            {
+                result_[item.Key] += item.Value;
+            }
+        }
+        return result_;
+    }
+
+    /// <summary>
+    /// The stats of every section of the bonding group up to the one the partner reached
+    /// (bondingDetails: bondingId is the group, section the sequence reached).
+    /// </summary>
+    public Dictionary<int, float> GetBondingGroupAbilities(Partner partner_, BondingData[] bondingGroup_)
+    {
+        Dictionary<int, float> result_ = NewAbilities();
+        if (bondingGroup_ == null || bondingGroup_.Length == 0)
+            return result_;
+        PartnerBondingDetail detail_ = partner_.bondingDetails.FirstOrDefault(x => x.bondingId == bondingGroup_[0].group);
+        int section_ = detail_ == null ? 0 : detail_.section;
+        foreach (BondingData bonding_ in bondingGroup_.Where(x => x.sequence <= section_))
+        {
+            AddAbilities(result_, bonding_);
+        }
+        return result_;
     }
 
     /// <summary>

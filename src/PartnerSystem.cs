@@ -117,6 +117,7 @@ public class PartnerSystem : View {
 	public void OpenPartnerInformationUI(long partnerID_)
 	{
         currentSelectPartnerID = partnerID_;
+        currentPage = PageTag.PartnerInformation;
         
         partnerInformation.OpenPartnerInformationUI(partnerID_);
 	}
@@ -178,6 +179,7 @@ public class PartnerSystem : View {
         }
         // A sync packet is sent on every home exit, whether or not anything was queued above.
         TeldatiaModuleManager.dataModule.partnerService.SendPartnerSyncPacket();
+        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
     }
 
     protected override void OverrideOnDestroy()

@@ -84,6 +84,9 @@ public class ViewManager : MonoBehaviour
 
 	public void OpenHome(object param)
 	{
+		// A view asks for its home while it starts; with no child open it is home already.
+		if (children.Count == 0)
+			return;
 		foreach (View child in children)
 		{
 			Destroy(child.gameObject);

@@ -39,8 +39,19 @@ public partial class VirtualServer : INetwork
 			TeldatiaThread.Start(OnLoginPacket(packet as Packet.LoginPacket));
 			break;
 		case PacketType.AddExpByItemPacket:
+			TeldatiaThread.Start(OnAddExpByItemPacket(packet as Packet.AddExpByItemPacket));
 			break;
 		case PacketType.StarRankUpPacket:
+			TeldatiaThread.Start(OnStarRankUpPacket(packet as Packet.StarRankUpPacket));
+			break;
+		case PacketType.UpgradeTalentNodePacket:
+			TeldatiaThread.Start(OnUpgradeTalentNodePacket(packet as Packet.UpgradeTalentNodePacket));
+			break;
+		case PacketType.UpgradeTalentNodeStarRankPacket:
+			TeldatiaThread.Start(OnUpgradeTalentNodeStarRankPacket(packet as Packet.UpgradeTalentNodeStarRankPacket));
+			break;
+		case PacketType.ResetTalentTreePacket:
+			TeldatiaThread.Start(OnResetTalentTreePacket(packet as Packet.ResetTalentTreePacket));
 			break;
 		case PacketType.MixPacket:
 			break;

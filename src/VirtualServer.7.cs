@@ -139,6 +139,20 @@ public partial class VirtualServer : INetwork
 		partnerInitPacket.partners.Add(new Packet.Partner() { id = 2102000037, lv = charLv, exp = 0, starRank = 1, treasureSid = -1, holyTreasureSid = -1 });
 		partnerInitPacket.partners.Add(new Packet.Partner() { id = 2102000038, lv = charLv, exp = 0, starRank = 1, treasureSid = -1, holyTreasureSid = -1 });
 
+		// Each partner's talent nodes come from its talent rows; a node open by default starts at
+		// level 1.
+		foreach (Packet.Partner partner in partnerInitPacket.partners)
+		{
+			PartnerData partnerData = TeldatiaModuleManager.dataModule.partnerService.GetPartnerDataByID(partner.id);
+			if (partnerData == null || partnerData.talent == null)
+				continue;
+			foreach (TalentData talent in partnerData.talent.Where(x => x.talentClass == 1 && x.rank == 1))
+			{
+				partner.talentTrees.Add(new Packet.TalentTree() { sequence = talent.location, lv = talent.defaultOpen == 1 ? 1 : 0, starRank = 1 });
+			}
+		}
+		partnerInitPacket.partners.First(x => x.id == 2101000001).bondingDetails.Add(new Packet.PartnerBondingDetail() { bondingId = 1, section = 1 });
+
 		Packet.TreasureInitPacket treasureInitPacket_ = new Packet.TreasureInitPacket();
 
 		Packet.FriendInitPacket friendInitPacket = new Packet.FriendInitPacket();
@@ -305,6 +319,130 @@ public partial class VirtualServer : INetwork
 		}
 
 		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The exp is each item's value times the amount used. Refused (-2) for a partner not held, at
+	/// the top level, or for an item that is not an exp item held in that amount.
+	/// </summary>
+	private IEnumerator OnAddExpByItemPacket(Packet.AddExpByItemPacket packet)
+	{
+		Packet.AddExpByItemPacketRes resPacket = new Packet.AddExpByItemPacketRes();
+		Packet.Partner partner = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId);
+		if (partner == null || packet.items.Count == 0 || partner.lv >= ParameterData.Find(ParameterEnum.MAX_KNIGHT_LEVEL))
+		{
+			resPacket.errorCode = -2;
+		}
+		foreach (Packet.Pack item in packet.items)
+		{
+			Packet.Pack handleItem = TeldatiaModuleManager.dataModule.bagService.Find(item.id);
+			if (handleItem == null || handleItem.itemId != item.itemId || item.amount <= 0 || handleItem.amount < item.amount || handleItem.detail.type != Constants.ItemType.EXP)
+			{
+				resPacket.errorCode = -2;
+				break;
+			}
+			resPacket.exp += handleItem.detail.value * item.amount;
+		}
+		if (resPacket.errorCode != 0)
+		{
+			resPacket.exp = 0;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The next star rank needs the partner's pieces in the amount its rank asks; refused (-2)
+	/// without them or at the top star rank.
+	/// </summary>
+	private IEnumerator OnStarRankUpPacket(Packet.StarRankUpPacket packet)
+	{
+		Packet.StarRankUpPacketRes resPacket = new Packet.StarRankUpPacketRes();
+		IPartnerService partnerService = TeldatiaModuleManager.dataModule.partnerService;
+		Packet.Partner partner = partnerService.GetMyPartnerByID(packet.partnerId);
+		int needAmount = partner == null ? -1 : partnerService.GetPartnerReqClipAmount(partner.starRank + 1);
+		if (needAmount < 0 || partner.starRank >= ParameterData.Find(ParameterEnum.MAX_STAR_RANK)
+			|| TeldatiaModuleManager.dataModule.bagService.FindByItemId(partner.detail.sliceItem.id).amount < needAmount)
+		{
+			resPacket.errorCode = -2;
+		}
+		else
+		{
+			resPacket.starRank = partner.starRank + 1;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A talent node's next level: -250104 when the table has none; -250101 below its partner
+	/// level or before its earlier nodes are open; -250102 when the partner's own crystals and the
+	/// generic ones together are fewer than its cost.
+	/// </summary>
+	private IEnumerator OnUpgradeTalentNodePacket(Packet.UpgradeTalentNodePacket packet)
+	{
+		Packet.UpgradeTalentNodePacketRes resPacket = new Packet.UpgradeTalentNodePacketRes();
+		IPartnerService partnerService = TeldatiaModuleManager.dataModule.partnerService;
+		IBagService bagService = TeldatiaModuleManager.dataModule.bagService;
+		Packet.Partner partner = partnerService.GetMyPartnerByID(packet.partnerId);
+		Packet.TalentTree talentTree = partner == null ? null : partner.talentTrees.FirstOrDefault(x => x.sequence == packet.sequenceId);
+		TalentData next = talentTree == null ? null : partnerService.GetTalentDataByPartnerIDAndSequence(partner.id, talentTree.sequence, talentTree.lv + 1, talentTree.starRank);
+		if (next == null)
+		{
+			resPacket.errorCode = -250104;
+		}
+		else if (partner.lv < next.requirementLevel || partner.talentTrees.Any(x => (x.sequence == next.preLocation1 || x.sequence == next.preLocation2) && x.lv <= 0))
+		{
+			resPacket.errorCode = -250101;
+		}
+		else if (bagService.FindByItemId(partner.detail.partnerCrystal.id).amount + bagService.FindByItemId(ParameterData.Find(ParameterEnum.TICKET_ID_GENERIC_CRYSTAL)).amount < next.costPoint)
+		{
+			resPacket.errorCode = -250102;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// An open talent node's next star rank: -250503 when the table has none or at the top star
+	/// rank; -250502 when the money is less than its cost.
+	/// </summary>
+	private IEnumerator OnUpgradeTalentNodeStarRankPacket(Packet.UpgradeTalentNodeStarRankPacket packet)
+	{
+		Packet.UpgradeTalentNodeStarRankPacketRes resPacket = new Packet.UpgradeTalentNodeStarRankPacketRes();
+		IPartnerService partnerService = TeldatiaModuleManager.dataModule.partnerService;
+		Packet.Partner partner = partnerService.GetMyPartnerByID(packet.partnerId);
+		Packet.TalentTree talentTree = partner == null ? null : partner.talentTrees.FirstOrDefault(x => x.sequence == packet.sequenceId);
+		TalentData next = talentTree == null || talentTree.lv <= 0 ? null : partnerService.GetTalentDataByPartnerIDAndSequence(partner.id, talentTree.sequence, talentTree.lv, talentTree.starRank + 1);
+		if (next == null || talentTree.starRank >= ParameterData.Find(ParameterEnum.MAX_STAR_RANK))
+		{
+			resPacket.errorCode = -250503;
+		}
+		else if (TeldatiaModuleManager.dataModule.playerService.Money < next.rankUpCost)
+		{
+			resPacket.errorCode = -250502;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) only for a partner not held.
+	/// </summary>
+	private IEnumerator OnResetTalentTreePacket(Packet.ResetTalentTreePacket packet)
+	{
+		Packet.ResetTalentTreePacketRes resPacket = new Packet.ResetTalentTreePacketRes();
+		if (TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId) == null)
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
 		AddPacket(resPacket);
 	}
 

@@ -36,7 +36,8 @@ public class HomepageTests
         Assert.Equal(data.playerService.Nickname, Homepage("HomepagePlayerInfoPane/nickname").GetComponent<UILabel>().text);
         Assert.True(Homepage("MissionPanel").activeSelf && Homepage("PvpPanel").activeSelf && Homepage("KachaPanel").activeSelf);
         Assert.False(view.HintMailSystem.activeSelf);
-        Assert.False(view.HintPartnerSystem.activeSelf);
+        // The login's 900 pieces of partner 2101000001 reach its next star rank (20).
+        Assert.True(view.HintPartnerSystem.activeSelf);
         GameRun.Until(() => data.storeService.StoreList != null);
         Assert.Equal(data.storeService.StoreList.Exists(data.storeService.IsStoreRemind), view.HintStore.activeSelf);
         Assert.NotNull(GameObject.Find(Constants.HomepageSceneName));

@@ -26,3 +26,17 @@ public class PinchRecognizer : GestureRecognizer
 public class PointCloudRegognizer : GestureRecognizer
 {
 }
+
+public enum ContinuousGesturePhase
+{
+    None,
+    Started,
+    Updated,
+    Ended,
+}
+
+public class PinchGesture
+{
+    public ContinuousGesturePhase Phase { get; set; }
+    public float Delta { get; set; }
+}

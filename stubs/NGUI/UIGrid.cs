@@ -40,6 +40,13 @@ public class UIGrid : MonoBehaviour
         return true;
     }
 
+    // Makes t the last child and lays the grid out again.
+    public void AddChild(Transform t)
+    {
+        t.parent = transform;
+        Reposition();
+    }
+
     public void Reposition()
     {
         mRemoved.RemoveAll(t => t == null || t.parent != transform);

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI kit: UITweener, the base of the tweens; runs once from its start to its end over duration, then runs its onFinished events.
+// Stand-in for the NGUI kit: UITweener, the base of the tweens; runs from its start to its end over duration, or back, then runs its onFinished events.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,24 +8,32 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mTime;
+    float mDirection = 1f;
 
     public void ResetToBeginning()
     {
-        mTime = 0f;
-        OnUpdate(0f);
+        mTime = mDirection > 0f ? 0f : duration;
+        OnUpdate(mDirection > 0f ? 0f : 1f);
     }
 
     public void PlayForward()
     {
+        mDirection = 1f;
+        enabled = true;
+    }
+
+    public void PlayReverse()
+    {
+        mDirection = -1f;
         enabled = true;
     }
 
     void Update()
     {
-        mTime += Time.deltaTime;
-        float factor = duration > 0f ? Mathf.Clamp01(mTime / duration) : 1f;
+        mTime = Mathf.Clamp(mTime + mDirection * Time.deltaTime, 0f, duration);
+        float factor = duration > 0f ? mTime / duration : (mDirection > 0f ? 1f : 0f);
         OnUpdate(factor);
-        if (factor >= 1f)
+        if (mDirection > 0f ? factor >= 1f : factor <= 0f)
         {
             enabled = false;
             EventDelegate.Execute(onFinished);

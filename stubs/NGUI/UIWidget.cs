@@ -60,6 +60,12 @@ public class UIWidget : MonoBehaviour
         topAnchor.Set(1f, 0f);
     }
 
+    public float alpha
+    {
+        get { return color.a; }
+        set { color.a = value; }
+    }
+
     // Bottom-left, top-left, top-right, bottom-right, around the widget's centre.
     public Vector3[] worldCorners
     {

@@ -46,6 +46,11 @@ namespace UnityEngine
             return new Vector3((p.x / (depth * half.x) + 1f) * 0.5f * Screen.width, (p.y / (depth * half.y) + 1f) * 0.5f * Screen.height, p.z);
         }
 
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            return ScreenPointToRay(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector2 half = HalfExtent();
@@ -142,13 +147,36 @@ namespace UnityEngine
         }
     }
 
+    // There are no physics here: colliders keep their settings, and a ray hits none of them.
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+
+        public bool isTrigger { get; set; }
+
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
     }
 
     public class BoxCollider : Collider
     {
+        public Vector3 center { get; set; } = Vector3.zero;
+
+        public Vector3 size { get; set; } = Vector3.one;
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point;
+        public float distance;
+    }
+
+    public class Rigidbody : Component
+    {
+        public bool useGravity { get; set; } = true;
     }
 
     public class ParticleSystem : Component

@@ -17,6 +17,10 @@ namespace UnityEngine
         internal bool m_DontDestroyOnLoad;
         readonly Transform m_Transform;
 
+        public GameObject() : this("New Game Object")
+        {
+        }
+
         public GameObject(string name)
         {
             this.name = name;

@@ -13,5 +13,11 @@ namespace UnityEngine
         {
             return false;
         }
+
+        // No pointing device either: the mouse stays at the screen's corner.
+        public static Vector3 mousePosition
+        {
+            get { return Vector3.zero; }
+        }
     }
 }

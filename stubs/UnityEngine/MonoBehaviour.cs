@@ -66,13 +66,24 @@ namespace UnityEngine
         // Starts the behaviour's method of that name, which returns an IEnumerator.
         public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo method = PlayerLoop.FindMethod(GetType(), methodName, 0);
+            return StartCoroutine(methodName, null, 0);
+        }
+
+        // The same, handing value to the method's one parameter.
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            return StartCoroutine(methodName, new object[] { value }, 1);
+        }
+
+        Coroutine StartCoroutine(string methodName, object[] args, int parameters)
+        {
+            MethodInfo method = PlayerLoop.FindMethod(GetType(), methodName, parameters);
             if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, null));
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, args));
             if (coroutine != null)
             {
                 coroutine.m_MethodName = methodName;

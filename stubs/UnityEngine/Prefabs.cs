@@ -7,11 +7,13 @@
 // field above holds; "inactive" saves the object inactive; a field of the asset's component puts the
 // object it holds at that path; "field=value" sets a field of a component on that object (the asset's
 // root when the path is empty): an array field takes the components of the children named in the
-// value ("a,b,...", an empty name leaving its element empty), another field the value itself. A
-// serialized field named after an asset holds that asset; one of a game component that the asset's
-// root carries holds the root's. A handler written "Method(Type.field)" is handed that field of the
-// component Type on the object or above it ("Method(GameObject)": the object itself); on an object
-// with an onChange list (a slider, a toggle) a handler runs on a change instead of a click.
+// value ("a,b,...", an empty name leaving its element empty; a list field too), another field the
+// value itself. A serialized field named after an asset holds that asset; one of a game component that
+// an object above it carries holds the nearest one's (a prefab's reference to the part it lies in); a
+// component named on a line that the object already holds is filled as the prefab's own. A handler
+// written "Method(Type.field)" is handed that field of the component Type on the object or above it
+// ("Method(GameObject)": the object itself); on an object with an onChange list (a slider, a toggle) a
+// handler runs on a change instead of a click.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,7 +37,7 @@ namespace UnityEngine
                     className = line.Value;
                 }
             }
-            GameObject prefab = Placeholder(assetId, FindComponentType(className), 2);
+            GameObject prefab = Placeholder(assetId, FindComponentType(className), 2, null);
             foreach (KeyValuePair<string, string> line in Lines())
             {
                 if (line.Key.StartsWith(assetId + "/", StringComparison.Ordinal))
@@ -101,9 +103,14 @@ namespace UnityEngine
             Type componentType = FindComponentType(name);
             if (componentType != null)
             {
-                if (t.gameObject.GetComponent(componentType) == null && componentType != typeof(Transform))
+                Component component = t.gameObject.GetComponent(componentType);
+                if (component == null && componentType != typeof(Transform))
                 {
-                    Fill(t.gameObject.AddComponentQuiet(componentType), t.gameObject, 2);
+                    component = t.gameObject.AddComponentQuiet(componentType);
+                }
+                if (component is MonoBehaviour)
+                {
+                    Fill(component, t.gameObject, 2);
                 }
                 return;
             }
@@ -171,14 +178,15 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (!f.FieldType.IsArray)
+                bool isList = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+                if (!f.FieldType.IsArray && !isList)
                 {
                     f.SetValue(component, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     return;
                 }
                 string[] childNames = value.Split(',');
-                Type elementType = f.FieldType.GetElementType();
-                Array array = Array.CreateInstance(elementType, childNames.Length);
+                Type elementType = isList ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
+                IList items = isList ? (IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(elementType, childNames.Length);
                 for (int i = 0; i < childNames.Length; i++)
                 {
                     if (childNames[i].Length == 0)
@@ -186,9 +194,13 @@ namespace UnityEngine
                         continue;
                     }
                     GameObject child = t.Find(childNames[i]).gameObject;
-                    array.SetValue(elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType), i);
+                    object item = elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType);
+                    if (isList)
+                        items.Add(item);
+                    else
+                        items[i] = item;
                 }
-                f.SetValue(component, array);
+                f.SetValue(component, items);
                 return;
             }
             throw new ArgumentException("Prefabs.txt: " + t.name + ": no field " + fieldName);
@@ -201,8 +213,7 @@ namespace UnityEngine
                 Transform child = t.Find(part);
                 if (child == null)
                 {
-                    child = Placeholder(part, null, 0).transform;
-                    child.SetParent(t, false);
+                    child = Placeholder(part, null, 0, t).transform;
                 }
                 t = child;
             }
@@ -226,10 +237,14 @@ namespace UnityEngine
 
         // An object outside the scene (no life cycle until instantiated) with the component and its
         // serialized fields filled, down to the given depth of placeholder objects.
-        static GameObject Placeholder(string name, Type componentType, int depth)
+        static GameObject Placeholder(string name, Type componentType, int depth, Transform parent)
         {
             GameObject go = new GameObject(name);
             PlayerLoop.Objects.Remove(go);
+            if (parent != null)
+            {
+                go.transform.SetParent(parent, false);
+            }
             if (componentType != null && !componentType.IsAbstract && componentType != typeof(Transform))
             {
                 Component component = go.AddComponentQuiet(componentType);
@@ -238,19 +253,22 @@ namespace UnityEngine
             return go;
         }
 
-        // The component of a game type that the root of the owner's prefab carries, if any.
+        // The component of a game type that the nearest object above the owner carries, if any.
         static Component RootComponent(GameObject owner, Type type)
         {
-            if (owner.transform.parent == null || !typeof(Component).IsAssignableFrom(type) || type.Assembly == typeof(Component).Assembly)
+            if (!typeof(Component).IsAssignableFrom(type) || type.Assembly == typeof(Component).Assembly)
             {
                 return null;
             }
-            Transform root = owner.transform;
-            while (root.parent != null)
+            for (Transform t = owner.transform.parent; t != null; t = t.parent)
             {
-                root = root.parent;
+                Component c = t.GetComponent(type);
+                if (c != null)
+                {
+                    return c;
+                }
             }
-            return root.GetComponent(type);
+            return null;
         }
 
         static void Fill(Component component, GameObject owner, int depth)
@@ -275,8 +293,7 @@ namespace UnityEngine
                     }
                     else if (depth > 0 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
                     {
-                        GameObject child = Placeholder(f.Name, type == typeof(GameObject) ? null : type, depth - 1);
-                        child.transform.SetParent(owner.transform, false);
+                        GameObject child = Placeholder(f.Name, type == typeof(GameObject) ? null : type, depth - 1, owner.transform);
                         f.SetValue(component, type == typeof(GameObject) ? (object)child : child.GetComponent(type));
                     }
                     else if (type.IsArray)
