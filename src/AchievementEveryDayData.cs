@@ -1,3 +1,4 @@
 public class AchievementEveryDayData
 {
+	public ItemData bonus;
 }

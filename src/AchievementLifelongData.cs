@@ -1,3 +1,4 @@
 public class AchievementLifelongData
 {
+	public ItemData bonus;
 }

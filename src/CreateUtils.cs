@@ -37,4 +37,10 @@ public static class CreateUtils
 		child.parent = parent;
 		child.localPosition = localPosition;
 	}
+
+	public static void SetParent(Transform child, Transform parent, Vector3 localPosition, Vector3 localEulerAngles)
+	{
+		SetParent(child, parent, localPosition);
+		child.localRotation = Quaternion.Euler(localEulerAngles);
+	}
 }

@@ -77,6 +77,11 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		sprite.spriteName = spriteName;
 	}
 
+	public static void SetSprite(UISprite sprite, string spriteName)
+	{
+		sprite.spriteName = spriteName;
+	}
+
 	void ChangeView(string assetId, object param = null)
 	{
 		ViewManager.Inst.ChangeView(assetId, param);
@@ -212,7 +217,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeSprite(UISprite iUISprite, string atlasName, string spriteName) { SetSprite(iUISprite, atlasName, spriteName); }
 
-	public void ChangeSprite(UISprite iUISprite, string spriteName) { throw new NotImplementedException(); }
+	public void ChangeSprite(UISprite iUISprite, string spriteName) { SetSprite(iUISprite, spriteName); }
 
 	public void SortPanelDepth(GameObject iObject, int depth = 0) { throw new NotImplementedException(); }
 

@@ -55,7 +55,7 @@ public class IapItem : UIGetSaveData
         GUIModule.SetupText(needCost, item.costAmount.ToString());
         // The granted amount is the base plus the bonus, for example 100 + 20 shown as 120.
         var amount = item.changeAmount + item.GetBonusAmount(item.itemType);
-        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.money || item.itemType == IapSdkModule.sellItemDetail.enumItemType.normal_count)
+        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.normal || item.itemType == IapSdkModule.sellItemDetail.enumItemType.normal_count)
             GUIModule.SetupText(secondLine, TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.IAP_STORE_GET_AMOUNT, amount.ToString(), TeldatiaModuleManager.dataModule.bagService.itemEcoin.detail.name));
         else
         {
@@ -125,7 +125,7 @@ public class IapItem : UIGetSaveData
         string curListFrame = string.Empty;
         // For currency packs, the first-purchase period outranks a running action, and the item's
         // own tag is used only when neither applies.
-        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.money)
+        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.normal)
         {
             curListFrame = "ImgCoinListFrame02";
             if (TeldatiaModuleManager.iapSdkModule.IsFirstActionTime)
@@ -165,7 +165,7 @@ public class IapItem : UIGetSaveData
         if (onBuyClickEvent == null)
             return;
         var item = GetData<IapSdkModule.sellItemDetail>();
-        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.money)
+        if (item.itemType == IapSdkModule.sellItemDetail.enumItemType.normal)
         {
             if (!TeldatiaModuleManager.iapSdkModule.IsFirstActionTime)
             {

@@ -1,3 +1,4 @@
+using Stargazer.Gacha;
 using UnityEngine;
 
 public class KachaModelShower : MonoBehaviour

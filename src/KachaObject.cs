@@ -2,6 +2,7 @@ using Packet;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Stargazer.Gacha;
 using UnityEngine;
 
 public class KachaObject : TeldatiaWrapItem

@@ -1,5 +1,6 @@
 using Packet;
 using System;
+using Stargazer.Gacha;
 using UnityEngine;
 
 /// <summary>

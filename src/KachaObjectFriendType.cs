@@ -4,6 +4,7 @@ using System.Collections;
 using Holoville.HOTween;
 using Packet;
 using System;
+using Stargazer.Gacha;
 
 /// <summary>
 /// Friend-point summon panel. Every CHANGE_PAGE_PER_SEC seconds it shows the next featured partner

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Teldatia;
-using Language;
 using Packet;
 using UnityEngine;
 using Random = UnityEngine.Random;

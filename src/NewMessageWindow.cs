@@ -2,7 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Message window with a title, a message, a confirm button and, for a question, a cancel button.
+/// Message window with a title, a message, a confirm button and, for a question, a cancel button
+/// and a subtitle.
 /// </summary>
 public class NewMessageWindow : FrontView
 {
@@ -22,6 +23,8 @@ public class NewMessageWindow : FrontView
     private UILabel cancelName;
     [SerializeField]
     private GameObject mask;
+    [SerializeField]
+    private UILabel subtitle;
 
     private Action confirmFunc;
     private Action cancelFunc;
@@ -73,6 +76,30 @@ public class NewMessageWindow : FrontView
     }
 
     /// <summary>
+    /// A null subtitle hides its line and a null cancel name hides the cancel button.
+    /// </summary>
+    public static void Subtitle(string title, string message, string subtitle, bool isMask, Action confirmFunc, Action cancelFunc, string confirmName, string cancelName, bool keepOpen)
+    {
+        Action<NewMessageWindow> open = (win) =>
+        {
+            win.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen);
+            win.subtitle.gameObject.SetActive(subtitle != null);
+            win.subtitle.text = subtitle ?? string.Empty;
+            win.cancelFunc = cancelFunc;
+            win.cancelName.text = cancelName ?? string.Empty;
+            win.cancelButton.gameObject.SetActive(cancelName != null);
+        };
+        if (inst == null)
+        {
+            FrontView.GetFrontView<NewMessageWindow>(open);
+        }
+        else
+        {
+            open(inst);
+        }
+    }
+
+    /// <summary>
     /// Basic, at the depths of the given priority.
     /// </summary>
     public static void BasicHaveDepth(string title, string message, Priority priority, bool isMask = false, Action confirmFunc = null, string confirmName = "確  定")
@@ -105,6 +132,7 @@ public class NewMessageWindow : FrontView
         this.cancelFunc = null;
         this.title.gameObject.SetActive(true);
         this.cancelButton.gameObject.SetActive(false);
+        this.subtitle.gameObject.SetActive(false);
         this.keepOpen = keepOpen;
         this.title.text = title;
         this.message.text = message;

@@ -19,14 +19,26 @@ public class TeldatiaWrapContent : MonoBehaviour
 	/// </summary>
 	public void SetScrollList(string assetId, IList dataList, int amount, Action endFunc = null)
 	{
-		StartCoroutine(CreateList(assetId, dataList, amount, endFunc));
+		StartCoroutine(LoadAndCreateList(assetId, dataList, amount, endFunc));
 	}
 
-	IEnumerator CreateList(string assetId, IList dataList, int amount, Action endFunc)
+	/// <summary>
+	/// Makes the items from a prefab the caller holds.
+	/// </summary>
+	public void SetScrollList(GameObject prefab, IList dataList, int amount, Action endFunc = null)
+	{
+		CreateList(prefab, prefab.name, dataList, amount, endFunc);
+	}
+
+	IEnumerator LoadAndCreateList(string assetId, IList dataList, int amount, Action endFunc)
 	{
 		GameObject prefab = null;
 		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, (GameObject obj) => prefab = obj));
+		CreateList(prefab, assetId, dataList, amount, endFunc);
+	}
 
+	void CreateList(GameObject prefab, string itemName, IList dataList, int amount, Action endFunc)
+	{
 		foreach (TeldatiaWrapItem item in itemList)
 		{
 			Destroy(item.gameObject);
@@ -39,7 +51,7 @@ public class TeldatiaWrapContent : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			GameObject go = NGUITools.AddChild(gameObject, prefab);
-			go.name = assetId + i;
+			go.name = itemName + i;
 			itemList.Add(go.GetComponent<TeldatiaWrapItem>());
 		}
 		Refresh();

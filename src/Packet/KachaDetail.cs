@@ -20,6 +20,7 @@ namespace Packet
         private string _allEquips;
         private long _nextFreeDrawTime;
         private int _freeDrawInterval;
+        private int _tenTurnNum;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="openTime", DataFormat=DataFormat.TwosComplement)]
@@ -118,6 +119,60 @@ namespace Packet
         {
             get { return  this._freeDrawInterval; }
             set { this._freeDrawInterval = value; }
+        }
+
+        /// <summary>
+        /// Draws a ten draw gives; more than ten holds a bonus draw.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(15, IsRequired=false, Name="tenTurnNum", DataFormat=DataFormat.TwosComplement)]
+        public int tenTurnNum
+        {
+            get { return  this._tenTurnNum; }
+            set { this._tenTurnNum = value; }
+        }
+
+        /// <summary>
+        /// The partners of a comma-separated id list, in its order; ids the partner sheet lacks
+        /// are left out.
+        /// </summary>
+        static System.Collections.Generic.List<PartnerData> PartnerDatas(string ids)
+        {
+            return ParseIds(ids).ConvertAll(x => TeldatiaModuleManager.dataModule.partnerService.GetPartnerDataByID(x)).FindAll(x => x != null);
+        }
+
+        static System.Collections.Generic.List<ItemData> ItemDatas(string ids)
+        {
+            return ParseIds(ids).ConvertAll(x => TeldatiaModuleManager.dataModule.bagService.GetItemDataById(x)).FindAll(x => x != null);
+        }
+
+        static System.Collections.Generic.List<long> ParseIds(string ids)
+        {
+            System.Collections.Generic.List<long> list = new System.Collections.Generic.List<long>();
+            foreach (string id in (ids ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                list.Add(long.Parse(id));
+            }
+            return list;
+        }
+
+        public System.Collections.Generic.List<PartnerData> ShowPartnerDatas()
+        {
+            return PartnerDatas(this.showPartners);
+        }
+
+        public System.Collections.Generic.List<ItemData> ShowEquipmentItemDatas()
+        {
+            return ItemDatas(this.equipToShow);
+        }
+
+        public System.Collections.Generic.List<PartnerData> AllPartnerDatas()
+        {
+            return PartnerDatas(this.allPartners);
+        }
+
+        public System.Collections.Generic.List<ItemData> AllEquipmentItemDatas()
+        {
+            return ItemDatas(this.allEquips);
         }
 
         [Newtonsoft.Json.JsonIgnore]

@@ -3,6 +3,14 @@ using UnityEngine;
 
 public static class NGUIMath
 {
+    // The point the world camera sees at worldPos, placed at the same spot of the UI camera's view, local to relativeTo.
+    public static Vector3 WorldToLocalPoint(Vector3 worldPos, Camera worldCam, Camera uiCam, Transform relativeTo)
+    {
+        Vector3 viewport = worldCam.WorldToViewportPoint(worldPos);
+        Vector3 uiPos = uiCam.ViewportToWorldPoint(viewport);
+        return relativeTo.InverseTransformPoint(uiPos);
+    }
+
     // The box around the corners of every widget under the transform; an empty box at its position when there is none.
     public static Bounds CalculateAbsoluteWidgetBounds(Transform trans)
     {

@@ -3,6 +3,15 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
+    // The object last found under a screen point; nothing is drawn here, so nothing is ever under one.
+    public static GameObject hoveredObject;
+
+    public static bool Raycast(Vector3 inPos)
+    {
+        hoveredObject = null;
+        return false;
+    }
+
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (go != null && go.activeInHierarchy)

@@ -8,6 +8,11 @@ public class UISprite : UIWidget
 
     float mFillAmount = 1f;
 
+    // Sizes the widget to its sprite's art; there is no art here, so it keeps its size.
+    public void MakePixelPerfect()
+    {
+    }
+
     // The part of the sprite shown, from 0 to 1.
     public float fillAmount
     {

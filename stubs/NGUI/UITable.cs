@@ -3,6 +3,8 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
+    public Vector2 padding = Vector2.zero;
+
     // Each child goes under the one before, by the height of the widgets it holds.
     public virtual void Reposition()
     {

@@ -42,6 +42,8 @@ namespace UnityEngine
         public Shader shader { get; set; }
 
         public Color color { get; set; } = Color.white;
+
+        public Texture mainTexture { get; set; }
     }
 
     public class AudioClip : Object

@@ -51,6 +51,21 @@ namespace UnityEngine
             return ScreenPointToRay(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
         }
 
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 p = WorldToScreenPoint(position);
+            return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
+        }
+
+        // The point at the viewport position (0 to 1 across the view) and at the given depth in front of the camera.
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            Vector2 half = HalfExtent();
+            float depth = orthographic ? 1f : position.z;
+            Vector3 local = new Vector3((position.x * 2f - 1f) * half.x * depth, (position.y * 2f - 1f) * half.y * depth, position.z);
+            return transform.position + transform.rotation * local;
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector2 half = HalfExtent();
@@ -98,7 +113,13 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        public bool enabled { get; set; } = true;
+
         public Material material { get; set; } = new Material();
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
     }
 
     public class Animator : Behaviour

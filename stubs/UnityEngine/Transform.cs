@@ -60,7 +60,7 @@ namespace UnityEngine
             return m_Parent == null ? p : m_Parent.TransformPoint(p);
         }
 
-        internal Vector3 InverseTransformPoint(Vector3 point)
+        public Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 p = m_Parent == null ? point : m_Parent.InverseTransformPoint(point);
             p = Quaternion.Inverse(localRotation) * (p - localPosition);
