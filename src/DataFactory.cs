@@ -4,7 +4,8 @@ using System.Reflection;
 /// <summary>
 /// Makes one table row from a line of its settings sheet: the values are tab-separated, one for
 /// each public field of the row's class in declaration order. Fields that link to another table
-/// are left empty here; DataRelative fills them. Array values are comma-separated.
+/// are left empty here; DataRelative fills them. Array values are comma-separated; in a text, \n
+/// stands for a line break.
 /// </summary>
 public static class DataFactory
 {
@@ -39,6 +40,10 @@ public static class DataFactory
         if (type.IsEnum)
         {
             return Enum.Parse(type, value);
+        }
+        if (type == typeof(string))
+        {
+            return value.Replace("\\n", "\n");
         }
         if (type == typeof(bool))
         {

@@ -26,6 +26,13 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		camera.tag = "MainCamera";
 		camera.AddComponent<UICamera>();
 
+		// The scene's main camera, behind the UI, draws the models.
+		GameObject cameraBack = new GameObject("CameraBack");
+		cameraBack.tag = "MainCamera";
+		cameraBack.AddComponent<Camera>();
+		cameraBack.AddComponent<CameraBack>();
+		Global.DontDestroyOnLoad(cameraBack);
+
 		ViewManager viewManager = UI_ROOT.AddComponent<ViewManager>();
 		viewManager.UI_Camera = camera;
 		yield break;
@@ -201,7 +208,15 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToIapStore() { ChangeView(Constants.ViewAssetID.IAP_STORE_VIEW); }
 
-	public void ChangeViewToVIP(Action _closeFunc = null) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Opens the VIP window over the current view once the server has said which VIP packs are
+	/// bought.
+	/// </summary>
+	public void ChangeViewToVIP(Action _closeFunc = null)
+	{
+		LoadingAnimation.Open(LoadingAnimationType.NoMask);
+		TeldatiaModuleManager.dataModule.vipService.GetVipBuyInfo(errorCode => IAPStoreVIPWindow.OpenByResources(_closeFunc));
+	}
 
 	public void ChangeViewToSmeltSystem() { ChangeView(Constants.ViewAssetID.SMELT_SYSTEM_VIEW); }
 

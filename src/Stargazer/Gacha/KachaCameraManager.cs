@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -5,15 +6,15 @@ namespace Stargazer.Gacha
 {
 	/// <summary>
 	/// The model camera of the kacha screen: each kacha machine type has its own model shower, made
-	/// from the template when first needed, which shows the machine's partner, item or holy treasure
-	/// under a spot of the UI.
+	/// from the KachaModelShower asset when first needed, which shows the machine's partner, item or
+	/// holy treasure under a spot of the UI.
 	/// </summary>
 	public class KachaCameraManager : MonoBehaviour
 	{
 		[SerializeField]
 		private Camera modelCamera;
-		[SerializeField]
-		private KachaModelShower modelShowerTemplate;
+
+		private GameObject modelShowerPrefab;
 
 		private Dictionary<int, KachaModelShower> showers = new Dictionary<int, KachaModelShower>();
 
@@ -25,6 +26,11 @@ namespace Stargazer.Gacha
 		public Camera UICamera
 		{
 			get { return ViewManager.Inst.UI_Camera.GetComponent<Camera>(); }
+		}
+
+		public IEnumerator Initialize()
+		{
+			yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(typeof(KachaModelShower).Name, go => modelShowerPrefab = go));
 		}
 
 		public void Clear(int kachaType)
@@ -57,7 +63,7 @@ namespace Stargazer.Gacha
 			KachaModelShower shower;
 			if (showers.TryGetValue(kachaType, out shower) == false)
 			{
-				shower = CreateUtils.CreateByPrefab<KachaModelShower>(modelShowerTemplate.gameObject, modelCamera.transform);
+				shower = CreateUtils.CreateByPrefab<KachaModelShower>(modelShowerPrefab, modelCamera.transform);
 				shower.name = "KachaModelShower" + kachaType;
 				showers.Add(kachaType, shower);
 			}

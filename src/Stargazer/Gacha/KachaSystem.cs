@@ -62,6 +62,8 @@ namespace Stargazer.Gacha
 		protected override IEnumerator OnStart(object param)
 		{
 			IKachaService kachaService = dataModule.kachaService;
+			kachaDetailWindow.gameObject.SetActive(false);
+			CloseResult();
 
 			KachaVerCheckPacketRes verRes = null;
 			View.SendPacketToServer<KachaVerCheckPacketRes>(new KachaVerCheckPacket(), res => verRes = res, true);
@@ -86,6 +88,7 @@ namespace Stargazer.Gacha
 			}
 
 			List<KachaDetail> machines = kachaService.GetKachaList();
+			yield return StartCoroutine(cameraManager.Initialize());
 			yield return StartCoroutine(LoadShowAssets(machines));
 			kachaService.UpdateKachaFreeTimer();
 
@@ -316,11 +319,16 @@ namespace Stargazer.Gacha
 			}, true);
 		}
 
-		private void ShowResult(KachaPacketRes res, int kachaType)
+		private void CloseResult()
 		{
 			partnerResult.Close();
 			itemResult.Close();
 			tenResult.Close();
+		}
+
+		private void ShowResult(KachaPacketRes res, int kachaType)
+		{
+			CloseResult();
 
 			if (kachaType == KachaService.KACHA_TYPE_TEN)
 			{
