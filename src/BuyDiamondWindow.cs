@@ -61,6 +61,7 @@ public class BuyDiamondWindow : FrontView
 		while (items.Count < sellItems.Count)
 		{
 			IapItem item = CreateUtils.CreateByPrefab<IapItem>(originItemPrefab, itemGrid.transform, true);
+			item.name = "item" + items.Count;
 			item.onBuyClickEvent = OnBuyClick;
 			items.Add(item);
 		}

@@ -7,7 +7,7 @@ namespace Packet
     public class BuyGoodsPacketRes : IExtensible
     {
         private int _errorCode;
-        private Acquisition _item;
+        private Acquisition _item = new Acquisition();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]

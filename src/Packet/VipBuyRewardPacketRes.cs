@@ -7,7 +7,7 @@ namespace Packet
     public class VipBuyRewardPacketRes : IExtensible
     {
         private int _errorCode;
-        private Acquisition _getReward;
+        private Acquisition _getReward = new Acquisition();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
