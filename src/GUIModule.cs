@@ -26,9 +26,8 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		camera.tag = "MainCamera";
 		camera.AddComponent<UICamera>();
 
-		// The scene's main camera, behind the UI, draws the models.
+		// The camera behind the UI draws the models.
 		GameObject cameraBack = new GameObject("CameraBack");
-		cameraBack.tag = "MainCamera";
 		cameraBack.AddComponent<Camera>();
 		cameraBack.AddComponent<CameraBack>();
 		Global.DontDestroyOnLoad(cameraBack);
