@@ -117,11 +117,6 @@ public class PartnerService : ServiceBase, IPartnerService
     {
         PartnerData partnerData_ = GetPartnerDataByID(partnerId_);
         PartnerBaseData base_ = TeldatiaModuleManager.dataModule.LoadSourceData<PartnerBaseData>().FirstOrDefault(x => x.charId == partnerData_.charId && x.level == partnerLv_);
-        // No ability without the base row of that level.
-        if (base_ == null)
-        {
-            return null;
-        }
         PartnerRankData rank_ = GetPartnerStarRankBonusData(partnerStarRank_);
         if (rank_ == null)
         {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// Player profile. Money, diamonds (ECoin) and AP are the amounts of their packs in the bag.
+/// Player profile. Money and AP are the amounts of their packs in the bag.
 /// </summary>
 public class PlayerService : ServiceBase, IPlayerService
 {
