@@ -104,7 +104,8 @@ namespace Stargazer.Gacha
 
 		/// <summary>
 		/// Loads the CG and the model of every partner the machines show, and the models of the
-		/// holy treasures, into the pools.
+		/// holy treasures, into the pools. A partner without them stays out of the pools, so its
+		/// machine's pages pass it by.
 		/// </summary>
 		private IEnumerator LoadShowAssets(List<KachaDetail> machines)
 		{
@@ -112,6 +113,10 @@ namespace Stargazer.Gacha
 			{
 				foreach (PartnerData partner in machine.ShowPartnerDatas())
 				{
+					if (string.IsNullOrEmpty(partner.cgAssetId) || string.IsNullOrEmpty(partner.model))
+					{
+						continue;
+					}
 					if (cgPool.ContainsKey(partner.id) == false)
 					{
 						yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(partner.cgAssetId, go => AddToPool(cgPool, partner.id, go)));
