@@ -44,7 +44,11 @@ public class AchievementService : ServiceBase, IAchievementService {
         return AchievementState.everydayState > 0 || AchievementState.lifelongState > 0 || AchievementState.commanderState > 0;
     }
 
+    /// <summary>
+    /// A reward of that tab was taken: the state is asked again.
+    /// </summary>
     public void SetAchievementState(int type) {
-        throw new NotImplementedException();
+        updateType = true;
+        AchievementStateInit();
     }
 }

@@ -3,4 +3,5 @@ public class ActivityData
 	public long id;
 	public int state;
 	public NodeData nodeData;
+	public IntervalData[] openingHours;
 }

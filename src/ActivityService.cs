@@ -1,3 +1,5 @@
+using System.Linq;
+
 /// <summary>
 /// Keeps the activity hint. A hint broadcast for the activity system turns the hint on.
 /// </summary>
@@ -16,14 +18,22 @@ public class ActivityService : ServiceBase, IActivityService
 		get { return activityHint; }
 	}
 
+	/// <summary>
+	/// Asks the server for the activities: the hint shows while a finished sub-achievement's reward
+	/// waits.
+	/// </summary>
 	public void InitActivityHint()
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<Packet.ActivityListPacketRes>(new Packet.ActivityListPacket(), resPacket =>
+		{
+			SetActivityHint(resPacket.playerActivities.Any(x => x.detail.Any(d => d.type == 1)));
+		});
 	}
 
 	public void SetActivityHint(bool type)
 	{
-		throw new NotImplementedException();
+		activityHint = type;
+		isActivityStateInit = true;
 	}
 
 	public void CheckHintPacket(Packet.HintPacketBc packet)

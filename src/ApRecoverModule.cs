@@ -24,9 +24,16 @@ public class ApRecoverModule : TeldatiaModule, IApRecoverModule
 		isSet = true;
 	}
 
+	/// <summary>
+	/// When AP reaches ApMax at the recovery pace; now when it is full or no time was set.
+	/// </summary>
 	public DateTime GetMaxApDateTime()
 	{
-		throw new NotImplementedException();
+		IPlayerService playerService = TeldatiaModuleManager.dataModule.playerService;
+		int missing = playerService.ApMax - playerService.AP;
+		if (!isSet || missing <= 0)
+			return TeldatiaModuleManager.timeModule.Now;
+		return lastAddApTime.AddSeconds(missing * ParameterData.Find(ParameterEnum.AP_RECOVER_SEC));
 	}
 
 	void Update()

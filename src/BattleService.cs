@@ -167,13 +167,17 @@ public class BattleService : ServiceBase, IBattleService {
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether the battle shows the heroes' HP and SP bars: a setting kept for the account, on
+    /// until turned off.
+    /// </summary>
     public bool BattleHeroHpSpShow {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return TeldatiaModuleManager.playerPrefsModule.GetBool("BattleHeroHpSpShow", true); }
+        set { TeldatiaModuleManager.playerPrefsModule.SetBool("BattleHeroHpSpShow", value); }
     }
 
     public bool BattleMonsterHpShow {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return TeldatiaModuleManager.playerPrefsModule.GetBool("BattleMonsterHpShow", true); }
+        set { TeldatiaModuleManager.playerPrefsModule.SetBool("BattleMonsterHpShow", value); }
     }
 }

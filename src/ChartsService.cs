@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Packet;
 
 /// <summary>
@@ -53,7 +54,21 @@ public class ChartsService : ServiceBase, IChartsService {
     }
 
     public IEnumerator ChartsTimeupGetRankReward(UnityEngine.MonoBehaviour coroutineObject, ChartsActivityDetail detail) {
-        throw new NotImplementedException();
+        // Waits for the activity's end, then asks for its rank rewards once; the reward of the
+        // player's rank is marked as taken for that activity.
+        while (TeldatiaModuleManager.timeModule.Now < TeldatiaModuleManager.timeModule.ConvertToLocalTime(detail.endTime)) {
+            yield return null;
+        }
+        string key = Constants.Charts.IS_GET_RANK_REWARD_ACTIVITY + detail.activityId;
+        if (TeldatiaModuleManager.playerPrefsModule.GetBool(key)) {
+            yield break;
+        }
+        bool isReceived = false;
+        GetRankReward(detail.activityId, (rewards, requiredContribution) => isReceived = true);
+        while (!isReceived) {
+            yield return null;
+        }
+        TeldatiaModuleManager.playerPrefsModule.SetBool(key, true);
     }
 
     public IEnumerator SendChartsGetActivityPacket() {
@@ -73,59 +88,69 @@ public class ChartsService : ServiceBase, IChartsService {
     }
 
     public List<ChartsActivityDetail> GetChartsActivityDetail() {
-        throw new NotImplementedException();
+        return activityDetails;
     }
 
     public List<ChartsActivityDetail> GetSortChartsActivityDetail() {
-        throw new NotImplementedException();
+        // Running activities first, each group by its end time.
+        DateTime now = TeldatiaModuleManager.timeModule.Now;
+        return activityDetails.OrderBy(x => IsRunning(x, now) ? 0 : 1).ThenBy(x => x.endTime).ToList();
     }
 
     public ChartsMyActivityInfo GetChartsMyActivityInfo(long activityId) {
-        throw new NotImplementedException();
+        return myActivityInfos.FirstOrDefault(x => x.activityId == activityId);
     }
 
     public void GetRankReward(long activityId, Action<List<ChartsRankReward>, int> endFunc) {
-        throw new NotImplementedException();
+        ChartsGetActivityRewardListPacket packet = new ChartsGetActivityRewardListPacket() { activityId = (int)activityId };
+        View.SendPacketToServer<ChartsGetActivityRewardListPacketRes>(packet, resPacket => endFunc(resPacket.rewards, resPacket.requiredContribution));
     }
 
     public void GetPlayerInfo(long activityId, Action<List<ChartsPlayerInfo>> endFunc) {
-        throw new NotImplementedException();
+        GetChartsPacket packet = new GetChartsPacket() { activityId = (int)activityId };
+        View.SendPacketToServer<GetChartsPacketRes>(packet, resPacket => endFunc(resPacket.players));
     }
 
     public void GetPersonalExchangeList(long activityId, Action<List<ChartsExchangeReward>> endFunc) {
-        throw new NotImplementedException();
+        GetExchangeList(activityId, Constants.Charts.TYPE_PERSONAL, endFunc);
     }
 
     public void GetGlobalExchangeList(long activityId, Action<List<ChartsExchangeReward>> endFunc) {
-        throw new NotImplementedException();
+        GetExchangeList(activityId, Constants.Charts.TYPE_GLOBAL, endFunc);
     }
 
     public void ExchangePersonalReward(long activityId, int itemSid, Action<Acquisition> endFunc) {
-        throw new NotImplementedException();
+        ExchangeReward(activityId, itemSid, Constants.Charts.TYPE_PERSONAL, endFunc);
     }
 
     public void ExchangeGlobalReward(long activityId, int itemSid, Action<Acquisition> endFunc) {
-        throw new NotImplementedException();
+        ExchangeReward(activityId, itemSid, Constants.Charts.TYPE_GLOBAL, endFunc);
     }
 
     public int GetRank(long activityId) {
-        throw new NotImplementedException();
+        ChartsMyActivityInfo info = GetChartsMyActivityInfo(activityId);
+        return info != null ? info.myRank : 0;
     }
 
     public string GetRankToString(long activityId) {
-        throw new NotImplementedException();
+        // No rank yet shows as a dash.
+        int rank = GetRank(activityId);
+        return rank > 0 ? GetThousands(rank) : "-";
     }
 
     public int GetContribution(long activityId) {
-        throw new NotImplementedException();
+        ChartsMyActivityInfo info = GetChartsMyActivityInfo(activityId);
+        return info != null ? info.myContribution : 0;
     }
 
     public int GetRemainContribution(long activityId) {
-        throw new NotImplementedException();
+        ChartsMyActivityInfo info = GetChartsMyActivityInfo(activityId);
+        return info != null ? info.myRemainContribution : 0;
     }
 
     public int GetGlobalContribution(long activityId) {
-        throw new NotImplementedException();
+        ChartsMyActivityInfo info = GetChartsMyActivityInfo(activityId);
+        return info != null ? info.globalContribution : 0;
     }
 
     public bool HasGlobalReward(long activityId) {
@@ -145,11 +170,11 @@ public class ChartsService : ServiceBase, IChartsService {
     }
 
     public string GetThousands(int _value) {
-        throw new NotImplementedException();
+        return _value.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public ChartsActivityDetail GetChartsActivityDetailByType(int type) {
-        throw new NotImplementedException();
+        return activityDetails.FirstOrDefault(x => x.type == type);
     }
 
     /// <summary>
@@ -165,5 +190,30 @@ public class ChartsService : ServiceBase, IChartsService {
 
     public bool CheckGlobalReward() {
         return activityDetails.Exists(x => HasGlobalReward(x.activityId));
+    }
+
+    private bool IsRunning(ChartsActivityDetail detail, DateTime now) {
+        ITimeModule timeModule = TeldatiaModuleManager.timeModule;
+        return timeModule.ConvertToLocalTime(detail.startTime) <= now && now < timeModule.ConvertToLocalTime(detail.endTime);
+    }
+
+    private void GetExchangeList(long activityId, int type, Action<List<ChartsExchangeReward>> endFunc) {
+        ChartsGetExchangeListPacket packet = new ChartsGetExchangeListPacket() { activityId = (int)activityId, type = type };
+        View.SendPacketToServer<ChartsGetExchangeListPacketRes>(packet, resPacket => endFunc(resPacket.rewards));
+    }
+
+    /// <summary>
+    /// The exchanged items go to the bag; endFunc gets them, or null when the server refused.
+    /// </summary>
+    private void ExchangeReward(long activityId, int itemSid, int type, Action<Acquisition> endFunc) {
+        ChartsExchangeRewardPacket packet = new ChartsExchangeRewardPacket() { activityId = (int)activityId, itemSid = itemSid, type = type };
+        View.SendPacketToServer<ChartsExchangeRewardPacketRes>(packet, resPacket => {
+            if (resPacket.errorCode == 0) {
+                TeldatiaModuleManager.dataModule.bagService.AddAcquisition(resPacket.item);
+            } else {
+                MessageWindow.OpenServerError(resPacket.errorCode);
+            }
+            endFunc(resPacket.errorCode == 0 ? resPacket.item : null);
+        }, true);
     }
 }

@@ -30,9 +30,15 @@ public class DailyRewardService : ServiceBase, IDailyRewardService {
     private List<DailyRewardState> dailyRewardStates = new List<DailyRewardState>();
     private List<SerialRewardState> serialRewardStates = new List<SerialRewardState>();
     private int serialLogingCount;
+    private int monthIndex;
+    private int backSignCount;
 
     public DailyRewardState GetDailyRewardData(int index) {
-        throw new NotImplementedException();
+        if (index < 0 || index >= dailyRewardStates.Count) {
+            return null;
+        }
+
+        return dailyRewardStates[index];
     }
 
     /// <summary>
@@ -54,15 +60,15 @@ public class DailyRewardService : ServiceBase, IDailyRewardService {
     }
 
     public int GetMonthIndex() {
-        throw new NotImplementedException();
+        return monthIndex;
     }
 
     public int GetMonth() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.timeModule.Now.Month;
     }
 
     public int GetDailyRewardCount() {
-        throw new NotImplementedException();
+        return dailyRewardStates.Count(x => x.state == enumDailyRewardState.Received);
     }
 
     public int GetSerialLogingCount() {
@@ -70,34 +76,71 @@ public class DailyRewardService : ServiceBase, IDailyRewardService {
     }
 
     public int GetBackSignCount() {
-        throw new NotImplementedException();
+        return backSignCount;
     }
 
     public void SetupBackSigngResPacket(int iIndex, DailyRewardPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode != 0) {
+            return;
+        }
+        // The ticket is paid at the price of this back-sign before the count goes up.
+        Pack cost = DailyRewardManager.Instance.GetBackSignNeedItemAmount();
+        dataModule.bagService.AddItem(cost.itemId, -cost.amount);
+        backSignCount++;
+        SetupReceiveDailyRewardItem(iIndex, resPacket);
     }
 
     public BackSignCostData[] GetBackSignCostData() {
-        throw new NotImplementedException();
+        return dataModule.LoadSourceData<BackSignCostData>();
     }
 
     public void SetupDailyRewardStateResPackeet(DailyRewardListPacketRes resPacket) {
-        throw new NotImplementedException();
+        // Bit n of signState is day n + 1 signed; bit n of serialLoginState is the (n + 1)th serial
+        // reward of the month taken.
+        monthIndex = resPacket.monthIndex;
+        serialLogingCount = resPacket.loginCount;
+        backSignCount = resPacket.backSignCount;
+        dailyRewardStates = dataModule.LoadSourceData<DailyRewardData>().Where(x => x.indexId == monthIndex).OrderBy(x => x.day).Select(x => new DailyRewardState() {
+            day = x.day,
+            state = (resPacket.signState >> (x.day - 1) & 1) == 1 ? enumDailyRewardState.Received : enumDailyRewardState.NotReceived,
+            item = x.item,
+            amount = x.amount
+        }).ToList();
+        int month = GetMonth();
+        serialRewardStates = dataModule.LoadSourceData<SerialLogingRewardData>().Where(x => x.month == month).OrderBy(x => x.days).Select((x, i) => new SerialRewardState() {
+            count = x.days,
+            month = x.month,
+            isReceived = (resPacket.serialLoginState >> i & 1) == 1,
+            item = x.item,
+            amount = x.amount
+        }).ToList();
     }
 
     public void SetupReceiveDailyRewardItem(int iIndex, DailyRewardPacketRes resPacket) {
-        throw new NotImplementedException();
+        // The day's reward is the sheet's, so the bag takes it from there.
+        DailyRewardState reward = GetDailyRewardData(iIndex);
+        if (resPacket.errorCode != 0 || reward == null) {
+            return;
+        }
+        reward.state = enumDailyRewardState.Received;
+        dataModule.bagService.AddItem(reward.item.id, reward.amount);
     }
 
     public void SetupReceiveSerialLogingReward(int iIndex, SerialLoginRewardPacketRes resPacket) {
-        throw new NotImplementedException();
+        SerialRewardState reward = GetSerialRewardData(iIndex);
+        if (resPacket.errorCode != 0 || reward == null) {
+            return;
+        }
+        reward.isReceived = true;
+        dataModule.bagService.AddItem(reward.item.id, reward.amount);
     }
 
     public bool IsTodayReceived() {
-        throw new NotImplementedException();
+        DailyRewardState today = GetDailyRewardDataByDay(TeldatiaModuleManager.timeModule.Now.Day);
+        return today != null && today.state == enumDailyRewardState.Received;
     }
 
     public void DailyRewardStateInit() {
-        throw new NotImplementedException();
+        View.SendPacketToServer<DailyRewardListPacketRes>(new DailyRewardListPacket(), SetupDailyRewardStateResPackeet);
     }
 }

@@ -39,25 +39,13 @@ public class FriendService : ServiceBase, IFriendService {
         get { return invitingFriends; }
     }
 
-    public bool hasRequestedFriendList {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public bool hasRequestedFriendList { get; set; }
 
-    public int deleteLimit {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public int deleteLimit { get; set; }
 
-    public eFriendListStatus friendListStatus {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public eFriendListStatus friendListStatus { get; set; }
 
-    public bool bIsPacketSending {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public bool bIsPacketSending { get; set; }
 
     // 有新好友時亮起，首頁看過後清除
     public bool newHint { get; set; }
@@ -122,8 +110,21 @@ public class FriendService : ServiceBase, IFriendService {
         invitingFriends.RemoveAll(x => x.id == iFriendIdx_);
     }
 
+    /// <summary>
+    /// How long ago, in whole days, else hours, else minutes; empty for a time not yet past.
+    /// </summary>
     public string GetFriendLastLoginInterval(System.DateTime LastLoginTime) {
-        throw new NotImplementedException();
+        System.TimeSpan interval = TeldatiaModuleManager.timeModule.Now - LastLoginTime;
+        if (interval < System.TimeSpan.Zero) {
+            return string.Empty;
+        }
+        if (interval.TotalDays >= 1) {
+            return dataModule.GetGameText(GameTextEnum.FRIEND_LAST_LOGIN_DAYS, (int)interval.TotalDays);
+        }
+        if (interval.TotalHours >= 1) {
+            return dataModule.GetGameText(GameTextEnum.FRIEND_LAST_LOGIN_HOURS, (int)interval.TotalHours);
+        }
+        return dataModule.GetGameText(GameTextEnum.FRIEND_LAST_LOGIN_MINUTES, (int)interval.TotalMinutes);
     }
 
     // 好友送來禮物

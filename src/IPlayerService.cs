@@ -63,6 +63,8 @@ public interface IPlayerService {
 
     int serverId { get; set;}
 
+    long nextAddBpTime { get; set; }
+
     int vipLevel { get; set; }
 
     int oldVipLevel { get; set; }

@@ -31,9 +31,10 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
         get { throw new NotImplementedException(); }
     }
 
-    public DateTime NextAddTicketTime {
-        get { throw new NotImplementedException(); }
-    }
+    /// <summary>
+    /// When the next ticket is added; not known (the earliest time) until the server tells it.
+    /// </summary>
+    public DateTime NextAddTicketTime { get; private set; }
 
     public void GetInitInfo(InfoState getState, Action<int> callback) {
         throw new NotImplementedException();

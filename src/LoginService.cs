@@ -48,6 +48,7 @@ public class LoginService : ServiceBase, ILoginService
         playerService.inviteCode = packet.inviteCode;
         playerService.SendGiftCount = packet.sendGiftCount;
         playerService.DeleteFriendCount = packet.deleteFriendCount;
+        playerService.nextAddBpTime = packet.nextAddBpTime;
     }
 
     public void SendFlipGamePacket()

@@ -1,52 +1,72 @@
 using Packet;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
-/// Keeps the mail state. A hint broadcast for the mail system marks that new mail is waiting.
+/// Keeps the mail state: the mails the server has stored (the local list) and the new ones it sent
+/// since. A hint broadcast for the mail system marks that new mail is waiting.
 /// </summary>
 public class MailService : ServiceBase, IMailService
 {
 	private bool haveNewMail = false;
+	private List<Mail> localMails = new List<Mail>();
+	private List<Mail> newMails = new List<Mail>();
 
-	public int RemoteMailCount
-	{
-		get { throw new NotImplementedException(); }
-		set { throw new NotImplementedException(); }
-	}
+	public int RemoteMailCount { get; set; }
 
 	public override void Initialize()
 	{
 		haveNewMail = false;
+		localMails = new List<Mail>();
+		newMails = new List<Mail>();
 	}
 
 	public int GetLacalMailCount()
 	{
-		throw new NotImplementedException();
+		return localMails.Count;
 	}
 
 	public List<Mail> GetLocalMailList()
 	{
-		throw new NotImplementedException();
+		return new List<Mail>(localMails);
 	}
 
 	public void SetLocalMailList(List<Mail> newMaliList)
 	{
-		throw new NotImplementedException();
+		localMails = new List<Mail>(newMaliList);
 	}
 
 	public void SetMailInitPacket(List<Mail> newMails)
 	{
-		throw new NotImplementedException();
+		this.newMails = new List<Mail>(newMails);
+		haveNewMail = newMails.Count > 0;
 	}
 
+	/// <summary>
+	/// A new mail replaces the one of the same id.
+	/// </summary>
 	public void MergedNewMail(List<Mail> newMail)
 	{
-		throw new NotImplementedException();
+		foreach (Mail mail in newMail)
+		{
+			newMails.RemoveAll(x => x.id == mail.id);
+			newMails.Add(mail);
+		}
 	}
 
+	/// <summary>
+	/// The local mails with the new ones merged in (a new mail replaces the local one of its id),
+	/// leaving out mails whose time is later than serverTime. The new mails become local.
+	/// </summary>
 	public List<Mail> GetNewAndLocalMailList(long serverTime)
 	{
-		throw new NotImplementedException();
+		foreach (Mail mail in newMails)
+		{
+			localMails.RemoveAll(x => x.id == mail.id);
+			localMails.Add(mail);
+		}
+		newMails.Clear();
+		return localMails.Where(x => x.time <= serverTime).ToList();
 	}
 
 	/// <summary>
@@ -59,7 +79,7 @@ public class MailService : ServiceBase, IMailService
 
 	public void ResetHaveNewMail()
 	{
-		throw new NotImplementedException();
+		haveNewMail = false;
 	}
 
 	public void CheckHintPacket(HintPacketBc packet)
@@ -76,16 +96,32 @@ public class MailService : ServiceBase, IMailService
 
 	public void OnReadMail(int id)
 	{
-		throw new NotImplementedException();
+		foreach (Mail mail in localMails.Where(x => x.id == id && x.state == (int)MailConstant.NoRead))
+		{
+			mail.state = mail.attachments.Count > 0 ? (int)MailConstant.HadRead : (int)MailConstant.HadReadReceived;
+		}
 	}
 
+	/// <summary>
+	/// A system mail is gone once its attachments are received; any other stays, read and received.
+	/// </summary>
 	public void OnReceiveAttachmenMail(int id)
 	{
-		throw new NotImplementedException();
+		foreach (Mail mail in localMails.Where(x => x.id == id))
+		{
+			mail.state = (int)MailConstant.HadReadReceived;
+		}
+		localMails.RemoveAll(x => x.id == id && x.from == (int)MailConstant.FromSystem);
 	}
 
+	/// <summary>
+	/// Every shown mail with attachments has had them received.
+	/// </summary>
 	public void OnAskGetAllMailAttachment(List<Mail> showMailList)
 	{
-		throw new NotImplementedException();
+		foreach (Mail mail in showMailList.Where(x => x.attachments.Count > 0))
+		{
+			OnReceiveAttachmenMail(mail.id);
+		}
 	}
 }

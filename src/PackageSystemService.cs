@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Packet;
 
 /// <summary>
@@ -8,6 +9,8 @@ using Packet;
 public class PackageSystemService : ServiceBase, IPackageSystemService {
 
     private Action<int, Acquisition, int, int> packageBuyLvUpCallBack;
+    private Action changePackageBtnListEvent;
+    private Action ctrlHomeViewBtnEvent;
     private Action firstInToHomeViewEvent;
 
     public int BuyMaterialCount { get; set; }
@@ -89,19 +92,21 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public void setChangePackageBtnListEvent(Action i_ChangePackageBtnList) {
-        throw new NotImplementedException();
+        changePackageBtnListEvent = i_ChangePackageBtnList;
     }
 
     public void ReMoveChangePackageBtnListEvent() {
-        throw new NotImplementedException();
+        changePackageBtnListEvent = null;
     }
 
     public void setCtrlCtrlHomeViewBtnEvent(Action i_CtrlHomeViewBtnEvent) {
-        throw new NotImplementedException();
+        ctrlHomeViewBtnEvent = i_CtrlHomeViewBtnEvent;
     }
 
     public void CtrlCtrlHomeViewBtnEvent() {
-        throw new NotImplementedException();
+        if (ctrlHomeViewBtnEvent != null) {
+            ctrlHomeViewBtnEvent();
+        }
     }
 
     public bool getUserIsFirstLogin() {
@@ -133,15 +138,59 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public void SendPackageBuyTypePacket(ValuePackage i_ValuePackage, Action<int, List<Acquisition>> i_BuyPackageCallback) {
-        throw new NotImplementedException();
+        // A diamond-bought pack: the items go to the bag and the price leaves it; a material pack
+        // counts as one more bought.
+        PackageBuyTypePacket packet = new PackageBuyTypePacket() { id = i_ValuePackage.id, type = (int)i_ValuePackage.type };
+        View.SendPacketToServer<PackageBuyTypePacketRes>(packet, resPacket => {
+            if (resPacket.errorCode == 0) {
+                DataModule dm = TeldatiaModuleManager.dataModule;
+                foreach (Acquisition items in resPacket.items) {
+                    dm.bagService.AddAcquisition(items);
+                }
+                dm.bagService.AddItem(resPacket.cost.itemId, -resPacket.cost.amount);
+                if (i_ValuePackage.type == ValuePackage.ValuePackageType.Material) {
+                    BuyMaterialCount++;
+                }
+                if (changePackageBtnListEvent != null) {
+                    changePackageBtnListEvent();
+                }
+            }
+            i_BuyPackageCallback(resPacket.errorCode, resPacket.items);
+        }, true);
     }
 
     public void SendPackageOpenTimePacket(ValuePackage i_ValuePackage, Action<int> i_getPackageOpenTimeCallBack) {
-        throw new NotImplementedException();
+        // The pack's offer starts now; the server answers when it ends.
+        PackageOpenTimePacket packet = new PackageOpenTimePacket() { id = i_ValuePackage.id, type = (int)i_ValuePackage.type };
+        View.SendPacketToServer<PackageOpenTimePacketRes>(packet, resPacket => {
+            if (resPacket.errorCode == 0) {
+                switch (i_ValuePackage.type) {
+                    case ValuePackage.ValuePackageType.LevelUp:
+                        setLvUpEndTime(resPacket.finishTime);
+                        break;
+                    case ValuePackage.ValuePackageType.GodofWealth:
+                        setSmallMoneyGodPackageEndTime(resPacket.finishTime);
+                        break;
+                    case ValuePackage.ValuePackageType.Material:
+                        setMaterialEndTime(resPacket.finishTime);
+                        break;
+                }
+            }
+            i_getPackageOpenTimeCallBack(resPacket.errorCode);
+        });
     }
 
     public void SendPackageBuyLvUpPacket(long i_ItemId, int i_System, string i_confirmTransactions, string i_billingData, int lv, Action<int, Acquisition, int, int> i_getPackageBuyLvUpCallBack) {
-        throw new NotImplementedException();
+        // Sent with the store's receipt of a paid level-up pack.
+        setPackageBuyLvUpPacketCallBack(i_getPackageBuyLvUpCallBack);
+        PackageBuyLvUpPacket packet = new PackageBuyLvUpPacket() {
+            id = (int)i_ItemId,
+            system = i_System,
+            confirmTransactions = i_confirmTransactions,
+            billingData = i_billingData,
+            lv = lv
+        };
+        View.SendPacketToServer<PackageBuyLvUpPacketRes>(packet, OnPackageBuyLvUpPacketRes, true);
     }
 
     /// <summary>
@@ -162,19 +211,22 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public SelectiveKitLevelData[] getLvUpPackageData(int i_id) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<SelectiveKitLevelData>().Where(x => x.id == i_id).ToArray();
     }
 
     public SelectiveKitDiamondData[] getMoneyGodPackageData(long i_id) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<SelectiveKitDiamondData>().Where(x => x.id == i_id).ToArray();
     }
 
     public SelectiveKitMaterialData[] getMaterialPackageData(long i_id) {
-        throw new NotImplementedException();
+        // The material packs of an item are its kit group.
+        ItemData item = TeldatiaModuleManager.dataModule.bagService.GetItemDataById(i_id);
+        return item != null && item.kitGroup != null ? item.kitGroup : new SelectiveKitMaterialData[0];
     }
 
     public long[] getLvUpPackageItemCount(SelectiveKitLevelData i_SelectiveKitLevelData) {
-        throw new NotImplementedException();
+        SelectiveKitLevelData d = i_SelectiveKitLevelData;
+        return new long[] { d.amount1, d.amount2, d.amount3, d.amount4, d.amount5 };
     }
 
     public void setPackageBuyLvUpPacketCallBack(Action<int, Acquisition, int, int> i_getPackageBuyLvUpCallBack) {
@@ -182,15 +234,15 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public List<string> getSelectiveKitTipData(PackageSystemEnum.ePackageSystemType i_PackageSystemType) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<SelectiveKitTipData>().Where(x => x.kitType == (int)i_PackageSystemType).Select(x => x.content).ToList();
     }
 
     public void setMaterialEndTime(long i_EndTime) {
-        throw new NotImplementedException();
+        materialEndTime = i_EndTime;
     }
 
     public void setSmallMoneyGodPackageEndTime(long i_EndTime) {
-        throw new NotImplementedException();
+        smallMoneyGodEndTime = i_EndTime;
     }
 
     public void setFirstInToHomeViewEvent(Action i_FirstInToHomeView) {
@@ -204,7 +256,7 @@ public class PackageSystemService : ServiceBase, IPackageSystemService {
     }
 
     public void setLvUpEndTime(long i_EndTime) {
-        throw new NotImplementedException();
+        levelUpdateEndTime = i_EndTime;
     }
 
     /// <summary>

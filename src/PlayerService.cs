@@ -28,43 +28,43 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int FriendPoint
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.FRIEND_POINT); }
+        set { SetItemAmount(Constants.ItemId.FRIEND_POINT, value); }
     }
 
     public int Honor
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.HONOR_COIN); }
+        set { SetItemAmount(Constants.ItemId.HONOR_COIN, value); }
     }
 
     public int Trial
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.TRIAL_COIN); }
+        set { SetItemAmount(Constants.ItemId.TRIAL_COIN, value); }
     }
 
     public int Purify
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(ParameterData.Find(ParameterEnum.COIN_ID_PURIFY)); }
+        set { SetItemAmount(ParameterData.Find(ParameterEnum.COIN_ID_PURIFY), value); }
     }
 
     public int ArenaPoint
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.PVP_COIN); }
+        set { SetItemAmount(Constants.ItemId.PVP_COIN, value); }
     }
 
     public int ArenaPointMax
     {
-        get { throw new NotImplementedException(); }
+        get { return (int)ParameterData.Find(ParameterEnum.ARENA_MAX_PVP_COIN); }
     }
 
     public int InfiniteTicket
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.INFINITE_TICKET); }
+        set { SetItemAmount(Constants.ItemId.INFINITE_TICKET, value); }
     }
 
     /// <summary>
@@ -81,12 +81,15 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int MaxExp
     {
-        get { throw new NotImplementedException(); }
+        get { return GetPlayerExpMax(Level); }
     }
 
+    /// <summary>
+    /// The exp that fills the level's bar.
+    /// </summary>
     public int GetPlayerExpMax(int level)
     {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().First(x => x.level == level).playerExp;
     }
 
     public void AddExp(int expValue)
@@ -98,7 +101,7 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int NicknameLength
     {
-        get { throw new NotImplementedException(); }
+        get { return (int)ParameterData.Find(ParameterEnum.PLAYER_NAME_MAX_CHARACTER); }
     }
 
     public int SendGiftCount { get; set; }
@@ -129,6 +132,11 @@ public class PlayerService : ServiceBase, IPlayerService
         set { throw new NotImplementedException(); }
     }
 
+    /// <summary>
+    /// When the next BP point is added, in server time.
+    /// </summary>
+    public long nextAddBpTime { get; set; }
+
     public int vipLevel { get; set; }
 
     public int oldVipLevel
@@ -153,7 +161,7 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public string playerIconName
     {
-        get { throw new NotImplementedException(); }
+        get { return GetLeaderData().icon; }
     }
 
     public string playerBattleIconName
@@ -163,17 +171,17 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public string[] playerIconJob
     {
-        get { throw new NotImplementedException(); }
+        get { return new string[] { GetLeaderData().jobType.iconAtlas, GetLeaderData().jobIconSprite }; }
     }
 
     public int playerIconLevel
     {
-        get { throw new NotImplementedException(); }
+        get { return GetLeader().lv; }
     }
 
     public int playerIconStar
     {
-        get { throw new NotImplementedException(); }
+        get { return GetLeader().starRank; }
     }
 
     public string[] GetBanWord()
@@ -207,32 +215,70 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public TimeSpan RecoverAp
     {
-        get { throw new NotImplementedException(); }
+        get
+        {
+            if (AP >= ApMax)
+                return TimeSpan.Zero;
+            TimeSpan left = RecoverAllAp - TimeSpan.FromSeconds(ParameterData.Find(ParameterEnum.AP_RECOVER_SEC) * (ApMax - AP - 1));
+            return left > TimeSpan.Zero ? left : TimeSpan.Zero;
+        }
     }
 
     public TimeSpan RecoverAllAp
     {
-        get { throw new NotImplementedException(); }
+        get
+        {
+            TimeSpan left = TeldatiaModuleManager.apRecoverModule.GetMaxApDateTime() - TeldatiaModuleManager.timeModule.Now;
+            return left > TimeSpan.Zero ? left : TimeSpan.Zero;
+        }
     }
 
     public TimeSpan RecoverBp
     {
-        get { throw new NotImplementedException(); }
+        get { return RecoverNext(ArenaPoint, ArenaPointMax, TeldatiaModuleManager.timeModule.ConvertToLocalTime(nextAddBpTime)); }
     }
 
     public TimeSpan RecoverAllBp
     {
-        get { throw new NotImplementedException(); }
+        get { return RecoverAll(ArenaPoint, ArenaPointMax, TeldatiaModuleManager.timeModule.ConvertToLocalTime(nextAddBpTime), TimeSpan.FromSeconds(ParameterData.Find(ParameterEnum.ARENA_PVP_COIN_ADD_TIME))); }
     }
 
     public TimeSpan RecoverIp
     {
-        get { throw new NotImplementedException(); }
+        get { return RecoverNext(InfiniteTicket, vipData.maxInfiniteTicket, TeldatiaModuleManager.dataModule.infiniteService.NextAddTicketTime); }
     }
 
     public TimeSpan RecoverAllIp
     {
-        get { throw new NotImplementedException(); }
+        get { return RecoverAll(InfiniteTicket, vipData.maxInfiniteTicket, TeldatiaModuleManager.dataModule.infiniteService.NextAddTicketTime, TimeSpan.FromMinutes(ParameterData.Find(ParameterEnum.INFINITE_RECOVER_MIN))); }
+    }
+
+    /// <summary>
+    /// Time to the next point: zero when full or when that time has passed.
+    /// </summary>
+    private TimeSpan RecoverNext(int amount, int max, DateTime nextAddTime)
+    {
+        TimeSpan left = nextAddTime - TeldatiaModuleManager.timeModule.Now;
+        return amount >= max || left < TimeSpan.Zero ? TimeSpan.Zero : left;
+    }
+
+    /// <summary>
+    /// Time until full: the next point, then one interval for each point after it.
+    /// </summary>
+    private TimeSpan RecoverAll(int amount, int max, DateTime nextAddTime, TimeSpan interval)
+    {
+        TimeSpan next = RecoverNext(amount, max, nextAddTime);
+        return next == TimeSpan.Zero ? TimeSpan.Zero : next + TimeSpan.FromTicks(interval.Ticks * (max - amount - 1));
+    }
+
+    private Packet.Partner GetLeader()
+    {
+        return TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(playerIconID);
+    }
+
+    private PartnerData GetLeaderData()
+    {
+        return TeldatiaModuleManager.dataModule.partnerService.GetPartnerDataByID(playerIconID);
     }
 
     private PlayerLevelData GetLevelData()

@@ -22,11 +22,32 @@ public class TeldatiaWrapContent : MonoBehaviour
 		StartCoroutine(CreateList(assetId, dataList, amount, endFunc));
 	}
 
+	/// <summary>
+	/// The same with an item prefab at hand.
+	/// </summary>
+	public void SetScrollList(GameObject prefab, IList dataList, int amount, Action endFunc = null)
+	{
+		MakeList(prefab, prefab.name, dataList, amount);
+		if (endFunc != null)
+		{
+			endFunc();
+		}
+	}
+
 	IEnumerator CreateList(string assetId, IList dataList, int amount, Action endFunc)
 	{
 		GameObject prefab = null;
 		yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(assetId, (GameObject obj) => prefab = obj));
+		MakeList(prefab, assetId, dataList, amount);
 
+		if (endFunc != null)
+		{
+			endFunc();
+		}
+	}
+
+	void MakeList(GameObject prefab, string itemName, IList dataList, int amount)
+	{
 		foreach (TeldatiaWrapItem item in itemList)
 		{
 			Destroy(item.gameObject);
@@ -39,15 +60,10 @@ public class TeldatiaWrapContent : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			GameObject go = NGUITools.AddChild(gameObject, prefab);
-			go.name = assetId + i;
+			go.name = itemName + i;
 			itemList.Add(go.GetComponent<TeldatiaWrapItem>());
 		}
 		Refresh();
-
-		if (endFunc != null)
-		{
-			endFunc();
-		}
 	}
 
 	public List<TeldatiaWrapItem> GetItemList()

@@ -17,7 +17,7 @@ public class View : MonoBehaviour
 	/// Sends a packet and hands its answer of type T to responceEvent, with the loading animation
 	/// shown while waiting when isLoading is set.
 	/// </summary>
-	public static void SendPacketToServer<T>(object packet, Action<T> responceEvent, bool isLoading)
+	public static void SendPacketToServer<T>(object packet, Action<T> responceEvent, bool isLoading = false)
 	{
 		if (isLoading)
 			LoadingAnimation.Open(LoadingAnimationType.NoMask);
@@ -57,7 +57,8 @@ public class View : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes every child view and shows the current view again, initialized with param.
+	/// Closes every child view and shows the current view again, initialized with param; with no
+	/// child view open, nothing changes.
 	/// </summary>
 	public static void OpenHome(object param = null)
 	{

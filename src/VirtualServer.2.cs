@@ -46,6 +46,7 @@ public partial class VirtualServer : INetwork
 	{
 		Packet.ChartsExchangeRewardPacketRes resPacket = new Packet.ChartsExchangeRewardPacketRes();
 		
+		resPacket.item = new Packet.Acquisition();
 		resPacket.item.packs.Add(GetVirtualPack());
 		resPacket.errorCode = 0;
 		
@@ -337,8 +338,24 @@ public partial class VirtualServer : INetwork
         {
             errorCode = 0
         };
+        playerName = sendPacket.nickname;
 
         // Always succeeds; only the delay varies from the other replies.
+        yield return new WaitForSeconds(0.5f);
+
+        AddPacket(resPacket);
+    }
+
+    /// <summary>
+    /// The leader must be one of the player's partners.
+    /// </summary>
+    IEnumerator OnChangeLeaderPartnerPacket(Packet.ChangeLeaderPartnerPacket sendPacket)
+    {
+        Packet.ChangeLeaderPartnerPacketRes resPacket = new Packet.ChangeLeaderPartnerPacketRes()
+        {
+            errorCode = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(sendPacket.partnerId) != null ? 0 : (int)NM_Error.PartnerNotFound
+        };
+
         yield return new WaitForSeconds(0.5f);
 
         AddPacket(resPacket);
@@ -509,6 +526,10 @@ public partial class VirtualServer : INetwork
 	}
 	#endregion
 
+    private string playerInviteCode = "A123456789";
+    private string invitedCode = string.Empty;
+    private int inviteRewardState = 1;
+
     IEnumerator OnGetInviteInfoPacket(Packet.GetInviteInfoPacket sendPacket)
     {
         TeldatiaDebug.LogWarning("OnGetInviteInfoPacket");
@@ -516,7 +537,7 @@ public partial class VirtualServer : INetwork
         {
             errorCode = 0,
 
-            invitedCode = TeldatiaModuleManager.dataModule.homepageService.InvitedSomeoneCode,
+            invitedCode = invitedCode,
 
             invitedCount = 1,
 
@@ -545,7 +566,7 @@ public partial class VirtualServer : INetwork
 
 
         resPacket.setupInvitedReward.Add(new Packet.ItemAmount(){itemId = Constants.ItemId.SHOP_COIN, amount = 5000});
-        resPacket.rewardState = 1;
+        resPacket.rewardState = inviteRewardState;
 
         yield return new WaitForSeconds(0.5f);
 
@@ -553,12 +574,21 @@ public partial class VirtualServer : INetwork
     }
 
 
+    /// <summary>
+    /// Someone's code is taken once (-330102 after), and never the player's own (-330104).
+    /// </summary>
     IEnumerator OnGetInviteRewardPacket(Packet.GetInviteRewardPacket sendPacket)
     {
         Packet.GetInviteRewardPacketRes resPacket = new Packet.GetInviteRewardPacketRes()
         {
             errorCode = 0
         };
+        if (!string.IsNullOrEmpty(invitedCode))
+            resPacket.errorCode = -330102;
+        else if (sendPacket.inviteCode == playerInviteCode)
+            resPacket.errorCode = -330104;
+        else
+            invitedCode = sendPacket.inviteCode;
 
         yield return new WaitForSeconds(0.5f);
 
@@ -568,6 +598,8 @@ public partial class VirtualServer : INetwork
     IEnumerator OnGetInvitedAchievedRewardPacket(Packet.GetInviteAchievedRewardPacket sendPacket)
     {
         Packet.GetInviteAchievedRewardPacketRes resPacket = new Packet.GetInviteAchievedRewardPacketRes() { errorCode = 0 };
+        // Bit n of the state is tier n + 1 taken.
+        inviteRewardState |= 1 << (sendPacket.rewardIndex - 1);
 
         resPacket.rewardItemList = new Packet.Acquisition();
 
@@ -853,6 +885,565 @@ public partial class VirtualServer : INetwork
 		activity.activityRate = 50;
 		
 		return activity;
+	}
+	#endregion
+
+	#region 好友
+	// The other players the server knows, and the player's ties to them: friends, invitations both
+	// ways, gifts waiting to be received and gifts sent today.
+	private List<Packet.Friend> friendPlayers;
+	private List<int> friendIds;
+	private List<int> inviteMeIds;
+	private List<int> invitingIds;
+	private List<int> giftFromIds;
+	private List<int> giftSentIds = new List<int>();
+	private int deleteFriendCount;
+	private int friendLimit = 20;
+	private const int DELETE_FRIEND_LIMIT = 3;
+
+	private void CreateFriendPlayers()
+	{
+		if (friendPlayers != null)
+			return;
+		DateTime now = TeldatiaModuleManager.timeModule.Now;
+		string[] names = { "艾莉絲", "鮑伯", "卡蘿", "大衛", "伊芙", "法蘭克" };
+		long[] partnerIds = { 2101000001, 2101000002, 2101000003, 2102000001, 2102000002, 2102000003 };
+		friendPlayers = new List<Packet.Friend>();
+		for (int i = 0; i < names.Length; i++)
+		{
+			friendPlayers.Add(new Packet.Friend()
+			{
+				id = 20001 + i,
+				name = names[i],
+				inviteCode = "B00000000" + (i + 1),
+				playerLv = 10 + i,
+				partnerId = partnerIds[i],
+				partnerLv = 5 + i,
+				partnerStarRank = 1 + i % 3,
+				lastLoginTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(now.AddHours(-3 * (i + 1)))
+			});
+		}
+		// Four friends, two of whom sent a gift, one player inviting, one a stranger.
+		friendIds = new List<int>() { 20001, 20002, 20003, 20004 };
+		giftFromIds = new List<int>() { 20001, 20002 };
+		inviteMeIds = new List<int>() { 20005 };
+		invitingIds = new List<int>();
+	}
+
+	/// <summary>
+	/// The player as the friend list shows it: status 0 invited by me, 1 inviting me, 2 friend, 3
+	/// none of these; isSend 1 once a gift went to a friend today.
+	/// </summary>
+	private Packet.Friend GetFriendView(Packet.Friend player)
+	{
+		int status = friendIds.Contains(player.id) ? 2 : inviteMeIds.Contains(player.id) ? 1 : invitingIds.Contains(player.id) ? 0 : 3;
+		return new Packet.Friend()
+		{
+			id = player.id,
+			name = player.name,
+			inviteCode = player.inviteCode,
+			playerLv = player.playerLv,
+			partnerId = player.partnerId,
+			partnerLv = player.partnerLv,
+			partnerStarRank = player.partnerStarRank,
+			lastLoginTime = player.lastLoginTime,
+			status = status,
+			isSend = giftSentIds.Contains(player.id) ? 1 : 0
+		};
+	}
+
+	IEnumerator OnFriendGetListPacket(Packet.FriendGetListPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.FriendGetListPacketRes resPacket = new Packet.FriendGetListPacketRes();
+		foreach (Packet.Friend player in friendPlayers.Where(x => friendIds.Contains(x.id) || inviteMeIds.Contains(x.id) || invitingIds.Contains(x.id)))
+		{
+			resPacket.friends.Add(GetFriendView(player));
+		}
+		resPacket.giftList.AddRange(giftFromIds);
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Type 0 finds the names holding the keyword; 1 recommends players with no tie to the player;
+	/// 2 (the social network's friends) finds none, as no account is bound to one.
+	/// </summary>
+	IEnumerator OnSearchFriendPacket(Packet.SearchFriendPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.SearchFriendPacketRes resPacket = new Packet.SearchFriendPacketRes();
+		IEnumerable<Packet.Friend> found = new List<Packet.Friend>();
+		if (sendPacket.type == 0 && !string.IsNullOrEmpty(sendPacket.keyword))
+			found = friendPlayers.Where(x => x.name.Contains(sendPacket.keyword));
+		else if (sendPacket.type == 1)
+			found = friendPlayers.Where(x => GetFriendView(x).status == 3);
+		foreach (Packet.Friend player in found)
+		{
+			resPacket.friendList.Add(GetFriendView(player));
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	IEnumerator OnInviteFriendPacket(Packet.InviteFriendPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.InviteFriendPacketRes resPacket = new Packet.InviteFriendPacketRes() { errorCode = 0 };
+		if (!friendPlayers.Any(x => x.id == sendPacket.id))
+			resPacket.errorCode = -1;
+		else if (friendIds.Contains(sendPacket.id))
+			resPacket.errorCode = -2;//已是好友
+		else if (friendIds.Count >= friendLimit)
+			resPacket.errorCode = -3;//好友已滿
+		else if (invitingIds.Contains(sendPacket.id) || inviteMeIds.Contains(sendPacket.id))
+			resPacket.errorCode = -5;//邀請中
+		else
+			invitingIds.Add(sendPacket.id);
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	IEnumerator OnConfirmInvitePacket(Packet.ConfirmInvitePacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.ConfirmInvitePacketRes resPacket = new Packet.ConfirmInvitePacketRes() { errorCode = 0 };
+		if (!inviteMeIds.Contains(sendPacket.id))
+			resPacket.errorCode = -2;//無此邀請
+		else if (sendPacket.isAccept && friendIds.Count >= friendLimit)
+			resPacket.errorCode = -3;//好友已滿
+		else
+		{
+			inviteMeIds.Remove(sendPacket.id);
+			if (sendPacket.isAccept)
+				friendIds.Add(sendPacket.id);
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// One gift a friend a day, and no more a day than the friend limit.
+	/// </summary>
+	IEnumerator OnGiftToFriendPacket(Packet.GiftToFriendPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.GiftToFriendPacketRes resPacket = new Packet.GiftToFriendPacketRes() { errorCode = 0 };
+		if (!friendIds.Contains(sendPacket.id))
+			resPacket.errorCode = -2;//非好友
+		else if (giftSentIds.Contains(sendPacket.id))
+			resPacket.errorCode = -3;//今日已送
+		else if (giftSentIds.Count >= friendLimit)
+			resPacket.errorCode = -1;
+		else
+			SendFriendGift(sendPacket.id);
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	private void SendFriendGift(int id)
+	{
+		giftSentIds.Add(id);
+		CountAction(SYSTEM_FRIEND);
+	}
+
+	/// <summary>
+	/// A gift received is answered with one back when none went to that friend today (0), else 1.
+	/// </summary>
+	IEnumerator OnReceiveFriendGiftPacket(Packet.ReceiveFriendGiftPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.ReceiveFriendGiftPacketRes resPacket = new Packet.ReceiveFriendGiftPacketRes() { errorCode = 0 };
+		if (!friendIds.Contains(sendPacket.id))
+			resPacket.errorCode = -2;//非好友
+		else if (!giftFromIds.Contains(sendPacket.id))
+			resPacket.errorCode = -4;//沒有禮物
+		else if (IsFriendPointFull())
+			resPacket.errorCode = -5;//友情點已滿
+		else
+		{
+			giftFromIds.Remove(sendPacket.id);
+			if (!giftSentIds.Contains(sendPacket.id) && giftSentIds.Count < friendLimit)
+				SendFriendGift(sendPacket.id);
+			else
+				resPacket.errorCode = 1;
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	IEnumerator OnReceiveAllGiftPacket(Packet.ReceiveAllGiftPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.ReceiveAllGiftPacketRes resPacket = new Packet.ReceiveAllGiftPacketRes() { errorCode = 0 };
+		List<int> ids = sendPacket.ids.Where(x => giftFromIds.Contains(x) && friendIds.Contains(x)).Distinct().ToList();
+		if (ids.Count == 0)
+			resPacket.errorCode = -3;//沒有禮物
+		else if (IsFriendPointFull())
+			resPacket.errorCode = -2;//友情點已滿
+		else
+		{
+			foreach (int id in ids)
+			{
+				giftFromIds.Remove(id);
+				resPacket.receiveIds.Add(id);
+				if (!giftSentIds.Contains(id) && giftSentIds.Count < friendLimit)
+				{
+					SendFriendGift(id);
+					resPacket.sendIds.Add(id);
+				}
+			}
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	private bool IsFriendPointFull()
+	{
+		Packet.Pack friendPoint = TeldatiaModuleManager.dataModule.bagService.FindByItemId(Constants.ItemId.FRIEND_POINT);
+		return friendPoint.detail != null && friendPoint.amount >= friendPoint.detail.limit;
+	}
+
+	IEnumerator OnDeleteFriendPacket(Packet.DeleteFriendPacket sendPacket)
+	{
+		CreateFriendPlayers();
+		Packet.DeleteFriendPacketRes resPacket = new Packet.DeleteFriendPacketRes() { errorCode = 0 };
+		if (!friendIds.Contains(sendPacket.id))
+			resPacket.errorCode = -2;//非好友
+		else if (deleteFriendCount >= DELETE_FRIEND_LIMIT)
+			resPacket.errorCode = -4;//刪除次數已滿
+		else
+		{
+			friendIds.Remove(sendPacket.id);
+			giftFromIds.Remove(sendPacket.id);
+			deleteFriendCount++;
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+	#endregion
+
+	#region 成就與活動
+	private string playerName = "暱稱";
+
+	// The systems whose actions the achievements and activities count, numbered as the
+	// achievement sheets' system column.
+	private const int SYSTEM_FRIEND = 6;
+	private const int SYSTEM_MAIL = 12;
+	private Dictionary<int, int> systemCounts = new Dictionary<int, int>();
+	// Rewards taken, keyed by the list type (0 daily, 1 lifelong, 3 VIP, 4 monthly card) and id.
+	private List<KeyValuePair<int, long>> takenAchievements = new List<KeyValuePair<int, long>>();
+	private List<Packet.ActivityAchievementData> activities;
+	private List<KeyValuePair<long, int>> takenActivityDetails = new List<KeyValuePair<long, int>>();
+
+	private void CountAction(int system)
+	{
+		int count;
+		systemCounts.TryGetValue(system, out count);
+		systemCounts[system] = count + 1;
+	}
+
+	private int GetActionCount(int system)
+	{
+		int count;
+		systemCounts.TryGetValue(system, out count);
+		return count;
+	}
+
+	/// <summary>
+	/// Type 0 still to do, 1 reward waiting, 2 reward taken.
+	/// </summary>
+	private Packet.AchievementData GetAchievement(int listType, long id, int system, int targetCount)
+	{
+		int progress = Math.Min(GetActionCount(system), targetCount);
+		int state = takenAchievements.Contains(new KeyValuePair<int, long>(listType, id)) ? 2 : progress >= targetCount ? 1 : 0;
+		return new Packet.AchievementData() { id = id, progress = progress, type = state };
+	}
+
+	/// <summary>
+	/// The daily or lifelong list by the sheets; 3 gives the VIP daily rewards (waiting at the
+	/// player's VIP level) with the monthly card rewards (none waiting, as no card is owned).
+	/// </summary>
+	private List<Packet.AchievementData> GetAchievements(int listType)
+	{
+		DataModule dataModule = TeldatiaModuleManager.dataModule;
+		if (listType == 0)
+			return dataModule.LoadSourceData<AchievementEveryDayData>().Select(x => GetAchievement(0, x.id, x.system, x.targetCount)).ToList();
+		if (listType == 1)
+			return dataModule.LoadSourceData<AchievementLifelongData>().Select(x => GetAchievement(1, x.id, x.system, x.targetCount)).ToList();
+		if (listType == 3)
+		{
+			VipData vipData = dataModule.playerService.vipData;
+			return dataModule.LoadSourceData<VipDailyRewardData>().Select(x => new Packet.AchievementData()
+			{
+				id = x.id,
+				type = takenAchievements.Contains(new KeyValuePair<int, long>(3, x.id)) ? 2 : vipData != null && vipData.dailyItem == x ? 1 : 0
+			}).ToList();
+		}
+		if (listType == 4)
+			return dataModule.LoadSourceData<MonthlyCardDailyRewardData>().Select(x => new Packet.AchievementData() { id = x.id, type = 0 }).ToList();
+		return new List<Packet.AchievementData>();
+	}
+
+	IEnumerator OnAchievementListPacket(Packet.AchievementListPacket sendPacket)
+	{
+		Packet.AchievementListPacketRes resPacket = new Packet.AchievementListPacketRes() { errorCode = 0 };
+		resPacket.achievements.AddRange(GetAchievements(sendPacket.type));
+		if (sendPacket.type == 3)
+			resPacket.monthCards.AddRange(GetAchievements(4));
+
+		yield return new WaitForSeconds(0.3f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A waiting reward is given once: -1 when it is not finished, -2 when already taken.
+	/// </summary>
+	IEnumerator OnAchievementRewardPacket(Packet.AchievementRewardPacket sendPacket)
+	{
+		Packet.AchievementRewardPacketRes resPacket = new Packet.AchievementRewardPacketRes() { errorCode = 0, items = new Packet.Acquisition() };
+		Packet.AchievementData achievement = GetAchievements(sendPacket.type).FirstOrDefault(x => x.id == sendPacket.id);
+		if (achievement == null || achievement.type == 0)
+			resPacket.errorCode = -1;
+		else if (achievement.type == 2)
+			resPacket.errorCode = -2;
+		else
+		{
+			takenAchievements.Add(new KeyValuePair<int, long>(sendPacket.type, sendPacket.id));
+			DataModule dataModule = TeldatiaModuleManager.dataModule;
+			if (sendPacket.type == 0)
+			{
+				AchievementEveryDayData row = dataModule.LoadSourceData<AchievementEveryDayData>().First(x => x.id == sendPacket.id);
+				AddRewardPack(resPacket.items, row.bonus, row.bonusAmount);
+			}
+			else if (sendPacket.type == 1)
+			{
+				AchievementLifelongData row = dataModule.LoadSourceData<AchievementLifelongData>().First(x => x.id == sendPacket.id);
+				AddRewardPack(resPacket.items, row.bonus, row.bonusAmount);
+			}
+			else if (sendPacket.type == 3)
+			{
+				VipDailyRewardData row = dataModule.LoadSourceData<VipDailyRewardData>().First(x => x.id == sendPacket.id);
+				AddRewardPack(resPacket.items, row.bonus_1, row.bonusAmount_1);
+				AddRewardPack(resPacket.items, row.bonus_2, row.bonusAmount_2);
+				AddRewardPack(resPacket.items, row.bonus_3, row.bonusAmount_3);
+				AddRewardPack(resPacket.items, row.bonus_4, row.bonusAmount_4);
+				AddRewardPack(resPacket.items, row.bonus_5, row.bonusAmount_5);
+			}
+		}
+
+		yield return new WaitForSeconds(0.3f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The pack of an item the bag holds keeps its id.
+	/// </summary>
+	private void AddRewardPack(Packet.Acquisition acquisition, ItemData item, int amount)
+	{
+		if (item == null || amount <= 0)
+			return;
+		Packet.Pack bagItem = TeldatiaModuleManager.dataModule.bagService.FindByItemId(item.id);
+		acquisition.packs.Add(new Packet.Pack() { id = bagItem.id > 0 ? bagItem.id : GetRandomPackId(), itemId = item.id, amount = amount });
+	}
+
+	/// <summary>
+	/// The running activity: a week from yesterday, its sub-achievements counting friend gifts
+	/// sent and mail attachments received.
+	/// </summary>
+	private void CreateActivities()
+	{
+		if (activities != null)
+			return;
+		ITimeModule timeModule = TeldatiaModuleManager.timeModule;
+		Packet.ActivityAchievementData activity = new Packet.ActivityAchievementData()
+		{
+			id = 1,
+			type = 1,
+			name = "好友週",
+			startTime = timeModule.ConvertToServerTime(timeModule.Now.Date.AddDays(-1)),
+			endTime = timeModule.ConvertToServerTime(timeModule.Now.Date.AddDays(6))
+		};
+		Packet.ActivityAchievementDetail detail = new Packet.ActivityAchievementDetail() { id = 1, type = SYSTEM_FRIEND, maxProgress = 1 };
+		detail.detail.Add("1");
+		detail.items.Add(new Packet.ItemAmount() { itemId = Constants.ItemId.MONEY, amount = 1000 });
+		activity.details.Add(detail);
+		detail = new Packet.ActivityAchievementDetail() { id = 2, type = SYSTEM_MAIL, maxProgress = 3 };
+		detail.detail.Add("3");
+		detail.items.Add(new Packet.ItemAmount() { itemId = Constants.ItemId.SHOP_COIN, amount = 30 });
+		activity.details.Add(detail);
+		activities = new List<Packet.ActivityAchievementData>() { activity };
+	}
+
+	private Packet.PlayerActivityAchievementDetail GetActivityDetailState(long activityId, Packet.ActivityAchievementDetail detail)
+	{
+		int progress = Math.Min(GetActionCount(detail.type), detail.maxProgress);
+		int state = takenActivityDetails.Contains(new KeyValuePair<long, int>(activityId, detail.id)) ? 2 : progress >= detail.maxProgress ? 1 : 0;
+		return new Packet.PlayerActivityAchievementDetail() { id = detail.id, progress = progress, type = state };
+	}
+
+	IEnumerator OnActivityListPacket(Packet.ActivityListPacket sendPacket)
+	{
+		CreateActivities();
+		Packet.ActivityListPacketRes resPacket = new Packet.ActivityListPacketRes() { errorCode = 0 };
+		resPacket.activities.AddRange(activities);
+		foreach (Packet.ActivityAchievementData activity in activities)
+		{
+			Packet.PlayerActivityAchievementData playerActivity = new Packet.PlayerActivityAchievementData() { id = activity.id };
+			playerActivity.detail.AddRange(activity.details.Select(x => GetActivityDetailState(activity.id, x)));
+			resPacket.playerActivities.Add(playerActivity);
+		}
+
+		yield return new WaitForSeconds(0.3f);
+
+		AddPacket(resPacket);
+	}
+
+	IEnumerator OnActivityRewardPacket(Packet.ActivityRewardPacket sendPacket)
+	{
+		CreateActivities();
+		Packet.ActivityRewardPacketRes resPacket = new Packet.ActivityRewardPacketRes() { errorCode = 0, items = new Packet.Acquisition() };
+		Packet.ActivityAchievementData activity = activities.FirstOrDefault(x => x.id == sendPacket.activityId);
+		Packet.ActivityAchievementDetail detail = activity == null ? null : activity.details.FirstOrDefault(x => x.id == sendPacket.detailId);
+		Packet.PlayerActivityAchievementDetail state = detail == null ? null : GetActivityDetailState(activity.id, detail);
+		if (state == null || state.type == 0)
+			resPacket.errorCode = -1;
+		else if (state.type == 2)
+			resPacket.errorCode = -2;
+		else
+		{
+			takenActivityDetails.Add(new KeyValuePair<long, int>(activity.id, detail.id));
+			foreach (Packet.ItemAmount item in detail.items)
+			{
+				AddRewardPack(resPacket.items, item.item, item.amount);
+			}
+		}
+
+		yield return new WaitForSeconds(0.3f);
+
+		AddPacket(resPacket);
+	}
+	#endregion
+
+	#region 禮包
+	private int materialBuyTimes = 10;
+
+	/// <summary>
+	/// A money god pack pays back diamonds from one of its weighted ranges, a material pack gives
+	/// its amount of the item whose kit group holds it; both cost their price in diamonds. A
+	/// level-up pack is bought with cash, through the store, so it is refused here (-2).
+	/// </summary>
+	IEnumerator OnPackageBuyTypePacket(Packet.PackageBuyTypePacket sendPacket)
+	{
+		DataModule dataModule = TeldatiaModuleManager.dataModule;
+		Packet.PackageBuyTypePacketRes resPacket = new Packet.PackageBuyTypePacketRes() { errorCode = 0 };
+		Packet.Acquisition items = new Packet.Acquisition();
+		int price = 0;
+		if (sendPacket.type == (int)Packet.ValuePackage.ValuePackageType.GodofWealth)
+		{
+			SelectiveKitDiamondData kit = dataModule.LoadSourceData<SelectiveKitDiamondData>().FirstOrDefault(x => x.id == sendPacket.id);
+			if (kit == null || kit.payBackRange == null || kit.payBackRange.Length == 0)
+				resPacket.errorCode = -1;
+			else
+			{
+				price = kit.price;
+				int roll = UnityEngine.Random.Range(0, kit.payBackRange.Sum(x => x.weight));
+				PayBackRangeData range = kit.payBackRange.First(x => (roll -= x.weight) < 0);
+				AddRewardPack(items, dataModule.bagService.GetItemDataById(Constants.ItemId.SHOP_COIN), UnityEngine.Random.Range(range.rangeMin, range.rangeMax + 1));
+			}
+		}
+		else if (sendPacket.type == (int)Packet.ValuePackage.ValuePackageType.Material)
+		{
+			SelectiveKitMaterialData kit = dataModule.LoadSourceData<SelectiveKitMaterialData>().FirstOrDefault(x => x.id == sendPacket.id);
+			ItemData item = kit == null ? null : dataModule.LoadSourceData<ItemData>().FirstOrDefault(x => x.kitGroup != null && x.kitGroup.Contains(kit));
+			if (item == null)
+				resPacket.errorCode = -1;
+			else if (materialBuyTimes >= ParameterData.Find(ParameterEnum.SELECTIVE_KIT_MATERIAL_BUY_LIMIT))
+				resPacket.errorCode = -4;//購買次數已滿
+			else
+			{
+				price = kit.price;
+				AddRewardPack(items, item, kit.itemAmount);
+			}
+		}
+		else
+			resPacket.errorCode = -2;
+
+		if (resPacket.errorCode == 0 && dataModule.bagService.FindByItemId(Constants.ItemId.SHOP_COIN).amount < price)
+			resPacket.errorCode = -3;//鑽石不足
+		if (resPacket.errorCode == 0)
+		{
+			if (sendPacket.type == (int)Packet.ValuePackage.ValuePackageType.Material)
+				materialBuyTimes++;
+			resPacket.items.Add(items);
+			resPacket.cost = new Packet.ItemAmount() { itemId = Constants.ItemId.SHOP_COIN, amount = price };
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The pack's offer runs from now for its type's time, in seconds.
+	/// </summary>
+	IEnumerator OnPackageOpenTimePacket(Packet.PackageOpenTimePacket sendPacket)
+	{
+		ParameterEnum[] times = { ParameterEnum.SELECTIVE_KIT_LEVEL_TIME, ParameterEnum.SELECTIVE_KIT_DIAMOND_TIME, ParameterEnum.SELECTIVE_KIT_MATERIAL_TIME };
+		Packet.PackageOpenTimePacketRes resPacket = new Packet.PackageOpenTimePacketRes() { errorCode = 0 };
+		if (sendPacket.type < 0 || sendPacket.type >= times.Length)
+			resPacket.errorCode = -1;
+		else
+			resPacket.finishTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now.AddSeconds(ParameterData.Find(times[sendPacket.type])));
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A level-up pack bought through the store: its items, and the purchase added to the VIP
+	/// spend.
+	/// </summary>
+	IEnumerator OnPackageBuyLvUpPacket(Packet.PackageBuyLvUpPacket sendPacket)
+	{
+		TeldatiaDebug.Log("confirm : " + sendPacket.confirmTransactions + ", billing : " + sendPacket.billingData);
+		IPlayerService playerService = TeldatiaModuleManager.dataModule.playerService;
+		SelectiveKitLevelData kit = TeldatiaModuleManager.dataModule.LoadSourceData<SelectiveKitLevelData>().FirstOrDefault(x => x.id == sendPacket.id);
+		Packet.PackageBuyLvUpPacketRes resPacket = new Packet.PackageBuyLvUpPacketRes() { errorCode = 0, getItems = new Packet.Acquisition(), vipLevel = playerService.vipLevel, nowPurchaseMoney = playerService.vipExp };
+		if (kit == null)
+			resPacket.errorCode = -1;
+		else
+		{
+			AddRewardPack(resPacket.getItems, kit.kitItem1, kit.amount1);
+			AddRewardPack(resPacket.getItems, kit.kitItem2, kit.amount2);
+			AddRewardPack(resPacket.getItems, kit.kitItem3, kit.amount3);
+			AddRewardPack(resPacket.getItems, kit.kitItem4, kit.amount4);
+			AddRewardPack(resPacket.getItems, kit.kitItem5, kit.amount5);
+			resPacket.nowPurchaseMoney += kit.vipExp;
+		}
+
+		yield return new WaitForSeconds(0.5f);
+
+		AddPacket(resPacket);
 	}
 	#endregion
 }

@@ -521,6 +521,7 @@ public partial class VirtualServer : INetwork {
     foreach (var data in mailList) {
       resPacket.mails.Add(data);
     }
+    resPacket.serverTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now);
 #endregion
     // The mails are added in list order. Any sorting is left to the client.
     yield return new UnityEngine.WaitForSeconds(1.0f);
@@ -548,6 +549,7 @@ public partial class VirtualServer : INetwork {
 
   IEnumerator OnDeleteMailPacket(DeleteMailPacket packet) {
     DeleteMailPacketRes resPacket = new DeleteMailPacketRes() { errorCode = 0 };
+    mailList.RemoveAll(x => packet.mailId.Contains(x.id));
     yield return new UnityEngine.WaitForSeconds(1.0f);
     AddPacket(resPacket);
   }
@@ -560,7 +562,7 @@ public partial class VirtualServer : INetwork {
   /// <returns></returns>
   IEnumerator OnReceiveAttachmentPacket(ReceiveMailAttachmentPacket packet) {
     List<long[]> defaultItemAmounts = new List<long[]>();
-    ReceiveMailAttachmentPacketRes resPacket = new ReceiveMailAttachmentPacketRes() { errorCode = 0 };
+    ReceiveMailAttachmentPacketRes resPacket = new ReceiveMailAttachmentPacketRes() { errorCode = 0, items = new Acquisition() };
 #region === VIRTUAL MAIL 2015/12版後 ===
     Mail mail = mailList.FirstOrDefault(x => x.id == packet.mailId);
     if (mail != null) {      
@@ -594,6 +596,9 @@ public partial class VirtualServer : INetwork {
       //回傳來源為1是GM信件，讀過後標記為刪除狀態
       mail.state = 4;
     }
+    if (mail != null) {
+      CountAction(SYSTEM_MAIL);
+    }
 
 #endregion
     yield return new UnityEngine.WaitForSeconds(1.0f);
@@ -610,6 +615,36 @@ public partial class VirtualServer : INetwork {
         CheckItemAmount(defaultItemAmounts[i][0], (int)defaultItemAmounts[i][1], (int)defaultItemAmounts[i][2], "領取信附件");
       }
     }
+  }
+
+  /// <summary>
+  /// Every attachment not yet received, one pack an attachment; the mails then go as a single
+  /// receive takes them (system mail removed, GM mail marked read and received).
+  /// </summary>
+  IEnumerator OnGetAllMailAttachmentPacket(GetAllMailAttachmentPacket packet) {
+    if (mailList == null) CreateMailList();
+    GetAllMailAttachmentPacketRes resPacket = new GetAllMailAttachmentPacketRes() { items = new Acquisition() };
+    foreach (Mail mail in mailList.Where(x => x.attachments.Count > 0 && x.state != 4).ToList()) {
+      foreach (MailAttachment attachment in mail.attachments) {
+        Pack packItem = TeldatiaModuleManager.dataModule.bagService.FindByItemId(attachment.itemId);
+        Pack pack = resPacket.items.packs.FirstOrDefault(x => x.itemId == attachment.itemId);
+        if (pack == null) {
+          resPacket.items.packs.Add(new Pack() { itemId = attachment.itemId, id = packItem.id > 0 ? packItem.id : GetRandomPackId(), amount = attachment.amount });
+        }
+        else {
+          pack.amount += attachment.amount;
+        }
+      }
+      if (mail.from == 0) {
+        mailList.Remove(mail);
+      }
+      else {
+        mail.state = 4;
+      }
+      CountAction(SYSTEM_MAIL);
+    }
+    yield return new UnityEngine.WaitForSeconds(1.0f);
+    AddPacket(resPacket);
   }
 
   private IEnumerator OnGetMailAmountPacket(GetMailAmountPacket packet)

@@ -432,6 +432,57 @@ public partial class VirtualServer : INetwork
 			// This broadcast handler takes no argument, like the cash backend case above.
 			TeldatiaThread.Start(OnLeagueOpenFeastPacketBc());
 			break;
+		case PacketType.GetAllMailAttachmentPacket:
+			TeldatiaThread.Start(OnGetAllMailAttachmentPacket(packet as Packet.GetAllMailAttachmentPacket));
+			break;
+		case PacketType.FriendGetListPacket:
+			TeldatiaThread.Start(OnFriendGetListPacket(packet as Packet.FriendGetListPacket));
+			break;
+		case PacketType.SearchFriendPacket:
+			TeldatiaThread.Start(OnSearchFriendPacket(packet as Packet.SearchFriendPacket));
+			break;
+		case PacketType.InviteFriendPacket:
+			TeldatiaThread.Start(OnInviteFriendPacket(packet as Packet.InviteFriendPacket));
+			break;
+		case PacketType.ConfirmInvitePacket:
+			TeldatiaThread.Start(OnConfirmInvitePacket(packet as Packet.ConfirmInvitePacket));
+			break;
+		case PacketType.GiftToFriendPacket:
+			TeldatiaThread.Start(OnGiftToFriendPacket(packet as Packet.GiftToFriendPacket));
+			break;
+		case PacketType.ReceiveFriendGiftPacket:
+			TeldatiaThread.Start(OnReceiveFriendGiftPacket(packet as Packet.ReceiveFriendGiftPacket));
+			break;
+		case PacketType.ReceiveAllGiftPacket:
+			TeldatiaThread.Start(OnReceiveAllGiftPacket(packet as Packet.ReceiveAllGiftPacket));
+			break;
+		case PacketType.DeleteFriendPacket:
+			TeldatiaThread.Start(OnDeleteFriendPacket(packet as Packet.DeleteFriendPacket));
+			break;
+		case PacketType.AchievementListPacket:
+			TeldatiaThread.Start(OnAchievementListPacket(packet as Packet.AchievementListPacket));
+			break;
+		case PacketType.AchievementRewardPacket:
+			TeldatiaThread.Start(OnAchievementRewardPacket(packet as Packet.AchievementRewardPacket));
+			break;
+		case PacketType.ActivityListPacket:
+			TeldatiaThread.Start(OnActivityListPacket(packet as Packet.ActivityListPacket));
+			break;
+		case PacketType.ActivityRewardPacket:
+			TeldatiaThread.Start(OnActivityRewardPacket(packet as Packet.ActivityRewardPacket));
+			break;
+		case PacketType.ChangeLeaderPartnerPacket:
+			TeldatiaThread.Start(OnChangeLeaderPartnerPacket(packet as Packet.ChangeLeaderPartnerPacket));
+			break;
+		case PacketType.PackageBuyTypePacket:
+			TeldatiaThread.Start(OnPackageBuyTypePacket(packet as Packet.PackageBuyTypePacket));
+			break;
+		case PacketType.PackageOpenTimePacket:
+			TeldatiaThread.Start(OnPackageOpenTimePacket(packet as Packet.PackageOpenTimePacket));
+			break;
+		case PacketType.PackageBuyLvUpPacket:
+			TeldatiaThread.Start(OnPackageBuyLvUpPacket(packet as Packet.PackageBuyLvUpPacket));
+			break;
 		// Any type not listed here, including the Loopback and Ping types, gets no reply from this
 		// switch.
 		default:

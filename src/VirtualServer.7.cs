@@ -161,15 +161,15 @@ public partial class VirtualServer : INetwork
 		playerInitPacket.playerId = 15973;
 		playerInitPacket.playerLv = 1;
 		playerInitPacket.playerExp = 3;
-		playerInitPacket.playerName = "暱稱";
+		playerInitPacket.playerName = playerName;
 		playerInitPacket.vipLv = 1;
-		playerInitPacket.deleteFriendCount = 0;
-		playerInitPacket.sendGiftCount = 0;
-		playerInitPacket.maxFriendLimit = 20;
+		playerInitPacket.deleteFriendCount = deleteFriendCount;
+		playerInitPacket.sendGiftCount = giftSentIds.Count;
+		playerInitPacket.maxFriendLimit = friendLimit;
 		// The leader id must be one of the partner ids sent in partnerInitPacket. 2102000005 is
 		// added above.
 		playerInitPacket.leaderPartnerId = 2102000005;
-		playerInitPacket.inviteCode = "A123456789";
+		playerInitPacket.inviteCode = playerInviteCode;
 		// The next action point refill is due three minutes after login, converted to server time.
 		playerInitPacket.nextAddBpTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now.AddMinutes(3.0));
 
@@ -223,7 +223,7 @@ public partial class VirtualServer : INetwork
 
 		_valuePackage.Add(ValuePackage02);
 		valuePackageInitPacket.packages.AddRange(_valuePackage);
-		valuePackageInitPacket.materialBuyTimes = 10;
+		valuePackageInitPacket.materialBuyTimes = materialBuyTimes;
 
 		// Dispatch drains the queue in insertion order. The client therefore gets the login result
 		// first and InitEndPacket only after every init packet queued here.
@@ -711,9 +711,11 @@ public partial class VirtualServer : INetwork
 	private IEnumerator OnGetAchievementStatePacket(Packet.GetAchievementStatePacket packet)
 	{
 		Packet.GetAchievementStatePacketRes resPacket = new Packet.GetAchievementStatePacketRes();
-		resPacket.everydayState = 0;
+		// Each state counts the rewards waiting on its list.
+		resPacket.everydayState = GetAchievements(0).Count(x => x.type == 1);
 		resPacket.commanderState = 0;
-		resPacket.lifelongState = 0;
+		resPacket.lifelongState = GetAchievements(1).Count(x => x.type == 1);
+		resPacket.dailyRewardState = GetAchievements(3).Count(x => x.type == 1);
 		yield return new WaitForSeconds(0.1f);
 		AddPacket(resPacket);
 	}

@@ -16,6 +16,7 @@ namespace Packet
         private int _playerLv;
         private int _status;
         private int _bindingType;
+        private int _partnerStarRank;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="id", DataFormat=DataFormat.TwosComplement)]
@@ -86,6 +87,13 @@ namespace Packet
         {
             get { return  this._bindingType; }
             set { this._bindingType = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(11, IsRequired=true, Name="partnerStarRank", DataFormat=DataFormat.TwosComplement)]
+        public int partnerStarRank
+        {
+            get { return  this._partnerStarRank; }
+            set { this._partnerStarRank = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace Packet
         private int _everydayState;
         private int _commanderState;
         private int _lifelongState;
+        private int _dailyRewardState;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="everydayState", DataFormat=DataFormat.TwosComplement)]
@@ -30,6 +31,13 @@ namespace Packet
         {
             get { return  this._lifelongState; }
             set { this._lifelongState = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(4, IsRequired=true, Name="dailyRewardState", DataFormat=DataFormat.TwosComplement)]
+        public int dailyRewardState
+        {
+            get { return  this._dailyRewardState; }
+            set { this._dailyRewardState = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,10 +1,12 @@
-// Stand-in for the NGUI kit: UIToggle, a check box; a change runs its onChange events.
+// Stand-in for the NGUI kit: UIToggle, a check box; a change runs its onChange events. It starts as
+// startsActive says.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    public bool startsActive;
 
     bool mValue;
 
@@ -19,5 +21,10 @@ public class UIToggle : MonoBehaviour
                 EventDelegate.Execute(onChange);
             }
         }
+    }
+
+    void Start()
+    {
+        mValue = startsActive;
     }
 }

@@ -7,8 +7,8 @@
 // field above holds; "inactive" saves the object inactive; a field of the asset's component puts the
 // object it holds at that path; "field=value" sets a field of a component on that object (the asset's
 // root when the path is empty): an array field takes the components of the children named in the
-// value ("a,b,...", an empty name leaving its element empty; a list field too), another field the
-// value itself. A serialized field named after an asset holds that asset; one of a game component that
+// value ("a,b,...", an empty name leaving its element empty; a list field too; a list of texts takes
+// the texts), another field the value itself. A serialized field named after an asset holds that asset; one of a game component that
 // an object above it carries holds the nearest one's (a prefab's reference to the part it lies in); a
 // component named on a line that the object already holds is filled as the prefab's own. A handler
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
@@ -193,8 +193,12 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    GameObject child = t.Find(childNames[i]).gameObject;
-                    object item = elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType);
+                    object item = childNames[i];
+                    if (elementType != typeof(string))
+                    {
+                        GameObject child = t.Find(childNames[i]).gameObject;
+                        item = elementType == typeof(GameObject) ? (object)child : child.GetComponent(elementType);
+                    }
                     if (isList)
                         items.Add(item);
                     else
