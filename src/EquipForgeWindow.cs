@@ -598,7 +598,7 @@ public class EquipForgeWindow : FrontView
         sendPacket.equipmentSid = equipment.sid;
         // Sends the number of clover steps, not the clover amount.
         sendPacket.probabilityUpTimes = curUseCloverTimes;
-        SendPacketToServer<Packet.ForgeEquipmentPacketRes>(sendPacket, OnReceiveForgeEquipPacketResToDo);
+        View.SendPacketToServer<Packet.ForgeEquipmentPacketRes>(sendPacket, OnReceiveForgeEquipPacketResToDo);
     }
 
     private void OnReceiveForgeEquipPacketResToDo(Packet.ForgeEquipmentPacketRes packetRes_)

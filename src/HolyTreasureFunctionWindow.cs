@@ -105,7 +105,7 @@ public class HolyTreasureFunctionWindow : HolyTreasureInfoWindowBase
         // Assumes a user exists. The undress button is only enabled in that case.
         packet.partnerId = holyTreasureUser.id;
         packet.holyTreasureSid = holyTreasure.id;
-        SendPacketToServer<ChangeHolyTreasurePacketRes>(packet, OnReceiveUndressTreasurePacketToDo, true);
+        View.SendPacketToServer<ChangeHolyTreasurePacketRes>(packet, OnReceiveUndressTreasurePacketToDo, true);
     }
 
     /// <summary>

@@ -14,7 +14,11 @@ public class LoginService : ServiceBase, ILoginService
 
         network.AddPacketHandler<BagInitPacket>(packet => dataModule.bagService.InitBag(packet.items));
         network.AddPacketHandler<PartnerInitPacket>(packet => dataModule.partnerService.partners = packet.partners.ToArray());
-        network.AddPacketHandler<TreasureInitPacket>(packet => dataModule.treasureService.Treasures = packet.treasures);
+        network.AddPacketHandler<TreasureInitPacket>(packet =>
+        {
+            dataModule.treasureService.Treasures = packet.treasures;
+            dataModule.holyTreasureService.HolyTreasures = packet.holyTreasures;
+        });
         network.AddPacketHandler<EquipmentInitPacket>(packet => dataModule.equipService.Equipments = packet.equipments);
         network.AddPacketHandler<FriendInitPacket>(packet => packet.friends.ForEach(dataModule.friendService.AddNewFriendToList));
         network.AddPacketHandler<PlayerInitPacket>(OnPlayerInitPacket);

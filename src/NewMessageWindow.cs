@@ -100,6 +100,14 @@ public class NewMessageWindow : FrontView
     }
 
     /// <summary>
+    /// A message with a subtitle and the confirm button alone.
+    /// </summary>
+    public static void SubtitleSingleButton(string title, string message, string subtitle)
+    {
+        Subtitle(title, message, subtitle, false, null, null, "確  定", null, false);
+    }
+
+    /// <summary>
     /// Basic, at the depths of the given priority.
     /// </summary>
     public static void BasicHaveDepth(string title, string message, Priority priority, bool isMask = false, Action confirmFunc = null, string confirmName = "確  定")

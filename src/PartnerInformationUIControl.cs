@@ -45,11 +45,21 @@ public class PartnerInformationUIControl : MonoBehaviour
     [SerializeField]
     private UIButton detailButton;
     [SerializeField]
+    private UIButton treasureButton;
+    [SerializeField]
     private UpPartnerLvUIControl upPartnerLvUI;
     [SerializeField]
     private PartnerDetailUI partnerDetailUI;
     [SerializeField]
     private PartnerBondingInfoWindow partnerBondingInfoWindow;
+    [SerializeField]
+    private List<SinglePartnerEquip> partnerEquips = new List<SinglePartnerEquip>();
+    [SerializeField]
+    private PartnerEquipSystemVer5 partnerEquipSystem;
+    [SerializeField]
+    private TreasureSystem treasureSystem;
+    [SerializeField]
+    private HolyTreasureSystem holyTreasureSystem;
 
     private Partner partner;
     private TalentTreeSystem talentTreeSystem;
@@ -63,6 +73,7 @@ public class PartnerInformationUIControl : MonoBehaviour
         EventDelegate.Set(talentTreeButton.onClick, OnTalentTreeClickedToDo);
         EventDelegate.Set(bondingButton.onClick, OnBondingClickedToDo);
         EventDelegate.Set(detailButton.onClick, OnDetailClickedToDo);
+        EventDelegate.Set(treasureButton.onClick, OnTreasureClickedToDo);
     }
 
     public void OpenPartnerInformationUI(long partnerID_)
@@ -80,7 +91,8 @@ public class PartnerInformationUIControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Name, level, exp, stars, pieces held for the next star rank and the total ability.
+    /// Name, level, exp, stars, pieces held for the next star rank, the equipment worn and the
+    /// total ability.
     /// </summary>
     public void UpdateContent()
     {
@@ -95,6 +107,11 @@ public class PartnerInformationUIControl : MonoBehaviour
             starIcons[i].gameObject.SetActive(i < partner.starRank);
         }
         sliceAmount.text = TeldatiaModuleManager.dataModule.bagService.FindByItemId(partner.detail.sliceItem.id).amount + "/" + partnerService_.GetPartnerReqClipAmount(partner.starRank + 1);
+        foreach (SinglePartnerEquip partnerEquip_ in partnerEquips)
+        {
+            partnerEquip_.SetPartner(partner);
+            partnerEquip_.UpdateEquip();
+        }
         battlePower.text = partnerService_.GetMyPartnerTotalAbility(partner).battlePower.ToString();
     }
 
@@ -119,7 +136,11 @@ public class PartnerInformationUIControl : MonoBehaviour
                 break;
             case PartnerFunctionEnum.equip:
             case PartnerFunctionEnum.equipList:
+                partnerEquipSystem.OpenPartnerEquipSystem(partner, equipPartIndex, this);
+                break;
             case PartnerFunctionEnum.treasure:
+                treasureSystem.OpenTreasureSystem(partner, this);
+                holyTreasureSystem.OpenHolyTreasureSystem(partner, this);
                 break;
         }
     }
@@ -165,6 +186,12 @@ public class PartnerInformationUIControl : MonoBehaviour
     {
         upPartnerLvUI.CloseUpPartnerLvUI();
         partnerDetailUI.ClosePartnerDetail();
+        if (partnerEquipSystem.gameObject.activeSelf)
+            partnerEquipSystem.ClosePartnerEquipSystem();
+        if (treasureSystem.gameObject.activeSelf)
+            treasureSystem.CloseTreasureSystem();
+        if (holyTreasureSystem.gameObject.activeSelf)
+            holyTreasureSystem.CloseHolyTreasureSystem();
         if (talentTreeSystem != null)
         {
             talentTreeSystem.ReleaseGesture();
@@ -190,6 +217,11 @@ public class PartnerInformationUIControl : MonoBehaviour
     void OnLevelUpgradeClickedToDo()
     {
         SwitchPartnerFunction(PartnerFunctionEnum.levelUpgrade);
+    }
+
+    void OnTreasureClickedToDo()
+    {
+        SwitchPartnerFunction(PartnerFunctionEnum.treasure);
     }
 
     /// <summary>

@@ -209,8 +209,8 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public int Clover
     {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return GetItemAmount(Constants.ItemId.CLOVER); }
+        set { SetItemAmount(Constants.ItemId.CLOVER, value); }
     }
 
     public TimeSpan RecoverAp

@@ -44,6 +44,13 @@ public class TutorialManager : MonoBehaviour
 	public int hide_equipment_progress;
 	public long hide_equipment_id;
 
+	/// <summary>
+	/// At the tutorial progress hes_progress[i], the equipment hes_equip[i] heads the list of
+	/// equipment a partner can wear.
+	/// </summary>
+	public int[] hes_progress = new int[0];
+	public long[] hes_equip = new long[0];
+
 	public static IEnumerator Initialize()
 	{
 		GameObject go = new GameObject("TutorialManager");

@@ -53,6 +53,27 @@ public partial class VirtualServer : INetwork
 		case PacketType.ResetTalentTreePacket:
 			TeldatiaThread.Start(OnResetTalentTreePacket(packet as Packet.ResetTalentTreePacket));
 			break;
+		case PacketType.ChangeEquipmentPacket:
+			TeldatiaThread.Start(OnChangeEquipmentPacket(packet as Packet.ChangeEquipmentPacket));
+			break;
+		case PacketType.ForgeEquipmentPacket:
+			TeldatiaThread.Start(OnForgeEquipmentPacket(packet as Packet.ForgeEquipmentPacket));
+			break;
+		case PacketType.EquipmentEvolvePacket:
+			TeldatiaThread.Start(OnEquipmentEvolvePacket(packet as Packet.EquipmentEvolvePacket));
+			break;
+		case PacketType.MixEquipmentPacket:
+			TeldatiaThread.Start(OnMixEquipmentPacket(packet as Packet.MixEquipmentPacket));
+			break;
+		case PacketType.InlaidGemPacket:
+			TeldatiaThread.Start(OnInlaidGemPacket(packet as Packet.InlaidGemPacket));
+			break;
+		case PacketType.ChangeTreasurePacket:
+			TeldatiaThread.Start(OnChangeTreasurePacket(packet as Packet.ChangeTreasurePacket));
+			break;
+		case PacketType.ChangeHolyTreasurePacket:
+			TeldatiaThread.Start(OnChangeHolyTreasurePacket(packet as Packet.ChangeHolyTreasurePacket));
+			break;
 		case PacketType.MixPacket:
 			break;
 		case PacketType.MailListPacket:

@@ -70,6 +70,9 @@ public partial class VirtualServer : INetwork
 
 		bagInitPacket.items.Add(new Packet.Pack() { id = 103, itemId = 1705000001, amount = 900 });
         bagInitPacket.items.Add(new Packet.Pack() { id = 104, itemId = 1701001016, amount = 2 });
+		bagInitPacket.items.Add(new Packet.Pack() { id = 105, itemId = 1709000001, amount = 30 });
+		bagInitPacket.items.Add(new Packet.Pack() { id = 106, itemId = 1709000011, amount = 5 });
+		bagInitPacket.items.Add(new Packet.Pack() { id = 107, itemId = 1703000006, amount = 5 });
 		 
 
 		Packet.PartnerInitPacket partnerInitPacket = new Packet.PartnerInitPacket();
@@ -152,8 +155,13 @@ public partial class VirtualServer : INetwork
 			}
 		}
 		partnerInitPacket.partners.First(x => x.id == 2101000001).bondingDetails.Add(new Packet.PartnerBondingDetail() { bondingId = 1, section = 1 });
+		partnerInitPacket.partners.First(x => x.id == 2101000004).equipmentSids.Add(1);
 
 		Packet.TreasureInitPacket treasureInitPacket_ = new Packet.TreasureInitPacket();
+		treasureInitPacket_.treasures.Add(new Packet.Treasure() { id = 1, treasureId = 1806000001, starRank = 1 });
+		treasureInitPacket_.treasures.Add(new Packet.Treasure() { id = 2, treasureId = 1806000002, starRank = 1 });
+		treasureInitPacket_.holyTreasures.Add(new Packet.HolyTreasure() { id = 1, holyTreasureId = 1 });
+		treasureInitPacket_.holyTreasures.Add(new Packet.HolyTreasure() { id = 2, holyTreasureId = 2 });
 
 		Packet.FriendInitPacket friendInitPacket = new Packet.FriendInitPacket();
 
@@ -183,6 +191,11 @@ public partial class VirtualServer : INetwork
 		tutorialInitPacket.progressId = this.tutorialProgress;
 
 		Packet.EquipmentInitPacket equipInitPacket = new Packet.EquipmentInitPacket();
+		// The sword, worn by 2101000004, has its first hole punched and empty.
+		Packet.Equipment sword = new Packet.Equipment() { sid = 1, equipId = 1704000001, isIdentify = 1, starRank = 1 };
+		sword.holes.Add(new Packet.EquipmentHole() { holeIndex = 1, gemAbilityId = 0 });
+		equipInitPacket.equipments.Add(sword);
+		equipInitPacket.equipments.Add(new Packet.Equipment() { sid = 2, equipId = 1704000011, isIdentify = 1, starRank = 1 });
 
 		ITimeModule timeModule = TeldatiaModuleManager.timeModule;
 
@@ -438,6 +451,155 @@ public partial class VirtualServer : INetwork
 	{
 		Packet.ResetTalentTreePacketRes resPacket = new Packet.ResetTalentTreePacketRes();
 		if (TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId) == null)
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) for a partner or an equipment not held, or an equipment of another job. Taking
+	/// off (isKeep) needs the equipment on that partner and an undress ticket for each of its
+	/// stars; wearing needs it worn by no other partner.
+	/// </summary>
+	private IEnumerator OnChangeEquipmentPacket(Packet.ChangeEquipmentPacket packet)
+	{
+		Packet.ChangeEquipmentPacketRes resPacket = new Packet.ChangeEquipmentPacketRes();
+		IEquipService equipService = TeldatiaModuleManager.dataModule.equipService;
+		Packet.Partner partner = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId);
+		Packet.Equipment equipment = equipService.GetMyEquipment(packet.equipmentSid);
+		Packet.Partner user = equipment == null ? null : equipService.GetEquipmentUser(equipment.sid);
+		if (partner == null || equipment == null || equipment.detail.lockType != partner.detail.jobType.id)
+		{
+			resPacket.errorCode = -2;
+		}
+		else if (packet.isKeep ? user != partner || TeldatiaModuleManager.dataModule.bagService.FindByItemId(ParameterData.Find(ParameterEnum.TICKET_ID_UNDRESS)).amount < equipment.starRank
+			: user != null && user != partner)
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// 1 when the forge succeeds and 0 when it fails, at the forge's success rate plus what the
+	/// clovers of the times asked add. Refused (-2) for an equipment that cannot be forged now (no
+	/// next tier, the player's level, its materials or money short) or too few clovers.
+	/// </summary>
+	private IEnumerator OnForgeEquipmentPacket(Packet.ForgeEquipmentPacket packet)
+	{
+		Packet.ForgeEquipmentPacketRes resPacket = new Packet.ForgeEquipmentPacketRes();
+		Packet.Equipment equipment = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(packet.equipmentSid);
+		CloverCostData[] clovers = TeldatiaModuleManager.dataModule.LoadSourceData<CloverCostData>().Where(x => x.times <= packet.probabilityUpTimes).ToArray();
+		if (equipment == null || !equipment.IsCanForge() || clovers.Sum(x => x.cost) > TeldatiaModuleManager.dataModule.playerService.Clover)
+		{
+			resPacket.errorCode = -2;
+		}
+		else
+		{
+			int successRate = equipment.detail.forgingId.forgingSuccessRate + clovers.Sum(x => x.additionalPercent);
+			resPacket.errorCode = UnityEngine.Random.Range(0, 100) < successRate ? 1 : 0;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) for an equipment that cannot rise a star now: at its top star rank, or short
+	/// of the slices or money its star rank asks.
+	/// </summary>
+	private IEnumerator OnEquipmentEvolvePacket(Packet.EquipmentEvolvePacket packet)
+	{
+		Packet.EquipmentEvolvePacketRes resPacket = new Packet.EquipmentEvolvePacketRes();
+		Packet.Equipment equipment = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(packet.equipmentSid);
+		if (equipment == null || !equipment.IsCanEvolve())
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The slices of the rank 1 cost make the equipment, identified, with one star and the first
+	/// sid no equipment holds. Refused (-2) for an equipment that has no slices or with too few.
+	/// </summary>
+	private IEnumerator OnMixEquipmentPacket(Packet.MixEquipmentPacket packet)
+	{
+		Packet.MixEquipmentPacketRes resPacket = new Packet.MixEquipmentPacketRes();
+		IEquipService equipService = TeldatiaModuleManager.dataModule.equipService;
+		ItemData equipData = equipService.GetEquipData(packet.equipmentId);
+		if (equipData == null || equipData.sliceItem == null
+			|| TeldatiaModuleManager.dataModule.bagService.FindByItemId(equipData.sliceItem.id).amount < equipService.GetEquipEvolveMaterialCost(0))
+		{
+			resPacket.errorCode = -2;
+		}
+		else
+		{
+			int sid = 1;
+			while (equipService.GetMyEquipment(sid) != null)
+				sid++;
+			resPacket.equipment = new Packet.Equipment() { sid = sid, equipId = equipData.id, isIdentify = 1, starRank = 1 };
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) unless the equipment is identified, the hole is punched and empty, and the gem
+	/// is held and has an ability.
+	/// </summary>
+	private IEnumerator OnInlaidGemPacket(Packet.InlaidGemPacket packet)
+	{
+		Packet.InlaidGemPacketRes resPacket = new Packet.InlaidGemPacketRes();
+		IEquipService equipService = TeldatiaModuleManager.dataModule.equipService;
+		IBagService bagService = TeldatiaModuleManager.dataModule.bagService;
+		Packet.Equipment equipment = equipService.GetMyEquipment(packet.equipmentSid);
+		Packet.EquipmentHole hole = equipment == null ? null : equipment.holes.FirstOrDefault(x => x.holeIndex == packet.holeIndex);
+		ItemData gem = bagService.GetItemDataById(packet.gemItemId);
+		if (hole == null || !equipment.IsIdentify() || hole.gemAbilityId > 0 || gem == null || gem.type != Constants.ItemType.GEM
+			|| equipService.GetGemAbilityData(gem.value) == null || bagService.FindByItemId(gem.id).amount <= 0)
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) for a partner or treasure not held, or a treasure of another job's partner.
+	/// </summary>
+	private IEnumerator OnChangeTreasurePacket(Packet.ChangeTreasurePacket packet)
+	{
+		Packet.ChangeTreasurePacketRes resPacket = new Packet.ChangeTreasurePacketRes();
+		Packet.Partner partner = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId);
+		Packet.Treasure treasure = TeldatiaModuleManager.dataModule.treasureService.GetMyTreasure(packet.treasureSid);
+		if (partner == null || treasure == null
+			|| (treasure.detail.exclusivePartner != null && treasure.detail.exclusivePartner.jobType.id != partner.detail.jobType.id))
+		{
+			resPacket.errorCode = -2;
+		}
+
+		yield return null;
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// Refused (-2) for a partner or holy treasure not held.
+	/// </summary>
+	private IEnumerator OnChangeHolyTreasurePacket(Packet.ChangeHolyTreasurePacket packet)
+	{
+		Packet.ChangeHolyTreasurePacketRes resPacket = new Packet.ChangeHolyTreasurePacketRes();
+		if (TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(packet.partnerId) == null
+			|| TeldatiaModuleManager.dataModule.holyTreasureService.GetMyHolyTreasureByID(packet.holyTreasureSid) == null)
 		{
 			resPacket.errorCode = -2;
 		}

@@ -99,7 +99,7 @@ public class HomepageTests
         view = Shown(view);
         Assert.True(view.HintTreasureSystem.activeSelf);
 
-        holyTreasures.HolyTreasures[0].IsNew = false;
+        holyTreasures.HolyTreasures[holyTreasures.HolyTreasures.Count - 1].IsNew = false;
         TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
         Assert.False(Shown(view).HintTreasureSystem.activeSelf);
     }

@@ -10,6 +10,7 @@ namespace Packet
         private long _equipId;
         private int _isIdentify;
         private int _starRank;
+        private readonly System.Collections.Generic.List<EquipmentHole> _holes = new System.Collections.Generic.List<EquipmentHole>();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="sid", DataFormat=DataFormat.TwosComplement)]
@@ -39,6 +40,17 @@ namespace Packet
             get { return  this._starRank; }
             set { this._starRank = value; }
         }
+
+        [ProtoBuf.ProtoMemberAttribute(5, Name="holes", DataFormat=DataFormat.Default)]
+        public System.Collections.Generic.List<EquipmentHole> holes
+        {
+            get { return this._holes; }
+        }
+
+        /// <summary>
+        /// Set on an equipment just made, on the client only.
+        /// </summary>
+        public bool IsNew { get; set; }
 
         [Newtonsoft.Json.JsonIgnore]
         public ItemData detail

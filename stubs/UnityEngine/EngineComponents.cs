@@ -124,6 +124,13 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        // The controller asset is art: a blank one, whose one clip lasts no time.
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
+
+        public void Play(int stateNameHash)
+        {
+        }
+
         public void Play(string stateName)
         {
         }
@@ -139,6 +146,16 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get; } = { new AnimationClip() };
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour

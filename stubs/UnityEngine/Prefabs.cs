@@ -8,7 +8,8 @@
 // object it holds at that path; "field=value" sets a field of a component on that object (the asset's
 // root when the path is empty): an array field takes the components of the children named in the
 // value ("a,b,...", an empty name leaving its element empty; a list field too; a list of texts takes
-// the texts), another field the value itself. A serialized field named after an asset holds that asset; one of a game component that
+// the texts), a reference field no value (left empty, its blank object gone), another field the value
+// itself. A serialized field named after an asset holds that asset; one of a game component that
 // an object above it carries holds the nearest one's (a prefab's reference to the part it lies in); a
 // component named on a line that the object already holds is filled as the prefab's own. A handler
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
@@ -179,6 +180,18 @@ namespace UnityEngine
                     continue;
                 }
                 bool isList = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+                if (value.Length == 0 && typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    // The blank object made for the field goes with it.
+                    Object held = (Object)f.GetValue(component);
+                    Transform heldTransform = held is GameObject ? ((GameObject)held).transform : held is Component ? ((Component)held).transform : null;
+                    if (heldTransform != null && heldTransform.parent == t)
+                    {
+                        heldTransform.SetParent(null, false);
+                    }
+                    f.SetValue(component, null);
+                    return;
+                }
                 if (!f.FieldType.IsArray && !isList)
                 {
                     f.SetValue(component, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
