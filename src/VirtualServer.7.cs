@@ -854,7 +854,7 @@ public partial class VirtualServer : INetwork
 			hallows.Add(VirtualServer.GetVirtualHolyTreasure());
 		}
 
-		newAcquisition.treasures.AddRange(treasures);
+		newAcquisition.holyTreasures.AddRange(hallows);
 
 		return newAcquisition;
 	}
