@@ -89,7 +89,7 @@ public class EquipmentTests
         Assert.Null(Data.equipService.GetEquipmentUser(2));
         Assert.Equal(before.battlePower, Data.partnerService.GetMyPartnerTotalAbility(partner).battlePower);
         // Taking off a one star equipment costs one undress ticket.
-        Assert.Equal(4, Data.bagService.FindByItemId(1703000002).amount);
+        Assert.Equal(4, Data.bagService.FindByItemId(1703000006).amount);
     }
 
     [Fact]
@@ -228,13 +228,13 @@ public class EquipmentTests
     public void AHolyTreasureFromTheHomepageIsGivenToTheChosenPartner()
     {
         GameRun.LogIn();
-        Data.holyTreasureService.AddNewHolyTreasure(new HolyTreasure() { id = 3, holyTreasureId = 1807000002 });
+        Data.holyTreasureService.AddNewHolyTreasure(new HolyTreasure() { id = 3, holyTreasureId = 2 });
         PartnerTests.Tap("Homepage/TreasureButton");
         GameRun.Until(() => GameObject.Find("UI Root/" + Holy + "treasureGrid/SingleHomepageHolyTreasure_1") != null);
         Assert.True(PartnerTests.Obj(Holy + "treasureGrid/SingleHomepageHolyTreasure_3/newHint").activeSelf);
 
         PartnerTests.Tap(Holy + "treasureGrid/SingleHomepageHolyTreasure_1/holyTreasureButton");
-        Assert.Equal("天使之翼", PartnerTests.Text(Holy + "holyTreasureFunctionWindow_NoBuff/holyTreasureName"));
+        Assert.Equal("黎明聖劍", PartnerTests.Text(Holy + "holyTreasureFunctionWindow_NoBuff/holyTreasureName"));
         PartnerTests.Tap(Holy + "holyTreasureFunctionWindow_NoBuff/equipHolyTreasureButton");
         GameRun.Until(() => GameObject.Find("UI Root/" + Holy + "selectPartnerForHolyTreasureWindow/partnerGrid").transform.childCount == 49);
         SingleCanUseHolyTreasurePartner row = PartnerTests.Obj(Holy + "selectPartnerForHolyTreasureWindow/partnerGrid").GetComponentsInChildren<SingleCanUseHolyTreasurePartner>().First(x => x.PARTNER.id == Warrior);
@@ -265,7 +265,7 @@ public class EquipmentTests
         Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000001, equipmentSid = 1, isKeep = true }).errorCode);
         Assert.Equal(0, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
         // Without undress tickets the sword stays on.
-        Data.bagService.AddItem(1703000002, -5);
+        Data.bagService.AddItem(1703000006, -5);
         Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
     }
 }
