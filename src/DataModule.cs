@@ -24,12 +24,32 @@ public class DataModule : DataModule2
         DataModule2.SettingTable table = new DataModule2.SettingTable();
         yield return StartCoroutine(LoadSettings(table));
 
+        Dictionary<string, string[]> sheets = new Dictionary<string, string[]>();
         foreach (KeyValuePair<string, string> sheet in table.sheets)
+        {
+            sheets[sheet.Key] = TeldatiaTextParser.SplitLines(sheet.Value);
+        }
+        Build(sheets);
+    }
+
+    /// <summary>
+    /// The same, at once: the sheets are read from Resources.
+    /// </summary>
+    public void Initialize2()
+    {
+        SettingTable table = new SettingTable();
+        LoadSettings2(table);
+        Build(table.sheets);
+    }
+
+    void Build(Dictionary<string, string[]> sheets)
+    {
+        foreach (KeyValuePair<string, string[]> sheet in sheets)
         {
             Type type = typeof(DataModule).Assembly.GetType(sheet.Key);
             List<object> rows = new List<object>();
             // The first line names the columns.
-            string[] lines = TeldatiaTextParser.SplitLines(sheet.Value);
+            string[] lines = sheet.Value;
             for (int i = 1; i < lines.Length; i++)
             {
                 rows.Add(DataFactory.Create(sheet.Key, lines[i]));

@@ -24,7 +24,7 @@ public class FriendInfoWindow : FrontView
 		EventDelegate.Add(closeButton.onClick, OnClose);
 	}
 
-	public static void OpenByResources(int friendIdx_, Action closeFunc_)
+	public static void OpenByResources(int friendIdx_, Action closeFunc_ = null)
 	{
 		if (inst == null)
 		{

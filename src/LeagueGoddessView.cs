@@ -1,9 +1,8 @@
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using Constants;
+using static Constants;
 using Packet;
-using Bacon;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Bacon;
 using UnityEngine;
 /// <summary>
 /// Member action popup. Each button hides the popup first and then runs the delegate list that the

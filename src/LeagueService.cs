@@ -11,10 +11,69 @@ public class LeagueService : ServiceBase, ILeagueService {
     private int leagueId;
     private int leagueLevel;
     private string leagueName;
+    private LeagueInfo leagueInfo;
+    private LeagueMyInfo myInfo = new LeagueMyInfo();
+    private int foundation;
+    private long totalContribution;
+    private long experience;
+    private string announcement;
+    private List<LeagueEventLog> eventLogs = new List<LeagueEventLog>();
+    private long lastSeenLogTime;
+    private bool hasNewEventLog;
+    private bool hasNewAskJoin;
+    private bool hadFinishedEating;
+    private DateTime feastEndedTime = DateTime.MinValue;
+    private int remainTaskTimes;
+    private List<long> taskIds = new List<long>();
+    private LeagueResearch[] researchList = new LeagueResearch[0];
+    private List<LeagueMemberInfo> members = new List<LeagueMemberInfo>();
+    private Dictionary<int, LeagueInfo> askJoinLeagues = new Dictionary<int, LeagueInfo>();
+    private Dictionary<int, LeagueInfo> seenLeagues = new Dictionary<int, LeagueInfo>();
+    private List<Action<int>> joinAcceptRejectEvents = new List<Action<int>>();
+    private Action<long> feastOpenEvent;
+    private Action<long> feastUseEvent;
+    private Action updateHomepageEvent;
+    private LeagueBattleGetBattleOpenStatePacketRes battleOpenState;
+
+    public override void Initialize() {
+        INetworkModule network = TeldatiaModuleManager.networkModule;
+        network.AddPacketHandler<LeagueOpenFeastPacketBc>(OnLeagueOpenFeastPacketBc, -1);
+        network.AddPacketHandler<LeagueJoinAnswerPacketBc>(OnLeagueJoinAnswerPacketBc, -1);
+    }
+
+    /// <summary>
+    /// Sends the packet and hands its one answer of type T to onRes.
+    /// </summary>
+    static void Send<T>(object packet, Action<T> onRes) {
+        TeldatiaModuleManager.networkModule.AddPacketHandler<T>(onRes);
+        TeldatiaModuleManager.networkModule.SendPacket(packet);
+    }
 
     public void OnInitializePacket(LeagueInitPacket initPacket) {
         leagueId = initPacket.leagueId;
         leagueName = initPacket.leagueName;
+    }
+
+    void OnLeagueOpenFeastPacketBc(LeagueOpenFeastPacketBc packet) {
+        feastEndedTime = TeldatiaModuleManager.timeModule.ConvertToLocalTime(packet.feastEndTime);
+        hadFinishedEating = false;
+        if (feastOpenEvent != null) {
+            feastOpenEvent(packet.feastEndTime);
+        }
+    }
+
+    /// <summary>
+    /// The player's request to join was accepted.
+    /// </summary>
+    void OnLeagueJoinAnswerPacketBc(LeagueJoinAnswerPacketBc packet) {
+        leagueId = packet.leagueId;
+        askJoinLeagues.Clear();
+        if (packet.feastEndTime > 0) {
+            feastEndedTime = TeldatiaModuleManager.timeModule.ConvertToLocalTime(packet.feastEndTime);
+        }
+        if (updateHomepageEvent != null) {
+            updateHomepageEvent();
+        }
     }
 
     public int LeagueId {
@@ -30,45 +89,56 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public bool HadFinishedEating {
-        get { throw new NotImplementedException(); }
+        get { return hadFinishedEating; }
     }
 
     public DateTime FeastEndedTime {
-        get { throw new NotImplementedException(); }
+        get { return feastEndedTime; }
     }
 
     public bool IsFeastTimeClosed {
-        get { throw new NotImplementedException(); }
+        get { return TeldatiaModuleManager.timeModule.Now >= feastEndedTime; }
     }
 
     public bool IsFeastCanUsed {
-        get { throw new NotImplementedException(); }
+        get { return !IsFeastTimeClosed && !hadFinishedEating; }
     }
 
     public int MemberCount {
-        get { throw new NotImplementedException(); }
+        get { return leagueInfo == null ? 0 : leagueInfo.memberCount; }
     }
 
     public int Foundation {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return foundation; }
+        set { foundation = value; }
     }
 
     public long TotalContribution {
-        get { throw new NotImplementedException(); }
+        get { return totalContribution; }
     }
 
     public long Experience {
-        get { throw new NotImplementedException(); }
+        get { return experience; }
     }
 
+    /// <summary>
+    /// The league's event log, newest first.
+    /// </summary>
     public List<LeagueEventLog> GetEventLogToShow {
-        get { throw new NotImplementedException(); }
+        get { return eventLogs.OrderByDescending(x => x.time).ToList(); }
     }
 
+    /// <summary>
+    /// Set when the log holds an event newer than the newest one seen; clearing it marks them seen.
+    /// </summary>
     public bool HasNewEventLog {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return hasNewEventLog; }
+        set {
+            hasNewEventLog = value;
+            if (!value && eventLogs.Count > 0) {
+                lastSeenLogTime = eventLogs.Max(x => x.time);
+            }
+        }
     }
 
     /// <summary>
@@ -79,113 +149,236 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void CreateLeague(string name, Action<int> errorCode) {
-        throw new NotImplementedException();
+        Send<LeagueCreatePacketRes>(new LeagueCreatePacket() { leagueName = name }, res => {
+            if (res.errorCode == 0) {
+                leagueName = name;
+                askJoinLeagues.Clear();
+            }
+            errorCode(res.errorCode);
+        });
     }
 
+    /// <summary>
+    /// Asks for the league's information, members' own class, funds and event log.
+    /// </summary>
     public void GetInfoReady(Action<int> errorCode) {
-        throw new NotImplementedException();
+        Send<LeagueGetInfomationPacketRes>(new LeagueGetInfomationPacket(), res => {
+            if (res.errorCode == 0) {
+                leagueInfo = res.leagueInfo;
+                leagueId = res.leagueInfo.id;
+                leagueName = res.leagueInfo.name;
+                leagueLevel = res.leagueInfo.lv;
+                myInfo = res.myInfo;
+                foundation = res.foundation;
+                totalContribution = res.totalContribution;
+                experience = res.exp;
+                announcement = res.announcement;
+                eventLogs = new List<LeagueEventLog>(res.logs);
+                hasNewEventLog = eventLogs.Any(x => x.time > lastSeenLogTime);
+                LeagueLevelData levelData = GetLevelDataNow();
+                if (remainTaskTimes == 0 && taskIds.Count == 0 && levelData != null) {
+                    remainTaskTimes = levelData.missionTimes;
+                }
+                Send<LeagueBattleGetBattleOpenStatePacketRes>(new LeagueBattleGetBattleOpenStatePacket(), state => battleOpenState = state);
+            }
+            errorCode(res.errorCode);
+        });
     }
 
+    /// <summary>
+    /// A page of leagues from index on, and the leagues the player has asked to join.
+    /// </summary>
     public void GetDefaultJoinList(int index, Action<int, List<LeagueInfo>, List<LeagueInfo>> result) {
-        throw new NotImplementedException();
+        Send<LeagueGetListPacketRes>(new LeagueGetListPacket() { nowCount = index }, res => {
+            Remember(res.leagues);
+            result(res.errorCode, res.leagues.Where(x => !askJoinLeagues.ContainsKey(x.id)).ToList(), askJoinLeagues.Values.ToList());
+        });
     }
 
     public void GetSearchJoinList(string searchMsg, int index, Action<int, List<LeagueInfo>> result) {
-        throw new NotImplementedException();
+        Send<LeagueSearchPacketRes>(new LeagueSearchPacket() { keyword = searchMsg, nowCount = index }, res => {
+            Remember(res.leagues);
+            result(res.errorCode, res.leagues);
+        });
+    }
+
+    void Remember(List<LeagueInfo> leagues) {
+        foreach (LeagueInfo league in leagues) {
+            seenLeagues[league.id] = league;
+        }
     }
 
     public void AskForJoin(int leagueId, Action<int> errorCode) {
-        throw new NotImplementedException();
+        Send<LeagueJoinPacketRes>(new LeagueJoinPacket() { leagueId = leagueId }, res => {
+            if (res.errorCode == 0) {
+                LeagueInfo league;
+                seenLeagues.TryGetValue(leagueId, out league);
+                askJoinLeagues[leagueId] = league ?? new LeagueInfo() { id = leagueId };
+            }
+            errorCode(res.errorCode);
+        });
     }
 
     public void CancelForJoin(int leagueId, Action<int> errorCode) {
-        throw new NotImplementedException();
+        Send<LeagueCancelJoinPacketRes>(new LeagueCancelJoinPacket() { leagueId = leagueId }, res => {
+            if (res.errorCode == 0) {
+                askJoinLeagues.Remove(leagueId);
+            }
+            errorCode(res.errorCode);
+        });
     }
 
     public string EditDescription {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return leagueInfo == null ? string.Empty : leagueInfo.description; }
+        set {
+            if (leagueInfo != null) {
+                leagueInfo.description = value;
+            }
+        }
     }
 
     public string Announcement {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return announcement; }
+        set { announcement = value; }
     }
 
     public LeagueMemberInfo.LeagueMemberClass SelfClass {
-        get { throw new NotImplementedException(); }
+        get { return (LeagueMemberInfo.LeagueMemberClass)myInfo.leagueMemberClass; }
     }
 
     public bool IsAlreadyAskJoin(int leagueId) {
-        throw new NotImplementedException();
+        return askJoinLeagues.ContainsKey(leagueId);
     }
 
     public void GetMemberList(Action<int, List<LeagueMemberInfo>> memberListCallback) {
-        throw new NotImplementedException();
+        Send<LeagueGetMemberListPacketRes>(new LeagueGetMemberListPacket(), res => {
+            if (res.errorCode == 0) {
+                members = new List<LeagueMemberInfo>(res.members);
+                if (leagueInfo != null) {
+                    leagueInfo.memberCount = members.Count;
+                }
+            }
+            memberListCallback(res.errorCode, members);
+        });
     }
 
+    /// <summary>
+    /// Forgets the lists the league view asked for.
+    /// </summary>
     public void ExitView() {
-        throw new NotImplementedException();
+        members.Clear();
+        seenLeagues.Clear();
     }
 
     public void RegisterFeastOpenEvent(Action<long> feastOpenEvent) {
-        throw new NotImplementedException();
+        this.feastOpenEvent = feastOpenEvent;
     }
 
     public void RemoveFeastOpenEvent() {
-        throw new NotImplementedException();
+        feastOpenEvent = null;
     }
 
     public void RegisterFeastUseEvent(Action<long> feastUseEvent) {
-        throw new NotImplementedException();
+        this.feastUseEvent = feastUseEvent;
     }
 
     public void RemoveFeastUseEvent() {
-        throw new NotImplementedException();
+        feastUseEvent = null;
+    }
+
+    /// <summary>
+    /// Sends a member request; on success the member's class changes in the kept list.
+    /// </summary>
+    void ChangeMember<T>(object packet, int memberId, Func<T, int> errorCodeOf, Action<LeagueMemberInfo> change, Action<int> callback) {
+        Send<T>(packet, res => {
+            int errorCode = errorCodeOf(res);
+            if (errorCode == 0) {
+                LeagueMemberInfo member = members.FirstOrDefault(x => x.playerId == memberId);
+                if (member != null) {
+                    change(member);
+                }
+            }
+            callback(errorCode);
+        });
     }
 
     public void TransferPresident(int memberId, Action<int> transferPresidentCallback) {
-        throw new NotImplementedException();
+        ChangeMember<LeagueTransferPresidentPacketRes>(new LeagueTransferPresidentPacket() { memberId = memberId }, memberId, res => res.errorCode, member => {
+            member.leagueMemberClass = LeagueMemberInfo.LeagueMemberClass.PRESIDENT;
+            myInfo.leagueMemberClass = LeagueMyInfo.LeagueMemberClass.NORMAL;
+        }, transferPresidentCallback);
     }
 
     public void AppointVicePresident(int memberId, Action<int> appointVicePresidentCallback) {
-        throw new NotImplementedException();
+        ChangeMember<LeagueAppointVicePresidentPacketRes>(new LeagueAppointVicePresidentPacket() { memberId = memberId }, memberId, res => res.errorCode,
+            member => member.leagueMemberClass = LeagueMemberInfo.LeagueMemberClass.VICE_PRESIDENT, appointVicePresidentCallback);
     }
 
     public void ExitLeague(Action<int> exitLeagueCallback) {
-        throw new NotImplementedException();
+        Send<LeagueExitPacketRes>(new LeagueExitPacket(), res => {
+            if (res.errorCode == 0) {
+                ClearData();
+            }
+            exitLeagueCallback(res.errorCode);
+        });
     }
 
     public void DisbandLeague(Action<int> disbandCallback) {
-        throw new NotImplementedException();
+        Send<LeagueDisbandPacketRes>(new LeagueDisbandPacket(), res => {
+            if (res.errorCode == 0) {
+                ClearData();
+            }
+            disbandCallback(res.errorCode);
+        });
     }
 
     public void DismissVicePresident(int memberId, Action<int> dismissViceCallback) {
-        throw new NotImplementedException();
+        ChangeMember<LeagueDismissVicePresidentPacketRes>(new LeagueDismissVicePresidentPacket() { memberId = memberId }, memberId, res => res.errorCode,
+            member => member.leagueMemberClass = LeagueMemberInfo.LeagueMemberClass.NORMAL, dismissViceCallback);
     }
 
     public void RemoveMember(int memberId, Action<int> removeMemberCallback) {
-        throw new NotImplementedException();
+        ChangeMember<LeagueRemoveMemberPacketRes>(new LeagueRemoveMemberPacket() { memberId = memberId }, memberId, res => res.errorCode, member => {
+            members.Remove(member);
+            leagueInfo.memberCount = members.Count;
+        }, removeMemberCallback);
     }
 
     public void RegisterJoinAcceptRejectEvent(Action<int> joinEvent) {
-        throw new NotImplementedException();
+        joinAcceptRejectEvents.Add(joinEvent);
     }
 
     public void RemoveJoinAcceptRejectEvent(Action<int> joinEvent) {
-        throw new NotImplementedException();
+        joinAcceptRejectEvents.Remove(joinEvent);
     }
 
     public void GetJoinMemberList(Action<int, List<LeagueApplicantInfo>> getJoinMemberCallback) {
-        throw new NotImplementedException();
+        Send<LeagueJoinListPacketRes>(new LeagueJoinListPacket(), res => getJoinMemberCallback(res.errorCode, res.applicants));
+    }
+
+    /// <summary>
+    /// Answer 1 accepts the applicant, who then is a member; 0 declines.
+    /// </summary>
+    void AnswerAskJoin(int playerId, int answer) {
+        Send<LeagueJoinAnswerPacketRes>(new LeagueJoinAnswerPacket() { playerId = playerId, answer = answer }, res => {
+            if (res.errorCode == 0 && res.member != null) {
+                members.Add(res.member);
+                if (leagueInfo != null) {
+                    leagueInfo.memberCount++;
+                }
+            }
+            foreach (Action<int> joinEvent in joinAcceptRejectEvents.ToArray()) {
+                joinEvent(res.errorCode);
+            }
+        });
     }
 
     public void AcceptAskJoin(int playerId) {
-        throw new NotImplementedException();
+        AnswerAskJoin(playerId, 1);
     }
 
     public void DeclineAskJoin(int playerId) {
-        throw new NotImplementedException();
+        AnswerAskJoin(playerId, 0);
     }
 
     /// <summary>
@@ -198,151 +391,261 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public bool CanWorship() {
-        throw new NotImplementedException();
+        return !myInfo.isWorshiped;
     }
 
     public void SendLeagueUpgradeLvPacket(Action<int> i_LeagueUpgradeLvCallback) {
-        throw new NotImplementedException();
+        Send<LeagueUpgradeLvPacketRes>(new LeagueUpgradeLvPacket(), res => {
+            OnLeagueUpgradeLvPacketRes(res);
+            i_LeagueUpgradeLvCallback(res.errorCode);
+        });
     }
 
+    /// <summary>
+    /// The league goes up a level, paying the experience that level needs.
+    /// </summary>
     public void OnLeagueUpgradeLvPacketRes(LeagueUpgradeLvPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            experience -= GetLevelDataNow().requireExp;
+            leagueLevel++;
+            leagueInfo.lv = leagueLevel;
+        }
     }
 
     public void SendEditDescriptionPacket(string description, Action<int> callback) {
-        throw new NotImplementedException();
+        Send<LeagueEditDescriptionPacketRes>(new LeagueEditDescriptionPacket() { description = description }, res => {
+            if (res.errorCode == 0) {
+                EditDescription = description;
+            }
+            callback(res.errorCode);
+        });
     }
 
     public void SendEditAnnouncementPacket(string announcement, Action<bool> callback) {
-        throw new NotImplementedException();
+        Send<LeagueEditAnnouncementPacketRes>(new LeagueEditAnnouncementPacket() { announcement = announcement }, res => {
+            if (res.errorCode == 0) {
+                Announcement = announcement;
+            }
+            callback(res.errorCode == 0);
+        });
     }
 
     public void SendLeagueExecuteTaskPacket(long i_taskId, Action<int, Pack> i_getLeagueExecuteTaskCallback) {
-        throw new NotImplementedException();
+        Send<LeagueExecuteTaskPacketRes>(new LeagueExecuteTaskPacket() { taskId = i_taskId }, res => {
+            OnLeagueExecuteTaskPacketRes(res);
+            i_getLeagueExecuteTaskCallback(res.errorCode, res.leagueCoin);
+        });
     }
 
+    /// <summary>
+    /// A task done uses one of the day's times; the member's contribution grows by the league
+    /// coins it gave.
+    /// </summary>
     public void OnLeagueExecuteTaskPacketRes(LeagueExecuteTaskPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            remainTaskTimes--;
+            totalContribution += resPacket.leagueCoin.amount;
+        }
     }
 
     public bool CanExecuteTask() {
-        throw new NotImplementedException();
+        return remainTaskTimes > 0;
     }
 
     public void SendLeagueGetResearchListPacket(Action<int, List<LeagueResearch>> i_getLeagueResearchListCallback) {
-        throw new NotImplementedException();
+        Send<LeagueGetResearchListPacketRes>(new LeagueGetResearchListPacket(), res => {
+            OnLeagueGetResearchListPacketRes(res);
+            i_getLeagueResearchListCallback(res.errorCode, res.researchs);
+        });
     }
 
     public void OnLeagueGetResearchListPacketRes(LeagueGetResearchListPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            setLeagueResearchList(resPacket.researchs.ToArray());
+        }
     }
 
     public void SendLeagueStudyResearchPacket(long i_researchId, LeagueStudyResearchPacket.StudyType i_Type, LeagueInvestmentData investmentData, Action<int, Pack> i_getLeagueStudyResearchCallback) {
-        throw new NotImplementedException();
+        Send<LeagueStudyResearchPacketRes>(new LeagueStudyResearchPacket() { researchId = i_researchId, type = i_Type }, res => {
+            if (res.errorCode == 0) {
+                LeagueResearch research = researchList.FirstOrDefault(x => x.researchType == i_researchId);
+                if (research != null) {
+                    research.exp += investmentData.gainResearchInvestment;
+                }
+                foundation += investmentData.gainLeagueFund;
+                experience += investmentData.gainLeagueExp;
+            }
+            OnLeagueStudyResearchPacketRes(res);
+            i_getLeagueStudyResearchCallback(res.errorCode, res.leagueCoin);
+        });
     }
 
     public void OnLeagueStudyResearchPacketRes(LeagueStudyResearchPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            myInfo.isStudyResearch = true;
+        }
     }
 
     public bool CanResearch() {
-        throw new NotImplementedException();
+        return !myInfo.isStudyResearch;
     }
 
     public void SendLeagueOpenFeastPacket(Action<int> i_getLeagueFeastCallback) {
-        throw new NotImplementedException();
+        Send<LeagueOpenFeastPacketRes>(new LeagueOpenFeastPacket(), res => {
+            OnLeagueOpenFeastPacketRes(res);
+            i_getLeagueFeastCallback(res.errorCode);
+        });
     }
 
     public void OnLeagueOpenFeastPacketRes(LeagueOpenFeastPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            hadFinishedEating = false;
+        }
     }
 
     public void SendLeagueEatFeastPacket(Action<int, List<Pack>> i_getLeagueEatFeastCallback) {
-        throw new NotImplementedException();
+        Send<LeagueEatFeastPacketRes>(new LeagueEatFeastPacket(), res => {
+            OnLeagueEatFeastPacketRes(res);
+            i_getLeagueEatFeastCallback(res.errorCode, res.point);
+        });
     }
 
     public void OnLeagueEatFeastPacketRes(LeagueEatFeastPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            hadFinishedEating = true;
+            if (feastUseEvent != null) {
+                feastUseEvent(TeldatiaModuleManager.timeModule.ConvertToServerTime(feastEndedTime));
+            }
+        }
     }
 
+    /// <summary>
+    /// The research projects the league has opened, and those it has not.
+    /// </summary>
     public List<LeagueResearchData> getOpenLeagueResearchList() {
-        throw new NotImplementedException();
+        return LeagueResearchDatas().Where(x => researchList.Any(r => r.researchType == x.researchType)).ToList();
     }
 
     public List<LeagueResearchData> getCloseLeagueResearchList() {
-        throw new NotImplementedException();
+        return LeagueResearchDatas().Where(x => !researchList.Any(r => r.researchType == x.researchType)).ToList();
+    }
+
+    IEnumerable<LeagueResearchData> LeagueResearchDatas() {
+        return TeldatiaModuleManager.dataModule.LoadSourceData<LeagueResearchData>();
     }
 
     public LeagueInvestmentData getLeagueInvestmentData(int i_Investment, int i_investmentNumber) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<LeagueInvestmentData>()
+            .FirstOrDefault(x => x.investmentType == i_Investment && x.investmentNumber == i_investmentNumber);
     }
 
     public LeagueLevelData getLeagueLevelData(int i_levelID) {
-        throw new NotImplementedException();
+        return GetLevelData(i_levelID);
     }
 
+    /// <summary>
+    /// Takes the league's research list; the static data is read from the table.
+    /// </summary>
     public void setLeagueResearchStatic(LeagueResearchData[] i_LeagueResearchData, List<LeagueResearch> i_LeagueResearch) {
-        throw new NotImplementedException();
+        setLeagueResearchList(i_LeagueResearch.ToArray());
     }
 
     public bool IsStudyResearch {
-        get { throw new NotImplementedException(); }
+        get { return myInfo.isStudyResearch; }
     }
 
     public LeagueResearch[] getLeagueResearchList() {
-        throw new NotImplementedException();
+        return researchList;
     }
 
     public void setLeagueResearchList(LeagueResearch[] i_LeagueResearch) {
-        throw new NotImplementedException();
+        researchList = i_LeagueResearch;
     }
 
+    /// <summary>
+    /// Worships with the offering of that number: the league's funds and experience grow by what
+    /// it gives, and the league coins go to the bag.
+    /// </summary>
     public void WorshipGoddess(int type, Action<int> callback) {
-        throw new NotImplementedException();
+        Send<LeagueWorshipPacketRes>(new LeagueWorshipPacket() { type = type }, res => {
+            if (res.errorCode == 0) {
+                LeagueInvestmentData data = GetWorshipList().FirstOrDefault(x => x.investmentNumber == type);
+                myInfo.isWorshiped = true;
+                foundation += data.gainLeagueFund;
+                experience += data.gainLeagueExp;
+                totalContribution += data.gainLeagueExp;
+                dataModule.bagService.AddItem(res.leagueCoin, true);
+            }
+            callback(res.errorCode);
+        });
     }
 
     public LeagueLevelData GetLevelDataNow() {
-        throw new NotImplementedException();
+        return GetLevelData(leagueLevel);
     }
 
     public LeagueLevelData GetLevelData(int level) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<LeagueLevelData>().FirstOrDefault(x => x.level == level);
     }
 
     public void SendLeagueGetTaskListPacket(LeagueGetTaskListPacket.GetTaskType type, Action<int, List<long>> i_getLeagueGetTaskListCallback) {
-        throw new NotImplementedException();
+        Send<LeagueGetTaskListPacketRes>(new LeagueGetTaskListPacket() { type = type }, res => {
+            OnLeagueGetTaskListPacketRes(res);
+            i_getLeagueGetTaskListCallback(res.errorCode, res.taskIds);
+        });
     }
 
     public void OnLeagueGetTaskListPacketRes(LeagueGetTaskListPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            taskIds = new List<long>(resPacket.taskIds);
+        }
     }
 
     public int getRemainTaskTimes {
-        get { throw new NotImplementedException(); }
+        get { return remainTaskTimes; }
     }
 
     public void SendLeagueBuyResearchPacket(int i_researchType, Action<int> i_getLeagueBuyResearchCallback) {
-        throw new NotImplementedException();
+        Send<LeagueBuyResearchPacketRes>(new LeagueBuyResearchPacket() { researchType = i_researchType }, res => {
+            if (res.errorCode == 0) {
+                researchList = researchList.Concat(new[] { new LeagueResearch() { researchType = i_researchType, lv = 1 } }).ToArray();
+            }
+            OnLeagueBuyResearchPacketRes(res);
+            i_getLeagueBuyResearchCallback(res.errorCode);
+        });
     }
 
+    /// <summary>
+    /// Opening a research costs the league the parameter's funds.
+    /// </summary>
     public void OnLeagueBuyResearchPacketRes(LeagueBuyResearchPacketRes resPacket) {
-        throw new NotImplementedException();
+        if (resPacket.errorCode == 0) {
+            foundation -= (int)ParameterData.Find(ParameterEnum.LEAGUE_RESEARCH_OPEN_COST);
+        }
     }
 
     public void RegisterUpdateHomepageEvent(Action updateEvent) {
-        throw new NotImplementedException();
+        updateHomepageEvent = updateEvent;
     }
 
     public LeagueMissionData getLeagueMissionData(long i_MissionID) {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<LeagueMissionData>().FirstOrDefault(x => x.id == i_MissionID);
     }
 
+    /// <summary>
+    /// The bonus of the research of that type at the level the league has studied it to.
+    /// </summary>
     public int getLeagueResearchPropertyAdd(LeagueEnum.eLeagueResearchType i_LeagueResearchType) {
-        throw new NotImplementedException();
+        LeagueResearch research = researchList.FirstOrDefault(x => x.researchType == (int)i_LeagueResearchType);
+        if (research == null) {
+            return 0;
+        }
+        LeagueResearchData data = LeagueResearchDatas().FirstOrDefault(x => x.researchType == research.researchType && x.projectLevel == research.lv);
+        return data == null ? 0 : data.value;
     }
 
     public LeagueFeastData getLeagueFeastDataNow() {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<LeagueFeastData>().FirstOrDefault(x => x.level != null && x.level.level == leagueLevel);
     }
 
     /// <summary>
@@ -351,26 +654,37 @@ public class LeagueService : ServiceBase, ILeagueService {
     public void ClearData() {
         leagueId = 0;
         leagueLevel = 0;
+        leagueName = null;
+        leagueInfo = null;
+        myInfo = new LeagueMyInfo();
+        members.Clear();
+        eventLogs.Clear();
     }
 
     public bool HasNewAskJoin {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
+        get { return hasNewAskJoin; }
+        set { hasNewAskJoin = value; }
     }
 
+    /// <summary>
+    /// The time until the league battle's fight opens.
+    /// </summary>
     public TimeSpan GetBattleStartTimeSpan {
-        get { throw new NotImplementedException(); }
+        get { return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.ConvertToLocalTime(battleOpenState.openTime) - TeldatiaModuleManager.timeModule.Now; }
     }
 
     public LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState BattleTimeState {
-        get { throw new NotImplementedException(); }
+        get { return battleOpenState == null ? LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Join : battleOpenState.state; }
     }
 
     public bool IsJoinBattle {
-        get { throw new NotImplementedException(); }
+        get { return battleOpenState != null && battleOpenState.isJoin; }
     }
 
+    /// <summary>
+    /// The time until the league battle's fight ends.
+    /// </summary>
     public TimeSpan LeagueBattleTimeSpan() {
-        throw new NotImplementedException();
+        return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.ConvertToLocalTime(battleOpenState.endTime) - TeldatiaModuleManager.timeModule.Now;
     }
 }

@@ -87,13 +87,13 @@ public class LeagueStudyDetail : MonoBehaviour
 		DataModule m_DataModule = TeldatiaModuleManager.dataModule;
 		LeagueStudyView tempC = BuffStudyGameObject.GetComponent<LeagueStudyView>();
 		if( openOrClose == false &&
-		   m_DataModule.leagueService.SelfClass == Packet.LeagueMember.ClassType.NORMAL )
+		   m_DataModule.leagueService.SelfClass == Packet.LeagueMemberInfo.LeagueMemberClass.NORMAL )
 		{
 			tempC.ShowLeagueStudyWindowsStatic(	LeagueEnum.eLeagueStudyStatic.LeagueStudyInfo , 
 			                                   		m_LeagueResearch, 
 			                                         	m_LeagueResearchData);
 		}else if( openOrClose == false &&
-		         m_DataModule.leagueService.SelfClass != Packet.LeagueMember.ClassType.NORMAL){
+		         m_DataModule.leagueService.SelfClass != Packet.LeagueMemberInfo.LeagueMemberClass.NORMAL){
 			// Opening another research is blocked once the guild's research list holds as many
 			// entries as the current level's investmentMax.
 			if( m_DataModule.leagueService.GetLevelDataNow().investmentMax == m_DataModule.leagueService.getLeagueResearchList().Length )

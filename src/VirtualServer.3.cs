@@ -624,12 +624,26 @@ public partial class VirtualServer : INetwork
             errorCode = 0,
         };
         yield return new WaitForSeconds(0.5f);
+        // An empty name or one over the parameter's length is refused.
+        if (string.IsNullOrEmpty(packet.leagueName))
+        {
+            AddPacket(new LeagueCreatePacketRes() { errorCode = -390101 });
+            yield break;
+        }
+        if (packet.leagueName.Length > ParameterData.Find(ParameterEnum.LEAGUE_NAME_MAX_CHARACTER))
+        {
+            AddPacket(new LeagueCreatePacketRes() { errorCode = -390102 });
+            yield break;
+        }
 
         // selfLeague is replaced after the delay but before the reply is queued, so it already
         // holds the new league when the reply arrives.
         selfLeague = CreateLeagueInfo();
         selfLeague.id = 300;
         selfLeague.name = packet.leagueName;
+        selfLeague.memberCount = 1;
+        selfClass = LeagueMemberInfo.LeagueMemberClass.PRESIDENT;
+        AddLeagueLog("建立了聯盟" + packet.leagueName);
 
         AddPacket(resPacket);
     }

@@ -7,9 +7,9 @@ using static Constants;
 public partial class VirtualServer : INetwork {
   //聯盟
   IEnumerator OnLeagueGetInfomationPacket(LeagueGetInfomationPacket packet) {
-    LeagueGetInfomationPacketRes resPacket = new LeagueGetInfomationPacketRes() { errorCode = 0, foundation = 10000, totalContribution = 1000000, exp = 1000000 };
+    LeagueGetInfomationPacketRes resPacket = new LeagueGetInfomationPacketRes() { errorCode = 0, foundation = leagueFoundation, totalContribution = 1000000, exp = 1000000 };
     resPacket.myInfo = new LeagueMyInfo();
-    resPacket.myInfo.isWorshiped = false;
+    resPacket.myInfo.isWorshiped = isWorshiped;
     resPacket.myInfo.isStudyResearch = false;
     // Two different enums are involved: selfClass is a LeagueMemberInfo.LeagueMemberClass, and
     // this cast maps it by numeric value. Both enums must keep the same numbers for each rank, or
@@ -36,6 +36,7 @@ public partial class VirtualServer : INetwork {
       time = TeldatiaModuleManager.timeModule.ConvertToServerTime(new System.DateTime(2015, 12, 28, 15, 10, 0)),
       content = "AAAA修改了聯盟簡介"
     });
+    resPacket.logs.AddRange(leagueLogs);
 
     // selfLeague is created once and reused, so later info requests return the same object with id
     // 300 and level 1 until something else replaces it.
@@ -66,8 +67,19 @@ public partial class VirtualServer : INetwork {
     AddPacket(resPacket);
   }
 
+  /// <summary>
+  /// What happened in the league, kept for the information's event log.
+  /// </summary>
+  void AddLeagueLog(string content) {
+    leagueLogs.Add(new LeagueEventLog() { time = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now), content = content });
+  }
+
   IEnumerator OnLeagueEditDescriptionPacket(LeagueEditDescriptionPacket sendPacket) {
     LeagueEditDescriptionPacketRes resPacket = new LeagueEditDescriptionPacketRes() { errorCode = 0};    
+    if (selfLeague != null) {
+      selfLeague.description = sendPacket.description;
+    }
+    AddLeagueLog("修改了聯盟簡介：" + sendPacket.description);
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
@@ -98,31 +110,47 @@ public partial class VirtualServer : INetwork {
   }
 
   IEnumerator OnLeagueExecuteTaskPacket(LeagueExecuteTaskPacket sendPacket) {
-    LeagueExecuteTaskPacketRes resPacket = new LeagueExecuteTaskPacketRes() { errorCode = 0, leagueCoin = GetVirtualPack() };
+    // The task's mission gives the league its fund and the member its league coins.
+    LeagueMissionData mission = TeldatiaModuleManager.dataModule.LoadSourceData<LeagueMissionData>().First(x => x.id == sendPacket.taskId);
+    leagueFoundation += mission.gainLeagueFund;
+    LeagueExecuteTaskPacketRes resPacket = new LeagueExecuteTaskPacketRes() { errorCode = 0, leagueCoin = LeagueCoin(mission.gainLeagueCoin) };
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
   IEnumerator OnLeagueGetResearchListPacket(LeagueGetResearchListPacket sendPacket) {
     LeagueGetResearchListPacketRes resPacket = new LeagueGetResearchListPacketRes() { errorCode = 0 };
-    resPacket.researchs.Add(new LeagueResearch() { researchType = 1, lv = 5, exp = 193499 });
-    resPacket.researchs.Add(new LeagueResearch() { researchType = 2, lv = 5, exp = 193500 });
-    resPacket.researchs.Add(new LeagueResearch() { researchType = 3, lv = 3, exp = 128999 });
+    if (leagueResearchs == null) {
+      leagueResearchs = new List<LeagueResearch>();
+      leagueResearchs.Add(new LeagueResearch() { researchType = 1, lv = 5, exp = 193499 });
+      leagueResearchs.Add(new LeagueResearch() { researchType = 2, lv = 5, exp = 193500 });
+      leagueResearchs.Add(new LeagueResearch() { researchType = 3, lv = 3, exp = 128999 });
+    }
+    resPacket.researchs.AddRange(leagueResearchs);
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
   IEnumerator OnLeagueStudyResearchPacket(LeagueStudyResearchPacket sendPacket) {
-    LeagueStudyResearchPacketRes resPacket = new LeagueStudyResearchPacketRes() { errorCode = 0, leagueCoin = GetVirtualPack() };
+    // The investment of the chosen number gives the research its experience, and the league its
+    // fund and experience.
+    LeagueInvestmentData investment = TeldatiaModuleManager.dataModule.leagueService.getLeagueInvestmentData((int)LeagueEnum.eLeagueInvestmentStatic.LeagueInvestment, (int)sendPacket.type);
+    LeagueResearch research = leagueResearchs == null ? null : leagueResearchs.FirstOrDefault(x => x.researchType == sendPacket.researchId);
+    LeagueStudyResearchPacketRes resPacket = new LeagueStudyResearchPacketRes() { errorCode = research == null || investment == null ? -1 : 0 };
+    if (resPacket.errorCode == 0) {
+      research.exp += investment.gainResearchInvestment;
+      leagueFoundation += investment.gainLeagueFund;
+      resPacket.leagueCoin = LeagueCoin(investment.gainLeagueCoin);
+    }
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
   IEnumerator OnLeagueOpenFeastPacket(LeagueOpenFeastPacket sendPacket) {
     LeagueOpenFeastPacketRes resPacket = new LeagueOpenFeastPacketRes() { errorCode = 0 };
+    leagueFoundation -= TeldatiaModuleManager.dataModule.leagueService.getLeagueFeastDataNow().feastOpen;
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
 
-    // The end time is a fixed calendar time, not relative to now, so it can already be in the
-    // past.
-    System.DateTime _EndTime = new System.DateTime(2016, 1, 29, 23, 0, 0);
+    // The feast lasts the parameter's minutes from now.
+    System.DateTime _EndTime = TeldatiaModuleManager.timeModule.Now.AddMinutes(ParameterData.Find(ParameterEnum.LEAGUE_FEAST_TIME));
     long ServerEndTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(_EndTime);
 
     // The broadcast follows the response in the same frame with no extra delay.
@@ -132,10 +160,12 @@ public partial class VirtualServer : INetwork {
   }
   IEnumerator OnLeagueEatFeastPacket(LeagueEatFeastPacket sendPacket) {
     LeagueEatFeastPacketRes resPacket = new LeagueEatFeastPacketRes() { errorCode = 0 };
-    resPacket.point.Add(new Pack() { id = 1, itemId = ItemId.ACTION_POINT, amount = 1000000 });
-    resPacket.point.Add(new Pack() { id = 2, itemId = ItemId.ACTION_POINT, amount = 1000000 });
-    resPacket.point.Add(new Pack() { id = 3, itemId = ItemId.ACTION_POINT, amount = 1000000 });
-    resPacket.point.Add(new Pack() { id = 4, itemId = ItemId.ACTION_POINT, amount = 1000000 });
+    // The points the feast of the league's level recovers.
+    LeagueFeastData feast = TeldatiaModuleManager.dataModule.leagueService.getLeagueFeastDataNow();
+    resPacket.point.Add(new Pack() { id = 1, itemId = ItemId.ACTION_POINT, amount = feast.apRecover });
+    resPacket.point.Add(new Pack() { id = 2, itemId = ItemId.PVP_COIN, amount = feast.bpRecover });
+    resPacket.point.Add(new Pack() { id = 3, itemId = ItemId.INFINITE_TICKET, amount = feast.ipRecover });
+    resPacket.point.Add(new Pack() { id = 4, itemId = ItemId.COBATTLE_COIN, amount = feast.cpRecover });
 
 
     yield return new UnityEngine.WaitForSeconds(0.5f);
@@ -162,18 +192,21 @@ public partial class VirtualServer : INetwork {
 
   IEnumerator OnLeagueAppointVicePresidentPacket(LeagueAppointVicePresidentPacket packet) {
     LeagueAppointVicePresidentPacketRes resPacket = new LeagueAppointVicePresidentPacketRes() { errorCode = 0 };
+    AddLeagueLog("任命玩家" + packet.memberId + "為副盟主");
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
 
   IEnumerator OnLeagueExitPacket(LeagueExitPacket packet) {
     LeagueExitPacketRes resPacket = new LeagueExitPacketRes() { errorCode = 0 };
+    selfLeague = null;
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
 
   IEnumerator OnLeagueDisbandPacket(LeagueDisbandPacket packet) {
     LeagueDisbandPacketRes resPacket = new LeagueDisbandPacketRes() { errorCode = 0 };
+    selfLeague = null;
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
@@ -272,6 +305,7 @@ public partial class VirtualServer : INetwork {
 
   IEnumerator OnLeagueRemoveMemberPacket(LeagueRemoveMemberPacket packet) {
     LeagueRemoveMemberPacketRes resPacket = new LeagueRemoveMemberPacketRes() { errorCode = 0 };
+    AddLeagueLog("把玩家" + packet.memberId + "踢出聯盟");
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
@@ -285,6 +319,8 @@ public partial class VirtualServer : INetwork {
     if (worshipInfo != null) {
       resPacket.errorCode = 0;
       resPacket.leagueCoin = new Pack() { itemId = ParameterData.Find(ParameterEnum.COIN_ID_LEAGUE), amount = worshipInfo.gainLeagueCoin, id = 123456 };
+      leagueFoundation += worshipInfo.gainLeagueFund;
+      isWorshiped = true;
     }
     else {
       resPacket.errorCode = -1;
@@ -301,24 +337,312 @@ public partial class VirtualServer : INetwork {
   }
   private IEnumerator OnLeagueBuyResearchPacket(LeagueBuyResearchPacket packet) {
     LeagueBuyResearchPacketRes resPacket = new LeagueBuyResearchPacketRes() { errorCode = 0 };
+    if (leagueResearchs != null && !leagueResearchs.Any(x => x.researchType == packet.researchType)) {
+      leagueResearchs.Add(new LeagueResearch() { researchType = packet.researchType, lv = 1 });
+      leagueFoundation -= (int)ParameterData.Find(ParameterEnum.LEAGUE_RESEARCH_OPEN_COST);
+    }
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
 
+  Pack LeagueCoin(int amount) {
+    return new Pack() { itemId = ParameterData.Find(ParameterEnum.COIN_ID_LEAGUE), amount = amount, id = 123456 };
+  }
+
+  //聯盟戰
+  // A round's join, pairing and fight last these seconds; the next round's join opens a while
+  // after the fight ends.
+  const int LEAGUE_BATTLE_JOIN_SECONDS = 5;
+  const int LEAGUE_BATTLE_PAIR_SECONDS = 1;
+  const int LEAGUE_BATTLE_FIGHT_SECONDS = 10;
+  const int LEAGUE_BATTLE_NEXT_JOIN_SECONDS = 5;
+  const int LEAGUE_BATTLE_ACTION_POINT_MAX = 10;
+
+  System.DateTime lbJoinTime, lbPairTime, lbOpenTime, lbEndTime;
+  bool lbJoined;
+  bool lbFought;
+  int lbLeagueMoney = 10000;
+  int lbActionPoint;
+  int lbMyScore, lbEnemyScore, lbBreakTeams;
+  int lbWin, lbLose, lbTie;
+  Dictionary<int, int> lbGridStates = new Dictionary<int, int>();
+  Dictionary<int, List<LeagueBattleTeamData>> lbGridTeams = new Dictionary<int, List<LeagueBattleTeamData>>();
+  Dictionary<int, int> lbFlags = new Dictionary<int, int>();
+
+  /// <summary>
+  /// The round's phase at this time: join until pairing, then open until the fight, then fight
+  /// until its end, then over until the next round's join.
+  /// </summary>
+  LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState LeagueBattlePhase() {
+    System.DateTime now = TeldatiaModuleManager.timeModule.Now;
+    if (lbJoinTime == default(System.DateTime) || now >= lbEndTime.AddSeconds(LEAGUE_BATTLE_NEXT_JOIN_SECONDS)) {
+      NewLeagueBattleRound(lbJoinTime == default(System.DateTime) ? now : lbEndTime.AddSeconds(LEAGUE_BATTLE_NEXT_JOIN_SECONDS));
+    }
+    if (now < lbPairTime) {
+      return LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Join;
+    }
+    if (now < lbOpenTime) {
+      return LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Open;
+    }
+    if (now < lbEndTime) {
+      return LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Fight;
+    }
+    if (lbJoined && !lbFought) {
+      lbFought = true;
+      if (lbMyScore > lbEnemyScore) { lbWin++; } else if (lbMyScore < lbEnemyScore) { lbLose++; } else { lbTie++; }
+    }
+    return LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Over;
+  }
+
+  /// <summary>
+  /// A round whose join opens at that time. The map starts with our start cell first, the
+  /// enemy's last, and the enemy holding the cells between that have a town.
+  /// </summary>
+  void NewLeagueBattleRound(System.DateTime joinTime) {
+    lbJoinTime = joinTime;
+    lbPairTime = joinTime.AddSeconds(LEAGUE_BATTLE_JOIN_SECONDS);
+    lbOpenTime = lbPairTime.AddSeconds(LEAGUE_BATTLE_PAIR_SECONDS);
+    lbEndTime = lbOpenTime.AddSeconds(LEAGUE_BATTLE_FIGHT_SECONDS);
+    lbJoined = false;
+    lbFought = false;
+    lbActionPoint = LEAGUE_BATTLE_ACTION_POINT_MAX;
+    lbMyScore = 0;
+    lbEnemyScore = 0;
+    lbBreakTeams = 0;
+    lbFlags.Clear();
+    lbGridStates.Clear();
+    lbGridTeams.Clear();
+    TerritoryWarData[] grids = TeldatiaModuleManager.dataModule.LoadSourceData<TerritoryWarData>();
+    for (int i = 0; i < grids.Length; ++i) {
+      lbGridTeams[i] = new List<LeagueBattleTeamData>();
+      if (i == 0) {
+        lbGridStates[i] = (int)LeagueBattleGetGridStatePacketRes.GridState.StartPos;
+      }
+      else if (i == grids.Length - 1) {
+        lbGridStates[i] = (int)LeagueBattleGetGridStatePacketRes.GridState.EnemyStartPos;
+      }
+      else if (grids[i].type == 1) {
+        lbGridStates[i] = (int)LeagueBattleGetGridStatePacketRes.GridState.OtherTeam;
+        lbGridTeams[i].Add(LeagueBattleTeam(i, "敵方" + i, false));
+      }
+      else {
+        lbGridStates[i] = (int)LeagueBattleGetGridStatePacketRes.GridState.None;
+      }
+    }
+  }
+
+  LeagueBattleTeamData LeagueBattleTeam(int gridIndex, string playerName, bool own) {
+    LeagueBattleTeamData team = new LeagueBattleTeamData() { teamId = gridIndex * 100 + lbGridTeams[gridIndex].Count, playerName = playerName, playerRank = 1, own = own,
+      leagueMemberClass = LeagueBattleTeamData.LeagueMemberClass.NORMAL, characterList = new RivalPartnerInfo() };
+    if (own) {
+      team.playerRank = TeldatiaModuleManager.dataModule.playerService.Level;
+      team.characterList.partnerDatas.AddRange(TeldatiaModuleManager.dataModule.partnerService.partners.OrderByDescending(PartnerStrength).Take(5));
+    }
+    else {
+      team.characterList.partnerDatas.Add(new Partner() { id = 2101000001, lv = 1 + gridIndex, starRank = 1 });
+    }
+    return team;
+  }
+
+  /// <summary>
+  /// A partner's strength in the league battle: its level times its star rank.
+  /// </summary>
+  static int PartnerStrength(Partner partner) {
+    return partner.lv * partner.starRank;
+  }
+
+  LeagueBattleLeagueData LeagueBattleLeague(bool mine) {
+    if (mine) {
+      return new LeagueBattleLeagueData() { leagueName = TeldatiaModuleManager.dataModule.leagueService.LeagueName, leaguePartnerId = 2101000004L,
+        leagueWin = lbWin, leagueLose = lbLose, leagueTie = lbTie, isLeader = selfClass == LeagueMemberInfo.LeagueMemberClass.PRESIDENT };
+    }
+    return new LeagueBattleLeagueData() { leagueName = "敵方聯盟", leaguePartnerId = 2101000001L, leagueWin = lbLose, leagueLose = lbWin, leagueTie = lbTie };
+  }
+
+  LeagueBattleGridData LeagueBattleGrid(int gridIndex) {
+    return new LeagueBattleGridData() { gridIndex = gridIndex, state = lbGridStates[gridIndex],
+      type = TeldatiaModuleManager.dataModule.LoadSourceData<TerritoryWarData>()[gridIndex].type,
+      myPartnerNumbers = lbGridTeams[gridIndex].Where(x => x.own).Sum(x => x.characterList.partnerDatas.Count) };
+  }
+
+  LeagueBattleScoreBcPacket LeagueBattleScore() {
+    int myResource = 0, enemyResource = 0;
+    TerritoryWarData[] grids = TeldatiaModuleManager.dataModule.LoadSourceData<TerritoryWarData>();
+    foreach (KeyValuePair<int, int> grid in lbGridStates) {
+      if (grid.Value == (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam) { myResource += grids[grid.Key].resoure; }
+      if (grid.Value == (int)LeagueBattleGetGridStatePacketRes.GridState.OtherTeam) { enemyResource += grids[grid.Key].resoure; }
+    }
+    return new LeagueBattleScoreBcPacket() { myNumber = 1, myScore = lbMyScore, actionPoint = lbActionPoint, myResource = myResource, enemyResource = enemyResource };
+  }
+
   private IEnumerator OnLeagueBattleGetBattleOpenStatePacket(LeagueBattleGetBattleOpenStatePacket packet) {
-    // The four times ascend join < pair < open < end. open minus pair is 60000, and end minus open
-    // is 180000.
+    LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState state = LeagueBattlePhase();
     LeagueBattleGetBattleOpenStatePacketRes resPacket = new LeagueBattleGetBattleOpenStatePacketRes() {
       errorCode = 0,
-      joinTime = 1460062800945,
-      pairTime = 1460195520945,
-      openTime = 1460195580945,
-      endTime = 1460195760945,
-      isJoin = false,
-      leagueMoney = 0,
-      state = LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Join
+      joinTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(state == LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Over ? lbEndTime.AddSeconds(LEAGUE_BATTLE_NEXT_JOIN_SECONDS) : lbJoinTime),
+      pairTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbPairTime),
+      openTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbOpenTime),
+      endTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbEndTime),
+      isJoin = lbJoined,
+      leagueMoney = lbLeagueMoney,
+      state = state,
+      leagueData = LeagueBattleLeague(true)
     };
     // This waits a single frame instead of the half second used by the other league handlers.
+    yield return null;
+    AddPacket(resPacket);
+  }
+
+  /// <summary>
+  /// The league joins the round, paying the parameter's cost from its money; the join is
+  /// broadcast.
+  /// </summary>
+  private IEnumerator OnLeagueBattleJoinBattlePacket(LeagueBattleJoinBattlePacket packet) {
+    LeagueBattleJoinBattlePacketRes resPacket = new LeagueBattleJoinBattlePacketRes() { errorCode = 0 };
+    int cost = (int)ParameterData.Find(ParameterEnum.LEAGUE_JOIN_TERRITORY_WAR_COST);
+    if (LeagueBattlePhase() != LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Join || lbJoined) {
+      resPacket.errorCode = -420103;
+    }
+    else if (lbLeagueMoney < cost) {
+      resPacket.errorCode = -420102;
+    }
+    else {
+      lbLeagueMoney -= cost;
+      lbJoined = true;
+    }
+    yield return null;
+    AddPacket(resPacket);
+    if (resPacket.errorCode == 0) {
+      AddPacket(new LeagueBattleJoinPacketBc() { leagueId = TeldatiaModuleManager.dataModule.leagueService.LeagueId });
+    }
+  }
+
+  private IEnumerator OnLeagueBattleGetFightStatePacket(LeagueBattleGetFightStatePacket packet) {
+    LeagueBattlePhase();
+    LeagueBattleGetFightStatePacketRes resPacket = new LeagueBattleGetFightStatePacketRes() { errorCode = lbJoined ? 0 : -420103,
+      fightState = (int)LeagueBattleGetFightStatePacketRes.FightState.Normal, actionPointMax = LEAGUE_BATTLE_ACTION_POINT_MAX,
+      myLeagueData = LeagueBattleLeague(true), pkLeagueData = LeagueBattleLeague(false), score = LeagueBattleScore() };
+    if (!lbGridStates.ContainsValue((int)LeagueBattleGetGridStatePacketRes.GridState.OtherTeam)) {
+      resPacket.fightState = (int)LeagueBattleGetFightStatePacketRes.FightState.OtherTeamOver;
+    }
+    foreach (int gridIndex in lbGridStates.Keys) {
+      resPacket.gridDatas.Add(LeagueBattleGrid(gridIndex));
+    }
+    foreach (KeyValuePair<int, int> flag in lbFlags) {
+      resPacket.flagDatas.Add(new LeagueBattleFlagBcPacket() { flagIndex = flag.Key, gridIndex = flag.Value });
+    }
+    yield return null;
+    AddPacket(resPacket);
+  }
+
+  private IEnumerator OnLeagueBattleGetGridStatePacket(LeagueBattleGetGridStatePacket packet) {
+    LeagueBattlePhase();
+    LeagueBattleGetGridStatePacketRes resPacket = new LeagueBattleGetGridStatePacketRes() { errorCode = lbGridStates.ContainsKey(packet.gridIndex) ? 0 : -1 };
+    if (resPacket.errorCode == 0) {
+      resPacket.gridData = LeagueBattleGrid(packet.gridIndex);
+      resPacket.teamData.AddRange(lbGridTeams[packet.gridIndex]);
+    }
+    yield return null;
+    AddPacket(resPacket);
+  }
+
+  /// <summary>
+  /// Attacks, defends or gives up a grid during the fight. An attack on a grid beside ours costs
+  /// the grid's action points; our five strongest partners against the defending team decide it, and a won grid becomes ours with its resource added to our score. The score and the
+  /// fight action are broadcast.
+  /// </summary>
+  private IEnumerator OnLeagueBattleSetGridAtkPacket(LeagueBattleSetGridAtkPacket packet) {
+    LeagueBattleSetGridAtkPacketRes resPacket = new LeagueBattleSetGridAtkPacketRes() { errorCode = 0 };
+    TerritoryWarData[] grids = TeldatiaModuleManager.dataModule.LoadSourceData<TerritoryWarData>();
+    int state;
+    yield return null;
+    if (LeagueBattlePhase() != LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Fight || !lbJoined || !lbGridStates.TryGetValue(packet.gridIndex, out state)) {
+      AddPacket(new LeagueBattleSetGridAtkPacketRes() { errorCode = -420103 });
+      yield break;
+    }
+    TerritoryWarData grid = grids[packet.gridIndex];
+    string playerName = TeldatiaModuleManager.dataModule.playerService.Nickname;
+    if (packet.action == (int)LeagueBattleSetGridAtkPacketRes.Action.Atk) {
+      bool besideOurs = new Assets.Scripts.LeagueBattle.Model.GridMapModel().FindNeighbors(packet.gridIndex)
+        .Any(x => x >= 0 && (lbGridStates[x] == (int)LeagueBattleGetGridStatePacketRes.GridState.StartPos || lbGridStates[x] == (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam));
+      if (state == (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam || state < (int)LeagueBattleGetGridStatePacketRes.GridState.Monster || !besideOurs) {
+        resPacket.errorCode = -420107;
+      }
+      else if (lbActionPoint < grid.wpCostAttack) {
+        resPacket.errorCode = -420110;
+      }
+      else {
+        lbActionPoint -= grid.wpCostAttack;
+        int power = TeldatiaModuleManager.dataModule.partnerService.partners.OrderByDescending(PartnerStrength).Take(5).Sum(PartnerStrength);
+        LeagueBattleTeamData defender = lbGridTeams[packet.gridIndex].FirstOrDefault(x => x.teamId == packet.teamId) ?? lbGridTeams[packet.gridIndex].FirstOrDefault();
+        resPacket.isWin = defender == null || power >= defender.characterList.partnerDatas.Sum(PartnerStrength);
+        if (resPacket.isWin) {
+          if (defender != null) {
+            lbGridTeams[packet.gridIndex].Remove(defender);
+            lbBreakTeams++;
+          }
+          if (lbGridTeams[packet.gridIndex].Count == 0) {
+            lbGridStates[packet.gridIndex] = (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam;
+            lbMyScore += grid.resoure;
+          }
+        }
+        AddPacket(new LeagueBattleFightActionPacketBc() { actionId = resPacket.isWin ? 0 : 1,
+          argument = { playerName, grid.type == 1 ? "1" : "2" }, time = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now) });
+      }
+    }
+    else if (state != (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam) {
+      resPacket.errorCode = -420107;
+    }
+    else if (packet.action == (int)LeagueBattleSetGridAtkPacketRes.Action.Def) {
+      if (lbActionPoint < grid.wpCostDefence || lbGridTeams[packet.gridIndex].Count >= grid.teamNumbers) {
+        resPacket.errorCode = -420110;
+      }
+      else {
+        lbActionPoint -= grid.wpCostDefence;
+        lbGridTeams[packet.gridIndex].Add(LeagueBattleTeam(packet.gridIndex, playerName, true));
+      }
+    }
+    else {
+      lbGridTeams[packet.gridIndex].RemoveAll(x => x.teamId == packet.teamId);
+    }
+    resPacket.gridData = LeagueBattleGrid(packet.gridIndex);
+    AddPacket(resPacket);
+    if (resPacket.errorCode == 0) {
+      AddPacket(LeagueBattleScore());
+    }
+  }
+
+  /// <summary>
+  /// The leader sets a flag on a grid; the flag is broadcast.
+  /// </summary>
+  private IEnumerator OnLeagueBattleSetFlagPacket(LeagueBattleSetFlagPacket packet) {
+    LeagueBattleSetFlagPacketRes resPacket = new LeagueBattleSetFlagPacketRes() { errorCode = 0 };
+    if (selfClass != LeagueMemberInfo.LeagueMemberClass.PRESIDENT || !lbGridStates.ContainsKey(packet.gridIndex)) {
+      resPacket.errorCode = -1;
+    }
+    else {
+      lbFlags[packet.flagIndex] = packet.gridIndex;
+    }
+    yield return null;
+    AddPacket(resPacket);
+    if (resPacket.errorCode == 0) {
+      AddPacket(new LeagueBattleFlagBcPacket() { flagIndex = packet.flagIndex, gridIndex = packet.gridIndex });
+    }
+  }
+
+  /// <summary>
+  /// The last fought round's result: ours against the enemy's score, and the players by score.
+  /// </summary>
+  private IEnumerator OnLeagueBattleGetRankingPacket(LeagueBattleGetRankingPacket packet) {
+    LeagueBattlePhase();
+    LeagueBattleGetRankingPacketRes resPacket = new LeagueBattleGetRankingPacketRes() { errorCode = lbFought ? 0 : -420103,
+      finalResult = lbMyScore > lbEnemyScore ? LeagueBattleGetRankingPacketRes.FinalResult.WIN : lbMyScore < lbEnemyScore ? LeagueBattleGetRankingPacketRes.FinalResult.LOSE : LeagueBattleGetRankingPacketRes.FinalResult.TIE,
+      fightingDate = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbOpenTime),
+      myLeagueData = LeagueBattleLeague(true), pkLeagueData = LeagueBattleLeague(false) };
+    if (lbFought) {
+      resPacket.playerResultList.Add(new LeagueBattleRankData() { rank = 1, leaderPartnerId = 2101000004L, playerName = TeldatiaModuleManager.dataModule.playerService.Nickname,
+        leagueName = TeldatiaModuleManager.dataModule.leagueService.LeagueName, playerLv = TeldatiaModuleManager.dataModule.playerService.Level, score = lbMyScore, breakTeamNumber = lbBreakTeams, isGetLuckyGift = lbMyScore > 0 });
+    }
     yield return null;
     AddPacket(resPacket);
   }

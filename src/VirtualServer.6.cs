@@ -483,6 +483,27 @@ public partial class VirtualServer : INetwork
 		case PacketType.PackageBuyLvUpPacket:
 			TeldatiaThread.Start(OnPackageBuyLvUpPacket(packet as Packet.PackageBuyLvUpPacket));
 			break;
+		case PacketType.LeagueBattleGetBattleOpenStatePacket:
+			TeldatiaThread.Start(OnLeagueBattleGetBattleOpenStatePacket(packet as Packet.LeagueBattleGetBattleOpenStatePacket));
+			break;
+		case PacketType.LeagueBattleGetFightStatePacket:
+			TeldatiaThread.Start(OnLeagueBattleGetFightStatePacket(packet as Packet.LeagueBattleGetFightStatePacket));
+			break;
+		case PacketType.LeagueBattleGetGridStatePacket:
+			TeldatiaThread.Start(OnLeagueBattleGetGridStatePacket(packet as Packet.LeagueBattleGetGridStatePacket));
+			break;
+		case PacketType.LeagueBattleGetRankingPacket:
+			TeldatiaThread.Start(OnLeagueBattleGetRankingPacket(packet as Packet.LeagueBattleGetRankingPacket));
+			break;
+		case PacketType.LeagueBattleJoinBattlePacket:
+			TeldatiaThread.Start(OnLeagueBattleJoinBattlePacket(packet as Packet.LeagueBattleJoinBattlePacket));
+			break;
+		case PacketType.LeagueBattleSetFlagPacket:
+			TeldatiaThread.Start(OnLeagueBattleSetFlagPacket(packet as Packet.LeagueBattleSetFlagPacket));
+			break;
+		case PacketType.LeagueBattleSetGridAtkPacket:
+			TeldatiaThread.Start(OnLeagueBattleSetGridAtkPacket(packet as Packet.LeagueBattleSetGridAtkPacket));
+			break;
 		// Any type not listed here, including the Loopback and Ping types, gets no reply from this
 		// switch.
 		default:

@@ -50,6 +50,9 @@ public partial class VirtualServer : INetwork
 		description = "測試用預設聯盟"
 	};
 	private int leagueFoundation = 10000;
+	private bool isWorshiped;
+	private List<Packet.LeagueEventLog> leagueLogs = new List<Packet.LeagueEventLog>();
+	private List<Packet.LeagueResearch> leagueResearchs;
 	private Packet.LeagueMemberInfo.LeagueMemberClass selfClass = Packet.LeagueMemberInfo.LeagueMemberClass.PRESIDENT;
 	private List<Packet.LeagueInfo> defaultJoinList = new List<Packet.LeagueInfo>();
 	private List<Packet.LeagueInfo> searchJoinList = new List<Packet.LeagueInfo>();

@@ -11,6 +11,7 @@ namespace Packet
         private int _vipLv;
         private long _partnerId;
         private int _partnerPower;
+        private int _playerId;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="lv", DataFormat=DataFormat.TwosComplement)]
@@ -46,6 +47,13 @@ namespace Packet
         {
             get { return  this._partnerPower; }
             set { this._partnerPower = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(6, IsRequired=true, Name="playerId", DataFormat=DataFormat.TwosComplement)]
+        public int playerId
+        {
+            get { return  this._playerId; }
+            set { this._playerId = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -10,7 +10,16 @@ namespace Packet
         public enum LeagueTimeState
         {
             [ProtoBuf.ProtoEnum(Name=@"Join", Value=0)]
-            Join = 0
+            Join = 0,
+
+            [ProtoBuf.ProtoEnum(Name=@"Open", Value=1)]
+            Open = 1,
+
+            [ProtoBuf.ProtoEnum(Name=@"Fight", Value=2)]
+            Fight = 2,
+
+            [ProtoBuf.ProtoEnum(Name=@"Over", Value=3)]
+            Over = 3
         }
 
         private int _errorCode;
@@ -21,6 +30,7 @@ namespace Packet
         private long _openTime;
         private long _endTime;
         private int _leagueMoney;
+        private LeagueBattleLeagueData _leagueData;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
@@ -77,6 +87,13 @@ namespace Packet
         {
             get { return  this._leagueMoney; }
             set { this._leagueMoney = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(9, IsRequired=true, Name="leagueData", DataFormat=DataFormat.Default)]
+        public LeagueBattleLeagueData leagueData
+        {
+            get { return  this._leagueData; }
+            set { this._leagueData = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

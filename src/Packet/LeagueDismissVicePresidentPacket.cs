@@ -6,7 +6,15 @@ namespace Packet
     [Serializable, ProtoBuf.ProtoContractAttribute(Name="LeagueDismissVicePresidentPacket")]
     public class LeagueDismissVicePresidentPacket : IExtensible
     {
+        private int _memberId;
         private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="memberId", DataFormat=DataFormat.TwosComplement)]
+        public int memberId
+        {
+            get { return  this._memberId; }
+            set { this._memberId = value; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {

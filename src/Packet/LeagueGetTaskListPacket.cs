@@ -9,9 +9,22 @@ namespace Packet
         [ProtoBuf.ProtoContract(Name=@"GetTaskType")]
         public enum GetTaskType
         {
+            [ProtoBuf.ProtoEnum(Name=@"NORMAL", Value=0)]
+            NORMAL = 0,
+
+            [ProtoBuf.ProtoEnum(Name=@"REFRESH_WITH_DAIMOND", Value=1)]
+            REFRESH_WITH_DAIMOND = 1
         }
 
+        private GetTaskType _type;
         private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="type", DataFormat=DataFormat.Default)]
+        public GetTaskType type
+        {
+            get { return  this._type; }
+            set { this._type = value; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {

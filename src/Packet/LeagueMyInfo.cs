@@ -11,10 +11,15 @@ namespace Packet
         {
             [ProtoBuf.ProtoEnum(Name=@"NORMAL", Value=0)]
             NORMAL = 0,
+
             [ProtoBuf.ProtoEnum(Name=@"VICE_PRESIDENT", Value=1)]
             VICE_PRESIDENT = 1,
+
             [ProtoBuf.ProtoEnum(Name=@"PRESIDENT", Value=2)]
-            PRESIDENT = 2
+            PRESIDENT = 2,
+
+            [ProtoBuf.ProtoEnum(Name=@"Trainee", Value=3)]
+            Trainee = 3
         }
 
         private LeagueMemberClass _leagueMemberClass;

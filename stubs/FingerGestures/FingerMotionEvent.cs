@@ -1,4 +1,6 @@
 // Stand-in for FingerGestures: FingerMotionEvent, sent while a finger moves.
+using UnityEngine;
+
 public enum FingerMotionPhase
 {
     None,
@@ -11,4 +13,5 @@ public class FingerMotionEvent
 {
     public FingerMotionPhase Phase { get; set; }
     public FingerGestures.Finger Finger { get; set; }
+    public Vector2 Position { get; set; }
 }

@@ -40,3 +40,7 @@ public class PinchGesture
     public ContinuousGesturePhase Phase { get; set; }
     public float Delta { get; set; }
 }
+
+public class DragGesture
+{
+}

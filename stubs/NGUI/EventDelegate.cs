@@ -141,6 +141,11 @@ public class EventDelegate
         return added;
     }
 
+    public static void Add(List<EventDelegate> list, EventDelegate del)
+    {
+        list.Add(del);
+    }
+
     public static void Set(List<EventDelegate> list, Callback callback)
     {
         list.Clear();

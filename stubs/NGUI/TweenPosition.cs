@@ -7,6 +7,11 @@ public class TweenPosition : UITweener
     public Vector3 to;
     public bool worldSpace;
 
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        return Begin(go, duration, pos, false);
+    }
+
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
     {
         TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();

@@ -16,6 +16,10 @@ public class UICamera : MonoBehaviour
     {
         if (go != null && go.activeInHierarchy)
         {
+            if (funcName == "OnClick")
+            {
+                Input.s_TapFrame = Time.frameCount;
+            }
             go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
         }
     }

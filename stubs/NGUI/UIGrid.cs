@@ -15,6 +15,8 @@ public class UIGrid : MonoBehaviour
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
+    // Orders the children before they are laid out, when set.
+    public System.Comparison<Transform> onCustomSort;
 
     // Children taken out of the layout; they stay children until they are destroyed or moved.
     List<Transform> mRemoved = new List<Transform>();
@@ -53,7 +55,12 @@ public class UIGrid : MonoBehaviour
         int x = 0;
         int y = 0;
         List<Transform> placed = new List<Transform>();
-        foreach (Transform t in GetChildList())
+        List<Transform> children = GetChildList();
+        if (onCustomSort != null)
+        {
+            children.Sort(onCustomSort);
+        }
+        foreach (Transform t in children)
         {
             if (!t.gameObject.activeSelf || mRemoved.Contains(t))
             {

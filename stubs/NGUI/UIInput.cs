@@ -21,4 +21,6 @@ public class UIInput : MonoBehaviour
             }
         }
     }
+
+    public int characterLimit;
 }

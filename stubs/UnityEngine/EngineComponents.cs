@@ -66,6 +66,13 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
+        // The point at the screen position, position.z units in front of the camera.
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Ray ray = ScreenPointToRay(position);
+            return ray.origin + ray.direction * position.z;
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector2 half = HalfExtent();
@@ -107,6 +114,12 @@ namespace UnityEngine
         // There are no physics here: a ray hits nothing.
         public static bool Raycast(Ray ray, float maxDistance)
         {
+            return false;
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = new RaycastHit();
             return false;
         }
     }
@@ -193,6 +206,7 @@ namespace UnityEngine
     {
         public Vector3 point;
         public float distance;
+        public Collider collider;
     }
 
     public class Rigidbody : Component

@@ -383,6 +383,7 @@ namespace UnityEngine
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
+        public static float Tan(float f) { return (float)Math.Tan(f); }
 
         public static float Clamp(float value, float min, float max)
         {

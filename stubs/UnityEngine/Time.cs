@@ -34,6 +34,7 @@ namespace UnityEngine
             unscaledDeltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
+            Input.s_TapFrame = -1;
         }
     }
 }

@@ -137,6 +137,11 @@ namespace UnityEngine
             return t;
         }
 
+        public Transform FindChild(string name)
+        {
+            return Find(name);
+        }
+
         // The children, as they are when the enumeration starts.
         public IEnumerator GetEnumerator()
         {

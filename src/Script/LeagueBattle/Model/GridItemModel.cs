@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.LeagueBattle.Model;
-using UnityEngine.UI;
 using CellularChessBoard.Algorithm;
 using Packet;
 

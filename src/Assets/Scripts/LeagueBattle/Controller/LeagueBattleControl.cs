@@ -6,7 +6,6 @@ using Script.LeagueBattle.View.GridMap;
 using Assets.Scripts.LeagueBattle.View.GridMap;
 using Assets.Scripts.LeagueBattle.Model;
 using Assets.Scripts.LeagueBattle.Controller.FSM;
-using Assets.Scripts.LeagueBattle.Controller.FSM.TimeState;
 using System.Reflection;
 using ProtoBuf;
 using Packet;
@@ -47,10 +46,10 @@ namespace Assets.Scripts.LeagueBattle.Controller
         public void Init()
 		{
             initFSM();
-            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleScoreBcPacket>(ScoreBcReceiver);
-            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleFlagBcPacket>(FlagBcReceiver);
-            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleFightActionPacketBc>(FightActionBcReceiver);
-            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleJoinPacketBc>(JoinBcReceiver);
+            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleScoreBcPacket>(ScoreBcReceiver, -1);
+            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleFlagBcPacket>(FlagBcReceiver, -1);
+            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleFightActionPacketBc>(FightActionBcReceiver, -1);
+            BaseApp.GetNetwork().AddPacketHandler<LeagueBattleJoinPacketBc>(JoinBcReceiver, -1);
         }
 
 

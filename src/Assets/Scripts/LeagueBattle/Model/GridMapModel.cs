@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.LeagueBattle.Model;
-using UnityEngine.UI;
 using System.Collections;
 using Script.LeagueBattle.Model;
 using CellularChessBoard.Algorithm;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Packet;
-using Assets.Scripts.LeagueBattle.Module;
 using Assets.Scripts.LeagueBattle.Event;
 
 namespace Assets.Scripts.LeagueBattle.View

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Packet;
-using Assets.Scripts.LeagueBattle.Module;
 using System.Collections.Generic;
 using System.Linq;
 using System;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Assets.Scripts.LeagueBattle.Controller;
 using Assets.Scripts.LeagueBattle.Event;
 using Assets.Scripts.LeagueBattle.Model;
-using Assets.Scripts.LeagueBattle.Service;
 using Packet;
 using UnityEngine;
 
@@ -56,6 +55,8 @@ namespace Assets.Scripts.LeagueBattle.View
         /// and quits once a newer run has bumped it, so only the latest run writes the label.
         /// </summary>
         private int pointRun;
+
+        private Coroutine scoreRoutine, resourceRoutine;
 
         private void Awake()
         {
@@ -124,6 +125,11 @@ namespace Assets.Scripts.LeagueBattle.View
             }
         }
 
+        static double Step(double value)
+        {
+            return value > 0 ? Math.Ceiling(value) : Math.Floor(value);
+        }
+
         IEnumerator ScoreAnimation(int targetResource)
         {
             MusicManager.PlaySE_BarRun();
@@ -132,10 +138,10 @@ namespace Assets.Scripts.LeagueBattle.View
             double addValue = targetResource - oldResource;
             while (targetResource != oldResource)
             {
-                // Ceiling keeps the score whole and makes a rising score move at least 1 per
-                // frame. For example, rising by 60 with 0.016 s frames steps ceil(0.96) = 1 each
-                // frame.
-                oldResource += Math.Ceiling(Time.deltaTime * addValue);
+                // Rounding away from zero keeps the score whole and makes it move at least 1 per
+                // frame, up or down. For example, rising by 60 with 0.016 s frames steps ceil(0.96)
+                // = 1 each frame.
+                oldResource += Step(Time.deltaTime * addValue);
                 if (addValue > 0 && oldResource > targetResource)
                 {
                     oldResource = targetResource;
@@ -157,7 +163,7 @@ namespace Assets.Scripts.LeagueBattle.View
             double addEnemyValue = targetEnemyResource - oldEnemyResource;
             while (targetResource != oldResource || targetEnemyResource != oldEnemyResource)
             {
-                oldResource += Math.Ceiling(Time.deltaTime * addValue);
+                oldResource += Step(Time.deltaTime * addValue);
                 if (addValue > 0 && oldResource > targetResource)
                 {
                     oldResource = targetResource;
@@ -166,7 +172,7 @@ namespace Assets.Scripts.LeagueBattle.View
                 {
                     oldResource = targetResource;
                 }
-                oldEnemyResource += Math.Ceiling(Time.deltaTime * addEnemyValue);
+                oldEnemyResource += Step(Time.deltaTime * addEnemyValue);
                 if (addEnemyValue > 0 && oldEnemyResource > targetEnemyResource)
                 {
                     oldEnemyResource = targetEnemyResource;
@@ -246,14 +252,14 @@ namespace Assets.Scripts.LeagueBattle.View
             // Back reverses the scale tween when the forward play ends, so the number pulses once.
             this.labelMyNumber.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(this.Back));
             this.labelMyNumber.GetComponent<TweenScale>().PlayForward();
-            StopCoroutine("ScoreAnimation");
-            StartCoroutine(ScoreAnimation(scoreBc.myScore));
+            if (scoreRoutine != null) StopCoroutine(scoreRoutine);
+            scoreRoutine = StartCoroutine(ScoreAnimation(scoreBc.myScore));
 
             // Action points are written directly here, with no animation.
             labelActionAcount.text = scoreBc.actionPoint + "/" + actionPointMax;
 
-            StopCoroutine("ResourceAnimation");
-            StartCoroutine(ResourceAnimation(scoreBc.myResource, scoreBc.enemyResource));
+            if (resourceRoutine != null) StopCoroutine(resourceRoutine);
+            resourceRoutine = StartCoroutine(ResourceAnimation(scoreBc.myResource, scoreBc.enemyResource));
         }
 
         void Back()

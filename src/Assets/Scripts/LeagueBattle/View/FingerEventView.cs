@@ -1,7 +1,6 @@
 using Assets.Scripts.LeagueBattle.Controller;
 using Assets.Scripts.LeagueBattle.Event;
 using Assets.Scripts.LeagueBattle.Model;
-using Assets.Scripts.LeagueBattle.Utils;
 using Packet;
 using UnityEngine;
 

@@ -123,7 +123,7 @@ namespace Assets.Scripts.LeagueBattle.View.GridMap
                 }
 
             }
-            else if (model.gridState == GridItemModel.State.Start)
+            else if (model.gridState == GridItemModel.State.StartPos)
             {
                 gbGridEnemy.SetActive(false);
                 gbGridSelf.SetActive(false);

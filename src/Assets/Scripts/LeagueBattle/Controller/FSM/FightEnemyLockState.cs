@@ -1,0 +1,10 @@
+namespace Assets.Scripts.LeagueBattle.Controller.FSM
+{
+    public class FightEnemyLockState : FightPanelState
+    {
+        public FightEnemyLockState(LeagueBattleControl lbc, StateID state)
+            : base(lbc, state)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.LeagueBattle.Controller.FSM
+{
+    public class FightMonsterOverState : FightOverGridState
+    {
+        public FightMonsterOverState(LeagueBattleControl lbc, StateID state)
+            : base(lbc, state)
+        {
+        }
+    }
+}
