@@ -1,6 +1,6 @@
 // The host's part: what the Unity player does for the game. It starts the stand-in of the game's web servers and points
 // the game's web addresses at it (GAME_WEB_HOST), keeps PlayerPrefs in a file beside the program, loads the first scene
-// (LogoScene), runs frames, prints the screen and passes taps on.
+// (LogoScene, or the scene its argument names), runs frames, prints the screen and passes taps on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,7 @@ static class Program
 {
 	const int DefaultFrames = 300;
 
-	static int Main()
+	static int Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
 		// The game's scripts, whose components the scenes hold.
@@ -21,7 +21,7 @@ static class Program
 		{
 			Environment.SetEnvironmentVariable("GAME_WEB_HOST", server.Address);
 			PlayerPrefs.UseFile(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json"));
-			PlayerLoop.LoadScene("LogoScene");
+			PlayerLoop.LoadScene(args.Length > 0 ? args[0] : "LogoScene");
 			int result = Run();
 			PlayerPrefs.Save();
 			return result;

@@ -157,6 +157,23 @@ public class LeagueView : View
 		managerWindow.SetActive(true);
 	}
 
+	/// <summary>
+	/// 退出聯盟
+	/// </summary>
+	public void OnExitLeagueClick()
+	{
+		LoadingAnimation.Open(LoadingAnimationType.NoMask);
+		dataModule.leagueService.ExitLeague(errorCode =>
+		{
+			LoadingAnimation.Close();
+			if (errorCode == 0)
+			{
+				managerWindow.SetActive(false);
+				leagueYetWindow.SetActive(true);
+			}
+		});
+	}
+
 	public void OnJoinApplyClick()
 	{
 		UpdateParticleState(false);

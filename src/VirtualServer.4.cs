@@ -354,8 +354,8 @@ public partial class VirtualServer : INetwork {
   // after the fight ends.
   const int LEAGUE_BATTLE_JOIN_SECONDS = 5;
   const int LEAGUE_BATTLE_PAIR_SECONDS = 1;
-  const int LEAGUE_BATTLE_FIGHT_SECONDS = 10;
-  const int LEAGUE_BATTLE_NEXT_JOIN_SECONDS = 5;
+  const int LEAGUE_BATTLE_FIGHT_SECONDS = 20;
+  const int LEAGUE_BATTLE_NEXT_JOIN_SECONDS = 60;
   const int LEAGUE_BATTLE_ACTION_POINT_MAX = 10;
 
   System.DateTime lbJoinTime, lbPairTime, lbOpenTime, lbEndTime;

@@ -78,7 +78,7 @@ public class LeagueBattleTests
         BaseApp.SendPackOnece<LeagueBattleSetFlagPacketRes>(new LeagueBattleSetFlagPacket() { flagIndex = 0, gridIndex = 4 }, res => { });
         GameRun.Until(() => Control.GetModel().GetFightState().flagDatas.Any(x => x.flagIndex == 0 && x.gridIndex == 4));
 
-        Wait(11);
+        Wait(21);
         UntilState(StateID.FightOverAnimationState);
         for (int frame = 0; frame < 120; frame++)
         {

@@ -14,6 +14,7 @@
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
 // ("Method(GameObject)": the object itself); on an object with an onChange list (a slider, a toggle) a
 // handler runs on a change instead of a click.
+// "Type.enabled=false" saves that component disabled.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -171,6 +172,12 @@ namespace UnityEngine
 
         static void SetField(Transform t, string fieldName, string value)
         {
+            if (fieldName.EndsWith(".enabled", StringComparison.Ordinal))
+            {
+                Type type = FindComponentType(fieldName.Substring(0, fieldName.Length - ".enabled".Length));
+                ((Behaviour)t.gameObject.GetComponent(type)).m_Enabled = bool.Parse(value);
+                return;
+            }
             foreach (Component component in t.gameObject.GetComponents<Component>())
             {
                 FieldInfo f = component.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
