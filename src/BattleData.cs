@@ -1,5 +1,6 @@
 public class BattleData
 {
+	public long id;
 	public MonsterData bossInfo;
 	public string rewardInfo;
 	public int noDropPrSupply;
@@ -17,4 +18,9 @@ public class BattleData
 	public ItemData specialId1;
 	public ItemData specialId2;
 	public ItemData specialId3;
+	public RoundData round;
+	public ThreeStarRuleData firstStarCondition;
+	public ThreeStarRuleData secondStarCondition;
+	public ThreeStarRuleData thirdStarCondition;
+	public string bossBGM;
 }

@@ -234,11 +234,11 @@ public class BornShow : MonoBehaviour
 		// "-1" means the battle has no boss BGM, and a fixed track plays instead.
 		if (BattleManager.Instance.battleData.bossBGM != "-1")
 		{
-			TeldatiaModuleManager.audioMoule.PlayBGM(BattleManager.Instance.battleData.bossBGM, loop: false);
+			TeldatiaModuleManager.audioMoule.PlayBGM(BattleManager.Instance.battleData.bossBGM, false);
 		}
 		else
 		{
-			TeldatiaModuleManager.audioMoule.PlayBGM("bgm_battle_03", loop: false);
+			TeldatiaModuleManager.audioMoule.PlayBGM("bgm_battle_03", false);
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using Assets.Scripts.Battle.Common;
-using Assets.Scripts.Battle.Extention;
 using Assets.Scripts.Battle.Model;
-using Effect2DManagerStructs;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -125,7 +125,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToHomepageWithPrivateChat() { throw new NotImplementedException(); }
 
-	public void ChangeViewToMissionSystem(Action _endFunc = null) { ChangeView(Constants.ViewAssetID.MISSION_COUNTRY_VIEW, _endFunc); }
+	public void ChangeViewToMissionSystem(Action _endFunc = null) { ViewManager.LoadView(Constants.ViewAssetID.MISSION_COUNTRY_VIEW, null, null, _endFunc); }
 
 	public void ChangeViewToDailyMission() { ChangeView(Constants.ViewAssetID.MISSION_DAILY_VIEW); }
 
@@ -191,9 +191,24 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToHomepageEquipSystem() { ChangeView(Constants.ViewAssetID.HOMEPAGE_EQUIP_SYSTEM); }
 
-	public void WatchStory(long storyId) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Plays the story's lines alone, with no mission.
+	/// </summary>
+	public void WatchStory(long storyId)
+	{
+		TeldatiaModuleManager.dataModule.storyService.GetStory(storyId, storyDatas => ChangeView(Constants.ViewAssetID.STORY_VIEW, storyDatas));
+	}
 
-	public void ChangeViewToStory(MissionData missionData, bool isTutorial = false) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Plays the mission's story (StorySystem reads it from storyService.MissionData).
+	/// </summary>
+	public void ChangeViewToStory(MissionData missionData, bool isTutorial = false)
+	{
+		DataModule dataModule = TeldatiaModuleManager.dataModule;
+		dataModule.storyService.MissionData = missionData;
+		dataModule.battleService.mMissionData = missionData;
+		ChangeView(Constants.ViewAssetID.STORY_VIEW);
+	}
 
 	public void ChangeViewToBattleTutorial() { ChangeView(Constants.ViewAssetID.TUTORIAL_BATTLE_VIEW); }
 

@@ -7,7 +7,7 @@ public interface ICommonBattleView
 	/// </summary>
 	void UpdateBossHp(float value = -1f);
 
-	void ShowBossInfoBar(bool bShow, Boss boss = null);
+	void ShowBossInfoBar(bool _isOn, Boss boss = null);
 
 	void ChangeHeroUI(int index);
 
@@ -39,9 +39,9 @@ public interface ICommonBattleView
 
 	void OnClickFriendUltSkill();
 
-	float BossEnter2DEffect(bool bShow);
+	float BossEnter2DEffect(bool isOn);
 
-	void BossEnterUiMove(bool moveOut);
+	void BossEnterUiMove(bool _isEnter);
 
 	void ShowLoseMessage(System.Action<bool> messageCallback);
 

@@ -28,7 +28,7 @@ public interface IMissionService
     /// <summary>
     /// A coroutine that takes endFunc as its completion action.
     /// </summary>
-    IEnumerator UpdateProgress(MissionListData missionListData, bool isLose, Action endFunc);
+    IEnumerator UpdateProgress(MissionListData missionListData, bool isLose, Action endFunc = null);
 
     void MergeBattleResultPacketRes(BattleResultPacketRes battleResultPacketRes);
 

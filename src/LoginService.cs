@@ -27,7 +27,11 @@ public class LoginService : ServiceBase, ILoginService
         network.AddPacketHandler<DefaultMarqueeInitPacket>(packet => TeldatiaModuleManager.FindModule<IMarqueeModule>().AddMarquees(packet.defaultMarquees.ToArray()));
         network.AddPacketHandler<LeagueInitPacket>(dataModule.leagueService.OnInitializePacket);
         network.AddPacketHandler<ValuePackageInitPacket>(dataModule.packageSystemService.OnInitializePacket);
-        network.AddPacketHandler<InitEndPacket>(packet => initPacketCompletedEvent());
+        network.AddPacketHandler<InitEndPacket>(packet =>
+        {
+            dataModule.missionService.MissionProgressInit();
+            initPacketCompletedEvent();
+        });
 
         IPlayerService playerService = dataModule.playerService;
         playerService.sid = LoginData.sid;

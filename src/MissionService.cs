@@ -17,69 +17,185 @@ public class MissionService : ServiceBase, IMissionService
     private bool isMissionProgressInit = false;
     private Dictionary<long, Country> countryProgress = new Dictionary<long, Country>();
 
-    public BattleType BattleType
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public BattleType BattleType { get; set; }
 
     public MissionType BattleMissionType { get; set; }
 
-    public long BattleID
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public long BattleID { get; set; }
 
-    public BattleResult BattleResult
-    {
-        get { throw new NotImplementedException(); }
-        set { throw new NotImplementedException(); }
-    }
+    public BattleResult BattleResult { get; set; }
+
+    private List<long> battleTeam = new List<long>();
+    private int battleHelperId = -1;
 
     public void SaveBattleDetail(BattleType _battleType, bool isTutorial = false)
     {
-        throw new NotImplementedException();
+        BattleType = _battleType;
     }
 
+    /// <summary>
+    /// Back from a battle to the view its mission was chosen in: the daily or activity board, or
+    /// the mission map.
+    /// </summary>
     public void BackToStageView(MissionData missionData)
     {
-        throw new NotImplementedException();
+        BackToStageView(missionData, null);
     }
 
+    private void BackToStageView(MissionData missionData, Action endFunc)
+    {
+        string viewName = Constants.ViewAssetID.MISSION_COUNTRY_VIEW;
+        if (missionData != null && missionData.IsMissionDaily())
+        {
+            viewName = Constants.ViewAssetID.MISSION_DAILY_VIEW;
+        }
+        else if (missionData != null && missionData.IsMissionActivity())
+        {
+            viewName = Constants.ViewAssetID.MISSION_ACTIVITY_VIEW;
+        }
+        ViewManager.LoadView(viewName, null, null, endFunc);
+    }
+
+    /// <summary>
+    /// Sets the team (slot 3 is the battle helper's partner), asks the server for the battle and
+    /// opens the battle view with its answer.
+    /// </summary>
     public void ChangeViewToBattle(MissionData missionData, List<long> teamMembers, int battleHelperId)
     {
-        throw new NotImplementedException();
+        IBattleService battleService = dataModule.battleService;
+        battleService.ClearData();
+        battleService.mMissionData = missionData;
+        battleTeam = new List<long>(teamMembers);
+        this.battleHelperId = battleHelperId;
+        BattleMissionType = missionData.IsMissionDaily() ? MissionType.Daily : missionData.IsMissionActivity() ? MissionType.Activity : MissionType.Normal;
+
+        Partner[] team = new Partner[TeamService.FriendTeamIndex + 1];
+        for (int i = 0; i < teamMembers.Count && i < TeamService.FriendTeamIndex; i++)
+        {
+            team[i] = dataModule.partnerService.GetMyPartnerByID(teamMembers[i]);
+        }
+        battleService.UsedBattleHelper = battleService.BattleHelpers == null ? null : battleService.BattleHelpers.FirstOrDefault(x => x.id == battleHelperId);
+        if (battleService.UsedBattleHelper != null)
+        {
+            team[TeamService.FriendTeamIndex] = battleService.UsedBattleHelper.partner;
+        }
+        dataModule.teamService.team = team;
+
+        BattlePacket battlePacket = new BattlePacket() { missionId = missionData.id, battleHelperId = battleHelperId };
+        battlePacket.partnerIds.AddRange(teamMembers);
+        SaveBattlePacketToBattleService(battlePacket);
+        View.SendPacketToServer<BattlePacketRes>(battlePacket, res =>
+        {
+            SaveBattlePacketResToBattleService(res);
+            BattleID = res.battleId;
+            ViewManager.LoadView(Constants.ViewAssetID.BATTLE_VIEW, null, new CommonBattleInfo(CommonBattleType.Mission, missionData));
+        }, true);
     }
 
+    /// <summary>
+    /// Leaves the battle before its end: it counts as lost.
+    /// </summary>
     public void BattleBreak()
     {
-        throw new NotImplementedException();
+        BattleResultPacket battleResultPacket = new BattleResultPacket() { battleId = BattleID, result = 0, rank = 0 };
+        View.SendPacketToServer<BattleResultPacketRes>(battleResultPacket, res =>
+        {
+            BattleID = 0;
+            BackToStageView(dataModule.battleService.mMissionData);
+        }, true);
     }
 
+    /// <summary>
+    /// Leaves the battle report: fights the given mission again with the same team, or goes back
+    /// to where the mission was chosen, where a lost battle opens the guide to growing stronger.
+    /// </summary>
     public void BattleFinish(bool isLose, MissionData missionData = null)
     {
-        throw new NotImplementedException();
+        MissionData lastMission = dataModule.battleService.mMissionData;
+        if (missionData != null)
+        {
+            ChangeViewToBattle(missionData, battleTeam, battleHelperId);
+            return;
+        }
+        dataModule.battleService.ClearData();
+        BackToStageView(lastMission, isLose ? (Action)GuideWindow.OpenBattleFailGuideWindow : null);
     }
 
-    public IEnumerator UpdateProgress(MissionListData missionListData, bool isLose, Action endFunc)
+    /// <summary>
+    /// A mission won moves its list's progress past it; the stars earned in the battle add to the
+    /// mission's rank. A lost one changes nothing.
+    /// </summary>
+    public IEnumerator UpdateProgress(MissionListData missionListData, bool isLose, Action endFunc = null)
     {
-        throw new NotImplementedException();
+        if (!isLose)
+        {
+            MissionData missionData = dataModule.battleService.mMissionData;
+            if (missionData == null || missionData.belong != missionListData)
+            {
+                missionData = GetShowMissionData(missionListData, true);
+            }
+            MissionList missionList = GetMissionListProgress(missionListData.id);
+            if (missionList == null)
+            {
+                missionList = new MissionList() { missionListId = missionListData.id };
+                AddMissionListProgress(missionListData, missionList);
+            }
+            int rank = missionList.mission != null && missionList.mission.missionId == missionData.id ? missionList.mission.rank : 0;
+            rank |= dataModule.battleService.mBattleResultPacketRes == null ? 0 : dataModule.battleService.mBattleRank;
+            missionList.progress = Math.Min(Math.Max(missionList.progress, missionData.progress + 1), missionListData.missionGroup.Length);
+            missionList.completeTimes++;
+            MissionData next = GetShowMissionData(missionListData, true);
+            missionList.mission = new Mission() { missionId = next.id, rank = next == missionData ? rank : 0 };
+        }
+        yield return null;
+        if (endFunc != null)
+        {
+            endFunc();
+        }
+    }
+
+    private void RemoveMissionListProgress(long missionListId)
+    {
+        foreach (Node node in countryProgress.Values.SelectMany(x => x.nodeArray))
+        {
+            node.missionListArray.RemoveAll(x => x.missionListId == missionListId);
+        }
+    }
+
+    /// <summary>
+    /// A list with no record yet goes under its node's record, made if missing.
+    /// </summary>
+    private void AddMissionListProgress(MissionListData missionListData, MissionList missionList)
+    {
+        Country country;
+        long countryId = missionListData.belong.belong.id;
+        if (!countryProgress.TryGetValue(countryId, out country))
+        {
+            country = new Country() { countryId = countryId };
+            countryProgress[countryId] = country;
+        }
+        Node node = country.nodeArray.FirstOrDefault(x => x.nodeId == missionListData.belong.id);
+        if (node == null)
+        {
+            node = new Node() { nodeId = missionListData.belong.id };
+            country.nodeArray.Add(node);
+        }
+        node.missionListArray.Add(missionList);
     }
 
     public void MergeBattleResultPacketRes(BattleResultPacketRes battleResultPacketRes)
     {
-        throw new NotImplementedException();
+        dataModule.battleService.mBattleResultPacketRes = battleResultPacketRes;
     }
 
     public void SaveBattlePacketToBattleService(BattlePacket bp)
     {
-        throw new NotImplementedException();
+        dataModule.battleService.mBattlePacket = bp;
     }
 
     public void SaveBattlePacketResToBattleService(BattlePacketRes bpr)
     {
-        throw new NotImplementedException();
+        dataModule.battleService.mBattlePacketRes = bpr;
     }
 
     public List<KingdomData> GetKingdomDataList()
@@ -89,7 +205,7 @@ public class MissionService : ServiceBase, IMissionService
 
     public List<CountryData> GetCountryDataList()
     {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<CountryData>().ToList();
     }
 
     public List<NodeData> GetNodeDataList()
@@ -107,7 +223,7 @@ public class MissionService : ServiceBase, IMissionService
 
     public List<DailyData> GetDailyDataList()
     {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<DailyData>().ToList();
     }
 
     public DailyData GetDailyDataByMissionListId(long missionListId)
@@ -132,7 +248,7 @@ public class MissionService : ServiceBase, IMissionService
 
     public MissionListData GetMissionListData(long missionListId)
     {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<MissionListData>().FirstOrDefault(x => x.id == missionListId);
     }
 
     public MissionData GetMissionData(long missionId)
@@ -207,29 +323,101 @@ public class MissionService : ServiceBase, IMissionService
         get { return isMissionProgressInit; }
     }
 
+    /// <summary>
+    /// Asks the server for the player's whole progress; the progress kept so far is replaced.
+    /// </summary>
     public void MissionProgressInit()
     {
-        throw new NotImplementedException();
+        View.SendPacketToServer<MissionProgressInitPacketRes>(new MissionProgressInitPacket(), res =>
+        {
+            countryProgress.Clear();
+            foreach (Country country in res.kingdoms.SelectMany(x => x.countryArray))
+            {
+                countryProgress[country.countryId] = country;
+            }
+            isMissionProgressInit = true;
+        }, false);
     }
 
+    /// <summary>
+    /// Fetches one country's progress again: each list the answer holds replaces the one kept;
+    /// the lists it does not hold stay as they are.
+    /// </summary>
     public IEnumerator GetCountryPacket(long _countryId, int _type)
     {
-        throw new NotImplementedException();
+        return Request<FindCountryPacketRes>(new FindCountryPacket() { countryId = _countryId }, res =>
+        {
+            if (!countryProgress.ContainsKey(res.country.countryId))
+            {
+                countryProgress[res.country.countryId] = new Country() { countryId = res.country.countryId };
+            }
+            foreach (Node node in res.country.nodeArray)
+            {
+                foreach (MissionList missionList in node.missionListArray)
+                {
+                    MissionListData missionListData = GetMissionListData(missionList.missionListId);
+                    if (missionListData != null)
+                    {
+                        RemoveMissionListProgress(missionList.missionListId);
+                        AddMissionListProgress(missionListData, missionList);
+                    }
+                }
+            }
+        });
     }
 
+    /// <summary>
+    /// Fetches one node's progress again; the node's record in its country is replaced.
+    /// </summary>
     public IEnumerator GetNodePacket(long _nodeId)
     {
-        throw new NotImplementedException();
+        return Request<FindNodePacketRes>(new FindNodePacket() { nodeId = _nodeId }, res =>
+        {
+            Country country = countryProgress.Values.FirstOrDefault(x => x.nodeArray.Any(n => n.nodeId == _nodeId));
+            if (country != null)
+            {
+                country.nodeArray.RemoveAll(x => x.nodeId == _nodeId);
+                country.nodeArray.Add(res.node);
+            }
+        });
     }
 
+    /// <summary>
+    /// Fetches one list's progress again; its record in its node is replaced.
+    /// </summary>
     public IEnumerator GetMissionListPacket(long _missionListId)
     {
-        throw new NotImplementedException();
+        return Request<FindMissionListPacketRes>(new FindMissionListPacket() { missionListId = _missionListId }, res =>
+        {
+            Node node = countryProgress.Values.SelectMany(x => x.nodeArray).FirstOrDefault(x => x.missionListArray.Any(l => l.missionListId == _missionListId));
+            if (node != null)
+            {
+                node.missionListArray.RemoveAll(x => x.missionListId == _missionListId);
+                node.missionListArray.Add(res.missionList);
+            }
+        });
+    }
+
+    /// <summary>
+    /// Sends the packet and waits for its answer.
+    /// </summary>
+    private IEnumerator Request<T>(object packet, Action<T> onAnswer)
+    {
+        bool received = false;
+        View.SendPacketToServer<T>(packet, res =>
+        {
+            onAnswer(res);
+            received = true;
+        });
+        while (!received)
+        {
+            yield return null;
+        }
     }
 
     public List<long> CountryProgressIdList
     {
-        get { throw new NotImplementedException(); }
+        get { return countryProgress.Keys.ToList(); }
     }
 
     public MissionList GetMissionListProgress(long _missionListId)
@@ -246,9 +434,12 @@ public class MissionService : ServiceBase, IMissionService
             .Select(x => x.mission).FirstOrDefault(x => x != null && x.missionId == _missionId);
     }
 
+    /// <summary>
+    /// The kingdom's countries that are not locked.
+    /// </summary>
     public List<CountryData> GetUnlockCountry(long kingdomId)
     {
-        throw new NotImplementedException();
+        return TeldatiaModuleManager.dataModule.LoadSourceData<CountryData>().Where(x => x.belong != null && x.belong.id == kingdomId && !IsCountryLock(x.id)).ToList();
     }
 
     /// <summary>
@@ -266,7 +457,12 @@ public class MissionService : ServiceBase, IMissionService
 
     public List<NodeData> GetUnlockLargeNodeList(long _countryId)
     {
-        throw new NotImplementedException();
+        List<NodeData> unlockNodes = GetUnlockNodeList(_countryId);
+        if (unlockNodes == null)
+        {
+            return null;
+        }
+        return unlockNodes.Where(x => x.IsNodeType_Large()).ToList();
     }
 
     public List<NodeData> GetUnlockMonsterNodeList(long countryId)
@@ -341,12 +537,16 @@ public class MissionService : ServiceBase, IMissionService
 
     public List<MissionData> GetShowActivityMissionDatas(NodeData nodeData, bool returnHidde)
     {
-        throw new NotImplementedException();
+        return GetShowMissionDatas(nodeData.id, returnHidde);
     }
 
+    /// <summary>
+    /// The missions of the daily lists open now.
+    /// </summary>
     public List<MissionData> GetShowDailyMissionDatas()
     {
-        throw new NotImplementedException();
+        return GetDailyDataList().Where(x => x.openingHours == null || x.openingHours.Length == 0 || x.openingHours.IsOpening())
+            .Select(x => GetShowMissionData(x.missionListData)).Where(x => x != null).ToList();
     }
 
     public List<MissionData> GetShowMissionDatas(long nodeId, bool returnHidden = false)
@@ -415,7 +615,12 @@ public class MissionService : ServiceBase, IMissionService
 
     public void ActivityMissionHaveRead(long ActivityId)
     {
-        throw new NotImplementedException();
+        if (IsNewActivityMission(ActivityId))
+        {
+            List<long> read = TeldatiaModuleManager.playerPrefsModule.GetLongArray(ACTIVITY_MISSION_READ).ToList();
+            read.Add(ActivityId);
+            TeldatiaModuleManager.playerPrefsModule.SetLongArray(ACTIVITY_MISSION_READ, true, read.ToArray());
+        }
     }
 
     /// <summary>

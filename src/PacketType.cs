@@ -65,6 +65,7 @@ public enum PacketType
 	GetAchievementStatePacket,
 	GetAllMailAttachmentPacket,
 	GetBannerPacket,
+	GetBattleHelperListPacket,
 	GetBulletinUrlPacket,
 	GetChartsPacket,
 	GetInviteAchievedCountPacket,

@@ -85,16 +85,31 @@ public class PlayerService : ServiceBase, IPlayerService
     }
 
     /// <summary>
-    /// The exp that fills the level's bar.
+    /// The exp that fills the level, from the player level table; -1 past the table's end.
     /// </summary>
     public int GetPlayerExpMax(int level)
     {
-        return TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().First(x => x.level == level).playerExp;
+        PlayerLevelData data = TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().FirstOrDefault(x => x.level == level);
+        return data == null ? -1 : data.playerExp;
     }
 
+    /// <summary>
+    /// Filling a level raises the level, with the PlayerLevelUp event (old level, new level). Past
+    /// the level table's end the exp stops growing.
+    /// </summary>
     public void AddExp(int expValue)
     {
-        throw new NotImplementedException();
+        int prevLevel = Level;
+        Exp += expValue;
+        while (MaxExp > 0 && Exp >= MaxExp && GetPlayerExpMax(Level + 1) != -1)
+        {
+            Exp -= MaxExp;
+            Level++;
+        }
+        if (Level != prevLevel)
+        {
+            TeldatiaModuleManager.eventModule.Boardcast(TeldatiaEventType.PlayerLevelUp, prevLevel, Level);
+        }
     }
 
     public string Nickname { get; set; }

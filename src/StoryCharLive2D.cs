@@ -22,6 +22,11 @@ public class StoryCharLive2D : MonoBehaviour
 		this.expression = expression;
 	}
 
+	public void RandomShowLive2DExpression()
+	{
+		expression = (StoryEnum.Expression)UnityEngine.Random.Range(0, Enum.GetValues(typeof(StoryEnum.Expression)).Length);
+	}
+
 	public void ShowLive2DExpression(Live2dActData act)
 	{
 		this.act = act;

@@ -7,4 +7,22 @@ public class StoryEnum
 	{
 		Default,
 	}
+
+	/// <summary>
+	/// The effects a story step's scene plays (StoryData.sceneEffect, comma-separated).
+	/// </summary>
+	public enum SceneStatus
+	{
+		Idle,
+		Move,
+		Flare,
+		Shake,
+		Brighten,
+		Darken,
+		WhiteAlpha,
+		BlackAlpha,
+		WhiteSpeedLine,
+		BlackSpeedLine,
+		ChangeEffect,
+	}
 }

@@ -1,4 +1,5 @@
 public enum TeldatiaEventType
 {
 	ReceiveServerMessagePacket,
+	PlayerLevelUp,
 }

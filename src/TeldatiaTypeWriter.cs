@@ -11,13 +11,28 @@ public class TeldatiaTypeWriter : MonoBehaviour
 	private UILabel label;
 	private string text;
 
-	public void StartWriter(string text, int typePerSecond)
+	private System.Action endFunc;
+
+	/// <summary>
+	/// endFunc runs once the whole text is typed; isSound is for the typing sound, not played here.
+	/// </summary>
+	public void StartWriter(string text, int typePerSecond, System.Action endFunc = null, bool isSound = false)
 	{
 		label = GetComponent<UILabel>();
 		this.text = text;
+		this.endFunc = endFunc;
 		label.text = string.Empty;
 		StopAllCoroutines();
 		StartCoroutine(Write(typePerSecond));
+	}
+
+	/// <summary>
+	/// Shows the whole text at once, without running endFunc.
+	/// </summary>
+	public void Complete()
+	{
+		StopAllCoroutines();
+		label.text = text;
 	}
 
 	IEnumerator Write(int typePerSecond)
@@ -35,6 +50,8 @@ public class TeldatiaTypeWriter : MonoBehaviour
 			}
 			label.text = text.Substring(0, shown);
 		}
+		if (endFunc != null)
+			endFunc();
 	}
 
 	// End of the character or tag that starts at index.

@@ -51,6 +51,28 @@ public class TutorialManager : MonoBehaviour
 	public int[] hes_progress = new int[0];
 	public long[] hes_equip = new long[0];
 
+	/// <summary>
+	/// A mission's completion moves the tutorial on: the tutorial's second mission ends the second
+	/// story tutorial.
+	/// </summary>
+	public static void OnMissionCompleted(MissionData missionData)
+	{
+		ITutorialService tutorialService = TeldatiaModuleManager.dataModule.tutorialService;
+		MissionData secondMission = tutorialService.FindSecondMissionData();
+		if (secondMission != null && missionData.id == secondMission.id)
+		{
+			tutorialService.CompleteSecondStoryTutorial();
+		}
+	}
+
+	/// <summary>
+	/// A battle is fought again from its report only once the tutorial has led to the homepage.
+	/// </summary>
+	public static bool IsEnableBattleReportViewAgainButton()
+	{
+		return TeldatiaModuleManager.dataModule.tutorialService.isHomepageLaunch;
+	}
+
 	public static IEnumerator Initialize()
 	{
 		GameObject go = new GameObject("TutorialManager");

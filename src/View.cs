@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class View : MonoBehaviour
 {
-	protected DataModule dataModule;
+	protected DataModule dataModule = TeldatiaModuleManager.dataModule;
 
 	[SerializeField]
 	protected Placard placard;
@@ -65,10 +65,27 @@ public class View : MonoBehaviour
 		ViewManager.Inst.OpenHome(param);
 	}
 
+	bool opening;
+
+	/// <summary>
+	/// Initializes the view with its parameter, then starts it (OnStart), as ViewManager does.
+	/// </summary>
+	public IEnumerator Open(object param)
+	{
+		opening = true;
+		yield return StartCoroutine(Initialize(param));
+		opening = false;
+		yield return StartCoroutine(OnStart(param));
+	}
+
+	/// <summary>
+	/// Called on its own (a view within another's prefab), it starts the view at once.
+	/// </summary>
 	public virtual IEnumerator Initialize(object param)
 	{
 		dataModule = TeldatiaModuleManager.dataModule;
-		yield return StartCoroutine(OnStart(param));
+		if (!opening)
+			yield return StartCoroutine(OnStart(param));
 	}
 
 	protected virtual IEnumerator OnStart(object param)

@@ -43,7 +43,35 @@ public class ViewManager : MonoBehaviour
 		CurrentView = currentObject.GetComponent<View>();
 		// A screen whose view class is not built yet shows as its blank object.
 		if (CurrentView != null)
-			yield return StartCoroutine(CurrentView.Initialize(param));
+			yield return StartCoroutine(CurrentView.Open(param));
+	}
+
+	/// <summary>
+	/// Changes to the view, then opens the child view over it when one is named: the parameter
+	/// goes to the child, else to the view. The loading animation is closed at the end.
+	/// </summary>
+	public static void LoadView(string viewName, string childName, object param, Action endFunc = null)
+	{
+		Inst.StartCoroutine(Inst.LoadViewRoutine(viewName, childName, param, endFunc, true));
+	}
+
+	/// <summary>
+	/// As LoadView, leaving the loading animation for the view to close.
+	/// </summary>
+	public static void LoadViewNonAutoCloseLoadingAni(string viewName, string childName, object param, Action endFunc = null)
+	{
+		Inst.StartCoroutine(Inst.LoadViewRoutine(viewName, childName, param, endFunc, false));
+	}
+
+	IEnumerator LoadViewRoutine(string viewName, string childName, object param, Action endFunc, bool closeLoading)
+	{
+		yield return StartCoroutine(ChangeViewRoutine(viewName, childName == null ? param : null));
+		if (childName != null)
+			yield return StartCoroutine(OpenChildRoutine(childName, param, null));
+		if (closeLoading)
+			LoadingAnimation.Close();
+		if (endFunc != null)
+			endFunc();
 	}
 
 	public void OpenChild(string assetId, object param, Action endFunc)
@@ -63,7 +91,7 @@ public class ViewManager : MonoBehaviour
 		childObject.name = assetId;
 		View child = childObject.GetComponent<View>();
 		children.Add(child);
-		yield return StartCoroutine(child.Initialize(param));
+		yield return StartCoroutine(child.Open(param));
 		if (endFunc != null)
 			endFunc();
 	}
@@ -97,7 +125,7 @@ public class ViewManager : MonoBehaviour
 
 	IEnumerator OpenHomeRoutine(object param)
 	{
-		yield return StartCoroutine(CurrentView.Initialize(param));
+		yield return StartCoroutine(CurrentView.Open(param));
 		CurrentView.OnEndRefresh();
 	}
 }

@@ -981,6 +981,26 @@ public partial class VirtualServer : INetwork {
     yield return null;
   }
 
+  /// <summary>
+  /// Three players offer a partner of their own to help in battle: strangers, as the player has no
+  /// friends at login, each with one of the partners sent at login, at the same level.
+  /// </summary>
+  IEnumerator OnGetBattleHelperListPacket(GetBattleHelperListPacket packet) {
+    GetBattleHelperListPacketRes resPacket = new GetBattleHelperListPacketRes();
+    Partner[] partners = TeldatiaModuleManager.dataModule.partnerService.partners;
+    for (int i = 0; i < 3 && i < partners.Length; ++i) {
+      resPacket.battleHelpers.Add(new BattleHelper() {
+        id = i + 1,
+        playerId = 20000 + i,
+        state = Constants.BattleAdjustSystemConstants.BattleHelperStatus_NotFriend,
+        partner = new Partner() { id = partners[i].id, lv = partners[i].lv, starRank = partners[i].starRank, treasureSid = -1, holyTreasureSid = -1 }
+      });
+    }
+    AddPacket(resPacket);
+
+    yield return null;
+  }
+
   IEnumerator OnBattlePacket(BattlePacket packet) {
     BattlePacketRes battlePacketRes = new BattlePacketRes();
 

@@ -105,6 +105,9 @@ public partial class VirtualServer : INetwork
 		case PacketType.BattlePacket:
 			TeldatiaThread.Start(OnBattlePacket(packet as Packet.BattlePacket));
 			break;
+		case PacketType.GetBattleHelperListPacket:
+			TeldatiaThread.Start(OnGetBattleHelperListPacket(packet as Packet.GetBattleHelperListPacket));
+			break;
 		case PacketType.BattleResultPacket:
 			TeldatiaThread.Start(OnBattleResultPacket(packet as Packet.BattleResultPacket));
 			break;

@@ -28,16 +28,16 @@ static class GameRun
     }
 
     /// <summary>
-    /// Runs frames until the condition holds; fails after 600 frames.
+    /// Runs frames until the condition holds; fails after the frames (600 unless given).
     /// </summary>
-    public static void Until(Func<bool> condition)
+    public static void Until(Func<bool> condition, int frames = 600)
     {
-        for (int frame = 0; frame < 600; frame++)
+        for (int frame = 0; frame < frames; frame++)
         {
             if (condition())
                 return;
             PlayerLoop.RunFrame();
         }
-        Assert.True(condition(), "condition not reached in 600 frames");
+        Assert.True(condition(), "condition not reached in " + frames + " frames");
     }
 }

@@ -13,6 +13,9 @@ namespace Packet
         private Acquisition _threeStarTreasure;
         private long _businessStoreId;
         private long _businessCheck;
+        private Acquisition _bouns;
+        private readonly System.Collections.Generic.List<Pack> _partnerCrystals = new System.Collections.Generic.List<Pack>();
+        private int _errorCode;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="exp", DataFormat=DataFormat.TwosComplement)]
@@ -62,6 +65,26 @@ namespace Packet
         {
             get { return  this._businessCheck; }
             set { this._businessCheck = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(8, IsRequired=true, Name="bouns", DataFormat=DataFormat.Default)]
+        public Acquisition bouns
+        {
+            get { return  this._bouns; }
+            set { this._bouns = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(9, Name="partnerCrystals", DataFormat=DataFormat.Default)]
+        public System.Collections.Generic.List<Pack> partnerCrystals
+        {
+            get { return this._partnerCrystals; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(10, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
+        public int errorCode
+        {
+            get { return  this._errorCode; }
+            set { this._errorCode = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

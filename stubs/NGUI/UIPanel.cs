@@ -5,6 +5,7 @@ public class UIPanel : MonoBehaviour
 {
     public int depth;
     public Vector2 clipOffset;
+    public Vector4 baseClipRegion;
     public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
 
     public float width

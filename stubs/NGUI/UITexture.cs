@@ -5,4 +5,5 @@ public class UITexture : UIWidget
 {
     public Texture mainTexture;
     public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
+    public Material material;
 }

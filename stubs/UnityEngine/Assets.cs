@@ -39,11 +39,28 @@ namespace UnityEngine
             color = source.color;
         }
 
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
         public Shader shader { get; set; }
 
         public Color color { get; set; } = Color.white;
 
         public Texture mainTexture { get; set; }
+
+        readonly System.Collections.Generic.Dictionary<string, object> m_Properties = new System.Collections.Generic.Dictionary<string, object>();
+
+        public void SetFloat(string propertyName, float value)
+        {
+            m_Properties[propertyName] = value;
+        }
+
+        public void SetTexture(string propertyName, Texture value)
+        {
+            m_Properties[propertyName] = value;
+        }
     }
 
     public class AudioClip : Object

@@ -13,6 +13,20 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
 
+        public int cullingMask { get; set; } = -1;
+
+        // Takes the other camera's settings, its place included.
+        public void CopyFrom(Camera other)
+        {
+            backgroundColor = other.backgroundColor;
+            orthographic = other.orthographic;
+            orthographicSize = other.orthographicSize;
+            fieldOfView = other.fieldOfView;
+            cullingMask = other.cullingMask;
+            transform.position = other.transform.position;
+            transform.rotation = other.transform.rotation;
+        }
+
         // The first enabled camera tagged MainCamera on an active object.
         public static Camera main
         {
@@ -129,27 +143,49 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
 
         public Material material { get; set; } = new Material();
+
+        public Material sharedMaterial
+        {
+            get { return material; }
+            set { material = value; }
+        }
     }
 
     public class SkinnedMeshRenderer : Renderer
     {
     }
 
+    public struct AnimatorStateInfo
+    {
+        public int fullPathHash { get; internal set; }
+    }
+
+    // Plays no animation; it keeps the state it was told to play.
     public class Animator : Behaviour
     {
+        AnimatorStateInfo m_State;
+
         // The controller asset is art: a blank one, whose one clip lasts no time.
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
 
-        public void Play(int stateNameHash)
-        {
-        }
-
         public void Play(string stateName)
         {
+            m_State.fullPathHash = stateName.GetHashCode();
         }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
+            Play(stateName);
+        }
+
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            m_State.fullPathHash = stateNameHash;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return m_State;
         }
 
         public void Stop()
@@ -226,9 +262,24 @@ namespace UnityEngine
         public Collider collider;
     }
 
+    public enum ForceMode
+    {
+        Force,
+        Acceleration,
+        Impulse,
+        VelocityChange,
+    }
+
+    // A body under physics; there are no physics here, so forces move nothing.
     public class Rigidbody : Component
     {
         public bool useGravity { get; set; } = true;
+
+        public Vector3 position { get; set; }
+
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+        }
     }
 
     public class ParticleSystem : Component
@@ -240,6 +291,11 @@ namespace UnityEngine
         // OnGUI is never called here; nothing is laid out.
         public static void Space(float pixels)
         {
+        }
+
+        public static bool Button(string text)
+        {
+            return false;
         }
     }
 

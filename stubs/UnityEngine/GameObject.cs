@@ -283,6 +283,19 @@ namespace UnityEngine
             return received;
         }
 
+        // The first active object with the tag.
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (GameObject go in PlayerLoop.Objects)
+            {
+                if (go.activeInHierarchy && go.tag == tag)
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
         // An active object by name, or by a path of names such as "a/b"; a leading "/" means a root.
         public static GameObject Find(string name)
         {

@@ -14,7 +14,8 @@
 // component named on a line that the object already holds is filled as the prefab's own. A handler
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
 // ("Method(GameObject)": the object itself); on an object with an onChange list (a slider, a toggle) a
-// handler runs on a change instead of a click.
+// handler runs on a change instead of a click. A serialized field holding an asset other than an object
+// (a texture, a material) holds a blank one.
 // "Type.enabled=false" saves that component disabled.
 using System;
 using System.Collections;
@@ -201,7 +202,7 @@ namespace UnityEngine
                 }
                 if (!f.FieldType.IsArray && !isList)
                 {
-                    f.SetValue(component, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    f.SetValue(component, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     return;
                 }
                 string[] childNames = value.Split(',');
@@ -323,6 +324,13 @@ namespace UnityEngine
                     else if (type.IsArray)
                     {
                         f.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                    }
+                    else if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject) && !type.IsAbstract)
+                    {
+                        // Art and the other assets it refers to: blank ones.
+                        Object asset = (Object)Activator.CreateInstance(type, true);
+                        asset.name = f.Name;
+                        f.SetValue(component, asset);
                     }
                     else if (type == typeof(string))
                     {

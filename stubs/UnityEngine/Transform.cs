@@ -43,6 +43,30 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+        }
+
+        // Turns the forward axis toward the point: a turn about the up axis and a tilt.
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 d = worldPosition - position;
+            float yaw = (float)(System.Math.Atan2(d.x, d.z) * 180.0 / System.Math.PI);
+            float pitch = (float)(-System.Math.Atan2(d.y, System.Math.Sqrt(d.x * d.x + d.z * d.z)) * 180.0 / System.Math.PI);
+            rotation = Quaternion.Euler(pitch, yaw, 0f);
+        }
+
         // Turns the transform by angle degrees around its own axis.
         public void Rotate(Vector3 axis, float angle)
         {

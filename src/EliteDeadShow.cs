@@ -1,0 +1,101 @@
+using System.Collections;
+using Assets.Scripts.Battle.Model;
+using UnityEngine;
+
+/// <summary>
+/// An elite monster's death show: the other monsters stop while it falls and drops its loot, after
+/// an ultimate being shown has ended.
+/// </summary>
+public class EliteDeadShow : MonoBehaviour
+{
+	/// <summary>Seconds the fall is shown.</summary>
+	const float DEAD_SHOW_TIME = 0.5f;
+
+	protected GameObject tweenCamera;
+	protected Monster monster;
+
+	/// <summary>Set once the show is over.</summary>
+	public bool IsDestroy { get; protected set; }
+
+	protected void Start()
+	{
+		monster = GetComponent<Monster>();
+	}
+
+	public virtual IEnumerator StartDeadShow()
+	{
+		DeadStartSet();
+		if (BattleManager.stageManager.IsUltShow)
+		{
+			yield return StartCoroutine(UltToDeadShow());
+		}
+		else
+		{
+			yield return StartCoroutine(AttackToDeadShow());
+		}
+		BattleManager.stageManager.ResumeAllMonsters();
+		IsDestroy = true;
+	}
+
+	protected void DeadStartSet()
+	{
+		BattleManager.stageManager.PauseAllMonsters();
+	}
+
+	protected virtual IEnumerator UltToDeadShow()
+	{
+		yield return StartCoroutine(StopUltShow());
+		yield return StartCoroutine(AttackToDeadShow());
+	}
+
+	protected virtual IEnumerator AttackToDeadShow()
+	{
+		PlayDeadAction();
+		OnDropLoots();
+		yield return new WaitForSeconds(DEAD_SHOW_TIME);
+	}
+
+	/// <summary>
+	/// Waits for the ultimate being shown to end.
+	/// </summary>
+	protected IEnumerator StopUltShow()
+	{
+		while (BattleManager.stageManager.IsUltShow)
+		{
+			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// A camera going from the one camera's place to the other's over the seconds.
+	/// </summary>
+	protected IEnumerator CreatTweenCamera(Camera from, Camera to, float seconds)
+	{
+		tweenCamera = new GameObject("TweenCamera");
+		tweenCamera.transform.parent = transform.parent;
+		tweenCamera.AddComponent<Camera>();
+		Vector3 fromPosition = from != null ? from.transform.position : transform.position;
+		Vector3 toPosition = to != null ? to.transform.position : transform.position;
+		for (float t = 0f; t < seconds; t += Time.deltaTime)
+		{
+			tweenCamera.transform.position = Vector3.Lerp(fromPosition, toPosition, t / seconds);
+			yield return null;
+		}
+		tweenCamera.transform.position = toPosition;
+	}
+
+	protected void PlayDeadAction()
+	{
+		monster.AnimatorPlay(AnimStateName.Dead);
+	}
+
+	protected void OnDropLoots()
+	{
+		BattleManager.lootManager.Add(monster, transform.position);
+	}
+
+	protected void OnSetTimeScaleOne()
+	{
+		Time.timeScale = 1f;
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle's damage numbers, projected through the battle's 3D camera, or through a show's
+/// camera while one runs.
+/// </summary>
+public class HurtTextManager : MonoBehaviour
+{
+	public static HurtTextManager Instance { get; private set; }
+
+	public Camera Camera3D { get; private set; }
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		Instance = null;
+	}
+
+	/// <summary>
+	/// null goes back to the battle's main camera.
+	/// </summary>
+	public void Change3DCamera(Camera camera)
+	{
+		Camera3D = camera ?? BattleManager.cameraManager.mainCamera;
+	}
+}

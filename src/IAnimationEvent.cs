@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the receivers of an animation's events.
+/// </summary>
+public class IAnimationEvent : MonoBehaviour
+{
+}

@@ -1,0 +1,18 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The player's level-up effect, shown from one level to the next before the callback goes on.
+/// </summary>
+public static class LevelUpEffectLauncher
+{
+	/// <summary>Seconds the effect is shown.</summary>
+	const float EFFECT_TIME = 1f;
+
+	public static IEnumerator LaunchRoutine(int prevLevel, int newLevel, System.Action callback)
+	{
+		yield return new WaitForSeconds(EFFECT_TIME);
+		if (callback != null)
+			callback();
+	}
+}

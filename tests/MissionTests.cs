@@ -1,0 +1,371 @@
+using System.Collections.Generic;
+using System.Linq;
+using Packet;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests
+{
+    const long STRONG = 2101000011;
+    const long WEAK = 2101000001;
+    const long ACTIVITY_EXPLORE = 1300000301;
+
+    static DataModule Data
+    {
+        get { return TeldatiaModuleManager.dataModule; }
+    }
+
+    /// <summary>
+    /// Logs in, up to the homepage with its scene loaded.
+    /// </summary>
+    static void LogIn()
+    {
+        GameRun.LogIn();
+        GameRun.Until(() => GameObject.Find("home_001") != null);
+    }
+
+    static void Tap(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.True(go != null, "nothing to tap at " + path);
+        UICamera.Notify(go, "OnClick", null);
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+            PlayerLoop.RunFrame();
+    }
+
+    static string Label(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
+
+    static string Sprite(string path)
+    {
+        return GameObject.Find(path).GetComponent<UISprite>().spriteName;
+    }
+
+    /// <summary>
+    /// The activity board, then its activity's mission list.
+    /// </summary>
+    static void OpenActivityList()
+    {
+        TeldatiaModuleManager.guiModule.ChangeViewToActivityMission();
+        GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/activityList/ActivityObject0") != null);
+        Tap("UI Root/MissionActivityView/activityList/ActivityObject0");
+        GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/MissionList/missionGrid/missionObject1") != null);
+    }
+
+    /// <summary>
+    /// Fights the mission with the team, up to the report's buttons, taking its rewards on the way.
+    /// </summary>
+    static void FightToReport(long missionId, params long[] team)
+    {
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(missionId), team.ToList(), -1);
+        GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 3000);
+        // The report hides its buttons, then shows them once the rewards are taken.
+        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/NextButton") == null);
+        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/NextButton") != null || GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton") != null);
+        GameObject confirm = GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton");
+        if (confirm != null)
+        {
+            GameRun.Until(() => confirm.GetComponent<UIButton>().isEnabled);
+            UICamera.Notify(confirm, "OnClick", null);
+        }
+        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/NextButton") != null);
+    }
+
+    /// <summary>
+    /// The player's exp counted from level 1 (each level takes 100 a level, PlayerLevelData).
+    /// </summary>
+    static int TotalExp()
+    {
+        IPlayerService player = Data.playerService;
+        return Enumerable.Range(1, player.Level - 1).Sum(x => player.GetPlayerExpMax(x)) + player.Exp;
+    }
+
+    [Fact]
+    public void ANodesMissionListShowsItsMissionsWithTheirStarsAndLocksFromTheServersProgress()
+    {
+        LogIn();
+        MissionCountryView.Page = MissionCountryView.MissionPage.Kingdom;
+        TeldatiaModuleManager.guiModule.ChangeViewToMissionSystem();
+        string node = "UI Root/MissionCountryView/missionMap/gridsParent/Node_0";
+        GameRun.Until(() => GameObject.Find(node + "/mainCollider") != null && MissionCountryView.Page == MissionCountryView.MissionPage.Country);
+
+        Tap(node + "/mainCollider");
+        string row = "UI Root/MissionCountryView/nodeGrid/mainMissionObject";
+        GameRun.Until(() => GameObject.Find(row + "2") != null);
+
+        Assert.Equal("第一章", Label("UI Root/MissionCountryView/zoomInNodeName"));
+        Assert.Equal("啟程", Label(row + "0/missionName"));
+        Assert.Equal("0/3", Label(row + "0/missionProgress"));
+        Assert.Null(GameObject.Find(row + "0/missionMask"));
+        Assert.Equal("草原", Label(row + "1/missionName"));
+        Assert.Equal("ImgClearingStarNormal", Sprite(row + "1/star0"));
+        Assert.Equal("約定", Label(row + "2/missionName"));
+        Assert.NotNull(GameObject.Find(row + "2/missionMask"));
+    }
+
+    [Fact]
+    public void TheActivityListShowsEachListsMissionWithItsStarsAndLock()
+    {
+        LogIn();
+
+        OpenActivityList();
+
+        string row = "UI Root/MissionActivityView/MissionList/missionGrid/missionObject";
+        Assert.Equal("祭典一", Label(row + "0/missionName"));
+        Assert.Equal("ImgClearingStarNormal", Sprite(row + "0/star0"));
+        Assert.Null(GameObject.Find(row + "0/missionMask"));
+        Assert.Equal("祭典二", Label(row + "1/missionName"));
+        Assert.Equal("0/2", Label(row + "1/missionProgress"));
+        Assert.NotNull(GameObject.Find(row + "1/missionMask"));
+    }
+
+    [Fact]
+    public void AMissionWonShowsItsStarsAndRewardsThenUnlocksTheNextList()
+    {
+        LogIn();
+        OpenActivityList();
+        int exp = TotalExp();
+        int money = Data.playerService.Money;
+        Partner partner = Data.partnerService.GetMyPartnerByID(STRONG);
+        int partnerExp = partner.exp + partner.lv * 1000;
+
+        FightToReport(ACTIVITY_EXPLORE, STRONG);
+
+        Assert.Equal(ACTIVITY_EXPLORE, Data.battleService.mBattlePacket.missionId);
+        BattleResultPacketRes res = Data.battleService.mBattleResultPacketRes;
+        // Won with no partner down and two monsters killed of the three the third star asks for.
+        Assert.Equal(3, Data.battleService.mBattleRank);
+        Assert.NotNull(GameObject.Find("UI Root/BattleReportView/star1"));
+        Assert.NotNull(GameObject.Find("UI Root/BattleReportView/darkStar2"));
+        Assert.Equal(exp + res.exp, TotalExp());
+        Assert.Equal(money + res.money.amount, Data.playerService.Money);
+        Assert.NotEqual(partnerExp, partner.exp + partner.lv * 1000);
+        Assert.Equal(1, Data.bagService.FindByItemId(Constants.ItemId.CD_CLEAR_TICKET).amount);
+        Assert.Equal(0, Data.bagService.FindByItemId(Constants.ItemId.NULLITEM).amount);
+
+        Tap("UI Root/BattleReportView/NextButton");
+        GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/activityList/ActivityObject0") != null);
+        Tap("UI Root/MissionActivityView/activityList/ActivityObject0");
+        GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/MissionList/missionGrid/missionObject1") != null);
+        string row = "UI Root/MissionActivityView/MissionList/missionGrid/missionObject";
+        Assert.Equal("ImgClearingStarActive", Sprite(row + "0/star1"));
+        Assert.Equal("ImgClearingStarNormal", Sprite(row + "0/star2"));
+        Assert.Null(GameObject.Find(row + "1/missionMask"));
+    }
+
+    [Fact]
+    public void AWeakTeamLosesAndTheListKeepsItsProgress()
+    {
+        LogIn();
+
+        FightToReport(ACTIVITY_EXPLORE, WEAK);
+
+        Assert.Equal(Constants.BattleResultType.Lose, Data.battleService.mBattleResultType);
+        Assert.True(GameObject.Find("UI Root/BattleReportView").GetComponent<BattleReportView>().report);
+        Assert.Null(Data.missionService.GetMissionListProgress(3200010001));
+        Assert.Equal(0, Data.battleService.mBattleRank);
+    }
+
+    [Fact]
+    public void DailyMissionsOpenNowAreListedWithTheirCountsAndOneFoughtCountsUp()
+    {
+        LogIn();
+        TeldatiaModuleManager.guiModule.ChangeViewToDailyMission();
+        string row = "UI Root/MissionDailyView/missionGrid/missionObject";
+        GameRun.Until(() => GameObject.Find(row + "0") != null);
+
+        Assert.Equal("討伐一", Label(row + "0/missionName"));
+        Assert.Equal("0/2", Label(row + "0/missionProgress"));
+        // The other daily list's opening hours are long past.
+        Assert.Null(GameObject.Find(row + "1"));
+
+        FightToReport(1300000201, STRONG);
+        Tap("UI Root/BattleReportView/NextButton");
+        GameRun.Until(() => GameObject.Find(row + "0/missionName") != null && Label(row + "0/missionName") == "討伐二");
+
+        Assert.Equal("1/2", Label(row + "0/missionProgress"));
+    }
+
+    [Fact]
+    public void AStoryPlaysItsLinesThenOpensTheMissionsStageAndSavesTheTutorialStep()
+    {
+        LogIn();
+        Data.tutorialService.progress = 10;
+        MissionCountryView.Page = MissionCountryView.MissionPage.Kingdom;
+        MissionData mission = Data.missionService.GetMissionData(1300000001);
+
+        TeldatiaModuleManager.guiModule.ChangeViewToStory(mission);
+        string text = "UI Root/StorySystem/storyTextManager/storyText/text";
+        GameRun.Until(() => GameObject.Find(text) != null && Label(text) == "這裡是哪裡……");
+        Tap("UI Root/StorySystem/fullScreen");
+        GameRun.Until(() => Label(text) == "前面有魔物，準備戰鬥！");
+        Tap("UI Root/StorySystem/fullScreen");
+        GameRun.Until(() => MissionCountryView.Page == MissionCountryView.MissionPage.Stage);
+        GameRun.Until(() => PlayerPrefs.GetInt("tutorial_progress", 0) == 20);
+
+        Assert.Equal(20, Data.tutorialService.progress);
+        Assert.Equal(1, Data.missionService.GetMissionListProgress(3000010001).progress);
+    }
+
+    [Fact]
+    public void OnceTheTutorialAllowsItALostBattleOpensTheGuideToTheSystemsThatMakeTheTeamStronger()
+    {
+        LogIn();
+        Data.tutorialService.progress = 201;
+
+        FightToReport(ACTIVITY_EXPLORE, WEAK);
+        Tap("UI Root/BattleReportView/NextButton");
+        string window = "UI Root/MissionActivityView/GuideWindow(Clone)";
+        GameRun.Until(() => GameObject.Find(window) != null);
+
+        Assert.Equal("戰鬥失敗", Label(window + "/titleText"));
+        Assert.Equal(new[] { SystemIdEnum.CHARACTER, SystemIdEnum.EQUIPMENT, SystemIdEnum.KACHA },
+            GameObject.Find(window).GetComponentsInChildren<GuideObject>().Select(x => x.systemIdEnum).ToArray());
+    }
+
+    [Fact]
+    public void AFallenHeroIsReplacedByTheNextWaitingOneAndTheWinLosesTheNoPartnerDownStar()
+    {
+        LogIn();
+
+        FightToReport(ACTIVITY_EXPLORE, WEAK, STRONG);
+
+        Assert.Equal(Constants.BattleResultType.Win, Data.battleService.mBattleResultType);
+        Assert.Equal(1, Data.battleService.mBattleRank);
+        Assert.NotNull(GameObject.Find("UI Root/BattleReportView/ruleDarkStar1"));
+    }
+
+    [Fact]
+    public void TheTimeRunningOutLosesTheBattle()
+    {
+        LogIn();
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { WEAK }, -1);
+        GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBattleRunning);
+        Assert.Equal(Constants.BattleTime.THREE_MINUTE, BattleManager.battleView.GetAlarm().RemainTime, 1);
+
+        StageManager stage = BattleManager.stageManager;
+        Hero hero = BattleManager.actorManager.heros[0];
+
+        BattleManager.battleView.GetAlarm().InitAlarm(0.1f, stage.TimeUpGameOver);
+        GameRun.Until(() => GameObject.Find("UI Root/BattleView/timeUp") != null);
+        GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived());
+
+        Assert.True(stage.TimeUp);
+        Assert.Equal(Constants.BattleResultType.Lose, Data.battleService.mBattleResultType);
+        Assert.True(hero.GetHP() > 0);
+    }
+
+    [Fact]
+    public void TheBossEntersWithItsShowAndDiesWithItsShowBeforeTheWin()
+    {
+        LogIn();
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(1300000003), new List<long> { STRONG }, -1);
+        GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBossShowing);
+
+        Assert.True(BattleManager.buffManager.HasBuff(BattleManager.actorManager.monsters.OfType<Boss>().Single(), BuffManager.BuffType.Invincible));
+        GameRun.Until(() => !BattleManager.stageManager.IsBossShowing, 1200);
+        Assert.Equal("魔王", Label("UI Root/BattleView/bossName"));
+        GameRun.Until(() => BattleManager.stageManager.IsBossDeadShow, 1200);
+        GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 1200);
+
+        Assert.Equal(Constants.BattleResultType.Win, Data.battleService.mBattleResultType);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void AStrangersHelperFightsBesideTheTeamAndTheReportOffersToInviteThem()
+    {
+        LogIn();
+        View.SendPacketToServer<GetBattleHelperListPacketRes>(new GetBattleHelperListPacket(), Data.battleService.OnReceiveGetBattleHelperListToDo);
+        GameRun.Until(() => Data.battleService.BattleHelpers != null);
+        BattleHelper helper = Data.battleService.BattleHelpers[0];
+        Assert.Equal(Constants.BattleAdjustSystemConstants.BattleHelperStatus_NotFriend, helper.state);
+        int friendPoint = Data.playerService.FriendPoint;
+
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { WEAK }, helper.id);
+        GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBattleRunning);
+        Assert.Equal(helper.partner, BattleManager.stageManager.friendHero.partner);
+        GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 3000);
+        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton") != null);
+        GameObject confirm = GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton");
+        GameRun.Until(() => confirm.GetComponent<UIButton>().isEnabled);
+        UICamera.Notify(confirm, "OnClick", null);
+
+        string window = "UI Root/BattleReportView/BattleReportInviteFriendWindow(Clone)";
+        GameRun.Until(() => GameObject.Find(window) != null);
+        Assert.Equal(helper.playerId.ToString(), Label(window + "/playerLabel"));
+        Assert.Equal(friendPoint + ParameterData.Find(ParameterEnum.ADD_FRIEND_POINT_STRANGER), Data.playerService.FriendPoint);
+        Data.battleService.BattleHelpers = null;
+        Tap(window + "/closeButton");
+        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/NextButton") != null && Data.battleService.BattleHelpers != null);
+    }
+
+    [Fact]
+    public void AWinMovesAListOnOneMissionUpToItsEndAndAddsTheStarsAndALossChangesNothing()
+    {
+        LogIn();
+        IMissionService missions = Data.missionService;
+        MissionListData master = missions.GetMissionListData(3000010001);
+        MissionListData explore = missions.GetMissionListData(3003010001);
+
+        Win(master.missionGroup[0], 0);
+        Win(master.missionGroup[1], 0);
+        Assert.Equal(2, master.MissionList().progress);
+        Assert.Equal(1300000003, master.MissionList().mission.missionId);
+        Win(master.missionGroup[2], 0);
+        Win(master.missionGroup[2], 0);
+        Assert.Equal(3, master.MissionList().progress);
+        Assert.True(master.IsMissionComplete());
+
+        Win(explore.missionGroup[0], 1);
+        Win(explore.missionGroup[0], 2);
+        Assert.Equal(1, explore.MissionList().progress);
+        Assert.Equal(new[] { true, true, false }, explore.missionGroup[0].MissionRank().Cast<bool>().ToArray());
+
+        Data.battleService.mBattleResultType = Constants.BattleResultType.Lose;
+        RunToEnd(missions.UpdateProgress(explore, true));
+        Assert.Equal(2, explore.MissionList().completeTimes);
+    }
+
+    /// <summary>
+    /// A won battle of the mission that killed this many monsters, with no partner down.
+    /// </summary>
+    static void Win(MissionData mission, int deadMonsters)
+    {
+        IBattleService battle = Data.battleService;
+        battle.ClearData();
+        battle.mMissionData = mission;
+        battle.mBattleResultType = Constants.BattleResultType.Win;
+        battle.mBattleResultPacketRes = new BattleResultPacketRes();
+        battle.SetupDeadMonsters(Enumerable.Range(0, deadMonsters).Select(x => new GameObject("Dead").AddComponent<Monster>()).ToList());
+        RunToEnd(Data.missionService.UpdateProgress(mission.belong, false));
+    }
+
+    static void RunToEnd(System.Collections.IEnumerator routine)
+    {
+        while (routine.MoveNext())
+        {
+        }
+    }
+
+    [Fact]
+    public void ACountryFetchedAgainTakesTheListsTheServerHoldsAndKeepsTheOthers()
+    {
+        LogIn();
+        IMissionService missions = Data.missionService;
+        Win(missions.GetMissionData(1300000114), 0);
+
+        System.Collections.IEnumerator fetch = missions.GetCountryPacket(1100000001, 0);
+        GameRun.Until(() => !fetch.MoveNext());
+
+        // The server answers list 3000010001 at progress 0 or 2 and leaves the explore list out.
+        Assert.Contains(missions.GetMissionListProgress(3000010001).progress, new[] { 0, 2 });
+        Assert.Equal(1, missions.GetMissionListProgress(3003010001).progress);
+    }
+}
