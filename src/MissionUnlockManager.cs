@@ -158,19 +158,19 @@ public static class MissionUnlockManager
 	}
 
 	/// <summary>
-	/// The mission the list showed last time when it now shows another one, so the old card can
-	/// slide out; otherwise null.
+	/// The mission the list showed last time when it now shows a later one, so the old card can
+	/// slide out; otherwise null. The old card shown again while it slides out is no later one.
 	/// </summary>
 	public static MissionData GetMoveOutMission(MissionData missionData)
 	{
 		MissionListData missionListData = missionData.belong;
 		string key = Constants.MissionPlayerPrefs.IS_MISSION_MOVE_OUT + missionListData.id;
 		long lastMissionId = TeldatiaModuleManager.playerPrefsModule.GetLong(key);
+		MissionData lastMission = missionListData.missionGroup.FirstOrDefault(x => x.id == lastMissionId);
+		if (lastMission != null && lastMission.progress > missionData.progress)
+			return null;
 		TeldatiaModuleManager.playerPrefsModule.SetLong(key, missionData.id);
 
-		if (lastMissionId == 0 || lastMissionId == missionData.id)
-			return null;
-
-		return missionListData.missionGroup.FirstOrDefault(x => x.id == lastMissionId);
+		return lastMission == missionData ? null : lastMission;
 	}
 }

@@ -74,4 +74,14 @@ public class NewBattleAdjustSystem : View
         }
         battleSetObject.SetActive(true);
     }
+
+    /// <summary>
+    /// Fights the mission the stage set up with the team confirmed.
+    /// </summary>
+    public void OnBattleStartClick()
+    {
+        DataModule dataModule_ = TeldatiaModuleManager.dataModule;
+        List<long> team_ = dataModule_.teamService.team.Where(x => x != null).Select(x => x.id).ToList();
+        dataModule_.missionService.ChangeViewToBattle(dataModule_.teamService.CurrentBattleAdjustMissionData, team_, -1);
+    }
 }

@@ -64,6 +64,11 @@ public class MissionTests
     static void FightToReport(long missionId, params long[] team)
     {
         Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(missionId), team.ToList(), -1);
+        TakeReport();
+    }
+
+    static void TakeReport()
+    {
         GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 3000);
         // The report hides its buttons, then shows them once the rewards are taken.
         GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/NextButton") == null);
@@ -135,9 +140,20 @@ public class MissionTests
         Partner partner = Data.partnerService.GetMyPartnerByID(STRONG);
         int partnerExp = partner.exp + partner.lv * 1000;
 
-        FightToReport(ACTIVITY_EXPLORE, STRONG);
+        // The mission's stage, then the team editor with the saved team, confirmed, and the fight.
+        TeldatiaModuleManager.playerPrefsModule.SetLongArray("MissionTeam", true, new[] { STRONG, -1L, -1L });
+        Tap("UI Root/MissionActivityView/MissionList/missionGrid/missionObject0");
+        GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/Stage/battleButton") != null);
+        Tap("UI Root/MissionActivityView/Stage/battleButton");
+        GameRun.Until(() => GameObject.Find("UI Root/TeamUpView/editTeamUI/teamMember_1/partnerLv") != null && Label("UI Root/TeamUpView/editTeamUI/teamMember_1/partnerLv") != "");
+        Frames(2);
+        Tap("UI Root/TeamUpView/editTeamUI/confirmEditButton");
+        GameRun.Until(() => GameObject.Find("UI Root/TeamUpView/battleSetObject/battleStartButton") != null);
+        Tap("UI Root/TeamUpView/battleSetObject/battleStartButton");
+        TakeReport();
 
         Assert.Equal(ACTIVITY_EXPLORE, Data.battleService.mBattlePacket.missionId);
+        Assert.Equal(new List<long> { STRONG }, Data.battleService.mBattlePacket.partnerIds);
         BattleResultPacketRes res = Data.battleService.mBattleResultPacketRes;
         // Won with no partner down and two monsters killed of the three the third star asks for.
         Assert.Equal(3, Data.battleService.mBattleRank);
@@ -188,7 +204,10 @@ public class MissionTests
         FightToReport(1300000201, STRONG);
         Tap("UI Root/BattleReportView/NextButton");
         GameRun.Until(() => GameObject.Find(row + "0/missionName") != null && Label(row + "0/missionName") == "討伐二");
+        // The fought mission's card has slid out, once, for the next one.
+        Frames(120);
 
+        Assert.Equal("討伐二", Label(row + "0/missionName"));
         Assert.Equal("1/2", Label(row + "0/missionProgress"));
     }
 
@@ -288,16 +307,19 @@ public class MissionTests
         Assert.Equal(Constants.BattleAdjustSystemConstants.BattleHelperStatus_NotFriend, helper.state);
         int friendPoint = Data.playerService.FriendPoint;
 
-        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { WEAK }, helper.id);
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { STRONG }, helper.id);
         GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBattleRunning);
         Assert.Equal(helper.partner, BattleManager.stageManager.friendHero.partner);
         GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 3000);
-        GameRun.Until(() => GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton") != null);
-        GameObject confirm = GameObject.Find("UI Root/BattleReportView/PackageWindow(Clone)/confirmButton");
-        GameRun.Until(() => confirm.GetComponent<UIButton>().isEnabled);
-        UICamera.Notify(confirm, "OnClick", null);
-
+        // The invite comes once the rewards, if any, are taken.
         string window = "UI Root/BattleReportView/BattleReportInviteFriendWindow(Clone)";
+        string confirm = "UI Root/BattleReportView/PackageWindow(Clone)/confirmButton";
+        GameRun.Until(() => GameObject.Find(window) != null || GameObject.Find(confirm) != null);
+        if (GameObject.Find(confirm) != null)
+        {
+            GameRun.Until(() => GameObject.Find(confirm).GetComponent<UIButton>().isEnabled);
+            Tap(confirm);
+        }
         GameRun.Until(() => GameObject.Find(window) != null);
         Assert.Equal(helper.playerId.ToString(), Label(window + "/playerLabel"));
         Assert.Equal(friendPoint + ParameterData.Find(ParameterEnum.ADD_FRIEND_POINT_STRANGER), Data.playerService.FriendPoint);
