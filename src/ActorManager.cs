@@ -21,20 +21,32 @@ public class ActorManager : MonoBehaviour
 	{
 		IBattleService battleService = TeldatiaModuleManager.dataModule.battleService;
 		IPartnerService partnerService = TeldatiaModuleManager.dataModule.partnerService;
+		CreateTeam(team, Constants.GroupList.HERO, (partner, i) => i == TeamService.FriendTeamIndex
+			? partnerService.GetRivalPartnerTotalAbility(partner, battleService.BattleHelperEquipments, battleService.BattleHelperTreasures, battleService.BattleHelperHolyTreasures, battleService.BattleHelperStarSum, battleService.BattleHelperLeagueResearchList)
+			: partnerService.GetMyPartnerTotalAbility(partner));
+	}
+
+	/// <summary>
+	/// One hero of the group a filled slot of the team, at the ability given for its partner and
+	/// slot; an empty slot stays null.
+	/// </summary>
+	public Hero[] CreateTeam(Packet.Partner[] team, int group, System.Func<Packet.Partner, int, PartnerTotalAbility> ability)
+	{
+		Hero[] teamHeroes = new Hero[team.Length];
 		for (int i = 0; i < team.Length; i++)
 		{
 			if (team[i] == null)
 				continue;
-			PartnerTotalAbility ability = i == TeamService.FriendTeamIndex
-				? partnerService.GetRivalPartnerTotalAbility(team[i], battleService.BattleHelperEquipments, battleService.BattleHelperTreasures, battleService.BattleHelperHolyTreasures, battleService.BattleHelperStarSum, battleService.BattleHelperLeagueResearchList)
-				: partnerService.GetMyPartnerTotalAbility(team[i]);
 			Packet.Partner partner = team[i];
 			int index = i;
-			Hero hero = Create<Hero>("Hero" + i, x => x.Setup(partner, index, ability));
-			hero.group = Constants.GroupList.HERO;
+			PartnerTotalAbility partnerAbility = ability(partner, i);
+			Hero hero = Create<Hero>("Hero" + i, x => x.Setup(partner, index, partnerAbility));
+			hero.group = group;
 			hero.gameObject.SetActive(false);
 			heros.Add(hero);
+			teamHeroes[i] = hero;
 		}
+		return teamHeroes;
 	}
 
 	/// <summary>
@@ -62,6 +74,8 @@ public class ActorManager : MonoBehaviour
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = StageRoot.go.transform;
+		// Its body takes the blows.
+		go.AddComponent<BoxCollider>();
 		T actor = go.AddComponent<T>();
 		actor.model.id = ++lastId;
 		all.Add(actor.model.id, actor);

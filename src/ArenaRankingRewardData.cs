@@ -1,5 +1,6 @@
 public class ArenaRankingRewardData
 {
+	public int id;
 	public ItemData item;
 	public int amount;
 }

@@ -4,8 +4,8 @@ using System.Linq;
 using Packet;
 
 /// <summary>
-/// Arena state: the player's ranking, points, win counts and defend team, plus lookups on the
-/// arena tables.
+/// Arena state: the player's ranking, points, win counts and defend team, the rivals to choose
+/// from, the fight with one, plus lookups on the arena tables.
 /// </summary>
 public class ArenaService : ServiceBase, IArenaService
 {
@@ -25,6 +25,11 @@ public class ArenaService : ServiceBase, IArenaService
 	}
 
 	private long[] defendTeamIds = new long[0];
+	private long[] attackTeamIds = new long[0];
+	private List<ChartsPlayerInfo> rivals = new List<ChartsPlayerInfo>();
+	private long nextRefreshTime;
+	private int serverArenaId;
+	private bool isPlayerWin;
 
 	public int RecordPlayerId { get; set; }
 
@@ -42,74 +47,124 @@ public class ArenaService : ServiceBase, IArenaService
 
 	public int NowRanking { get; private set; }
 
+	/// <summary>
+	/// The player's ranking, points and win streak; the callback gets the answer.
+	/// </summary>
 	public void GetArenaInfo(Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaInfoInitPacketRes>(new ArenaInfoInitPacket(), res =>
+		{
+			NowRanking = res.nowRanking;
+			PvpPoint = res.nowRankPoint;
+			ContinueWinCount = res.continueWinTime;
+			nextRefreshTime = res.nextRefreshTime;
+			serverArenaId = res.serverArenaId;
+			callback(res);
+		});
 	}
 
 	public void SetupAttackTeam(long[] attackTeam)
 	{
-		throw new NotImplementedException();
+		attackTeamIds = attackTeam;
 	}
 
 	public long[] GetAttackTeamIds()
 	{
-		throw new NotImplementedException();
+		return attackTeamIds;
 	}
 
 	public Partner[] GetDefendTeam()
 	{
-		throw new NotImplementedException();
+		return defendTeamIds.Select(x => dataModule.partnerService.GetMyPartnerByID(x)).ToArray();
 	}
 
+	/// <summary>
+	/// Time left before the rivals may be refreshed for free.
+	/// </summary>
 	public TimeSpan GetRefreshFreeWaitTime()
 	{
-		throw new NotImplementedException();
+		TimeSpan wait = TeldatiaModuleManager.timeModule.GetDistance(nextRefreshTime);
+		return wait > TimeSpan.Zero ? wait : TimeSpan.Zero;
 	}
 
 	public void GetEnemyList(Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaGetMatchListPacketRes>(new ArenaGetMatchListPacket(), res =>
+		{
+			if (res.errorCode == 0)
+			{
+				rivals = res.matchTeamList;
+			}
+			callback(res);
+		});
 	}
 
+	/// <summary>
+	/// What a refresh costs before its free time.
+	/// </summary>
 	public ItemAmount GetRefreshNeedItem()
 	{
-		throw new NotImplementedException();
+		return new ItemAmount() { itemId = ParameterData.Find(ParameterEnum.ARENA_REFRESH_COST_TYPE), amount = (int)ParameterData.Find(ParameterEnum.ARENA_REFRESH_COST) };
 	}
 
 	public ChartsPlayerInfo GetRivalInfo(int index)
 	{
-		throw new NotImplementedException();
+		return index >= 0 && index < rivals.Count ? rivals[index] : null;
 	}
 
 	public ChartsPlayerInfo GetRivalInfoByID(int id)
 	{
-		throw new NotImplementedException();
+		return rivals.FirstOrDefault(x => x.id == id);
 	}
 
 	public void GetTopTenList(Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaGetRankingListPacketRes>(new ArenaGetRankingListPacket(), res => callback(res));
 	}
 
+	/// <summary>
+	/// The record of the player RecordPlayerId names.
+	/// </summary>
 	public void GetPlayerRecord(Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaGetPlayerInfoPacketRes>(new ArenaGetPlayerInfoPacket() { playerId = RecordPlayerId }, res => callback(res));
 	}
 
+	/// <summary>
+	/// The player's own record, whose wins count.
+	/// </summary>
 	public void GetSelfRecord(Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaGetPlayerInfoPacketRes>(new ArenaGetPlayerInfoPacket() { playerId = dataModule.playerService.playerId }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				WinCount = res.winCount;
+			}
+			callback(res);
+		});
 	}
 
+	/// <summary>
+	/// The mission whose battle (its map) the arena's fights take place in.
+	/// </summary>
 	public MissionData mMissionData
 	{
-		get { throw new NotImplementedException(); }
+		get { return FindNowStage().missionData; }
 	}
 
 	public void SetupDefendTeam(long[] teamIds, Action<object> callback)
 	{
-		throw new NotImplementedException();
+		ArenaSetDefeatTeamPacket packet = new ArenaSetDefeatTeamPacket();
+		packet.partnerIds.AddRange(teamIds);
+		View.SendPacketToServer<ArenaSetDefeatTeamPacketRes>(packet, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				defendTeamIds = teamIds;
+			}
+			callback(res);
+		});
 	}
 
 	public long[] GetDefendTeamSelf()
@@ -117,19 +172,55 @@ public class ArenaService : ServiceBase, IArenaService
 		return defendTeamIds;
 	}
 
+	/// <summary>
+	/// Asks the fight with the rival chosen, for a BP; the arena opens the fight, or tells what
+	/// went wrong (a negative error code).
+	/// </summary>
 	public void StartFight(List<long> bufferIds)
 	{
-		throw new NotImplementedException();
+		ArenaStartFightPacket packet = new ArenaStartFightPacket() { playerId = SelectRivalPlayerId };
+		packet.partnerIds.AddRange(attackTeamIds.Where(x => x > 0));
+		packet.buffIds.AddRange(bufferIds);
+		View.SendPacketToServer<ArenaStartFightPacketRes>(packet, res =>
+		{
+			FightResponce = res;
+			if (res.errorCode < 0)
+			{
+				TeldatiaModuleManager.guiModule.ChangeViewToArenaSystem(ChangeViewType.FightError);
+				return;
+			}
+			dataModule.bagService.AddItem(res.nowBP.itemId, res.nowBP.amount - dataModule.bagService.FindByItemId(res.nowBP.itemId).amount);
+			NextAddBPTime = res.nextAddBPTime;
+			OldPvpPoint = PvpPoint;
+			TeldatiaModuleManager.guiModule.ChangeViewToArenaSystem(ChangeViewType.FightStart);
+		}, true);
 	}
 
+	/// <summary>
+	/// Sends the fight's result (0 the player won, 1 lost); the record, points and reward come back.
+	/// </summary>
 	public void SetupPlayerWinLose(int result, Action<object> callback)
 	{
-		throw new NotImplementedException();
+		isPlayerWin = result == 0;
+		mBattleResultType = isPlayerWin ? Constants.BattleResultType.Win : Constants.BattleResultType.Lose;
+		View.SendPacketToServer<ArenaEndFightPacketRes>(new ArenaEndFightPacket() { winner = result }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				WinCount = res.winCount;
+				ContinueWinCount = res.continueWinTime;
+				PvpPoint = res.nowRankPoint;
+				nextRefreshTime = res.nextRefreshTime;
+				RewardPackItem = res.getReword;
+				dataModule.bagService.AddAcquisition(res.getReword);
+			}
+			callback(res);
+		});
 	}
 
 	public bool IsPlayerWin
 	{
-		get { throw new NotImplementedException(); }
+		get { return isPlayerWin; }
 	}
 
 	public DateTime GetFinishedTime()
@@ -142,9 +233,13 @@ public class ArenaService : ServiceBase, IArenaService
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// The arena the server runs now.
+	/// </summary>
 	public ArenaData FindNowStage()
 	{
-		throw new NotImplementedException();
+		ArenaData[] arenas = dataModule.LoadSourceData<ArenaData>();
+		return arenas.FirstOrDefault(x => x.id == serverArenaId) ?? arenas.First();
 	}
 
 	public bool IsNoFightStage()
@@ -157,14 +252,30 @@ public class ArenaService : ServiceBase, IArenaService
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// New rivals: free once the refresh time has come, else for GetRefreshNeedItem.
+	/// </summary>
 	public void SendRefreshRivalList(bool free, Action<object> callback)
 	{
-		throw new NotImplementedException();
+		View.SendPacketToServer<ArenaRefreshMatchListPacketRes>(new ArenaRefreshMatchListPacket() { isFree = free ? 1 : 0 }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				rivals = res.matchTeamList;
+				nextRefreshTime = res.nextRefreshTime;
+				if (!free)
+				{
+					ItemAmount cost = GetRefreshNeedItem();
+					dataModule.bagService.AddItem(cost.itemId, -cost.amount);
+				}
+			}
+			callback(res);
+		}, true);
 	}
 
 	public ArenaClassRewardData[] GetClassRewardList()
 	{
-		throw new NotImplementedException();
+		return dataModule.LoadSourceData<ArenaClassRewardData>();
 	}
 
 	public ArenaRankRewardData[] GetRankingDatas()
@@ -180,49 +291,78 @@ public class ArenaService : ServiceBase, IArenaService
 		return GetRankingDatas().FirstOrDefault(x => x.rankStart <= nowRanking && nowRanking <= x.rankEnd);
 	}
 
+	/// <summary>
+	/// The player's class: the first rank's own, else by the points.
+	/// </summary>
 	public ArenaClassScoreData GetNowClassData()
 	{
-		throw new NotImplementedException();
+		return NowRanking == 1 ? GetClassDataByIndex(-1) : GetNowClassDataWithoutOne();
 	}
 
 	public ArenaClassScoreData GetNowClassDataWithoutOne()
 	{
-		throw new NotImplementedException();
+		return GetClassData(PvpPoint);
 	}
 
+	/// <summary>
+	/// The highest class whose least points the points reach.
+	/// </summary>
 	public ArenaClassScoreData GetClassData(int pvpPoint)
 	{
-		throw new NotImplementedException();
+		return ClassDatas().LastOrDefault(x => x.scoreMin <= pvpPoint) ?? ClassDatas().FirstOrDefault();
 	}
 
-	public ArenaStartFightPacketRes FightResponce
-	{
-		get { throw new NotImplementedException(); }
-	}
+	public ArenaStartFightPacketRes FightResponce { get; private set; }
 
+	/// <summary>
+	/// The class at the index from the least points up; -1 is the first rank's.
+	/// </summary>
 	public ArenaClassScoreData GetClassDataByIndex(int index)
 	{
-		throw new NotImplementedException();
+		if (index < 0)
+		{
+			return dataModule.LoadSourceData<ArenaClassScoreData>().FirstOrDefault(x => x.scoreMin < 0);
+		}
+		return ClassDatas().ElementAtOrDefault(index);
 	}
 
+	private IEnumerable<ArenaClassScoreData> ClassDatas()
+	{
+		return dataModule.LoadSourceData<ArenaClassScoreData>().Where(x => x.scoreMin >= 0).OrderBy(x => x.scoreMin);
+	}
+
+	/// <summary>
+	/// Forgets the rivals and the fight on leaving the arena.
+	/// </summary>
 	public void ClearData()
 	{
-		throw new NotImplementedException();
+		rivals = new List<ChartsPlayerInfo>();
+		FightResponce = null;
+		SelectRivalPlayerId = 0;
+		RecordPlayerId = 0;
 	}
 
 	public string GetBadgeSpriteName(int rank, ArenaClassScoreData data)
 	{
-		throw new NotImplementedException();
+		return BadgeData(rank, data).badgeSpriteName;
 	}
 
 	public string GetBadgeNickname(int rank, ArenaClassScoreData data)
 	{
-		throw new NotImplementedException();
+		return BadgeData(rank, data).nickname;
 	}
 
 	public string GetBadgeNickNameSprite(int rank, ArenaClassScoreData data)
 	{
-		throw new NotImplementedException();
+		return BadgeData(rank, data).nicknameSprite;
+	}
+
+	/// <summary>
+	/// The first rank wears its own badge whatever its class.
+	/// </summary>
+	private ArenaClassScoreData BadgeData(int rank, ArenaClassScoreData data)
+	{
+		return rank == 1 ? GetClassDataByIndex(-1) : data;
 	}
 
 	public void SendGetRankingRewardPacket()
@@ -230,39 +370,36 @@ public class ArenaService : ServiceBase, IArenaService
 		throw new NotImplementedException();
 	}
 
-	public int OldPvpPoint
-	{
-		get { throw new NotImplementedException(); }
-	}
+	/// <summary>
+	/// The points before the last fight.
+	/// </summary>
+	public int OldPvpPoint { get; private set; }
 
-	public Acquisition RewardPackItem
-	{
-		get { throw new NotImplementedException(); }
-	}
+	public Acquisition RewardPackItem { get; private set; }
 
 	public List<Equipment> EnemyEquips
 	{
-		get { throw new NotImplementedException(); }
+		get { return FightResponce.rivalPartnerInfo.equipments; }
 	}
 
 	public List<Treasure> EnemyTreasures
 	{
-		get { throw new NotImplementedException(); }
+		get { return FightResponce.rivalPartnerInfo.treasures; }
 	}
 
 	public List<HolyTreasure> EnemyHolyTreasures
 	{
-		get { throw new NotImplementedException(); }
+		get { return new List<HolyTreasure>(); }
 	}
 
 	public int EnemyStarSum
 	{
-		get { throw new NotImplementedException(); }
+		get { return FightResponce.rivalPartnerInfo.partnerDatas.Where(x => x != null).Sum(x => x.starRank); }
 	}
 
 	public List<LeagueResearch> EnemyLeagueResearchList
 	{
-		get { throw new NotImplementedException(); }
+		get { return new List<LeagueResearch>(); }
 	}
 
 	public void CheckHomepageHint()

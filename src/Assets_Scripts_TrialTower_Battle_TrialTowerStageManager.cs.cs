@@ -6,8 +6,6 @@ using Assets.Scripts.Battle;
 using Assets.Scripts.Battle.CrossArea;
 using Assets.Scripts.Battle.Model;
 using Assets.Scripts.Battle.Event;
-using Assets.Scripts.Common.Manager;
-using Assets.Scripts.Battle.UI;
 
 public class TrialTowerStageManager : StageManager
 {

@@ -25,7 +25,7 @@ public class BattleView : View, ICommonBattleView
 	[SerializeField] GameObject hit;
 	[SerializeField] UILabel hitText;
 	[SerializeField] GameObject ui;
-	[SerializeField] GameObject bottomHpSp;
+	[SerializeField] protected GameObject bottomHpSp;
 	[SerializeField] GameObject bossInfoBar;
 	[SerializeField] UILabel bossName;
 	[SerializeField] UISprite bossHp;
@@ -36,9 +36,9 @@ public class BattleView : View, ICommonBattleView
 	[SerializeField] GameObject autoMode;
 	[SerializeField] GameObject manualMode;
 	[SerializeField] Transform monsterHpRoot;
-	[SerializeField] Alarm alarm;
-	[SerializeField] BattleFeverTime feverTime;
-	[SerializeField] UltButtonActive[] ultButtons;
+	[SerializeField] protected Alarm alarm;
+	[SerializeField] protected BattleFeverTime feverTime;
+	[SerializeField] protected UltButtonActive[] ultButtons;
 
 	MissionData missionData;
 	GameObject root3D;
@@ -65,9 +65,17 @@ public class BattleView : View, ICommonBattleView
 		root3D.AddComponent<HurtManager>();
 		root3D.AddComponent<HurtTextManager>();
 
-		CommonBattleInitializer initializer = root3D.AddComponent<CommonBattleInitializer>();
+		CommonBattleInitializer initializer = CreateInitializer(root3D);
 		yield return StartCoroutine(initializer.Initialize(battleData, this, battleService.battleConfig, battleInfo.type));
 		LoadingAnimation.Close();
+	}
+
+	/// <summary>
+	/// What sets the battle up on its 3D root: a mission battle's rounds.
+	/// </summary>
+	protected virtual CommonBattleInitializer CreateInitializer(GameObject root)
+	{
+		return root.AddComponent<CommonBattleInitializer>();
 	}
 
 	protected override void OverrideOnDestroy()

@@ -1,4 +1,7 @@
 public enum CommonBattleType
 {
 	Mission,
+	ArenaBattle,
+	TrialTowerBattle,
+	InfiniteBattle,
 }

@@ -88,6 +88,21 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		sprite.spriteName = spriteName;
 	}
 
+	/// <summary>
+	/// Copies the fields the source's class declares, and its bases up to the engine's, to the
+	/// target, of that class or one derived from it.
+	/// </summary>
+	public static void CopyField(Component source, Component target)
+	{
+		for (Type type = source.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+		{
+			foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+			{
+				field.SetValue(target, field.GetValue(source));
+			}
+		}
+	}
+
 	void ChangeView(string assetId, object param = null)
 	{
 		ViewManager.Inst.ChangeView(assetId, param);
@@ -175,11 +190,11 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToArenaBattle() { ChangeView(Constants.ViewAssetID.ARENA_BATTLE_VIEW); }
 
-	public void ChangeViewArenaToBattleAdjust() { throw new NotImplementedException(); }
+	public void ChangeViewArenaToBattleAdjust() { ChangeView(Constants.ViewAssetID.TEAMUP_VIEW, NewBattleAdjustSystem.OpenBattleAdjustSystemType.Arena); }
 
 	public void ChangeViewToTrialTower(TrialTowerService.ChangeViewType type = TrialTowerService.ChangeViewType.home) { ChangeView(Constants.ViewAssetID.TRIAL_TOWER_VIEW, type); }
 
-	public void ChangeViewTrialTowerToBattleAdjust() { throw new NotImplementedException(); }
+	public void ChangeViewTrialTowerToBattleAdjust() { ChangeView(Constants.ViewAssetID.TEAMUP_VIEW, NewBattleAdjustSystem.OpenBattleAdjustSystemType.TrialTower); }
 
 	public void ChangeViewToStore(Action endFunc = null) { ChangeView(Constants.ViewAssetID.STORE_SYSTEM, endFunc); }
 

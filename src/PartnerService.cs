@@ -165,10 +165,13 @@ public class PartnerService : ServiceBase, IPartnerService
     }
 
     /// <summary>
-    /// Naked ability, worn equipment and the star collection of all own partners.
+    /// Naked ability, worn equipment and the star collection of all own partners; no partner (an
+    /// empty team slot) has none.
     /// </summary>
     public PartnerTotalAbility GetMyPartnerTotalAbility(Partner partner_)
     {
+        if (partner_ == null)
+            return new PartnerTotalAbility();
         Dictionary<int, int> equipAbilities_ = TeldatiaModuleManager.dataModule.equipService.GetEquipTotalAbility(partner_.id);
         return GetTotalAbility(partner_, equipAbilities_, GetPartnerStarRankSum());
     }

@@ -181,7 +181,7 @@ public class PlayerService : ServiceBase, IPlayerService
 
     public string playerBattleIconName
     {
-        get { throw new NotImplementedException(); }
+        get { return GetLeaderData().battleIcon; }
     }
 
     public string[] playerIconJob

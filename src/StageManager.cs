@@ -59,6 +59,16 @@ public class StageManager : MonoBehaviour
 	#region 流程
 	public virtual IEnumerator BattleLoading()
 	{
+		yield return StartCoroutine(CreateCameraAndEffects());
+		BattleManager.actorManager.CreateHeroes(BattleManager.Instance.team);
+		yield return StartCoroutine(LoadBattleBgmRoutine());
+	}
+
+	/// <summary>
+	/// The battle's camera and effects, on the stage.
+	/// </summary>
+	public IEnumerator CreateCameraAndEffects()
+	{
 		GameObject cameraObject = new GameObject(typeof(CameraManager).Name);
 		cameraObject.transform.parent = StageRoot.go.transform;
 		BattleManager.Instance.SetCameraManager(cameraObject.AddComponent<CameraManager>());
@@ -68,9 +78,6 @@ public class StageManager : MonoBehaviour
 		EffectManager effectManager = effectObject.AddComponent<EffectManager>();
 		BattleManager.Instance.SetEffectManager(effectManager);
 		yield return StartCoroutine(effectManager.Initialize());
-
-		BattleManager.actorManager.CreateHeroes(BattleManager.Instance.team);
-		yield return StartCoroutine(LoadBattleBgmRoutine());
 	}
 
 	public virtual IEnumerator ReadyRoutine()
@@ -117,7 +124,6 @@ public class StageManager : MonoBehaviour
 	/// </summary>
 	protected virtual IEnumerator BattleRoutine()
 	{
-		IsBattleRunning = true;
 		BattleData battleData = BattleManager.Instance.battleData;
 		for (RoundData round = battleData.round; round != null && !isEndGame; round = round.next)
 		{
@@ -360,10 +366,15 @@ public class StageManager : MonoBehaviour
 
 	#region 控制
 	/// <summary>
-	/// Turns the taps on the stage on or off, and the buttons of the battle view with isCanvas.
+	/// Turns the taps on the stage on or off, and the buttons of the battle view with isCanvas. The
+	/// battle runs from the first time they are turned on to its end.
 	/// </summary>
 	public void EnableInput(bool isOn, bool isCanvas)
 	{
+		if (isOn && !isEndGame)
+		{
+			IsBattleRunning = true;
+		}
 		GestureManager gestureManager = TeldatiaModuleManager.fingerGesturesModule.gameObject.GetComponent<GestureManager>();
 		if (gestureManager != null)
 		{

@@ -6,4 +6,8 @@ public class TrialTowerRewardData {
 	/// </summary>
 	public int floorId;
 	public int rewardType;
+	/// <summary>
+	/// The mission whose battle (its map) the floor is fought in.
+	/// </summary>
+	public MissionData missionData;
 }

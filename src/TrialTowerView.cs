@@ -1,5 +1,5 @@
 using Packet;
-using Packet.Store;
+using static Packet.Store;
 using System;
 using System.Collections;
 using System.Collections.Generic;

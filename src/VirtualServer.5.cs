@@ -472,19 +472,23 @@ public partial class VirtualServer : INetwork
     {
         Packet.TrialTowerGetInfoPacketRes resPacket = new Packet.TrialTowerGetInfoPacketRes()
         {
-            searchTime = 0,
+            searchTime = trialTowerInfo.searchTime,
             resetTime = 0,
             endTime = 0,
-            usedTime = 0,
+            usedTime = trialTowerInfo.resetCount,
             trialTowerState = 0
         };
 
-        // A new floor info is appended on every call, even for a floor already stored.
-        Packet.TrialTowerFloorInfo floorInfo = CreateRandomFloorInfo(trialTowerInfo.floorId);
-        trialTowerInfo.floorInfoList.Add(floorInfo);
+        // The floor is created on first request and stored, as the battle on it reads it.
+        Packet.TrialTowerFloorInfo floorInfo = trialTowerInfo.GetFloorInfo(trialTowerInfo.floorId);
+        if (floorInfo == null)
+        {
+            floorInfo = CreateRandomFloorInfo(trialTowerInfo.floorId);
+            trialTowerInfo.floorInfoList.Add(floorInfo);
+        }
 
         resPacket.nowFloorInfo = floorInfo;
-        resPacket.partnerHpList.Add(new Packet.PartnerHP() { partnerId = 2101000001L, HP = 500 });
+        resPacket.partnerHpList.AddRange(trialTowerInfo.PartnerHpList);
 
         // Half-second delay before queuing the reply.
         yield return new WaitForSeconds(0.5f);
@@ -557,11 +561,48 @@ public partial class VirtualServer : INetwork
     }
 
     /// <summary>
-    /// The client sends no battle result in this packet yet, so there is nothing to answer with.
+    /// The HP and SP each side lost in the battle are taken from what they had; a win with every
+    /// defender down leaves the floor's reward to take.
     /// </summary>
     IEnumerator OnTrialTowerEndBattlePacket(Packet.TrialTowerEndBattlePacket packet)
     {
-        throw new NotImplementedException();
+        Packet.TrialTowerFloorInfo floorInfo = trialTowerInfo.GetFloorInfo(packet.floorId);
+        Packet.TrialTowerEndBattlePacketRes resPacket = new Packet.TrialTowerEndBattlePacketRes()
+        {
+            errorCode = floorInfo != null && packet.floorId == trialTowerInfo.floorId ? 0 : -1,
+            nowFloorInfo = floorInfo
+        };
+
+        if (resPacket.errorCode == 0)
+        {
+            foreach (Packet.PartnerHP change in packet.attackHpList)
+            {
+                Packet.PartnerHP partnerHp = trialTowerInfo.PartnerHpList.FirstOrDefault(x => x.partnerId == change.partnerId);
+                if (partnerHp == null)
+                {
+                    partnerHp = new Packet.PartnerHP() { partnerId = change.partnerId, HP = GetMyPartnerHpMax(change.partnerId) };
+                    trialTowerInfo.PartnerHpList.Add(partnerHp);
+                }
+                partnerHp.HP = Math.Max(0, partnerHp.HP + change.HP);
+                partnerHp.SP = Math.Max(0, partnerHp.SP + change.SP);
+                resPacket.partnerHpList.Add(partnerHp);
+            }
+            foreach (Packet.PartnerHP change in packet.defendHpList)
+            {
+                int index = floorInfo.rivalPartnerInfo.partnerDatas.FindIndex(x => x.id == change.partnerId);
+                if (index >= 0)
+                {
+                    floorInfo.hpList[index] = Math.Max(0, floorInfo.hpList[index] + change.HP);
+                }
+            }
+            if (packet.win == 1 && floorInfo.hpList.All(x => x <= 0))
+            {
+                floorInfo.hasReward = 1;
+            }
+        }
+
+        yield return new WaitForSeconds(0.5f);
+        AddPacket(resPacket);
     }
 
     IEnumerator OnTrialTowerGetEnemypacket(Packet.TrialTowerGetEnemyPacket packet)
@@ -592,6 +633,7 @@ public partial class VirtualServer : INetwork
             errorCode = 0,
             rewardTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now.AddSeconds((trialTowerInfo.floorId - 1) * 1))
         };
+        trialTowerInfo.searchTime = resPacket.rewardTime;
 
         yield return new WaitForSeconds(0.5f);
         AddPacket(resPacket);
@@ -603,7 +645,7 @@ public partial class VirtualServer : INetwork
         // partner HP held in the old state.
         Packet.TrialTowerFloorInfo floorInfo = CreateRandomFloorInfo(1);
 
-        trialTowerInfo = new TrialTowerInfo();
+        trialTowerInfo = new TrialTowerInfo() { resetCount = trialTowerInfo.resetCount + 1 };
         trialTowerInfo.floorInfoList.Add(floorInfo);
         trialTowerInfo.floorId = 1;
 
@@ -642,12 +684,21 @@ public partial class VirtualServer : INetwork
             errorCode = 0,
         };
 
-        // The next floor is created with floorId + 1 before the counter moves, so its id matches
-        // the new floorId.
-        Packet.TrialTowerFloorInfo nextFloor = CreateRandomFloorInfo(trialTowerInfo.floorId + 1);
-        trialTowerInfo.floorInfoList.Add(nextFloor);
-        trialTowerInfo.floorId++;
-        resPacket.nextFloorInfo = nextFloor;
+        // The top floor has none above it: its reward taken, the tower is cleared.
+        if (trialTowerInfo.floorId >= Constants.TrialTower.FloorTop)
+        {
+            resPacket.nextFloorInfo = trialTowerInfo.GetFloorInfo(trialTowerInfo.floorId);
+            resPacket.nextFloorInfo.hasReward = 0;
+        }
+        else
+        {
+            // The next floor is created with floorId + 1 before the counter moves, so its id
+            // matches the new floorId.
+            Packet.TrialTowerFloorInfo nextFloor = CreateRandomFloorInfo(trialTowerInfo.floorId + 1);
+            trialTowerInfo.floorInfoList.Add(nextFloor);
+            trialTowerInfo.floorId++;
+            resPacket.nextFloorInfo = nextFloor;
+        }
 
         yield return new WaitForSeconds(0.5f);
         AddPacket(resPacket);

@@ -674,6 +674,8 @@ public partial class VirtualServer : INetwork
 		public int floorId = 1;                                         //目前在第幾層
 		public List<Packet.TrialTowerFloorInfo> floorInfoList = new List<Packet.TrialTowerFloorInfo>();
 		public List<Packet.PartnerHP> PartnerHpList = new List<Packet.PartnerHP>();
+		public int resetCount;                                          //已重置次數
+		public long searchTime;                                         //探索結束時間
 
 		public Packet.TrialTowerFloorInfo GetFloorInfo(int id)
 		{

@@ -308,12 +308,18 @@ public partial class VirtualServer : INetwork
 
 	#region 競技場測試
 
+	// The player's arena record, which the fights change.
+	int arenaRankPoint = 1200;
+	int arenaContinueWin = 1;
+	int arenaWinCount;
+	int arenaLoseCount;
+
 	IEnumerator OnArenaInfoInitPacket(Packet.ArenaInfoInitPacket sendPacket)
 	{
         Packet.ArenaInfoInitPacketRes resPacket = new Packet.ArenaInfoInitPacketRes() {
 			nowRanking = 100
-			,nowRankPoint = 1200
-			,continueWinTime = 1
+			,nowRankPoint = arenaRankPoint
+			,continueWinTime = arenaContinueWin
 			,nextRefreshTime = 1437099868000
 			,serverArenaId = 150000
         };
@@ -439,8 +445,10 @@ public partial class VirtualServer : INetwork
 		else if (sendPacket.playerId == TeldatiaModuleManager.dataModule.playerService.playerId)
 		{
 			IPlayerService playerService = TeldatiaModuleManager.dataModule.playerService;
-			info = new Packet.ChartsPlayerInfo() { id = playerService.playerId, nickname = playerService.Nickname, playerLv = playerService.Level,power=99999,rankPoint=3,rank=12345 };
-
+			info = new Packet.ChartsPlayerInfo() { id = playerService.playerId, nickname = playerService.Nickname, playerLv = playerService.Level,power=99999,rankPoint=arenaRankPoint,rank=100 };
+			resPacket.winCount = arenaWinCount;
+			resPacket.loseCount = arenaLoseCount;
+			resPacket.continueWinTime = arenaContinueWin;
 		}
 		else
 		{
@@ -514,16 +522,23 @@ public partial class VirtualServer : INetwork
 
 	IEnumerator OnArenaEndFightPacket(Packet.ArenaEndFightPacket sendPacket)
 	{
-		// All arena values are read before the half-second wait below. The reply therefore
-		// reflects the state at request time, even if the state changes during the delay.
+		// The record changes at once, before the half-second wait below.
 		IArenaService arenaService = TeldatiaModuleManager.dataModule.arenaService;
-		int winCount = sendPacket.winner == 0 ? arenaService.WinCount + 1 : arenaService.WinCount;
-		int continueWinTime = sendPacket.winner == 0 ? arenaService.ContinueWinCount + 1 : arenaService.ContinueWinCount;
-
 		// Winner 0 counts as a win for the requesting player: +100 points and both counters go up.
 		// A loss takes 100 points and is clamped at zero, so 50 points minus 100 gives 0.
-		int nowPoint = sendPacket.winner == 0 ? arenaService.PvpPoint + 100 : arenaService.PvpPoint - 100;
-		nowPoint = Mathf.Max(nowPoint, 0);
+		if (sendPacket.winner == 0)
+		{
+			arenaWinCount++;
+			arenaContinueWin++;
+		}
+		else
+		{
+			arenaLoseCount++;
+		}
+		arenaRankPoint = Mathf.Max(sendPacket.winner == 0 ? arenaRankPoint + 100 : arenaRankPoint - 100, 0);
+		int winCount = arenaWinCount;
+		int continueWinTime = arenaContinueWin;
+		int nowPoint = arenaRankPoint;
 		ArenaRankRewardData rankingData = arenaService.GetRankingIndex(arenaService.NowRanking);
 		// Picks one reward entry uniformly from the current ranking's item group. An empty
 		// itemGroup would make the index throw.

@@ -8,7 +8,7 @@ namespace Packet
     {
         private int _errorCode;
         private int _rank;
-        private Package _rewards;
+        private Package _rewards = new Package();
         private Acquisition _threeStartTreasure;
         private IExtension extensionObject;
 

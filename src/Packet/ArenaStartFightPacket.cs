@@ -6,7 +6,29 @@ namespace Packet
     [Serializable, ProtoBuf.ProtoContractAttribute(Name="ArenaStartFightPacket")]
     public class ArenaStartFightPacket : IExtensible
     {
+        private int _playerId;
+        private readonly System.Collections.Generic.List<long> _partnerIds = new System.Collections.Generic.List<long>();
+        private readonly System.Collections.Generic.List<long> _buffIds = new System.Collections.Generic.List<long>();
         private IExtension extensionObject;
+
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="playerId", DataFormat=DataFormat.TwosComplement)]
+        public int playerId
+        {
+            get { return  this._playerId; }
+            set { this._playerId = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(2, Name="partnerIds", DataFormat=DataFormat.TwosComplement)]
+        public System.Collections.Generic.List<long> partnerIds
+        {
+            get { return  this._partnerIds; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(3, Name="buffIds", DataFormat=DataFormat.TwosComplement)]
+        public System.Collections.Generic.List<long> buffIds
+        {
+            get { return  this._buffIds; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {

@@ -8,7 +8,7 @@ namespace Packet
     {
         private int _errorCode;
         private Pack _nowBP;
-        private RivalPartnerInfo _rivalPartnerInfo;
+        private RivalPartnerInfo _rivalPartnerInfo = new RivalPartnerInfo();
         private long _nextAddBPTime;
         private IExtension extensionObject;
 

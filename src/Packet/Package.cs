@@ -7,7 +7,7 @@ namespace Packet
     public class Package : IExtensible
     {
         private int _packageId;
-        private Acquisition _acquisition;
+        private Acquisition _acquisition = new Acquisition();
         private int _isLucky;
         private int _doubleCount;
         private readonly System.Collections.Generic.List<Pack> _luckyPack = new System.Collections.Generic.List<Pack>();

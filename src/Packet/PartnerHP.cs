@@ -8,6 +8,7 @@ namespace Packet
     {
         private long _partnerId;
         private int _HP;
+        private int _SP;
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="partnerId", DataFormat=DataFormat.TwosComplement)]
@@ -22,6 +23,13 @@ namespace Packet
         {
             get { return  this._HP; }
             set { this._HP = value; }
+        }
+
+        [ProtoBuf.ProtoMemberAttribute(3, IsRequired=false, Name="SP", DataFormat=DataFormat.TwosComplement)]
+        public int SP
+        {
+            get { return  this._SP; }
+            set { this._SP = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -67,6 +67,12 @@ namespace UnityEngine
             rotation = Quaternion.Euler(pitch, yaw, 0f);
         }
 
+        // Moves the transform along its own axes.
+        public void Translate(float x, float y, float z)
+        {
+            position += rotation * new Vector3(x, y, z);
+        }
+
         // Turns the transform by angle degrees around its own axis.
         public void Rotate(Vector3 axis, float angle)
         {
