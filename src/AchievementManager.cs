@@ -22,6 +22,11 @@ public class AchievementManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The every-day achievement the view features: the first of the every-day list.
+	/// </summary>
+	public AchievementData challengeItem { get; private set; }
+
+	/// <summary>
 	/// 1 until the list's opening animation has played once.
 	/// </summary>
 	public int achievementCount
@@ -49,6 +54,10 @@ public class AchievementManager : MonoBehaviour
 			if (resPacket.errorCode == 0)
 			{
 				achievementList = resPacket.achievements.OrderBy(x => x.type == 1 ? 0 : x.type == 0 ? 1 : 2).ToList();
+				if (type == 0)
+				{
+					challengeItem = achievementList.FirstOrDefault();
+				}
 			}
 			if (AchievementView.Instance != null)
 			{

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The arena's top page: the player's ranking, points, class and wins, the rivals to fight (a
-/// RivalItem each), their refresh, free once its time has come, and the defend team's editor.
+/// RivalItem each), their refresh, free once its time has come, the classes' rewards and the
+/// defend team's editor.
 /// </summary>
 public class ArenaTop : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class ArenaTop : MonoBehaviour
 	public UISprite classBadge;
 	public UILabel refreshTimeLabel;
 	public RivalItem[] rivalItems;
+	public GameObject classBonusPage;
 
 	private IArenaService arenaService
 	{
@@ -55,6 +57,14 @@ public class ArenaTop : MonoBehaviour
 	public void OnRefreshClick()
 	{
 		arenaService.SendRefreshRivalList(arenaService.GetRefreshFreeWaitTime() <= TimeSpan.Zero, res => UpdateRivals());
+	}
+
+	/// <summary>
+	/// Shows or hides the page of the classes' rewards.
+	/// </summary>
+	public void OnClassBonusClick()
+	{
+		classBonusPage.SetActive(!classBonusPage.activeSelf);
 	}
 
 	public void OnDefendTeamClick()

@@ -135,4 +135,22 @@ public class ArenaTests
         GameRun.Until(() => Find(VIEW + "/FloatingMessage(Clone)/floatingMessageText") != null);
         Assert.Equal("防守隊伍設定完成", Text(VIEW + "/FloatingMessage(Clone)/floatingMessageText"));
     }
+
+    [Fact]
+    public void TheClassesPageShowsTheRewardsOfThePlayersClassAndEachClasssLeastPoints()
+    {
+        OpenArena();
+        string page = TOP + "classBonusPage/";
+
+        Tap(TOP + "classBonusButton");
+        GameRun.Until(() => Find(page + "bonus0") != null);
+
+        // 1200 points: the silver class (2), whose one reward shows.
+        Assert.NotNull(Find(page + "nowRank2"));
+        Assert.Null(Find(page + "bonus1"));
+        Assert.Equal("800 PT", Text(page + "pt2"));
+        Tap(page + "ClassThree");
+        Assert.NotNull(Find(page + "bonus1"));
+        Assert.Null(Find(page + "bonus2"));
+    }
 }
