@@ -99,13 +99,14 @@ public class AssetModule : TeldatiaModule, IAssetModule
 
 	/// <summary>
 	/// Loads a scene under the views, in place of the one loaded before. No scene is part of this
-	/// build: a scene is its blank root object, named after it.
+	/// build: a scene is its root object, named after it, a placeholder of the asset of its name.
 	/// </summary>
 	public IEnumerator LoadScene(string name)
 	{
 		if (sceneRoot != null)
 			Destroy(sceneRoot);
-		sceneRoot = new GameObject(name);
+		sceneRoot = (GameObject)Instantiate(Resources.Load<GameObject>(name));
+		sceneRoot.name = name;
 		yield return null;
 	}
 

@@ -45,6 +45,14 @@ public class GUIModule : TeldatiaModule, IGUIModule
 	}
 
 	/// <summary>
+	/// A monster's model under the parent.
+	/// </summary>
+	public static IEnumerator CreateMonsterModel(string model, Transform parent, Action<GameObject> callback)
+	{
+		return TeldatiaModuleManager.guiModule.CreateGameObject(model, parent, callback);
+	}
+
+	/// <summary>
 	/// Shows the text on the label.
 	/// </summary>
 	public static void SetupText(UILabel label, string text)
@@ -202,7 +210,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToInfiniteView() { ChangeView(Constants.ViewAssetID.INFINITE_VIEW); }
 
-	public void ChangeViewInfiniteViewToBattleAdjust() { throw new NotImplementedException(); }
+	public void ChangeViewInfiniteViewToBattleAdjust() { ChangeView(Constants.ViewAssetID.TEAMUP_VIEW, NewBattleAdjustSystem.OpenBattleAdjustSystemType.InfiniteBattle); }
 
 	public void ChangeViewToHomepageEquipSystem() { ChangeView(Constants.ViewAssetID.HOMEPAGE_EQUIP_SYSTEM); }
 

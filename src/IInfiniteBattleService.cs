@@ -15,9 +15,10 @@ public interface IInfiniteBattleService
     DateTime NextAddTicketTime { get; }
 
     /// <summary>
-    /// getState chooses which info is requested. The outcome arrives as an int through callback.
+    /// getState chooses which info is requested. The outcome arrives as an int through callback,
+    /// when one is given.
     /// </summary>
-    void GetInitInfo(InfiniteBattleService.InfoState getState, Action<int> callback);
+    void GetInitInfo(InfiniteBattleService.InfoState getState, Action<int> callback = null);
 
     //週排名
     int WeekRank { get; }

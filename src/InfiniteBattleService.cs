@@ -1,10 +1,12 @@
 using Packet;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Endless battle mode: tickets, weekly ranking, jump start, attack team, battle packets, bingo
-/// rewards and purification.
+/// rewards and purification. The event open now is the endless battle info whose time holds now;
+/// a battle climbs its stages one round after another.
 /// </summary>
 public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
 {
@@ -12,6 +14,10 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
     {
         ServerCheck
     }
+
+    private InfinitePlayerInfo weekInfo = new InfinitePlayerInfo();
+    private long[] attackTeamIds = new long[0];
+    private List<InfiniteBingo> bingos = new List<InfiniteBingo>();
 
     public bool UseJump { get; set; }
 
@@ -27,50 +33,96 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
 
     public int newLinkCount { get; set; }
 
-    public int InfiniteSerialId {
-        get { throw new NotImplementedException(); }
-    }
+    /// <summary>
+    /// The server's serial of the info last received; -1 before any.
+    /// </summary>
+    public int InfiniteSerialId { get; private set; } = -1;
 
     /// <summary>
     /// When the next ticket is added; not known (the earliest time) until the server tells it.
     /// </summary>
     public DateTime NextAddTicketTime { get; private set; }
 
-    public void GetInitInfo(InfoState getState, Action<int> callback) {
-        throw new NotImplementedException();
+    /// <summary>
+    /// The event's info, the week's record, the tickets and the bingo cards; the callback gets the
+    /// answer's result.
+    /// </summary>
+    public void GetInitInfo(InfoState getState, Action<int> callback = null) {
+        View.SendPacketToServer<InfiniteInitPacketRes>(new InfiniteInitPacket(), res =>
+        {
+            weekInfo = res.playerInfo;
+            NextAddTicketTime = TeldatiaModuleManager.timeModule.ConvertToLocalTime(res.lastAddTicketTime).AddMinutes(ParameterData.Find(ParameterEnum.INFINITE_RECOVER_MIN));
+            Pack ticket = dataModule.bagService.itemInfiniteTicket;
+            dataModule.bagService.AddItem(ticket.itemId, res.ticketAmount - ticket.amount);
+            lastInfiniteStageData = GetStageData(WeekRound) ?? CurrentInfo.stageGroup.Last();
+            View.SendPacketToServer<InfinitePurifyInitPacketRes>(new InfinitePurifyInitPacket(), purifyRes =>
+            {
+                bingos = purifyRes.bingos;
+                InfiniteSerialId = res.serverSerialId;
+                if (callback != null)
+                {
+                    callback(res.result);
+                }
+            });
+        });
+    }
+
+    /// <summary>
+    /// The endless battle info of the event open now, else the next one.
+    /// </summary>
+    private InfiniteInfoData CurrentInfo {
+        get
+        {
+            InfiniteInfoData[] infos = dataModule.LoadSourceData<InfiniteInfoData>();
+            return infos.FirstOrDefault(x => x.time.IsOpening()) ?? infos.FirstOrDefault();
+        }
+    }
+
+    /// <summary>
+    /// The event's stage of that round, or null past its last.
+    /// </summary>
+    private InfiniteStageData GetStageData(int stage) {
+        return CurrentInfo.stageGroup.FirstOrDefault(x => x.stage == stage);
     }
 
     public int WeekRank {
-        get { throw new NotImplementedException(); }
+        get { return weekInfo.rank; }
     }
 
     public int WeekPoint {
-        get { throw new NotImplementedException(); }
+        get { return weekInfo.rankPoint; }
     }
 
     public int WeekRound {
-        get { throw new NotImplementedException(); }
+        get { return weekInfo.maxRound; }
     }
 
+    /// <summary>
+    /// Seconds the week's best run took.
+    /// </summary>
     public int SpenTime {
-        get { throw new NotImplementedException(); }
+        get { return (int)TimeSpan.FromTicks(weekInfo.costTime).TotalSeconds; }
     }
 
     public void GetRankList(Action<List<ChartsPlayerInfo>> callback) {
-        throw new NotImplementedException();
+        View.SendPacketToServer<InfiniteGetChartsPacketRes>(new InfiniteGetChartsPacket(), res => callback(res.playerInfos));
     }
 
+    /// <summary>
+    /// The player's best run and the ranks around it; the callback gets 0.
+    /// </summary>
     public void GetSelfRecord(Action<int> callback) {
-        throw new NotImplementedException();
+        View.SendPacketToServer<InfiniteGetPlayerChartsPacketRes>(new InfiniteGetPlayerChartsPacket(), res =>
+        {
+            HistoryRecordInfo = res.playerHistoryInfo;
+            SelfRankList = res.playerInfos;
+            callback(0);
+        });
     }
 
-    public InfinitePlayerInfo HistoryRecordInfo {
-        get { throw new NotImplementedException(); }
-    }
+    public InfinitePlayerInfo HistoryRecordInfo { get; private set; }
 
-    public List<ChartsPlayerInfo> SelfRankList {
-        get { throw new NotImplementedException(); }
-    }
+    public List<ChartsPlayerInfo> SelfRankList { get; private set; }
 
     public List<InfiniteRaidData> JumpDataList {
         get { throw new NotImplementedException(); }
@@ -84,104 +136,167 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// A battle takes a ticket, while the event is open.
+    /// </summary>
     public bool CanFightClick() {
-        throw new NotImplementedException();
+        return IsOpening() && dataModule.bagService.itemInfiniteTicket.amount >= ParameterData.Find(ParameterEnum.INFINITE_TICKET_REQUIRE_COUNT);
     }
 
     public void SetupAttackTeam(long[] attackTeam) {
-        throw new NotImplementedException();
+        attackTeamIds = attackTeam;
     }
 
     public long[] GetAttackTeamIds() {
-        throw new NotImplementedException();
+        return attackTeamIds;
     }
 
     public Partner[] AttackTeam {
-        get { throw new NotImplementedException(); }
+        get { return attackTeamIds.Select(x => dataModule.partnerService.GetMyPartnerByID(x)).ToArray(); }
     }
 
+    /// <summary>
+    /// Starts a battle at the event's first stage with the attack team, for a ticket; with none
+    /// left, or the event closed, the callback gets -1 and nothing is sent.
+    /// </summary>
     public void SendBattleStartPacket(List<long> buffIds, Action<int> battleCallback) {
-        throw new NotImplementedException();
+        if (!CanFightClick())
+        {
+            battleCallback(-1);
+            return;
+        }
+        InfiniteBattlePacket packet = new InfiniteBattlePacket() { stage = 1 };
+        packet.partnerIds.AddRange(attackTeamIds.Where(x => x > 0));
+        packet.buffIds.AddRange(buffIds);
+        View.SendPacketToServer<InfiniteBattlePacketRes>(packet, res =>
+        {
+            BattleId = res.battleId;
+            BonusItemAmount = res.bonusItemAmount;
+            dataModule.bagService.AddItem(dataModule.bagService.itemInfiniteTicket.itemId, -(int)ParameterData.Find(ParameterEnum.INFINITE_TICKET_REQUIRE_COUNT));
+            infiniteStageData = GetStageData(1);
+            SetBattleRankPoint(0);
+            SetCurrentRound(1);
+            battleCallback(0);
+        }, true);
     }
 
-    public long BattleId {
-        get { throw new NotImplementedException(); }
-    }
+    public long BattleId { get; private set; }
 
-    public int BonusItemAmount {
-        get { throw new NotImplementedException(); }
-    }
+    public int BonusItemAmount { get; private set; }
 
     public InfiniteStageData nextInfiniteStageData {
-        get { throw new NotImplementedException(); }
+        get { return GetStageData(infiniteStageData.stage + 1); }
     }
 
-    public int battleRankPoint {
-        get { throw new NotImplementedException(); }
-    }
+    public int battleRankPoint { get; private set; }
 
     public void SetBattleRankPoint(int value) {
-        throw new NotImplementedException();
+        battleRankPoint = value;
     }
 
-    public int currentMaxRound {
-        get { throw new NotImplementedException(); }
-    }
+    public int currentMaxRound { get; private set; }
 
     public void SetCurrentRound(int value) {
-        throw new NotImplementedException();
+        currentMaxRound = value;
     }
 
-    public InfiniteBattleResultPacketRes infiniteBattleResultPacketRes {
-        get { throw new NotImplementedException(); }
-    }
+    public InfiniteBattleResultPacketRes infiniteBattleResultPacketRes { get; private set; }
 
+    /// <summary>
+    /// The round cleared, with its rank points and the time left; the callback gets whether the
+    /// server took it.
+    /// </summary>
     public void SendBattleMidwayEndPacket(int rankPoint, Action<bool> battleCallback) {
-        throw new NotImplementedException();
+        InfiniteHalfBattleResultPacket packet = new InfiniteHalfBattleResultPacket() { rankPoint = rankPoint, remineTime = battleRemainingTime };
+        View.SendPacketToServer<InfiniteHalfBattleResultPacketRes>(packet, res => battleCallback(res.errorCode == 0));
     }
 
+    /// <summary>
+    /// The next round begins, at the next stage.
+    /// </summary>
     public void SendBattleMidwayStartPacket() {
-        throw new NotImplementedException();
+        View.SendPacketToServer<InfiniteHalfBattlePacketRes>(new InfiniteHalfBattlePacket(), res =>
+        {
+            if (res.errorCode == 0)
+            {
+                BonusItemAmount = res.bonusItemAmount;
+                SetBattleRankPoint(res.totalRankPoint);
+                lastInfiniteStageData = infiniteStageData;
+                infiniteStageData = nextInfiniteStageData;
+                SetCurrentRound(currentMaxRound + 1);
+            }
+        });
     }
 
+    /// <summary>
+    /// The battle's end: its rank points and the reward they earned, which goes to the bag.
+    /// </summary>
     public void SendBattleEndPacket(Action battleCallback) {
-        throw new NotImplementedException();
+        View.SendPacketToServer<InfiniteBattleResultPacketRes>(new InfiniteBattleResultPacket(), res =>
+        {
+            infiniteBattleResultPacketRes = res;
+            if (res.errorCode == 0)
+            {
+                dataModule.bagService.AddItem(res.reward);
+                lastInfiniteStageData = infiniteStageData;
+            }
+            battleCallback();
+        }, true);
     }
 
     public bool IsClosed() {
-        throw new NotImplementedException();
+        return !IsOpening();
     }
 
+    /// <summary>
+    /// Purifies the bingo card count times; the reward goes to the bag, and the callback gets the
+    /// error code and the cells purified.
+    /// </summary>
     public void GetBingoReward(int bingoId, int count, Action<int, List<int>> callback) {
-        throw new NotImplementedException();
+        View.SendPacketToServer<InfinitePurifyPacketRes>(new InfinitePurifyPacket() { bingoId = bingoId, count = count }, res =>
+        {
+            newPurifyIndex = new List<int>();
+            if (res.errorCode == 0)
+            {
+                dataModule.bagService.AddItem(Constants.ItemId.PURIFY, -count * (int)ParameterData.Find(ParameterEnum.INFINITE_PURIFY_REQUIRE_COUNT));
+                newPurifyReward = res.reward;
+                dataModule.bagService.AddAcquisition(res.reward);
+                InfiniteBingo bingo = bingos.FirstOrDefault(x => x.id == bingoId);
+                if (bingo != null)
+                {
+                    bingo.linkCount = res.linkCount;
+                }
+                newLinkCount += res.newRewardLink;
+            }
+            callback(res.errorCode, newPurifyIndex);
+        }, true);
     }
 
     public InfiniteBingo GetBingoData(int index) {
-        throw new NotImplementedException();
+        return index < bingos.Count ? bingos[index] : null;
     }
 
     public InfiniteBigonLinkRewardData GetNextBingoRewardInfo(int index) {
         throw new NotImplementedException();
     }
 
-    public List<int> newPurifyIndex {
-        get { throw new NotImplementedException(); }
-    }
+    public List<int> newPurifyIndex { get; private set; }
 
-    public Acquisition newPurifyReward {
-        get { throw new NotImplementedException(); }
-    }
+    public Acquisition newPurifyReward { get; private set; }
 
+    /// <summary>
+    /// Each purification takes the purify coins it requires.
+    /// </summary>
     public bool CanPurifyClick(int count) {
-        throw new NotImplementedException();
+        return dataModule.bagService.itemPurify.amount >= count * ParameterData.Find(ParameterEnum.INFINITE_PURIFY_REQUIRE_COUNT);
     }
 
     public TimeSpan GetCloseSpanTime() {
-        throw new NotImplementedException();
+        return CurrentInfo.time.GetEndTimeWithoutDaysCheck() - TeldatiaModuleManager.timeModule.Now;
     }
 
     public bool IsOpening() {
-        throw new NotImplementedException();
+        return CurrentInfo.time.IsOpening();
     }
 
     public void OneHourUpdate() {
@@ -189,11 +304,12 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
     }
 
     public InfiniteRankData[] GetRankDataList() {
-        throw new NotImplementedException();
+        return CurrentInfo.rankRewardGroup;
     }
 
     public List<MonsterData> GetMonsterDataList(InfiniteStageData stageData) {
-        throw new NotImplementedException();
+        MonsterData[] monsters = dataModule.LoadSourceData<MonsterData>();
+        return stageData.monsterInfo.Select(x => monsters.FirstOrDefault(m => m.id.ToString() == x)).Where(x => x != null).ToList();
     }
 
     public InfiniteStageData GetJumpStageData() {
@@ -201,7 +317,7 @@ public class InfiniteBattleService : ServiceBase, IInfiniteBattleService
     }
 
     public List<PartnerData> GetRecommendPartners(InfiniteStageData stageData) {
-        throw new NotImplementedException();
+        return stageData.recommendChar.Select(x => dataModule.partnerService.GetPartnerDataByID(long.Parse(x))).Where(x => x != null).ToList();
     }
 
     public void GetRankingReward() {

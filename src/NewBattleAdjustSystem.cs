@@ -98,7 +98,7 @@ public class NewBattleAdjustSystem : View
 
     /// <summary>
     /// Fights with the team confirmed: the mission the stage set up, the arena's rival chosen, the
-    /// tower's floor.
+    /// tower's floor, the endless battle's first stage.
     /// </summary>
     public void OnBattleStartClick()
     {
@@ -117,6 +117,15 @@ public class NewBattleAdjustSystem : View
                         TeldatiaModuleManager.guiModule.ChangeViewToTrialTower(TrialTowerService.ChangeViewType.startBattle);
                 });
                 break;
+            case OpenBattleAdjustSystemType.InfiniteBattle:
+                dataModule_.infiniteService.SendBattleStartPacket(new List<long>(), errorCode =>
+                {
+                    if (errorCode == 0)
+                        ViewManager.LoadView(Constants.ViewAssetID.INFINITE_EMPTY_VIEW, null, dataModule_.infiniteService.infiniteStageData);
+                    else
+                        TeldatiaModuleManager.guiModule.ChangeViewToInfiniteView();
+                });
+                break;
             default:
                 List<long> team_ = dataModule_.teamService.team.Where(x => x != null).Select(x => x.id).ToList();
                 dataModule_.missionService.ChangeViewToBattle(dataModule_.teamService.CurrentBattleAdjustMissionData, team_, -1);
@@ -125,7 +134,8 @@ public class NewBattleAdjustSystem : View
     }
 
     /// <summary>
-    /// Back to where the team was edited from: the arena, the tower; else the homepage.
+    /// Back to where the team was edited from: the arena, the tower, the endless battle; else the
+    /// homepage.
     /// </summary>
     public override void OnBack()
     {
@@ -138,6 +148,9 @@ public class NewBattleAdjustSystem : View
                 break;
             case OpenBattleAdjustSystemType.TrialTower:
                 guiModule.ChangeViewToTrialTower(TrialTowerService.ChangeViewType.home);
+                break;
+            case OpenBattleAdjustSystemType.InfiniteBattle:
+                guiModule.ChangeViewToInfiniteView();
                 break;
             default:
                 base.OnBack();

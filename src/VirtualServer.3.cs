@@ -172,6 +172,8 @@ public partial class VirtualServer : INetwork
 
     private IEnumerator OnInfiniteBattlePacket(InfiniteBattlePacket packet)
     {
+        // A new battle counts its rank points from none.
+        totalRankPoint = 0;
         InfiniteBattlePacketRes resPacket = new InfiniteBattlePacketRes()
         {
             battleId = GetRandomPackId(),

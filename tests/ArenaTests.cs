@@ -36,8 +36,10 @@ public class ArenaTests
     static void ConfirmTeam(string button)
     {
         GameRun.Until(() => Find(TEAM + "editTeamUI/autoEditButton") != null);
+        Frames(2);
         Tap(TEAM + "editTeamUI/autoEditButton");
-        GameRun.Until(() => Find(TEAM + "editTeamUI/confirmEditButton").GetComponent<UIButton>().isEnabled);
+        GameRun.Until(() => Find(TEAM + "editTeamUI/confirmEditButton").GetComponent<UIButton>().isEnabled
+            && Find(TEAM + "editTeamUI/teamMember_1").GetComponent<SingleTeamMember>().PARTNER_ID > 0);
         Tap(TEAM + "editTeamUI/confirmEditButton");
         if (button != null)
         {

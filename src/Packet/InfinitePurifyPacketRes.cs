@@ -9,7 +9,7 @@ namespace Packet
         private int _errorCode;
         private int _linkCount;
         private int _newRewardLink;
-        private Acquisition _reward;
+        private Acquisition _reward = new Acquisition();
         private IExtension extensionObject;
 
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired=true, Name="errorCode", DataFormat=DataFormat.TwosComplement)]
