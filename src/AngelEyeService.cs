@@ -6,21 +6,29 @@ using Packet;
 
 /// <summary>
 /// Angel eye state: the selected country, its grids, the partners cleansing a grid and the grids
-/// whose cleansing has finished.
+/// whose cleansing has finished. A partner sent to a grid cleanses it until its time; the grid then
+/// shows what it hid, whose reward is taken, or whose boss is fought.
 /// </summary>
 public class AngelEyeService : ServiceBase, IAngelEyeService
 {
+	/// <summary>The type of a grid a partner is cleansing.</summary>
+	const int GRID_CLEANSING = 1;
+
 	private long selectCountryId = -1;
 	private List<AngelEyeGrid> gridList = new List<AngelEyeGrid>();
 	// grid index -> partner id
 	private Dictionary<int, long> cleansingPartners = new Dictionary<int, long>();
 	private List<int> finishGridList = new List<int>();
+	private bool isResponse;
+	private long bossHp;
+	private int bossIndex;
+	private long[] attackTeamIds;
 
 	public bool IsOpeningAngelEye { get; set; }
 
 	public long GetSelectCountry()
 	{
-		throw new NotImplementedException();
+		return selectCountryId;
 	}
 
 	public AngelEyeGrid GetAngelEyeGrid(int index)
@@ -30,97 +38,231 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 
 	public List<long> GetCleansingPartnerList()
 	{
-		throw new NotImplementedException();
+		return cleansingPartners.Values.ToList();
 	}
 
+	/// <summary>
+	/// Whether the partner is away cleansing a grid.
+	/// </summary>
 	public bool GetCleansingPartnerStatus(long _partnerId)
 	{
-		throw new NotImplementedException();
+		return cleansingPartners.ContainsValue(_partnerId);
 	}
 
+	/// <summary>
+	/// The countries the player has made progress in.
+	/// </summary>
 	public List<CountryData> GetOpenCountryrList()
 	{
-		throw new NotImplementedException();
+		List<long> countryIds = dataModule.missionService.CountryProgressIdList;
+		return dataModule.LoadSourceData<CountryData>().Where(x => countryIds.Contains(x.id)).ToList();
 	}
 
+	/// <summary>
+	/// The boss's HP the server last told.
+	/// </summary>
 	public long GetBossHP()
 	{
-		throw new NotImplementedException();
+		return bossHp;
 	}
 
+	/// <summary>
+	/// The country the angel eye was on at login; -1 for none.
+	/// </summary>
 	public void AngelEyeInit(AngelEyeInitPacket angelEyeInitPacket)
 	{
-		throw new NotImplementedException();
+		selectCountryId = angelEyeInitPacket.countryId;
 	}
 
+	/// <summary>
+	/// The angel eye goes to the country; its grids start unexplored.
+	/// </summary>
 	public IEnumerator SelectCountry(long _countryId)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeSelectCountryPacketRes>(new AngelEyeSelectCountryPacket() { countryId = _countryId }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				selectCountryId = _countryId;
+				gridList.Clear();
+				cleansingPartners.Clear();
+				finishGridList.Clear();
+			}
+		});
+	}
+
+	/// <summary>
+	/// Sends a request and waits for its answer; GetResponse tells once it has come.
+	/// </summary>
+	private IEnumerator Request<T>(object packet, Action<T> onResponse)
+	{
+		isResponse = false;
+		View.SendPacketToServer<T>(packet, res =>
+		{
+			onResponse(res);
+			isResponse = true;
+		});
+		while (!isResponse)
+		{
+			yield return null;
+		}
 	}
 
 	public void InitGetGridData()
 	{
-		throw new NotImplementedException();
+		isResponse = false;
 	}
 
+	/// <summary>
+	/// Asks the grids' state; the grids found are kept as their answers came.
+	/// </summary>
 	public IEnumerator GetGridData()
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeGetGridPacketRes>(new AngelEyeGetGridPacket(), res => AngelEyeReorganizeData());
 	}
 
+	/// <summary>
+	/// The partner goes to cleanse the grid, until the time the server gives.
+	/// </summary>
 	public IEnumerator StartCleansing(int _index, long _partnerId)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeStartPacketRes>(new AngelEyeStartPacket() { index = _index, partnerId = _partnerId }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				SetGrid(new AngelEyeGrid() { id = _partnerId, index = _index, type = GRID_CLEANSING, time = res.finishTime });
+				cleansingPartners[_index] = _partnerId;
+				TeldatiaModuleManager.audioMoule.PlaySE(Constants.AngelEyeConst.Sound_StartCleansing);
+			}
+		});
 	}
 
+	private void SetGrid(AngelEyeGrid grid)
+	{
+		gridList.RemoveAll(x => x.index == grid.index);
+		gridList.Add(grid);
+	}
+
+	/// <summary>
+	/// The grid cleansed shows what it hid, and its partner comes back.
+	/// </summary>
 	public IEnumerator CleansingFinish(int _index, Action resFunc)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeFinishPacketRes>(new AngelEyeFinishPacket() { index = _index }, res =>
+		{
+			SetGrid(res.gridData);
+			cleansingPartners.Remove(_index);
+			finishGridList.Remove(_index);
+			resFunc();
+		});
 	}
 
+	/// <summary>
+	/// Shortens the cleansing (type 0) or ends it at once for costAmount diamonds (type 1).
+	/// </summary>
 	public IEnumerator CleansingSpeedUp(int _index, int _type, int costAmount, Action resFunc)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeSpeedUpPacketRes>(new AngelEyeSpeedUpPacket() { index = _index, type = _type }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				SetGrid(res.gridData);
+				if (_type == 1)
+				{
+					dataModule.bagService.AddItem(Constants.ItemId.SHOP_COIN, -costAmount);
+				}
+				AngelEyeReorganizeData();
+			}
+			resFunc();
+		});
 	}
 
+	/// <summary>
+	/// The reward the grid found; it goes to the bag.
+	/// </summary>
 	public IEnumerator GetCleansingReward(int _index, Action<Package> resFunc)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeGetRewardPacketRes>(new AngelEyeGetRewardPacket() { index = _index }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				dataModule.bagService.AddPackage(res.rewards);
+			}
+			resFunc(res.rewards);
+		});
 	}
 
+	/// <summary>
+	/// The HP of the boss the grid found, whose battle comes next.
+	/// </summary>
 	public IEnumerator GetBossHP(int _index, Action<long> resFunc)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeGetBossHPPacketRes>(new AngelEyeGetBossHPPacket() { index = _index }, res =>
+		{
+			bossIndex = _index;
+			bossHp = res.bossHp;
+			resFunc(bossHp);
+		});
 	}
 
+	/// <summary>
+	/// The battle against the boss last asked about, with the partners and the battle helper.
+	/// </summary>
 	public IEnumerator StartBossBattle(long _battleHelperId, List<long> _partnerIds)
 	{
-		throw new NotImplementedException();
+		AngelEyeBossBattlePacket packet = new AngelEyeBossBattlePacket() { index = bossIndex, battleHelperId = _battleHelperId };
+		packet.partnerIds.AddRange(_partnerIds);
+		return Request<AngelEyeBossBattlePacketRes>(packet, res =>
+		{
+			dataModule.battleService.ClearData();
+			dataModule.battleService.mMissionData = dataModule.missionService.GetMissionData(GetAngelEyeGrid(bossIndex).id);
+			ViewManager.LoadView(Constants.ViewAssetID.ANGEL_EYE_BOSS_BATTLE_VIEW, null, dataModule.battleService.mMissionData);
+		});
 	}
 
+	/// <summary>
+	/// Sends the HP the boss has left; a boss killed gives its rewards, which go to the bag.
+	/// </summary>
 	public IEnumerator BossBattleFinish(long _bossHp, Action<AngelEyeBossBattleResultPacketRes> resFunc)
 	{
-		throw new NotImplementedException();
+		return Request<AngelEyeBossBattleResultPacketRes>(new AngelEyeBossBattleResultPacket() { bossRemainHp = (int)_bossHp }, res =>
+		{
+			if (res.errorCode == 0)
+			{
+				bossHp = _bossHp;
+				dataModule.bagService.AddPackage(res.rewards);
+				if (res.threeStartTreasure != null)
+				{
+					dataModule.bagService.AddAcquisition(res.threeStartTreasure);
+				}
+			}
+			resFunc(res);
+		});
 	}
 
 	public bool GetResponse()
 	{
-		throw new NotImplementedException();
+		return isResponse;
 	}
 
 	public void SetupAttackTeam(long[] attackTeam)
 	{
-		throw new NotImplementedException();
+		attackTeamIds = attackTeam;
+		TeldatiaModuleManager.playerPrefsModule.SetLongArray(Constants.AngelEyeConst.AttackTeamKey, true, attackTeam);
 	}
 
 	public Partner[] AttackTeam
 	{
-		get { throw new NotImplementedException(); }
+		get { return GetAttackTeamIds().Select(x => dataModule.partnerService.GetMyPartnerByID(x)).ToArray(); }
 	}
 
 	public long[] GetAttackTeamIds()
 	{
-		throw new NotImplementedException();
+		if (attackTeamIds == null)
+		{
+			attackTeamIds = TeldatiaModuleManager.playerPrefsModule.GetLongArray(Constants.AngelEyeConst.AttackTeamKey, -1L, 3L, true);
+		}
+		return attackTeamIds;
 	}
 
 	public void AddFinishGrid(int gridIndex)

@@ -154,7 +154,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToActivityMission() { ChangeView(Constants.ViewAssetID.MISSION_ACTIVITY_VIEW); }
 
-	public void ChangeViewToAngelEye() { throw new NotImplementedException(); }
+	public void ChangeViewToAngelEye() { MissionCountryView.ChangeViewToAngelEye(); }
 
 	public void ChangeViewToPartnerSystem() { ChangeView(Constants.ViewAssetID.PARTNER_SYSTEM); }
 

@@ -27,6 +27,7 @@ public class LoginService : ServiceBase, ILoginService
         network.AddPacketHandler<DefaultMarqueeInitPacket>(packet => TeldatiaModuleManager.FindModule<IMarqueeModule>().AddMarquees(packet.defaultMarquees.ToArray()));
         network.AddPacketHandler<LeagueInitPacket>(dataModule.leagueService.OnInitializePacket);
         network.AddPacketHandler<ValuePackageInitPacket>(dataModule.packageSystemService.OnInitializePacket);
+        network.AddPacketHandler<AngelEyeInitPacket>(dataModule.angelEyeService.AngelEyeInit);
         network.AddPacketHandler<InitEndPacket>(packet =>
         {
             dataModule.missionService.MissionProgressInit();

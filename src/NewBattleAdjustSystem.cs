@@ -98,7 +98,7 @@ public class NewBattleAdjustSystem : View
 
     /// <summary>
     /// Fights with the team confirmed: the mission the stage set up, the arena's rival chosen, the
-    /// tower's floor, the endless battle's first stage.
+    /// tower's floor, the endless battle's first stage, the angel eye's boss.
     /// </summary>
     public void OnBattleStartClick()
     {
@@ -126,6 +126,9 @@ public class NewBattleAdjustSystem : View
                         TeldatiaModuleManager.guiModule.ChangeViewToInfiniteView();
                 });
                 break;
+            case OpenBattleAdjustSystemType.AngelEyeBossBattle:
+                StartCoroutine(dataModule_.angelEyeService.StartBossBattle(-1, ModeTeamIds().Where(x => x > 0).ToList()));
+                break;
             default:
                 List<long> team_ = dataModule_.teamService.team.Where(x => x != null).Select(x => x.id).ToList();
                 dataModule_.missionService.ChangeViewToBattle(dataModule_.teamService.CurrentBattleAdjustMissionData, team_, -1);
@@ -134,8 +137,8 @@ public class NewBattleAdjustSystem : View
     }
 
     /// <summary>
-    /// Back to where the team was edited from: the arena, the tower, the endless battle; else the
-    /// homepage.
+    /// Back to where the team was edited from: the arena, the tower, the endless battle, the angel
+    /// eye; else the homepage.
     /// </summary>
     public override void OnBack()
     {
@@ -151,6 +154,9 @@ public class NewBattleAdjustSystem : View
                 break;
             case OpenBattleAdjustSystemType.InfiniteBattle:
                 guiModule.ChangeViewToInfiniteView();
+                break;
+            case OpenBattleAdjustSystemType.AngelEyeBossBattle:
+                guiModule.ChangeViewToAngelEye();
                 break;
             default:
                 base.OnBack();

@@ -68,13 +68,16 @@ public class View : MonoBehaviour
 	bool opening;
 
 	/// <summary>
-	/// Initializes the view with its parameter, then starts it (OnStart), as ViewManager does.
+	/// Initializes the view with its parameter, then starts it (OnStart), as ViewManager does;
+	/// initialized runs between the two.
 	/// </summary>
-	public IEnumerator Open(object param)
+	public IEnumerator Open(object param, Action initialized = null)
 	{
 		opening = true;
 		yield return StartCoroutine(Initialize(param));
 		opening = false;
+		if (initialized != null)
+			initialized();
 		yield return StartCoroutine(OnStart(param));
 	}
 

@@ -25,10 +25,10 @@ public class ViewManager : MonoBehaviour
 
 	public void ChangeView(string assetId, object param = null)
 	{
-		StartCoroutine(ChangeViewRoutine(assetId, param));
+		StartCoroutine(ChangeViewRoutine(assetId, param, null));
 	}
 
-	IEnumerator ChangeViewRoutine(string assetId, object param)
+	IEnumerator ChangeViewRoutine(string assetId, object param, Action initialized)
 	{
 		GameObject viewObject = null;
 		yield return StartCoroutine(TeldatiaModuleManager.guiModule.CreateGameObject(assetId, transform, go => viewObject = go));
@@ -43,12 +43,13 @@ public class ViewManager : MonoBehaviour
 		CurrentView = currentObject.GetComponent<View>();
 		// A screen whose view class is not built yet shows as its blank object.
 		if (CurrentView != null)
-			yield return StartCoroutine(CurrentView.Open(param));
+			yield return StartCoroutine(CurrentView.Open(param, initialized));
 	}
 
 	/// <summary>
 	/// Changes to the view, then opens the child view over it when one is named: the parameter
-	/// goes to the child, else to the view. The loading animation is closed at the end.
+	/// goes to the child, else to the view. endFunc runs once the view is initialized, while it
+	/// starts, or, with a child, once the child is open. The loading animation is closed at the end.
 	/// </summary>
 	public static void LoadView(string viewName, string childName, object param, Action endFunc = null)
 	{
@@ -65,13 +66,11 @@ public class ViewManager : MonoBehaviour
 
 	IEnumerator LoadViewRoutine(string viewName, string childName, object param, Action endFunc, bool closeLoading)
 	{
-		yield return StartCoroutine(ChangeViewRoutine(viewName, childName == null ? param : null));
+		yield return StartCoroutine(ChangeViewRoutine(viewName, childName == null ? param : null, childName == null ? endFunc : null));
 		if (childName != null)
-			yield return StartCoroutine(OpenChildRoutine(childName, param, null));
+			yield return StartCoroutine(OpenChildRoutine(childName, param, endFunc));
 		if (closeLoading)
 			LoadingAnimation.Close();
-		if (endFunc != null)
-			endFunc();
 	}
 
 	public void OpenChild(string assetId, object param, Action endFunc)

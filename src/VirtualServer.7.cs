@@ -258,6 +258,7 @@ public partial class VirtualServer : INetwork
 		AddPacket(leagueInitPacket);
 
 		AddPacket(valuePackageInitPacket);
+		AddPacket(angelEyeInitPacket);
 
 		AddPacket(new Packet.InitEndPacket());
 
