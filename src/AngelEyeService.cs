@@ -92,17 +92,19 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 	}
 
 	/// <summary>
-	/// Sends a request and waits for its answer; GetResponse tells once it has come.
+	/// Sends a request and waits for its answer; GetResponse tells whether an answer has come since
+	/// the last request was sent.
 	/// </summary>
 	private IEnumerator Request<T>(object packet, Action<T> onResponse)
 	{
+		bool answered = false;
 		isResponse = false;
 		View.SendPacketToServer<T>(packet, res =>
 		{
 			onResponse(res);
-			isResponse = true;
+			answered = isResponse = true;
 		});
-		while (!isResponse)
+		while (!answered)
 		{
 			yield return null;
 		}

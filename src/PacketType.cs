@@ -164,4 +164,13 @@ public enum PacketType
 	UseSynthesisGemPacket,
 	VipBuyRewardPacket,
 	VipGetInfoPacket,
+	MineDiaryPacket,
+	MineGuarderListPacket,
+	MineListPacket,
+	MineRewardPacket,
+	MineRobBattlePacket,
+	MineRobBattleResultPacket,
+	MineRobInfoPacket,
+	MineSelectGuarderPacket,
+	MineStartMiningPacket,
 }

@@ -159,6 +159,33 @@ public partial class VirtualServer : INetwork
 		case PacketType.AngelEyeBossBattleResultPacket:
 			TeldatiaThread.Start(OnAngelEyeBossBattleResultPacket(packet as Packet.AngelEyeBossBattleResultPacket));
 			break;
+		case PacketType.MineListPacket:
+			TeldatiaThread.Start(OnMineListPacket(packet as Packet.MineListPacket));
+			break;
+		case PacketType.MineStartMiningPacket:
+			TeldatiaThread.Start(OnMineStartMiningPacket(packet as Packet.MineStartMiningPacket));
+			break;
+		case PacketType.MineGuarderListPacket:
+			TeldatiaThread.Start(OnMineGuarderListPacket(packet as Packet.MineGuarderListPacket));
+			break;
+		case PacketType.MineSelectGuarderPacket:
+			TeldatiaThread.Start(OnMineSelectGuarderPacket(packet as Packet.MineSelectGuarderPacket));
+			break;
+		case PacketType.MineRewardPacket:
+			TeldatiaThread.Start(OnMineRewardPacket(packet as Packet.MineRewardPacket));
+			break;
+		case PacketType.MineRobInfoPacket:
+			TeldatiaThread.Start(OnMineRobInfoPacket(packet as Packet.MineRobInfoPacket));
+			break;
+		case PacketType.MineRobBattlePacket:
+			TeldatiaThread.Start(OnMineRobBattlePacket(packet as Packet.MineRobBattlePacket));
+			break;
+		case PacketType.MineRobBattleResultPacket:
+			TeldatiaThread.Start(OnMineRobBattleResultPacket(packet as Packet.MineRobBattleResultPacket));
+			break;
+		case PacketType.MineDiaryPacket:
+			TeldatiaThread.Start(OnMineDiaryPacket(packet as Packet.MineDiaryPacket));
+			break;
 		case PacketType.UseItemPacket:
 			TeldatiaThread.Start(OnUseItemPacket(packet as Packet.UseItemPacket));
 			break;

@@ -123,6 +123,12 @@ public partial class VirtualServer : INetwork
 	{
 		Packet.AngelEyeFinishPacketRes resPacket = new Packet.AngelEyeFinishPacketRes();
 		resPacket.gridData = GetFinishAngelEyeGrid(packet.index);
+		// A grid of type 6 or 7 hid a treasure pit, of money or of diamonds, which the player now owns.
+		if (resPacket.gridData.type == 6 || resPacket.gridData.type == 7)
+		{
+			IPlayerService playerService = TeldatiaModuleManager.dataModule.playerService;
+			mines.Add(new Packet.Mine() { id = ++lastMineId, type = resPacket.gridData.type - 6, ownerId = playerService.playerId, ownerName = playerService.Nickname });
+		}
 
 		AddPacket(resPacket);
 
@@ -303,6 +309,210 @@ public partial class VirtualServer : INetwork
 		}
 
 		return angelEyeGrid;
+	}
+	#endregion
+
+	#region 寶藏坑
+
+	/// <summary>Minutes a treasure pit is mined for.</summary>
+	const int MINE_MINUTES = 2;
+
+	// The player's treasure pits, the pit found to rob, the robs made and the diary.
+	List<Packet.Mine> mines = new List<Packet.Mine>();
+	int lastMineId;
+	Packet.Mine robMine;
+	int robTimes;
+	List<Packet.Diary> diaries = new List<Packet.Diary>();
+
+	IEnumerator OnMineListPacket(Packet.MineListPacket packet)
+	{
+		Packet.MineListPacketRes resPacket = new Packet.MineListPacketRes() { errorCode = 0, robbedTimes = 0 };
+		resPacket.mines.AddRange(mines);
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A pit with a guarder is mined from now; one without, or already mined, is refused.
+	/// </summary>
+	IEnumerator OnMineStartMiningPacket(Packet.MineStartMiningPacket packet)
+	{
+		Packet.Mine mine = mines.FirstOrDefault(x => x.id == packet.mineId);
+		Packet.MineStartMiningPacketRes resPacket = new Packet.MineStartMiningPacketRes() { errorCode = mine != null && mine.state == 0 && mine.guarders.Count > 0 ? 0 : -1, mine = mine };
+		if (resPacket.errorCode == 0)
+		{
+			mine.state = 1;
+			mine.endTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now.AddMinutes(MINE_MINUTES));
+		}
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The partners who may guard: the player's, each at full HP.
+	/// </summary>
+	List<Packet.GuarderInfo> MineGuarders()
+	{
+		Packet.Partner[] partners = TeldatiaModuleManager.dataModule.partnerService.partners;
+		return partners.Select((x, i) => new Packet.GuarderInfo() { id = i, locate = -1, partner = x, hp = GetPartnerHPMax(x) }).ToList();
+	}
+
+	IEnumerator OnMineGuarderListPacket(Packet.MineGuarderListPacket packet)
+	{
+		Packet.MineGuarderListPacketRes resPacket = new Packet.MineGuarderListPacketRes() { errorCode = 0 };
+		resPacket.guarders.AddRange(MineGuarders());
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The guarder takes the place (left 0, right 1) of the player's pit, in place of the one before.
+	/// </summary>
+	IEnumerator OnMineSelectGuarderPacket(Packet.MineSelectGuarderPacket packet)
+	{
+		Packet.Mine mine = mines.FirstOrDefault(x => x.id == packet.mineId);
+		Packet.GuarderInfo guarder = MineGuarders().FirstOrDefault(x => x.id == packet.guarderInfoId);
+		Packet.MineSelectGuarderPacketRes resPacket = new Packet.MineSelectGuarderPacketRes() { errorCode = mine != null && guarder != null && (packet.locate == 0 || packet.locate == 1) ? 0 : -1, mine = mine };
+		if (resPacket.errorCode == 0)
+		{
+			guarder.locate = packet.locate;
+			mine.guarders.RemoveAll(x => x.locate == packet.locate);
+			mine.guarders.Add(guarder);
+		}
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A pit mined to its end gives its money or diamonds and is gone; before, nothing.
+	/// </summary>
+	IEnumerator OnMineRewardPacket(Packet.MineRewardPacket packet)
+	{
+		Packet.Mine mine = mines.FirstOrDefault(x => x.id == packet.mineId);
+		bool mined = mine != null && mine.state == 1 && TeldatiaModuleManager.timeModule.ConvertToLocalTime(mine.endTime) <= TeldatiaModuleManager.timeModule.Now;
+		Packet.MineRewardPacketRes resPacket = new Packet.MineRewardPacketRes() { errorCode = mined ? 0 : -1 };
+		if (mined)
+		{
+			mines.Remove(mine);
+			resPacket.reward.packs.Add(MinePack(mine.type, 1));
+		}
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// What a pit of the kind gives, a share of it.
+	/// </summary>
+	Packet.Pack MinePack(int type, int share)
+	{
+		return type == 0
+			? new Packet.Pack() { id = GetRandomPackId(), itemId = Constants.ItemId.MONEY, amount = 10000 / share }
+			: new Packet.Pack() { id = GetRandomPackId(), itemId = Constants.ItemId.SHOP_COIN, amount = 100 / share };
+	}
+
+	/// <summary>
+	/// The pit found to rob; exploring finds another, being mined by another player, with a
+	/// guarder at none, one or both of its places.
+	/// </summary>
+	IEnumerator OnMineRobInfoPacket(Packet.MineRobInfoPacket packet)
+	{
+		if (packet.explore == 1 || robMine == null)
+		{
+			robMine = new Packet.Mine()
+			{
+				id = GetRandomPackId(),
+				type = UnityEngine.Random.Range(0, 2),
+				ownerId = UnityEngine.Random.Range(1, 100000),
+				ownerName = AccountInfoManager.GetRandomName(),
+				state = 1,
+				endTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now.AddMinutes(MINE_MINUTES))
+			};
+			int guarderCount = UnityEngine.Random.Range(0, 3);
+			for (int locate = 0; locate < guarderCount; locate++)
+			{
+				Packet.Partner partner = GetVirtualPartner();
+				robMine.guarders.Add(new Packet.GuarderInfo() { id = locate, locate = locate, partner = partner, hp = GetPartnerHPMax(partner) });
+			}
+		}
+		Packet.MineRobInfoPacketRes resPacket = new Packet.MineRobInfoPacketRes() { errorCode = 0, mine = robMine, robTimes = robTimes };
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// A rob of the pit found, while robs are left: against its guarders, or, free, with none left
+	/// standing, its share at once.
+	/// </summary>
+	IEnumerator OnMineRobBattlePacket(Packet.MineRobBattlePacket packet)
+	{
+		Packet.MineRobBattlePacketRes resPacket = new Packet.MineRobBattlePacketRes()
+		{
+			errorCode = robMine != null && robMine.id == packet.mineId && robTimes < Constants.MineGameText.MINE_MAX_ROB_COUNT
+				&& (packet.free == 0 || robMine.guarders.All(x => x.hp <= 0)) ? 0 : -1
+		};
+		if (resPacket.errorCode == 0)
+		{
+			robTimes++;
+			if (packet.free == 1)
+			{
+				resPacket.reward.packs.Add(RobMine());
+			}
+			else
+			{
+				foreach (long partnerId in packet.partnerIds)
+				{
+					resPacket.partnerHpList.Add(new Packet.PartnerHP() { partnerId = partnerId, HP = GetMyPartnerHpMax(partnerId) });
+				}
+				resPacket.guarderHpList.AddRange(robMine.guarders.Select(x => new Packet.PartnerHP() { partnerId = x.partner.id, HP = x.hp }));
+			}
+		}
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	/// <summary>
+	/// The pit robbed gives a fifth of it, written in the diary; it is gone for the robber.
+	/// </summary>
+	Packet.Pack RobMine()
+	{
+		Packet.Pack pack = MinePack(robMine.type, 5);
+		diaries.Add(new Packet.Diary() { type = 1, time = TeldatiaModuleManager.timeModule.ConvertToServerTime(TeldatiaModuleManager.timeModule.Now), mineType = robMine.type, name = robMine.ownerName, itemId = pack.itemId, amount = pack.amount });
+		robMine = null;
+		return pack;
+	}
+
+	/// <summary>
+	/// The rob battle's end: with every guarder down, the rob takes its share.
+	/// </summary>
+	IEnumerator OnMineRobBattleResultPacket(Packet.MineRobBattleResultPacket packet)
+	{
+		Packet.MineRobBattleResultPacketRes resPacket = new Packet.MineRobBattleResultPacketRes() { errorCode = robMine != null ? 0 : -1 };
+		if (resPacket.errorCode == 0)
+		{
+			foreach (Packet.GuarderInfo guarder in robMine.guarders)
+			{
+				Packet.PartnerHP hp = packet.enemyHpList.FirstOrDefault(x => x.partnerId == guarder.partner.id);
+				if (hp != null)
+				{
+					guarder.hp = Math.Max(0, hp.HP);
+				}
+			}
+			if (robMine.guarders.All(x => x.hp <= 0))
+			{
+				resPacket.win = 1;
+				resPacket.reward.packs.Add(RobMine());
+			}
+		}
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
+	}
+
+	IEnumerator OnMineDiaryPacket(Packet.MineDiaryPacket packet)
+	{
+		Packet.MineDiaryPacketRes resPacket = new Packet.MineDiaryPacketRes() { errorCode = 0 };
+		resPacket.diaries.AddRange(diaries);
+		yield return new WaitForSeconds(0.5f);
+		AddPacket(resPacket);
 	}
 	#endregion
 
