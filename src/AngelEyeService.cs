@@ -97,17 +97,12 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 	/// </summary>
 	private IEnumerator Request<T>(object packet, Action<T> onResponse)
 	{
-		bool answered = false;
 		isResponse = false;
-		View.SendPacketToServer<T>(packet, res =>
+		yield return View.SendPacketAndWait<T>(packet, res =>
 		{
 			onResponse(res);
-			answered = isResponse = true;
+			isResponse = true;
 		});
-		while (!answered)
-		{
-			yield return null;
-		}
 	}
 
 	public void InitGetGridData()

@@ -206,7 +206,7 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToStore(Action endFunc = null) { ChangeView(Constants.ViewAssetID.STORE_SYSTEM, endFunc); }
 
-	public void ChangeViewToStorePane(Packet.Store.StoreType _storeType) { throw new NotImplementedException(); }
+	public void ChangeViewToStorePane(Packet.Store.StoreType _storeType) { ChangeView(Constants.ViewAssetID.STORE_SYSTEM, _storeType); }
 
 	public void ChangeViewToInfiniteView() { ChangeView(Constants.ViewAssetID.INFINITE_VIEW); }
 

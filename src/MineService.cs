@@ -116,17 +116,12 @@ public class MineService : ServiceBase, IMineService
 	/// </summary>
 	private IEnumerator Request<T>(object packet, Action<T> onResponse)
 	{
-		bool answered = false;
 		isResponse = false;
-		View.SendPacketToServer<T>(packet, res =>
+		yield return View.SendPacketAndWait<T>(packet, res =>
 		{
 			onResponse(res);
-			answered = isResponse = true;
+			isResponse = true;
 		});
-		while (!answered)
-		{
-			yield return null;
-		}
 	}
 
 	/// <summary>

@@ -32,6 +32,21 @@ public class View : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Sends a packet and waits for its answer, which goes to responceEvent.
+	/// </summary>
+	public static IEnumerator SendPacketAndWait<T>(object packet, Action<T> responceEvent)
+	{
+		bool answered = false;
+		SendPacketToServer<T>(packet, resPacket =>
+		{
+			responceEvent(resPacket);
+			answered = true;
+		});
+		while (!answered)
+			yield return null;
+	}
+
+	/// <summary>
 	/// Opens the asset's view as a child of the current view, over the child open before.
 	/// </summary>
 	public static void OpenChild(string assetId, object param, Action endFunc = null)

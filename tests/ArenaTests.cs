@@ -87,12 +87,16 @@ public class ArenaTests
     }
 
     [Fact]
-    public void LeavingAFightLosesItsPoints()
+    public void LeavingAFightLosesItsPointsAndItsSpeedUp()
     {
         OpenArena();
 
         StartFight();
         Frames(90);
+        // Without the VIP's third speed, the speed button goes to twice and back.
+        Tap(PAGE + "SpeedTop");
+        Assert.Equal(2f, Time.timeScale);
+        Assert.NotNull(Find(PAGE + "speed1"));
         Tap(PAGE + "PauseBtn");
         Assert.Equal(0f, Time.timeScale);
         Find(VIEW + "/ArenaBattleNew").GetComponent<ArenaBattleResult>().OnClickQuitGame();
