@@ -235,7 +235,11 @@ public class GUIModule : TeldatiaModule, IGUIModule
 
 	public void ChangeViewToBattleTutorial() { ChangeView(Constants.ViewAssetID.TUTORIAL_BATTLE_VIEW); }
 
-	public void ChangeViewToBattleTutorialFromAccountView() { throw new NotImplementedException(); }
+	public void ChangeViewToBattleTutorialFromAccountView()
+	{
+		TeldatiaModuleManager.dataModule.tutorialService.IsBattleFromAccountView = true;
+		ChangeViewToBattleTutorial();
+	}
 
 	public void ChangeViewToHomepageTreasureSystem() { ChangeView(Constants.ViewAssetID.HOMEPAGE_TREASURE_SYSTEM); }
 
