@@ -730,11 +730,16 @@ public partial class VirtualServer : INetwork
 		AddPacket(resPacket);
 	}
 
+	List<int> vipPacksBought = new List<int>();
+
 	private IEnumerator OnVipBuyRewardPacket(Packet.VipBuyRewardPacket packet)
 	{
 		Packet.VipBuyRewardPacketRes resPacket = new Packet.VipBuyRewardPacketRes();
 
-		resPacket.errorCode = 0;
+		// A VIP level's pack is sold once.
+		resPacket.errorCode = vipPacksBought.Contains(packet.vipLevel) ? -1 : 0;
+		if (resPacket.errorCode == 0)
+			vipPacksBought.Add(packet.vipLevel);
 		resPacket.getReward.packs.Add(new Packet.Pack(){ id = GetRandomPackId(), itemId = Constants.ItemId.SHOP_COIN, amount = 10 });
         resPacket.getReward.packs.Add(new Packet.Pack() { id = GetRandomPackId(), itemId = Constants.ItemId.MONEY, amount = 10 });
 
@@ -747,7 +752,7 @@ public partial class VirtualServer : INetwork
 	{
 		Packet.VipGetInfoPacketRes resPacket = new Packet.VipGetInfoPacketRes();
 
-		// All sixteen packs, 0 through 15, are reported as buyable.
+		// The sixteen packs, 0 through 15, are reported as buyable; one already bought as -1.
 		resPacket.vipPackCanBuy.Add(0);
 		resPacket.vipPackCanBuy.Add(1);
 		resPacket.vipPackCanBuy.Add(2);
@@ -764,6 +769,11 @@ public partial class VirtualServer : INetwork
 		resPacket.vipPackCanBuy.Add(13);
 		resPacket.vipPackCanBuy.Add(14);
 		resPacket.vipPackCanBuy.Add(15);
+		for (int i = 0; i < resPacket.vipPackCanBuy.Count; i++)
+		{
+			if (vipPacksBought.Contains(resPacket.vipPackCanBuy[i]))
+				resPacket.vipPackCanBuy[i] = -1;
+		}
 
 		yield return new WaitForSeconds(0.5f);
 

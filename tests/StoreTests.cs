@@ -144,5 +144,10 @@ public class StoreTests
         Assert.Equal(diamonds - pack.sellPrice + pack.itemAmount_1, data.playerService.ECoin);
         Assert.Equal(money + pack.itemAmount_2, data.playerService.Money);
         Assert.True(Find(window + "soldout").activeSelf && Find(window + "mask").activeSelf);
+
+        Tap(window + "closeButton");
+        TeldatiaModuleManager.guiModule.ChangeViewToVIP();
+        GameRun.Until(() => GameObject.Find(window + "reward0") != null);
+        Assert.True(Find(window + "soldout").activeSelf);
     }
 }
