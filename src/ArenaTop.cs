@@ -56,7 +56,15 @@ public class ArenaTop : MonoBehaviour
 
 	public void OnRefreshClick()
 	{
-		arenaService.SendRefreshRivalList(arenaService.GetRefreshFreeWaitTime() <= TimeSpan.Zero, res => UpdateRivals());
+		bool free = arenaService.GetRefreshFreeWaitTime() <= TimeSpan.Zero;
+		Packet.ItemAmount cost = arenaService.GetRefreshNeedItem();
+		// Short of the diamonds a paid refresh costs, the diamond store opens and nothing is sent.
+		if (!free && TeldatiaModuleManager.dataModule.bagService.FindByItemId(cost.itemId).amount < cost.amount)
+		{
+			BuyDiamondWindow.OpenByResources(cost.amount);
+			return;
+		}
+		arenaService.SendRefreshRivalList(free, res => UpdateRivals());
 	}
 
 	/// <summary>

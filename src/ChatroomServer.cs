@@ -53,6 +53,12 @@ public class ChatroomServer
 		else if (packet is ChatAddBlacklistPacket)
 		{
 			int playerId = ((ChatAddBlacklistPacket)packet).playerId;
+			// The player can't blacklist himself (-350901).
+			if (playerId == Self().playerId)
+			{
+				server.AddPacket(new ChatAddBlacklistPacketRes() { errorCode = -350901 });
+				return;
+			}
 			ChatMessage said = messages.Find(m => m.speaker.playerId == playerId);
 			blacklist.Add(said != null ? said.speaker : new ChatMember() { playerId = playerId });
 			server.AddPacket(new ChatAddBlacklistPacketRes() { errorCode = 0 });
@@ -74,6 +80,6 @@ public class ChatroomServer
 	ChatMember Self()
 	{
 		IPlayerService player = TeldatiaModuleManager.dataModule.playerService;
-		return new ChatMember() { playerId = player.playerId, nickname = player.Nickname, lv = player.Level, leaderPartnerId = player.playerIconID };
+		return new ChatMember() { playerId = player.playerId, nickname = player.Nickname, lv = player.Level, leaderPartnerId = player.playerIconID, inviteCode = player.inviteCode };
 	}
 }

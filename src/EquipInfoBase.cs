@@ -108,6 +108,8 @@ public class EquipInfoBase : MonoBehaviour
     {
         ClearEquipInfoUI();
         gameObject.SetActive(false);
+        if (closeFunc != null)
+            closeFunc();
     }
 
     protected void SendPacketToServer<T>(object packet_, Action<T> responceEvent_)
@@ -118,7 +120,5 @@ public class EquipInfoBase : MonoBehaviour
     void OnCloseButtonClickedToDo()
     {
         CloseEquipInfo();
-        if (closeFunc != null)
-            closeFunc();
     }
 }

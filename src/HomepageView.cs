@@ -656,11 +656,13 @@ public class HomepageView : View
 
 	public void OnMenuClick()
 	{
+		// The click check hides the menu, so whether it was open is read first.
+		bool menuWasActive = bMenuActive;
 		if (!OnClickCheck())
 		{
 			return;
 		}
-		if (bMenuActive == true)
+		if (menuWasActive == true)
 		{
 			HideMenu();
 		}

@@ -16,6 +16,8 @@ public class NetworkModule : TeldatiaModule, INetworkModule
 	public override IEnumerator Initialize()
 	{
 		network = new VirtualServer();
+		// A server message (the answer to a refused request) is raised as an event for as long as the game runs.
+		network.AddHook<ServerMessagePacket>(new ServerMessageFilter(), packet => TeldatiaModuleManager.eventModule.Boardcast(TeldatiaEventType.ReceiveServerMessagePacket, packet), -1);
 		yield break;
 	}
 
@@ -65,6 +67,19 @@ public class NetworkModule : TeldatiaModule, INetworkModule
 		public bool DoFilter(object obj)
 		{
 			return obj is T;
+		}
+	}
+
+	/// <summary>
+	/// Takes the server messages under a key of its own, which removing the handlers of that packet type leaves.
+	/// </summary>
+	class ServerMessageFilter : IFilter
+	{
+		public string Key { get { return "NetworkModule." + typeof(ServerMessagePacket).Name; } }
+
+		public bool DoFilter(object obj)
+		{
+			return obj is ServerMessagePacket;
 		}
 	}
 }

@@ -15,7 +15,7 @@ public class ViewManager : MonoBehaviour
 
 	public GameObject UI_Camera { get; set; }
 
-	List<View> children = new List<View>();
+	List<GameObject> children = new List<GameObject>();
 	GameObject currentObject;
 
 	void Awake()
@@ -85,12 +85,16 @@ public class ViewManager : MonoBehaviour
 
 		if (children.Count > 0)
 		{
-			children[children.Count - 1].gameObject.SetActive(false);
+			children[children.Count - 1].SetActive(false);
 		}
 		childObject.name = assetId;
+		children.Add(childObject);
+		// A child page whose view class is not built shows as its blank object, with no loading left over it.
 		View child = childObject.GetComponent<View>();
-		children.Add(child);
-		yield return StartCoroutine(child.Open(param));
+		if (child != null)
+			yield return StartCoroutine(child.Open(param));
+		else
+			LoadingAnimation.Close();
 		if (endFunc != null)
 			endFunc();
 	}
@@ -100,11 +104,11 @@ public class ViewManager : MonoBehaviour
 		if (children.Count == 0)
 			return false;
 
-		Destroy(children[children.Count - 1].gameObject);
+		Destroy(children[children.Count - 1]);
 		children.RemoveAt(children.Count - 1);
 		if (children.Count > 0)
 		{
-			children[children.Count - 1].gameObject.SetActive(true);
+			children[children.Count - 1].SetActive(true);
 		}
 		return true;
 	}
@@ -114,9 +118,9 @@ public class ViewManager : MonoBehaviour
 		// A view asks for its home while it starts; with no child open it is home already.
 		if (children.Count == 0)
 			return;
-		foreach (View child in children)
+		foreach (GameObject child in children)
 		{
-			Destroy(child.gameObject);
+			Destroy(child);
 		}
 		children.Clear();
 		StartCoroutine(OpenHomeRoutine(param));

@@ -555,7 +555,7 @@ public partial class VirtualServer : INetwork
 
 	/// <summary>
 	/// Refused (-2) unless the equipment is identified, the hole is punched and empty, and the gem
-	/// is held and has an ability.
+	/// is held and has an ability; a refusal is followed by a server message.
 	/// </summary>
 	private IEnumerator OnInlaidGemPacket(Packet.InlaidGemPacket packet)
 	{
@@ -573,6 +573,8 @@ public partial class VirtualServer : INetwork
 
 		yield return null;
 		AddPacket(resPacket);
+		if (resPacket.errorCode != 0)
+			AddPacket(new Packet.ServerMessagePacket());
 	}
 
 	/// <summary>

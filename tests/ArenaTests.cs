@@ -127,6 +127,26 @@ public class ArenaTests
     }
 
     [Fact]
+    public void APaidRefreshShortOfDiamondsOpensTheDiamondStoreAndTheBackButtonLeavesForTheHomepage()
+    {
+        OpenArena();
+        Tap(TOP + "refreshButton");
+        GameRun.Until(() => Text(TOP + "rival3/PlayerName") == "賣哥安勒帕");
+        Data.bagService.AddItem(Data.bagService.itemEcoin.itemId, 19 - (int)Data.bagService.itemEcoin.amount);
+        bool sent = false;
+        TeldatiaModuleManager.networkModule.AddPacketHandler<Packet.ArenaRefreshMatchListPacketRes>(res => sent = true);
+
+        Tap(TOP + "refreshButton");
+        GameRun.Until(() => UnityEngine.Object.FindObjectOfType<BuyDiamondWindow>() != null);
+        Frames(30);
+        Assert.False(sent);
+        Assert.Equal(19, Data.bagService.itemEcoin.amount);
+
+        Tap(VIEW + "/backButton");
+        GameRun.Until(() => Find("Homepage") != null);
+    }
+
+    [Fact]
     public void TheDefendTeamIsSetThroughTheArena()
     {
         OpenArena();

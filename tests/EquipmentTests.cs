@@ -93,6 +93,21 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void TheSwordTakenOffClosesItsPanelForThePartnersNewPower()
+    {
+        Equipment sword = OpenSword();
+        Partner partner = Data.partnerService.GetMyPartnerByID(Warrior);
+        string worn = PartnerTests.Text(Information + "battlePower");
+
+        PartnerTests.Tap(EquipInfo + "unloadEquipButton");
+        Confirm<CostWindow>("confirmButton");
+        GameRun.Until(() => !partner.equipmentSids.Contains(sword.sid));
+
+        Assert.NotEqual(worn, PartnerTests.Text(Information + "battlePower"));
+        Assert.Equal(Data.partnerService.GetMyPartnerTotalAbility(partner).battlePower.ToString(), PartnerTests.Text(Information + "battlePower"));
+    }
+
+    [Fact]
     public void ForgingTakesTheMaterialsAndMoneyAndMakesTheNextTier()
     {
         Equipment sword = OpenSword();
@@ -176,7 +191,7 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void AGemInlaidFillsTheHoleAndLeavesTheBag()
+    public void AGemRefusedGivesTheGemsBackAndAnotherGemInlaidFillsTheHoleAndLeavesTheBag()
     {
         Equipment sword = OpenSword();
 
@@ -184,6 +199,11 @@ public class EquipmentTests
         PartnerTests.Tap(EquipInfo + "inlaidGemWindow/hole_1");
         string gem = EquipInfo + "inlaidGemWindow/selectInlaidGemWindow/gemGrid/SingleSelectedGem_1702001001";
         GameRun.Until(() => GameObject.Find("UI Root/" + gem) != null);
+        // The defence gem has no ability: the server refuses it with a message, and the gems can be chosen again.
+        PartnerTests.Tap(EquipInfo + "inlaidGemWindow/selectInlaidGemWindow/gemGrid/SingleSelectedGem_1702001011/gemButton");
+        Confirm<NewMessageWindow>("confirmButton");
+        GameRun.Until(() => PartnerTests.Obj(gem + "/gemButton").GetComponent<UIButton>().isEnabled);
+        Assert.Equal(0, sword.holes[0].gemAbilityId);
         PartnerTests.Tap(gem + "/gemButton");
         Confirm<NewMessageWindow>("confirmButton");
         GameRun.Until(() => sword.holes[0].gemAbilityId == 1);

@@ -25,6 +25,14 @@ public class HomepageTests
         return Shown();
     }
 
+    static ChatroomModule OpenChat()
+    {
+        OpenHomepage();
+        UICamera.Notify(Homepage("ChatButton"), "OnClick", null);
+        GameRun.Until(() => Homepage("ChatView(Clone)") != null);
+        return TeldatiaModuleManager.chatroomModule;
+    }
+
     [Fact]
     public void AfterLoginTheHomepageShowsThePlayerItsOpenSystemsAndItsHints()
     {
@@ -60,12 +68,52 @@ public class HomepageTests
     }
 
     [Fact]
+    public void TheMenuOpensAndClosesAndTheTipsWindowListsTheSystemsWithSomethingWaiting()
+    {
+        HomepageView view = OpenHomepage();
+        HomepageManager manager = view.GetComponent<HomepageManager>();
+        Animator menu = view.MenuTop.GetComponent<Animator>();
+
+        UICamera.Notify(Homepage("MenuButton"), "OnClick", null);
+        Assert.Equal("AnimaRightMenu1".GetHashCode(), menu.GetCurrentAnimatorStateInfo(0).fullPathHash);
+        GameRun.Until(manager.CanClick);
+        UICamera.Notify(Homepage("MenuButton"), "OnClick", null);
+        Assert.Equal("AnimaRightMenu2".GetHashCode(), menu.GetCurrentAnimatorStateInfo(0).fullPathHash);
+
+        GameRun.Until(manager.CanClick);
+        UICamera.Notify(Homepage("SystemTipButton"), "OnClick", null);
+        GameRun.Until(() => Homepage("SystemTipWindow(Clone)/systemNames") != null);
+        // The partner system's hint is lit at login.
+        Assert.Contains("角色", Homepage("SystemTipWindow(Clone)/systemNames").GetComponent<UILabel>().text.Split('\n'));
+    }
+
+    [Fact]
+    public void AChatSpeakersInfoShowsThemAndTheyCanBeInvitedAndBlacklisted()
+    {
+        ChatroomModule chat = OpenChat();
+        // A player of the offline server's whom the player doesn't know speaks on the global channel.
+        Packet.ChatMember stranger = new Packet.ChatMember() { playerId = 20006, nickname = "法蘭克", lv = 15, leaderPartnerId = 2101000001, inviteCode = "B000000006" };
+        chat.TestChatMessage(new Packet.ChatMessage() { chatChannelType = Packet.ChatChannelType.GLOBAL, speaker = stranger, message = "hi" });
+        GameRun.Until(() => Homepage("ChatView(Clone)/chatMessageGrid").transform.childCount == 1);
+
+        UICamera.Notify(Homepage("ChatView(Clone)/chatMessageGrid").transform.GetChild(0).gameObject, "OnClick", null);
+        string info = "ChatView(Clone)/playerInfoWindow/";
+        Assert.Equal("法蘭克", Homepage(info + "nickname").GetComponent<UILabel>().text);
+        Assert.Equal("B000000006", Homepage(info + "inviteCode").GetComponent<UILabel>().text);
+
+        UICamera.Notify(Homepage(info + "BtnAddFriend"), "OnClick", null);
+        GameRun.Until(() => TeldatiaModuleManager.dataModule.friendService.CheckIsThisFriendInviting(20006));
+        UICamera.Notify(Homepage(info + "BtnAddBlack"), "OnClick", null);
+        GameRun.Until(() => Homepage("MessageWindow(Clone)/confirmButton") != null);
+        UICamera.Notify(Homepage("MessageWindow(Clone)/confirmButton"), "OnClick", null);
+        GameRun.Until(() => chat.isPlayerIDInBlackList(20006));
+        Assert.Null(Homepage("ChatView(Clone)/playerInfoWindow"));
+    }
+
+    [Fact]
     public void AGlobalMessageFromTheHomepageChatComesBackWithItsBannedWordsStarred()
     {
-        OpenHomepage();
-        ChatroomModule chat = TeldatiaModuleManager.chatroomModule;
-        UICamera.Notify(Homepage("ChatButton"), "OnClick", null);
-        GameRun.Until(() => Homepage("ChatView(Clone)") != null);
+        ChatroomModule chat = OpenChat();
         int before = chat.globalChatMessage.chatMessages.Count;
 
         chat.CkeckMessageAndSend(Packet.ChatChannelType.GLOBAL, 0, "你是笨蛋嗎");

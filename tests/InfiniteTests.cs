@@ -89,6 +89,24 @@ public class InfiniteTests
     }
 
     [Fact]
+    public void TheBattleRecordAndPurificationPagesOpenOverTheViewWhoseButtonsStillWork()
+    {
+        OpenInfinite();
+        string[,] pages = { { "FightButton", "BattleInfo" }, { "SelfRecordButton", "MyRecordSystem" }, { "ClearButton", "ClearSystemNew" } };
+        for (int i = 0; i < pages.GetLength(0); i++)
+        {
+            Frames(40);
+            Tap(VIEW + pages[i, 0]);
+            GameRun.Until(() => Find(VIEW + pages[i, 1]) != null);
+        }
+        Assert.Null(Find("LoadingAnimation"));
+
+        Frames(40);
+        Tap(VIEW + "HomeButton");
+        GameRun.Until(() => Find("Homepage") != null);
+    }
+
+    [Fact]
     public void TheHonourRollListsTheWeeksRankedPlayers()
     {
         OpenInfinite();

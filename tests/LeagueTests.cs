@@ -41,6 +41,20 @@ public class LeagueTests
     }
 
     [Fact]
+    public void ClosingTheCreateOrTheJoinWindowBringsBackTheLeaguePrompt()
+    {
+        OpenWithoutLeague();
+        string[,] windows = { { "BtnCreate", "createWindow/BtnNo" }, { "BtnJoin", "joinWindow/BtnClose" } };
+        for (int i = 0; i < windows.GetLength(0); i++)
+        {
+            Click("UI Root/LeagueView/leagueYetWindow/" + windows[i, 0]);
+            GameRun.Until(() => GameObject.Find("UI Root/LeagueView/leagueYetWindow") == null);
+            Click("UI Root/LeagueView/" + windows[i, 1]);
+            GameRun.Until(() => GameObject.Find("UI Root/LeagueView/leagueYetWindow/" + windows[i, 0]) != null);
+        }
+    }
+
+    [Fact]
     public void AnEmptyNameIsRefusedAndTheWindowStaysOpen()
     {
         OpenWithoutLeague();

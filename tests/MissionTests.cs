@@ -91,18 +91,34 @@ public class MissionTests
         return Enumerable.Range(1, player.Level - 1).Sum(x => player.GetPlayerExpMax(x)) + player.Exp;
     }
 
-    [Fact]
-    public void ANodesMissionListShowsItsMissionsWithTheirStarsAndLocksFromTheServersProgress()
+    const string NODE = "UI Root/MissionCountryView/missionMap/gridsParent/Node_0";
+
+    /// <summary>
+    /// The mission map's first node, up to its lists.
+    /// </summary>
+    static void OpenFirstNode()
+    {
+        GameRun.Until(() => GameObject.Find(NODE + "/mainCollider") != null && MissionCountryView.Page == MissionCountryView.MissionPage.Country);
+        Tap(NODE + "/mainCollider");
+        GameRun.Until(() => GameObject.Find("UI Root/MissionCountryView/nodeGrid/mainMissionObject2") != null);
+    }
+
+    /// <summary>
+    /// Logs in and opens the mission map at its country, up to its first node's lists.
+    /// </summary>
+    static void OpenMap()
     {
         LogIn();
         MissionCountryView.Page = MissionCountryView.MissionPage.Kingdom;
         TeldatiaModuleManager.guiModule.ChangeViewToMissionSystem();
-        string node = "UI Root/MissionCountryView/missionMap/gridsParent/Node_0";
-        GameRun.Until(() => GameObject.Find(node + "/mainCollider") != null && MissionCountryView.Page == MissionCountryView.MissionPage.Country);
+        OpenFirstNode();
+    }
 
-        Tap(node + "/mainCollider");
+    [Fact]
+    public void ANodesMissionListShowsItsMissionsWithTheirStarsAndLocksFromTheServersProgress()
+    {
+        OpenMap();
         string row = "UI Root/MissionCountryView/nodeGrid/mainMissionObject";
-        GameRun.Until(() => GameObject.Find(row + "2") != null);
 
         Assert.Equal("第一章", Label("UI Root/MissionCountryView/zoomInNodeName"));
         Assert.Equal("啟程", Label(row + "0/missionName"));
@@ -112,6 +128,25 @@ public class MissionTests
         Assert.Equal("ImgClearingStarNormal", Sprite(row + "1/star0"));
         Assert.Equal("約定", Label(row + "2/missionName"));
         Assert.NotNull(GameObject.Find(row + "2/missionMask"));
+    }
+
+    [Fact]
+    public void OnceTheFirstMissionIsWonItsListSlidesToTheNextWhichOpensFromTheList()
+    {
+        OpenMap();
+        string row = "UI Root/MissionCountryView/nodeGrid/mainMissionObject0";
+        Assert.Equal("啟程", Label(row + "/missionName"));
+
+        FightToReport(1300000001, STRONG);
+        Tap("UI Root/BattleReportView/NextButton");
+        OpenFirstNode();
+        GameRun.Until(() => Label(row + "/missionName") == "森林");
+        // The won mission's card slides out, then the next one's slides in and can be tapped.
+        Frames(120);
+        Tap(row);
+        GameRun.Until(() => MissionCountryView.Page == MissionCountryView.MissionPage.Stage);
+
+        Assert.Equal(1300000002, Data.teamService.CurrentBattleAdjustMissionData.id);
     }
 
     [Fact]

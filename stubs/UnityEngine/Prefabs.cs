@@ -8,8 +8,8 @@
 // object it holds at that path; "field=value" sets a field of a component on that object (the asset's
 // root when the path is empty): an array field takes the components of the children named in the
 // value ("a,b,...", an empty name leaving its element empty; a list field too; a list of texts takes
-// the texts), a reference field no value (left empty, its blank object gone), another field the value
-// itself. A serialized field named after an asset holds that asset; one of a game component that
+// the texts), a reference field no value (left empty, its blank object gone) or the path of the object
+// it holds from the prefab's root, another field the value itself. A serialized field named after an asset holds that asset; one of a game component that
 // an object above it carries holds the nearest one's (a prefab's reference to the part it lies in); a
 // component named on a line that the object already holds is filled as the prefab's own. A handler
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
@@ -188,16 +188,23 @@ namespace UnityEngine
                     continue;
                 }
                 bool isList = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
-                if (value.Length == 0 && typeof(Object).IsAssignableFrom(f.FieldType))
+                if (typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    // The blank object made for the field goes with it.
+                    // The blank object made for the field goes with it; a value names the object, by its path from the
+                    // prefab's root, that the field holds instead.
                     Object held = (Object)f.GetValue(component);
                     Transform heldTransform = held is GameObject ? ((GameObject)held).transform : held is Component ? ((Component)held).transform : null;
                     if (heldTransform != null && heldTransform.parent == t)
                     {
                         heldTransform.SetParent(null, false);
                     }
-                    f.SetValue(component, null);
+                    Transform root = t;
+                    while (root.parent != null)
+                    {
+                        root = root.parent;
+                    }
+                    GameObject target = value.Length == 0 ? null : root.Find(value).gameObject;
+                    f.SetValue(component, target == null || f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
                     return;
                 }
                 if (!f.FieldType.IsArray && !isList)
