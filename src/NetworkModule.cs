@@ -17,7 +17,7 @@ public class NetworkModule : TeldatiaModule, INetworkModule
 	{
 		network = new VirtualServer();
 		// A server message (the answer to a refused request) is raised as an event for as long as the game runs.
-		network.AddHook<ServerMessagePacket>(new ServerMessageFilter(), packet => TeldatiaModuleManager.eventModule.Boardcast(TeldatiaEventType.ReceiveServerMessagePacket, packet), -1);
+		network.AddHook<ServerMessagePacket>(new PacketFilter<ServerMessagePacket>("NetworkModule.ServerMessagePacket"), packet => TeldatiaModuleManager.eventModule.Boardcast(TeldatiaEventType.ReceiveServerMessagePacket, packet), -1);
 		yield break;
 	}
 
@@ -58,28 +58,23 @@ public class NetworkModule : TeldatiaModule, INetworkModule
 	}
 
 	/// <summary>
-	/// Takes the packets of one type; its key is the type's name.
+	/// Takes the packets of one type; its key is the type's name, or one of its own, which removing the
+	/// handlers of that type leaves.
 	/// </summary>
 	class PacketFilter<T> : IFilter
 	{
-		public string Key { get { return typeof(T).Name; } }
+		string key;
+
+		public PacketFilter(string key = null)
+		{
+			this.key = key ?? typeof(T).Name;
+		}
+
+		public string Key { get { return key; } }
 
 		public bool DoFilter(object obj)
 		{
 			return obj is T;
-		}
-	}
-
-	/// <summary>
-	/// Takes the server messages under a key of its own, which removing the handlers of that packet type leaves.
-	/// </summary>
-	class ServerMessageFilter : IFilter
-	{
-		public string Key { get { return "NetworkModule." + typeof(ServerMessagePacket).Name; } }
-
-		public bool DoFilter(object obj)
-		{
-			return obj is ServerMessagePacket;
 		}
 	}
 }

@@ -55,6 +55,11 @@ public class TeldatiaWrapContent : MonoBehaviour
 			itemList.Add(go.GetComponent<TeldatiaWrapItem>());
 		}
 		Refresh();
+
+		if (endFunc != null)
+		{
+			endFunc();
+		}
 	}
 
 	public List<TeldatiaWrapItem> GetItemList()

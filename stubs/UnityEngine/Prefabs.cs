@@ -9,9 +9,10 @@
 // root when the path is empty): an array field takes the components of the children named in the
 // value ("a,b,...", an empty name leaving its element empty; a list field too; a list of texts takes
 // the texts), a reference field no value (left empty, its blank object gone) or the path of the object
-// it holds from the prefab's root, another field the value itself. A serialized field named after an asset holds that asset; one of a game component that
-// an object above it carries holds the nearest one's (a prefab's reference to the part it lies in); a
-// component named on a line that the object already holds is filled as the prefab's own. A handler
+// it holds from the prefab's root, another field the value itself. A serialized field named after an
+// asset holds that asset; one of a game component that an object above it carries holds the nearest
+// one's (a prefab's reference to the part it lies in); a component named on a line that the object
+// already holds is filled as the prefab's own. A handler
 // written "Method(Type.field)" is handed that field of the component Type on the object or above it
 // ("Method(GameObject)": the object itself); on an object with an onChange list (a slider, a toggle) a
 // handler runs on a change instead of a click. A serialized field holding an asset other than an object
