@@ -48,7 +48,6 @@ public class AchievementService : ServiceBase, IAchievementService {
     /// A reward of that tab was taken: the state is asked again.
     /// </summary>
     public void SetAchievementState(int type) {
-        updateType = true;
         AchievementStateInit();
     }
 }

@@ -39,7 +39,7 @@ public class AlbumService : ServiceBase, IAlbumService
 
 	public IEnumerator SyncChapterData()
 	{
-		yield return Sync<AlbumGetChapterPacketRes>(new AlbumGetChapterPacket(), res =>
+		yield return View.SendPacketAndWait<AlbumGetChapterPacketRes>(new AlbumGetChapterPacket(), res =>
 		{
 			if (res.errorCode == 0)
 				chapterData = dataModule.LoadSourceData<ChapterData>().Where(x => res.chapterIds.Contains(x.id)).ToArray();
@@ -48,7 +48,7 @@ public class AlbumService : ServiceBase, IAlbumService
 
 	public IEnumerator SyncFettersData()
 	{
-		yield return Sync<AlbumGetFettersPacketRes>(new AlbumGetFettersPacket(), res =>
+		yield return View.SendPacketAndWait<AlbumGetFettersPacketRes>(new AlbumGetFettersPacket(), res =>
 		{
 			if (res.errorCode == 0)
 				fettersData = dataModule.LoadSourceData<FettersData>().Where(x => res.fettersIds.Contains(x.id)).ToArray();
@@ -57,7 +57,7 @@ public class AlbumService : ServiceBase, IAlbumService
 
 	public IEnumerator SyncCharacterData()
 	{
-		yield return Sync<AlbumGetCharacterPacketRes>(new AlbumGetCharacterPacket(), res =>
+		yield return View.SendPacketAndWait<AlbumGetCharacterPacketRes>(new AlbumGetCharacterPacket(), res =>
 		{
 			if (res.errorCode == 0)
 				characterData = dataModule.LoadSourceData<CharacterData>().Where(x => res.characterIds.Contains(x.id)).ToArray();
@@ -69,26 +69,9 @@ public class AlbumService : ServiceBase, IAlbumService
 	/// </summary>
 	public IEnumerator SyncCharacterDetailData(long partnerId)
 	{
-		yield return Sync<AlbumGetCharacterDetailPacketRes>(new AlbumGetCharacterDetailPacket() { partnerId = partnerId }, res =>
+		yield return View.SendPacketAndWait<AlbumGetCharacterDetailPacketRes>(new AlbumGetCharacterDetailPacket() { partnerId = partnerId }, res =>
 		{
 			stories = res.errorCode == 0 ? dataModule.LoadSourceData<MissionData>().Where(x => res.storyIds.Contains(x.id)).ToArray() : new MissionData[0];
 		});
-	}
-
-	/// <summary>
-	/// Sends the request and runs until its answer is taken.
-	/// </summary>
-	IEnumerator Sync<T>(object packet, Action<T> take)
-	{
-		bool isReceived = false;
-		View.SendPacketToServer<T>(packet, res =>
-		{
-			take(res);
-			isReceived = true;
-		});
-		while (!isReceived)
-		{
-			yield return null;
-		}
 	}
 }

@@ -38,7 +38,7 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 
 	public List<long> GetCleansingPartnerList()
 	{
-		return cleansingPartners.Values.ToList();
+		throw new NotImplementedException();
 	}
 
 	/// <summary>
@@ -107,7 +107,7 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 
 	public void InitGetGridData()
 	{
-		isResponse = false;
+		throw new NotImplementedException();
 	}
 
 	/// <summary>
@@ -250,7 +250,7 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 
 	public Partner[] AttackTeam
 	{
-		get { return GetAttackTeamIds().Select(x => dataModule.partnerService.GetMyPartnerByID(x)).ToArray(); }
+		get { throw new NotImplementedException(); }
 	}
 
 	public long[] GetAttackTeamIds()

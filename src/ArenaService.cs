@@ -114,7 +114,7 @@ public class ArenaService : ServiceBase, IArenaService
 
 	public ChartsPlayerInfo GetRivalInfoByID(int id)
 	{
-		return rivals.FirstOrDefault(x => x.id == id);
+		throw new NotImplementedException();
 	}
 
 	public void GetTopTenList(Action<object> callback)
@@ -211,7 +211,6 @@ public class ArenaService : ServiceBase, IArenaService
 				ContinueWinCount = res.continueWinTime;
 				PvpPoint = res.nowRankPoint;
 				nextRefreshTime = res.nextRefreshTime;
-				RewardPackItem = res.getReword;
 				dataModule.bagService.AddAcquisition(res.getReword);
 			}
 			callback(res);
@@ -375,7 +374,10 @@ public class ArenaService : ServiceBase, IArenaService
 	/// </summary>
 	public int OldPvpPoint { get; private set; }
 
-	public Acquisition RewardPackItem { get; private set; }
+	public Acquisition RewardPackItem
+	{
+		get { throw new NotImplementedException(); }
+	}
 
 	public List<Equipment> EnemyEquips
 	{

@@ -216,7 +216,7 @@ public class BagService : ServiceBase, IBagService
 
 	public void AddAcquisitions(List<Acquisition> acquisitionList)
 	{
-		acquisitionList.ForEach(AddAcquisition);
+		throw new NotImplementedException();
 	}
 
 	/// <summary>
@@ -292,7 +292,7 @@ public class BagService : ServiceBase, IBagService
 
 	public Pack itemCp
 	{
-		get { return FindByItemId(Constants.ItemId.COBATTLE_COIN); }
+		get { throw new NotImplementedException(); }
 	}
 
 	public Pack itemFriendPoint
@@ -317,12 +317,12 @@ public class BagService : ServiceBase, IBagService
 
 	public Pack storeRefreshTicket
 	{
-		get { return FindByItemId(Constants.ItemId.STORE_REFRESH_TICKET); }
+		get { throw new NotImplementedException(); }
 	}
 
 	public Pack clover
 	{
-		get { return FindByItemId(Constants.ItemId.CLOVER); }
+		get { throw new NotImplementedException(); }
 	}
 
 	public Pack itemInfiniteTicket

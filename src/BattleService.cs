@@ -162,14 +162,8 @@ public class BattleService : ServiceBase, IBattleService {
         BattleHelpers = packetRes_.battleHelpers;
     }
 
-    /// <summary>
-    /// A friend's helper once used is marked used (state 1).
-    /// </summary>
     public void UpdateBattleHelperState(int battleHelperId_) {
-        BattleHelper helper = BattleHelpers == null ? null : BattleHelpers.FirstOrDefault(x => x.id == battleHelperId_);
-        if (helper != null && helper.state == Constants.BattleAdjustSystemConstants.BattleHelperStatus_AvailableFriend) {
-            helper.state = Constants.BattleAdjustSystemConstants.BattleHelperStatus_UsedFriend;
-        }
+        throw new NotImplementedException();
     }
 
     public bool playerPlayUlt { get; set; }

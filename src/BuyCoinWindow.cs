@@ -16,10 +16,10 @@ public class BuyCoinWindow : FrontView
 
 	public static void OpenByResources(BuyType type)
 	{
-		FrontView.GetFrontView<BuyCoinWindow>(window => window.OpenByScene(type));
+		FrontView.GetFrontView<BuyCoinWindow>(window => window.OpenByScene());
 	}
 
-	private void OpenByScene(BuyType type)
+	private void OpenByScene()
 	{
 		DataModule dataModule = TeldatiaModuleManager.dataModule;
 		GUIModule.SetupText(amountText, dataModule.bagService.itemArenaPoint.amount + "/" + dataModule.playerService.vipData.maxArenaPoint);

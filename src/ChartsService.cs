@@ -13,7 +13,6 @@ public class ChartsService : ServiceBase, IChartsService {
 
     private List<ChartsActivityDetail> activityDetails = new List<ChartsActivityDetail>();
     private List<ChartsMyActivityInfo> myActivityInfos = new List<ChartsMyActivityInfo>();
-    private const string KNOWN_ACTIVITY_KEY = "ChartsKnownActivity_";
 
     public OnRefresh onRefreshDetail { get; set; }
 
@@ -154,7 +153,7 @@ public class ChartsService : ServiceBase, IChartsService {
     }
 
     public bool HasGlobalReward(long activityId) {
-        ChartsMyActivityInfo info = myActivityInfos.Find(x => x.activityId == activityId);
+        ChartsMyActivityInfo info = GetChartsMyActivityInfo(activityId);
         return info != null && info.hasGlobalReward > 0;
     }
 
@@ -162,11 +161,11 @@ public class ChartsService : ServiceBase, IChartsService {
     /// An activity is new until the player has looked at it (RecordKnowActivity).
     /// </summary>
     public bool IsNewActivity(long activityId) {
-        return !TeldatiaModuleManager.playerPrefsModule.GetBool(KNOWN_ACTIVITY_KEY + activityId);
+        return !TeldatiaModuleManager.playerPrefsModule.GetBool(Constants.Charts.IS_READ_ACTIVITY + activityId);
     }
 
     public void RecordKnowActivity(long activityId) {
-        TeldatiaModuleManager.playerPrefsModule.SetBool(KNOWN_ACTIVITY_KEY + activityId, true);
+        TeldatiaModuleManager.playerPrefsModule.SetBool(Constants.Charts.IS_READ_ACTIVITY + activityId, true);
     }
 
     public string GetThousands(int _value) {

@@ -61,9 +61,6 @@ public class GUIModule : TeldatiaModule, IGUIModule
 	}
 
 	/// <summary>
-	/// Shows the texture asset of that name on the widget; an empty name clears it.
-	/// </summary>
-	/// <summary>
 	/// Leaves the game for the logo scene: the objects kept across scenes go, and the launch starts again.
 	/// </summary>
 	public static IEnumerator GotoLogoScene()
@@ -73,6 +70,9 @@ public class GUIModule : TeldatiaModule, IGUIModule
 		yield break;
 	}
 
+	/// <summary>
+	/// Shows the texture asset of that name on the widget; an empty name clears it.
+	/// </summary>
 	public static void SetTexture(UITexture texture, string textureName)
 	{
 		if (string.IsNullOrEmpty(textureName))

@@ -8,8 +8,6 @@ public class HurtTextManager : MonoBehaviour
 {
 	public static HurtTextManager Instance { get; private set; }
 
-	public Camera Camera3D { get; private set; }
-
 	void Awake()
 	{
 		Instance = this;
@@ -20,11 +18,7 @@ public class HurtTextManager : MonoBehaviour
 		Instance = null;
 	}
 
-	/// <summary>
-	/// null goes back to the battle's main camera.
-	/// </summary>
 	public void Change3DCamera(Camera camera)
 	{
-		Camera3D = camera ?? BattleManager.cameraManager.mainCamera;
 	}
 }

@@ -41,14 +41,6 @@ public class LeagueService : ServiceBase, ILeagueService {
         network.AddPacketHandler<LeagueJoinAnswerPacketBc>(OnLeagueJoinAnswerPacketBc, -1);
     }
 
-    /// <summary>
-    /// Sends the packet and hands its one answer of type T to onRes.
-    /// </summary>
-    static void Send<T>(object packet, Action<T> onRes) {
-        TeldatiaModuleManager.networkModule.AddPacketHandler<T>(onRes);
-        TeldatiaModuleManager.networkModule.SendPacket(packet);
-    }
-
     public void OnInitializePacket(LeagueInitPacket initPacket) {
         leagueId = initPacket.leagueId;
         leagueName = initPacket.leagueName;
@@ -149,7 +141,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void CreateLeague(string name, Action<int> errorCode) {
-        Send<LeagueCreatePacketRes>(new LeagueCreatePacket() { leagueName = name }, res => {
+        View.SendPacketToServer<LeagueCreatePacketRes>(new LeagueCreatePacket() { leagueName = name }, res => {
             if (res.errorCode == 0) {
                 leagueName = name;
                 askJoinLeagues.Clear();
@@ -162,7 +154,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// Asks for the league's information, members' own class, funds and event log.
     /// </summary>
     public void GetInfoReady(Action<int> errorCode) {
-        Send<LeagueGetInfomationPacketRes>(new LeagueGetInfomationPacket(), res => {
+        View.SendPacketToServer<LeagueGetInfomationPacketRes>(new LeagueGetInfomationPacket(), res => {
             if (res.errorCode == 0) {
                 leagueInfo = res.leagueInfo;
                 leagueId = res.leagueInfo.id;
@@ -179,7 +171,7 @@ public class LeagueService : ServiceBase, ILeagueService {
                 if (remainTaskTimes == 0 && taskIds.Count == 0 && levelData != null) {
                     remainTaskTimes = levelData.missionTimes;
                 }
-                Send<LeagueBattleGetBattleOpenStatePacketRes>(new LeagueBattleGetBattleOpenStatePacket(), state => battleOpenState = state);
+                View.SendPacketToServer<LeagueBattleGetBattleOpenStatePacketRes>(new LeagueBattleGetBattleOpenStatePacket(), state => battleOpenState = state);
             }
             errorCode(res.errorCode);
         });
@@ -189,14 +181,14 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// A page of leagues from index on, and the leagues the player has asked to join.
     /// </summary>
     public void GetDefaultJoinList(int index, Action<int, List<LeagueInfo>, List<LeagueInfo>> result) {
-        Send<LeagueGetListPacketRes>(new LeagueGetListPacket() { nowCount = index }, res => {
+        View.SendPacketToServer<LeagueGetListPacketRes>(new LeagueGetListPacket() { nowCount = index }, res => {
             Remember(res.leagues);
             result(res.errorCode, res.leagues.Where(x => !askJoinLeagues.ContainsKey(x.id)).ToList(), askJoinLeagues.Values.ToList());
         });
     }
 
     public void GetSearchJoinList(string searchMsg, int index, Action<int, List<LeagueInfo>> result) {
-        Send<LeagueSearchPacketRes>(new LeagueSearchPacket() { keyword = searchMsg, nowCount = index }, res => {
+        View.SendPacketToServer<LeagueSearchPacketRes>(new LeagueSearchPacket() { keyword = searchMsg, nowCount = index }, res => {
             Remember(res.leagues);
             result(res.errorCode, res.leagues);
         });
@@ -209,7 +201,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void AskForJoin(int leagueId, Action<int> errorCode) {
-        Send<LeagueJoinPacketRes>(new LeagueJoinPacket() { leagueId = leagueId }, res => {
+        View.SendPacketToServer<LeagueJoinPacketRes>(new LeagueJoinPacket() { leagueId = leagueId }, res => {
             if (res.errorCode == 0) {
                 LeagueInfo league;
                 seenLeagues.TryGetValue(leagueId, out league);
@@ -220,7 +212,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void CancelForJoin(int leagueId, Action<int> errorCode) {
-        Send<LeagueCancelJoinPacketRes>(new LeagueCancelJoinPacket() { leagueId = leagueId }, res => {
+        View.SendPacketToServer<LeagueCancelJoinPacketRes>(new LeagueCancelJoinPacket() { leagueId = leagueId }, res => {
             if (res.errorCode == 0) {
                 askJoinLeagues.Remove(leagueId);
             }
@@ -251,7 +243,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void GetMemberList(Action<int, List<LeagueMemberInfo>> memberListCallback) {
-        Send<LeagueGetMemberListPacketRes>(new LeagueGetMemberListPacket(), res => {
+        View.SendPacketToServer<LeagueGetMemberListPacketRes>(new LeagueGetMemberListPacket(), res => {
             if (res.errorCode == 0) {
                 members = new List<LeagueMemberInfo>(res.members);
                 if (leagueInfo != null) {
@@ -290,7 +282,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// Sends a member request; on success the member's class changes in the kept list.
     /// </summary>
     void ChangeMember<T>(object packet, int memberId, Func<T, int> errorCodeOf, Action<LeagueMemberInfo> change, Action<int> callback) {
-        Send<T>(packet, res => {
+        View.SendPacketToServer<T>(packet, res => {
             int errorCode = errorCodeOf(res);
             if (errorCode == 0) {
                 LeagueMemberInfo member = members.FirstOrDefault(x => x.playerId == memberId);
@@ -315,7 +307,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void ExitLeague(Action<int> exitLeagueCallback) {
-        Send<LeagueExitPacketRes>(new LeagueExitPacket(), res => {
+        View.SendPacketToServer<LeagueExitPacketRes>(new LeagueExitPacket(), res => {
             if (res.errorCode == 0) {
                 ClearData();
             }
@@ -324,7 +316,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void DisbandLeague(Action<int> disbandCallback) {
-        Send<LeagueDisbandPacketRes>(new LeagueDisbandPacket(), res => {
+        View.SendPacketToServer<LeagueDisbandPacketRes>(new LeagueDisbandPacket(), res => {
             if (res.errorCode == 0) {
                 ClearData();
             }
@@ -353,14 +345,14 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void GetJoinMemberList(Action<int, List<LeagueApplicantInfo>> getJoinMemberCallback) {
-        Send<LeagueJoinListPacketRes>(new LeagueJoinListPacket(), res => getJoinMemberCallback(res.errorCode, res.applicants));
+        View.SendPacketToServer<LeagueJoinListPacketRes>(new LeagueJoinListPacket(), res => getJoinMemberCallback(res.errorCode, res.applicants));
     }
 
     /// <summary>
     /// Answer 1 accepts the applicant, who then is a member; 0 declines.
     /// </summary>
     void AnswerAskJoin(int playerId, int answer) {
-        Send<LeagueJoinAnswerPacketRes>(new LeagueJoinAnswerPacket() { playerId = playerId, answer = answer }, res => {
+        View.SendPacketToServer<LeagueJoinAnswerPacketRes>(new LeagueJoinAnswerPacket() { playerId = playerId, answer = answer }, res => {
             if (res.errorCode == 0 && res.member != null) {
                 members.Add(res.member);
                 if (leagueInfo != null) {
@@ -395,7 +387,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueUpgradeLvPacket(Action<int> i_LeagueUpgradeLvCallback) {
-        Send<LeagueUpgradeLvPacketRes>(new LeagueUpgradeLvPacket(), res => {
+        View.SendPacketToServer<LeagueUpgradeLvPacketRes>(new LeagueUpgradeLvPacket(), res => {
             OnLeagueUpgradeLvPacketRes(res);
             i_LeagueUpgradeLvCallback(res.errorCode);
         });
@@ -413,7 +405,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendEditDescriptionPacket(string description, Action<int> callback) {
-        Send<LeagueEditDescriptionPacketRes>(new LeagueEditDescriptionPacket() { description = description }, res => {
+        View.SendPacketToServer<LeagueEditDescriptionPacketRes>(new LeagueEditDescriptionPacket() { description = description }, res => {
             if (res.errorCode == 0) {
                 EditDescription = description;
             }
@@ -422,7 +414,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendEditAnnouncementPacket(string announcement, Action<bool> callback) {
-        Send<LeagueEditAnnouncementPacketRes>(new LeagueEditAnnouncementPacket() { announcement = announcement }, res => {
+        View.SendPacketToServer<LeagueEditAnnouncementPacketRes>(new LeagueEditAnnouncementPacket() { announcement = announcement }, res => {
             if (res.errorCode == 0) {
                 Announcement = announcement;
             }
@@ -431,7 +423,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueExecuteTaskPacket(long i_taskId, Action<int, Pack> i_getLeagueExecuteTaskCallback) {
-        Send<LeagueExecuteTaskPacketRes>(new LeagueExecuteTaskPacket() { taskId = i_taskId }, res => {
+        View.SendPacketToServer<LeagueExecuteTaskPacketRes>(new LeagueExecuteTaskPacket() { taskId = i_taskId }, res => {
             OnLeagueExecuteTaskPacketRes(res);
             i_getLeagueExecuteTaskCallback(res.errorCode, res.leagueCoin);
         });
@@ -453,7 +445,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueGetResearchListPacket(Action<int, List<LeagueResearch>> i_getLeagueResearchListCallback) {
-        Send<LeagueGetResearchListPacketRes>(new LeagueGetResearchListPacket(), res => {
+        View.SendPacketToServer<LeagueGetResearchListPacketRes>(new LeagueGetResearchListPacket(), res => {
             OnLeagueGetResearchListPacketRes(res);
             i_getLeagueResearchListCallback(res.errorCode, res.researchs);
         });
@@ -466,7 +458,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueStudyResearchPacket(long i_researchId, LeagueStudyResearchPacket.StudyType i_Type, LeagueInvestmentData investmentData, Action<int, Pack> i_getLeagueStudyResearchCallback) {
-        Send<LeagueStudyResearchPacketRes>(new LeagueStudyResearchPacket() { researchId = i_researchId, type = i_Type }, res => {
+        View.SendPacketToServer<LeagueStudyResearchPacketRes>(new LeagueStudyResearchPacket() { researchId = i_researchId, type = i_Type }, res => {
             if (res.errorCode == 0) {
                 LeagueResearch research = researchList.FirstOrDefault(x => x.researchType == i_researchId);
                 if (research != null) {
@@ -491,7 +483,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueOpenFeastPacket(Action<int> i_getLeagueFeastCallback) {
-        Send<LeagueOpenFeastPacketRes>(new LeagueOpenFeastPacket(), res => {
+        View.SendPacketToServer<LeagueOpenFeastPacketRes>(new LeagueOpenFeastPacket(), res => {
             OnLeagueOpenFeastPacketRes(res);
             i_getLeagueFeastCallback(res.errorCode);
         });
@@ -504,7 +496,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueEatFeastPacket(Action<int, List<Pack>> i_getLeagueEatFeastCallback) {
-        Send<LeagueEatFeastPacketRes>(new LeagueEatFeastPacket(), res => {
+        View.SendPacketToServer<LeagueEatFeastPacketRes>(new LeagueEatFeastPacket(), res => {
             OnLeagueEatFeastPacketRes(res);
             i_getLeagueEatFeastCallback(res.errorCode, res.point);
         });
@@ -567,7 +559,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// it gives, and the league coins go to the bag.
     /// </summary>
     public void WorshipGoddess(int type, Action<int> callback) {
-        Send<LeagueWorshipPacketRes>(new LeagueWorshipPacket() { type = type }, res => {
+        View.SendPacketToServer<LeagueWorshipPacketRes>(new LeagueWorshipPacket() { type = type }, res => {
             if (res.errorCode == 0) {
                 LeagueInvestmentData data = GetWorshipList().FirstOrDefault(x => x.investmentNumber == type);
                 myInfo.isWorshiped = true;
@@ -589,7 +581,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueGetTaskListPacket(LeagueGetTaskListPacket.GetTaskType type, Action<int, List<long>> i_getLeagueGetTaskListCallback) {
-        Send<LeagueGetTaskListPacketRes>(new LeagueGetTaskListPacket() { type = type }, res => {
+        View.SendPacketToServer<LeagueGetTaskListPacketRes>(new LeagueGetTaskListPacket() { type = type }, res => {
             OnLeagueGetTaskListPacketRes(res);
             i_getLeagueGetTaskListCallback(res.errorCode, res.taskIds);
         });
@@ -606,7 +598,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     public void SendLeagueBuyResearchPacket(int i_researchType, Action<int> i_getLeagueBuyResearchCallback) {
-        Send<LeagueBuyResearchPacketRes>(new LeagueBuyResearchPacket() { researchType = i_researchType }, res => {
+        View.SendPacketToServer<LeagueBuyResearchPacketRes>(new LeagueBuyResearchPacket() { researchType = i_researchType }, res => {
             if (res.errorCode == 0) {
                 researchList = researchList.Concat(new[] { new LeagueResearch() { researchType = i_researchType, lv = 1 } }).ToArray();
             }

@@ -34,7 +34,7 @@ public class MineExplorePane : MonoBehaviour
 			guarders[i].gameObject.SetActive(guarder != null);
 			if (guarder != null)
 			{
-				guarders[i].SetPartner(guarder.partner, mineService.GetRobGuarderHpList(i)[0].HP);
+				guarders[i].SetPartner(guarder.partner, guarder.hp);
 			}
 		}
 	}

@@ -21,7 +21,6 @@ public class MineService : ServiceBase, IMineService
 	private List<Mine> mines = new List<Mine>();
 	private int robbedTimes;
 	private Mine robMine;
-	private int robTimes;
 	private List<PartnerHP> robTeamHp = new List<PartnerHP>();
 	private Acquisition robReward;
 	private List<Diary> diaries = new List<Diary>();
@@ -208,7 +207,6 @@ public class MineService : ServiceBase, IMineService
 			if (res.errorCode == 0)
 			{
 				robMine = res.mine;
-				robTimes = res.robTimes;
 				if (explore == 1)
 				{
 					dataModule.bagService.AddItem(Constants.ItemId.MONEY, -GetExploreCost());
@@ -234,7 +232,6 @@ public class MineService : ServiceBase, IMineService
 		{
 			if (res.errorCode == 0)
 			{
-				robTimes++;
 				SetRobReward(res.reward);
 				robMine = null;
 			}
@@ -260,7 +257,6 @@ public class MineService : ServiceBase, IMineService
 		{
 			if (res.errorCode == 0)
 			{
-				robTimes++;
 				robTeamHp = res.partnerHpList;
 				dataModule.bagService.AddItem(Constants.ItemId.EXPAND_TICKET, -GetRobCost());
 			}

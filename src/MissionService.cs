@@ -345,7 +345,7 @@ public class MissionService : ServiceBase, IMissionService
     /// </summary>
     public IEnumerator GetCountryPacket(long _countryId, int _type)
     {
-        return Request<FindCountryPacketRes>(new FindCountryPacket() { countryId = _countryId }, res =>
+        return View.SendPacketAndWait<FindCountryPacketRes>(new FindCountryPacket() { countryId = _countryId }, res =>
         {
             if (!countryProgress.ContainsKey(res.country.countryId))
             {
@@ -371,7 +371,7 @@ public class MissionService : ServiceBase, IMissionService
     /// </summary>
     public IEnumerator GetNodePacket(long _nodeId)
     {
-        return Request<FindNodePacketRes>(new FindNodePacket() { nodeId = _nodeId }, res =>
+        return View.SendPacketAndWait<FindNodePacketRes>(new FindNodePacket() { nodeId = _nodeId }, res =>
         {
             Country country = countryProgress.Values.FirstOrDefault(x => x.nodeArray.Any(n => n.nodeId == _nodeId));
             if (country != null)
@@ -387,7 +387,7 @@ public class MissionService : ServiceBase, IMissionService
     /// </summary>
     public IEnumerator GetMissionListPacket(long _missionListId)
     {
-        return Request<FindMissionListPacketRes>(new FindMissionListPacket() { missionListId = _missionListId }, res =>
+        return View.SendPacketAndWait<FindMissionListPacketRes>(new FindMissionListPacket() { missionListId = _missionListId }, res =>
         {
             Node node = countryProgress.Values.SelectMany(x => x.nodeArray).FirstOrDefault(x => x.missionListArray.Any(l => l.missionListId == _missionListId));
             if (node != null)
@@ -396,23 +396,6 @@ public class MissionService : ServiceBase, IMissionService
                 node.missionListArray.Add(res.missionList);
             }
         });
-    }
-
-    /// <summary>
-    /// Sends the packet and waits for its answer.
-    /// </summary>
-    private IEnumerator Request<T>(object packet, Action<T> onAnswer)
-    {
-        bool received = false;
-        View.SendPacketToServer<T>(packet, res =>
-        {
-            onAnswer(res);
-            received = true;
-        });
-        while (!received)
-        {
-            yield return null;
-        }
     }
 
     public List<long> CountryProgressIdList

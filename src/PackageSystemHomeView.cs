@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class PackageSystemHomeView : MonoBehaviour
 {
-	public PackageSystemEnum.ePackageSystemType SelectedType { get; private set; }
-
 	private Action closeFunc;
 
 	/// <summary>
@@ -15,7 +13,6 @@ public class PackageSystemHomeView : MonoBehaviour
 	/// </summary>
 	public void SelectPackageSystemStatic(PackageSystemEnum.ePackageSystemType packageSystemType, Action closeFunc)
 	{
-		SelectedType = packageSystemType;
 		this.closeFunc = closeFunc;
 		gameObject.SetActive(true);
 	}
