@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Packet;
 using UnityEngine;
 
@@ -71,6 +70,6 @@ public class ActivityManager : MonoBehaviour
 
 	bool HasReward()
 	{
-		return PlayerActivityList.Any(x => x.detail.Any(d => d.type == 1));
+		return ActivityService.HasReward(PlayerActivityList);
 	}
 }

@@ -26,8 +26,16 @@ public class ActivityService : ServiceBase, IActivityService
 	{
 		View.SendPacketToServer<Packet.ActivityListPacketRes>(new Packet.ActivityListPacket(), resPacket =>
 		{
-			SetActivityHint(resPacket.playerActivities.Any(x => x.detail.Any(d => d.type == 1)));
+			SetActivityHint(HasReward(resPacket.playerActivities));
 		});
+	}
+
+	/// <summary>
+	/// Whether a finished sub-achievement's reward waits in any of the activities.
+	/// </summary>
+	public static bool HasReward(System.Collections.Generic.IEnumerable<Packet.PlayerActivityAchievementData> playerActivities)
+	{
+		return playerActivities.Any(x => x.detail.Any(d => d.type == 1));
 	}
 
 	public void SetActivityHint(bool type)

@@ -45,7 +45,6 @@ public class BattleView : View, ICommonBattleView
 	Boss boss;
 	bool isClickedUIActived;
 	Action friendTipAction;
-	Transform sightTarget;
 
 	public override IEnumerator Initialize(object param)
 	{
@@ -236,7 +235,6 @@ public class BattleView : View, ICommonBattleView
 
 	public void SetSightFollowTarget(bool show, Transform target = null)
 	{
-		sightTarget = show ? target : null;
 	}
 
 	public void ShowSkillName(string text)

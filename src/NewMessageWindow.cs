@@ -51,14 +51,7 @@ public class NewMessageWindow : FrontView
             win.cancelName.text = cancelButton;
             win.cancelButton.gameObject.SetActive(true);
         };
-        if (inst == null)
-        {
-            FrontView.GetFrontView<NewMessageWindow>(open);
-        }
-        else
-        {
-            open(inst);
-        }
+        WithWindow(open);
     }
 
     /// <summary>
@@ -89,14 +82,7 @@ public class NewMessageWindow : FrontView
             win.cancelName.text = cancelName ?? string.Empty;
             win.cancelButton.gameObject.SetActive(cancelName != null);
         };
-        if (inst == null)
-        {
-            FrontView.GetFrontView<NewMessageWindow>(open);
-        }
-        else
-        {
-            open(inst);
-        }
+        WithWindow(open);
     }
 
     /// <summary>
@@ -117,16 +103,24 @@ public class NewMessageWindow : FrontView
 
     static void Show(string title, string message, Priority? priority, bool isMask, Action confirmFunc, string confirmName, bool keepOpen)
     {
+        WithWindow((win) =>
+        {
+            win.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen, priority);
+        });
+    }
+
+    /// <summary>
+    /// Runs open on the window, loading it first if it is not there yet.
+    /// </summary>
+    static void WithWindow(Action<NewMessageWindow> open)
+    {
         if (inst == null)
         {
-            FrontView.GetFrontView<NewMessageWindow>((win) =>
-            {
-                win.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen, priority);
-            });
+            FrontView.GetFrontView<NewMessageWindow>(open);
         }
         else
         {
-            inst.OpenByScene(title, message, isMask, confirmFunc, confirmName, keepOpen, priority);
+            open(inst);
         }
     }
 

@@ -63,7 +63,6 @@ public class PartnerInformationUIControl : MonoBehaviour
 
     private Partner partner;
     private TalentTreeSystem talentTreeSystem;
-    private PartnerFunctionEnum currentLayer = PartnerFunctionEnum.information;
     private int equipPartIndex = -1;
 
     void Start()
@@ -147,7 +146,6 @@ public class PartnerInformationUIControl : MonoBehaviour
 
     public void SetPartnerSystemLayer(PartnerFunctionEnum layer_)
     {
-        currentLayer = layer_;
     }
 
     public void OpenEquipSystemByPartIdx(int partIdx_)

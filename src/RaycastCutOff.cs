@@ -8,15 +8,11 @@ public class RaycastCutOff : MonoBehaviour
 {
 	public GameObject hitTarget;
 
-	public bool IsCutting { get; private set; }
-
 	public void StartCut()
 	{
-		IsCutting = true;
 	}
 
 	public void StopCut()
 	{
-		IsCutting = false;
 	}
 }

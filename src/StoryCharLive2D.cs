@@ -2,14 +2,11 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A Live2D character. Live2D draws nothing here: showing the character shows its object, and the
-/// expression asked for is kept.
+/// A Live2D character. Live2D draws nothing here: showing the character shows its object, and an
+/// expression asked for shows nothing.
 /// </summary>
 public class StoryCharLive2D : MonoBehaviour
 {
-	StoryEnum.Expression expression;
-	Live2dActData act;
-
 	Action touchAction;
 
 	public void ShowLive2D(Camera camera = null)
@@ -19,17 +16,14 @@ public class StoryCharLive2D : MonoBehaviour
 
 	public void ShowLive2DExpression(StoryEnum.Expression expression)
 	{
-		this.expression = expression;
 	}
 
 	public void RandomShowLive2DExpression()
 	{
-		expression = (StoryEnum.Expression)UnityEngine.Random.Range(0, Enum.GetValues(typeof(StoryEnum.Expression)).Length);
 	}
 
 	public void ShowLive2DExpression(Live2dActData act)
 	{
-		this.act = act;
 	}
 
 	/// <summary>

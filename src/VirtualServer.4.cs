@@ -318,7 +318,7 @@ public partial class VirtualServer : INetwork {
     LeagueInvestmentData worshipInfo = worshipList.FirstOrDefault(x => x.id == (int)packet.type);
     if (worshipInfo != null) {
       resPacket.errorCode = 0;
-      resPacket.leagueCoin = new Pack() { itemId = ParameterData.Find(ParameterEnum.COIN_ID_LEAGUE), amount = worshipInfo.gainLeagueCoin, id = 123456 };
+      resPacket.leagueCoin = LeagueCoin(worshipInfo.gainLeagueCoin);
       leagueFoundation += worshipInfo.gainLeagueFund;
       isWorshiped = true;
     }

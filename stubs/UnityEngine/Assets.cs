@@ -50,16 +50,12 @@ namespace UnityEngine
 
         public Texture mainTexture { get; set; }
 
-        readonly System.Collections.Generic.Dictionary<string, object> m_Properties = new System.Collections.Generic.Dictionary<string, object>();
-
         public void SetFloat(string propertyName, float value)
         {
-            m_Properties[propertyName] = value;
         }
 
         public void SetTexture(string propertyName, Texture value)
         {
-            m_Properties[propertyName] = value;
         }
     }
 

@@ -83,7 +83,7 @@ namespace UnityEngine
             Time.frameCount++;
         }
 
-        // Destroys every object and clears the loop, PlayerPrefs and Time.
+        // Destroys every object and clears the loop, PlayerPrefs, Time and the tap.
         public static void Reset()
         {
             foreach (GameObject go in Roots)
@@ -98,6 +98,7 @@ namespace UnityEngine
             s_Phase = 1;
             PlayerPrefs.DeleteAll();
             Time.Reset();
+            Input.s_TapFrame = -1;
         }
 
         // Destroys the objects not kept by DontDestroyOnLoad, then makes the scene's objects: the assets that

@@ -34,7 +34,6 @@ namespace UnityEngine
             unscaledDeltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
-            Input.s_TapFrame = -1;
         }
     }
 }

@@ -300,7 +300,6 @@ namespace Stargazer.Gacha
 			KachaPacket packet = new KachaPacket() { id = kachaDetail.id, type = kachaType };
 			View.SendPacketToServer<KachaPacketRes>(packet, res =>
 			{
-				LoadingAnimation.Close();
 				if (res.errorCode != 0)
 				{
 					NewMessageWindow.ErrorCode(dataModule.GetGameText(GameTextEnum.ERROR_MESSAGE_TITLE), res.errorCode);
