@@ -15,12 +15,6 @@ public class AccountTests
         return label == null ? null : label.GetComponent<UILabel>().text;
     }
 
-    static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-            PlayerLoop.RunFrame();
-    }
-
     [Fact]
     public void TheAccountShowsThePlayerAndTakesOnlyANicknameWithinTheRules()
     {
@@ -70,7 +64,7 @@ public class AccountTests
         GameRun.Until(() => Text(view + "NewMessageWindow(Clone)/message") == TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.INVITE_IS_MYSELF));
         Assert.False(homepage.IsAlreadyInputSomeoneInvitedCode());
 
-        Frames(20);
+        PartnerTests.Frames(20);
         GameObject.Find(view + "InviteEnter").GetComponent<UIInput>().value = "B000000001";
         Click(view + "InviteButton");
         GameRun.Until(() => Text(view + "InviteCodeOthers") == "B000000001");
@@ -87,7 +81,7 @@ public class AccountTests
         GameRun.Until(() => GameObject.Find(view + "InviteAchievedGrid/05/BTN_Get") != null);
         Assert.NotNull(GameObject.Find(view + "InviteAchievedGrid/01/BTN_Receive"));
         int diamonds = TeldatiaModuleManager.dataModule.playerService.ECoin;
-        Frames(20);
+        PartnerTests.Frames(20);
         Click(view + "InviteAchievedGrid/05/BTN_Get");
         GameRun.Until(() => GameObject.Find(view + "InviteAchievedGrid/05/BTN_Receive") != null);
         Assert.Equal(diamonds + 100, TeldatiaModuleManager.dataModule.playerService.ECoin);

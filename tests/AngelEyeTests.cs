@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -16,24 +14,14 @@ public class AngelEyeTests
     }
 
     /// <summary>
-    /// Runs the service's request to its answer, as the angel eye's page does.
-    /// </summary>
-    static void Run(IEnumerator routine)
-    {
-        ViewManager.Inst.StartCoroutine(routine);
-        GameRun.Until(() => AngelEye.GetResponse());
-    }
-
-    /// <summary>
     /// Logs in, opens the angel eye on the mission map and sends its eye to the first country.
     /// </summary>
     static void OpenAngelEye()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => GameObject.Find("home_001") != null);
+        GameRun.LogInToHomeScene();
         TeldatiaModuleManager.guiModule.ChangeViewToAngelEye();
         GameRun.Until(() => AngelEye.IsOpeningAngelEye && MissionCountryView.Inst.AngelEyeMap.gameObject.activeSelf);
-        Run(AngelEye.SelectCountry(COUNTRY));
+        GameRun.Run(AngelEye.SelectCountry(COUNTRY), () => AngelEye.GetResponse());
     }
 
     /// <summary>
@@ -41,9 +29,9 @@ public class AngelEyeTests
     /// </summary>
     static AngelEyeGrid Cleanse(int index)
     {
-        Run(AngelEye.StartCleansing(index, PARTNER));
-        Run(AngelEye.CleansingSpeedUp(index, 1, 10, () => { }));
-        Run(AngelEye.CleansingFinish(index, () => { }));
+        GameRun.Run(AngelEye.StartCleansing(index, PARTNER), () => AngelEye.GetResponse());
+        GameRun.Run(AngelEye.CleansingSpeedUp(index, 1, 10, () => { }), () => AngelEye.GetResponse());
+        GameRun.Run(AngelEye.CleansingFinish(index, () => { }), () => AngelEye.GetResponse());
         return AngelEye.GetAngelEyeGrid(index);
     }
 
@@ -56,22 +44,22 @@ public class AngelEyeTests
         IBagService bag = TeldatiaModuleManager.dataModule.bagService;
         long diamonds = bag.itemEcoin.amount;
 
-        Run(AngelEye.StartCleansing(0, PARTNER));
+        GameRun.Run(AngelEye.StartCleansing(0, PARTNER), () => AngelEye.GetResponse());
         Assert.True(AngelEye.GetCleansingPartnerStatus(PARTNER));
         // Half a minute to go, fifteen seconds off leaves it cleansing.
-        Run(AngelEye.CleansingSpeedUp(0, 0, 0, () => { }));
+        GameRun.Run(AngelEye.CleansingSpeedUp(0, 0, 0, () => { }), () => AngelEye.GetResponse());
         Assert.Equal(0, AngelEye.FinishGridCount());
-        Run(AngelEye.CleansingSpeedUp(0, 1, 10, () => { }));
+        GameRun.Run(AngelEye.CleansingSpeedUp(0, 1, 10, () => { }), () => AngelEye.GetResponse());
         Assert.Equal(1, AngelEye.FinishGridCount());
         Assert.Equal(diamonds - 10, bag.itemEcoin.amount);
 
-        Run(AngelEye.CleansingFinish(0, () => { }));
+        GameRun.Run(AngelEye.CleansingFinish(0, () => { }), () => AngelEye.GetResponse());
         Assert.False(AngelEye.GetCleansingPartnerStatus(PARTNER));
         Assert.Equal(0, AngelEye.FinishGridCount());
         Assert.InRange(AngelEye.GetAngelEyeGrid(0).type, 3, 8);
 
         Package reward = null;
-        Run(AngelEye.GetCleansingReward(0, x => reward = x));
+        GameRun.Run(AngelEye.GetCleansingReward(0, x => reward = x), () => AngelEye.GetResponse());
         Assert.All(reward.acquisition.packs, x => Assert.True(bag.FindByItemId(x.itemId).amount >= x.amount));
     }
 
@@ -83,15 +71,15 @@ public class AngelEyeTests
         MissionData mission = TeldatiaModuleManager.dataModule.missionService.GetMissionData(AngelEye.GetAngelEyeGrid(index).id);
 
         long hp = 0;
-        Run(AngelEye.GetBossHP(index, x => hp = x));
+        GameRun.Run(AngelEye.GetBossHP(index, x => hp = x), () => AngelEye.GetResponse());
         Assert.InRange(hp, 1, mission.battle.bossInfo.hp);
 
-        Run(AngelEye.StartBossBattle(-1, new System.Collections.Generic.List<long> { PARTNER }));
+        GameRun.Run(AngelEye.StartBossBattle(-1, new System.Collections.Generic.List<long> { PARTNER }), () => AngelEye.GetResponse());
         GameRun.Until(() => GameObject.Find("UI Root/AngelEyeBossBattleViewTop") != null);
         Assert.Equal(mission, TeldatiaModuleManager.dataModule.battleService.mMissionData);
 
         AngelEyeBossBattleResultPacketRes result = null;
-        Run(AngelEye.BossBattleFinish(0, x => result = x));
+        GameRun.Run(AngelEye.BossBattleFinish(0, x => result = x), () => AngelEye.GetResponse());
         Assert.Equal(3, result.rank);
         Assert.Equal(3, result.rewards.acquisition.packs.Count);
         IBagService bag = TeldatiaModuleManager.dataModule.bagService;
@@ -103,11 +91,11 @@ public class AngelEyeTests
     {
         OpenAngelEye();
         int index = Enumerable.Range(0, 60).First(i => Cleanse(i).type == 5);
-        Run(AngelEye.GetBossHP(index, x => { }));
-        Run(AngelEye.StartBossBattle(-1, new System.Collections.Generic.List<long> { PARTNER }));
+        GameRun.Run(AngelEye.GetBossHP(index, x => { }), () => AngelEye.GetResponse());
+        GameRun.Run(AngelEye.StartBossBattle(-1, new System.Collections.Generic.List<long> { PARTNER }), () => AngelEye.GetResponse());
 
         AngelEyeBossBattleResultPacketRes result = null;
-        Run(AngelEye.BossBattleFinish(AngelEye.GetBossHP(), x => result = x));
+        GameRun.Run(AngelEye.BossBattleFinish(AngelEye.GetBossHP(), x => result = x), () => AngelEye.GetResponse());
 
         Assert.Equal(0, result.rank);
         Assert.Empty(result.rewards.acquisition.packs);

@@ -55,14 +55,6 @@ public class EquipmentTests
         PartnerTests.Frames(5);
     }
 
-    static T Ask<T>(object packet) where T : class
-    {
-        T answer = null;
-        View.SendPacketToServer<T>(packet, res => answer = res);
-        GameRun.Until(() => answer != null);
-        return answer;
-    }
-
     [Fact]
     public void ArmourWornAndTakenOffChangesItsUserAndThePartnersAbilities()
     {
@@ -141,7 +133,7 @@ public class EquipmentTests
         Assert.Equal(1704000001, sword.equipId);
         Assert.Equal(99, Data.bagService.FindByItemId(Material1).amount);
         // Asked anyway, the server refuses too.
-        Assert.Equal(-2, Ask<ForgeEquipmentPacketRes>(new ForgeEquipmentPacket() { equipmentSid = 1 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ForgeEquipmentPacketRes>(new ForgeEquipmentPacket() { equipmentSid = 1 }).errorCode);
     }
 
     [Fact]
@@ -161,7 +153,7 @@ public class EquipmentTests
         Assert.Equal("33", PartnerTests.Text(EquipInfo + "equipEvolveWindow/currentAbilityValue_1"));
 
         // The third star asks 30 slices: refused.
-        Assert.Equal(-2, Ask<EquipmentEvolvePacketRes>(new EquipmentEvolvePacket() { equipmentSid = 1 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<EquipmentEvolvePacketRes>(new EquipmentEvolvePacket() { equipmentSid = 1 }).errorCode);
     }
 
     [Fact]
@@ -187,7 +179,7 @@ public class EquipmentTests
         Assert.Equal("鐵劍", PartnerTests.Text("HomepageEquipSystem/EquipmentSystemDetilWindow(Clone)/equipName"));
 
         // Five armour slices are too few.
-        Assert.Equal(-2, Ask<MixEquipmentPacketRes>(new MixEquipmentPacket() { equipmentId = 1704000011 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<MixEquipmentPacketRes>(new MixEquipmentPacket() { equipmentId = 1704000011 }).errorCode);
     }
 
     [Fact]
@@ -213,10 +205,10 @@ public class EquipmentTests
 
         // The hole is full now, and an item that is no gem fills none.
         InlaidGemPacket again = new InlaidGemPacket() { equipmentSid = 1, holeIndex = 1, gemItemId = 1702001001 };
-        Assert.Equal(-2, Ask<InlaidGemPacketRes>(again).errorCode);
+        Assert.Equal(-2, GameRun.Ask<InlaidGemPacketRes>(again).errorCode);
         sword.holes[0].gemAbilityId = 0;
         again.gemItemId = Material1;
-        Assert.Equal(-2, Ask<InlaidGemPacketRes>(again).errorCode);
+        Assert.Equal(-2, GameRun.Ask<InlaidGemPacketRes>(again).errorCode);
     }
 
     [Fact]
@@ -278,14 +270,14 @@ public class EquipmentTests
     {
         GameRun.LogIn();
         // 2101000003 is a mage; the sword and the treasures are a warrior's.
-        Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000003, equipmentSid = 2 }).errorCode);
-        Assert.Equal(-2, Ask<ChangeTreasurePacketRes>(new ChangeTreasurePacket() { partnerId = 2101000003, treasureSid = 1 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000003, equipmentSid = 2 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ChangeTreasurePacketRes>(new ChangeTreasurePacket() { partnerId = 2101000003, treasureSid = 1 }).errorCode);
         // The sword is on 2101000004: no other warrior wears it, nor takes it off.
-        Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000001, equipmentSid = 1 }).errorCode);
-        Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000001, equipmentSid = 1, isKeep = true }).errorCode);
-        Assert.Equal(0, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000001, equipmentSid = 1 }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = 2101000001, equipmentSid = 1, isKeep = true }).errorCode);
+        Assert.Equal(0, GameRun.Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
         // Without undress tickets the sword stays on.
         Data.bagService.AddItem(1703000006, -5);
-        Assert.Equal(-2, Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
+        Assert.Equal(-2, GameRun.Ask<ChangeEquipmentPacketRes>(new ChangeEquipmentPacket() { partnerId = Warrior, equipmentSid = 1, isKeep = true }).errorCode);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,15 @@ static class GameRun
     }
 
     /// <summary>
+    /// Logs in, up to the homepage with its scene loaded.
+    /// </summary>
+    public static void LogInToHomeScene()
+    {
+        LogIn();
+        Until(() => GameObject.Find("home_001") != null);
+    }
+
+    /// <summary>
     /// Runs frames until the condition holds; fails after the frames (600 unless given).
     /// </summary>
     public static void Until(Func<bool> condition, int frames = 600)
@@ -39,5 +49,25 @@ static class GameRun
             PlayerLoop.RunFrame();
         }
         Assert.True(condition(), "condition not reached in " + frames + " frames");
+    }
+
+    /// <summary>
+    /// Starts the routine on the view manager, as the game's pages do, and runs frames until done holds.
+    /// </summary>
+    public static void Run(IEnumerator routine, Func<bool> done)
+    {
+        ViewManager.Inst.StartCoroutine(routine);
+        Until(done);
+    }
+
+    /// <summary>
+    /// Sends the packet to the server and runs frames until its answer comes.
+    /// </summary>
+    public static T Ask<T>(object packet) where T : class
+    {
+        T answer = null;
+        View.SendPacketToServer<T>(packet, res => answer = res);
+        Until(() => answer != null);
+        return answer;
     }
 }

@@ -23,8 +23,7 @@ public class InfiniteTests
     /// </summary>
     static void OpenInfinite()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => GameObject.Find("home_001") != null);
+        GameRun.LogInToHomeScene();
         Tap("Homepage/InfiniteBattlePanel");
         GameRun.Until(() => Find(VIEW + "WeekRound") != null && Text(VIEW + "WeekRound") != "");
     }
@@ -139,8 +138,7 @@ public class InfiniteTests
     [Fact]
     public void OnceTheEventIsOverItsPageSaysItIsSettlingAndNoBattleStarts()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => GameObject.Find("home_001") != null);
+        GameRun.LogInToHomeScene();
         ITimeModule time = TeldatiaModuleManager.timeModule;
         time.SetServerTime(time.ConvertToServerTime(new DateTime(2100, 1, 1)));
 

@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Packet;
@@ -23,19 +21,12 @@ public class MineTests
         return GameObject.Find("UI Root/" + path);
     }
 
-    static void Run(IEnumerator routine, Func<bool> response)
-    {
-        ViewManager.Inst.StartCoroutine(routine);
-        GameRun.Until(response);
-    }
-
     /// <summary>
     /// Logs in and opens the angel eye, whose map holds the treasure pits' pages.
     /// </summary>
     static void OpenMines()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => GameObject.Find("home_001") != null);
+        GameRun.LogInToHomeScene();
         TeldatiaModuleManager.guiModule.ChangeViewToAngelEye();
         GameRun.Until(() => Data.angelEyeService.IsOpeningAngelEye && Find(MINES + "menu/guardButton") != null);
     }
@@ -46,12 +37,12 @@ public class MineTests
     static void FindPit()
     {
         IAngelEyeService angelEye = Data.angelEyeService;
-        Run(angelEye.SelectCountry(1100000001), angelEye.GetResponse);
+        GameRun.Run(angelEye.SelectCountry(1100000001), angelEye.GetResponse);
         for (int i = 0; angelEye.GetAngelEyeGrid(i - 1) == null || angelEye.GetAngelEyeGrid(i - 1).type < 6 || angelEye.GetAngelEyeGrid(i - 1).type > 7; i++)
         {
-            Run(angelEye.StartCleansing(i, 2101000001), angelEye.GetResponse);
-            Run(angelEye.CleansingSpeedUp(i, 1, 0, () => { }), angelEye.GetResponse);
-            Run(angelEye.CleansingFinish(i, () => { }), angelEye.GetResponse);
+            GameRun.Run(angelEye.StartCleansing(i, 2101000001), angelEye.GetResponse);
+            GameRun.Run(angelEye.CleansingSpeedUp(i, 1, 0, () => { }), angelEye.GetResponse);
+            GameRun.Run(angelEye.CleansingFinish(i, () => { }), angelEye.GetResponse);
         }
     }
 
@@ -144,7 +135,7 @@ public class MineTests
 
         // The battle beats every guarder.
         List<PartnerHP> enemies = mine.guarders.Select(x => new PartnerHP() { partnerId = x.partner.id, HP = 0 }).ToList();
-        Run(Data.mineService.RobBattleFinish(new List<PartnerHP>(), enemies), Data.mineService.GetResponse);
+        GameRun.Run(Data.mineService.RobBattleFinish(new List<PartnerHP>(), enemies), Data.mineService.GetResponse);
         Pack share = Data.mineService.GetRobMineReward().packs.Single();
         Assert.Equal(mine.type == 0 ? 2000 : 20, share.amount);
 

@@ -15,26 +15,11 @@ public class MissionTests
         get { return TeldatiaModuleManager.dataModule; }
     }
 
-    /// <summary>
-    /// Logs in, up to the homepage with its scene loaded.
-    /// </summary>
-    static void LogIn()
-    {
-        GameRun.LogIn();
-        GameRun.Until(() => GameObject.Find("home_001") != null);
-    }
-
     static void Tap(string path)
     {
         GameObject go = GameObject.Find(path);
         Assert.True(go != null, "nothing to tap at " + path);
         UICamera.Notify(go, "OnClick", null);
-    }
-
-    static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-            PlayerLoop.RunFrame();
     }
 
     static string Label(string path)
@@ -108,7 +93,7 @@ public class MissionTests
     /// </summary>
     static void OpenMap()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         MissionCountryView.Page = MissionCountryView.MissionPage.Kingdom;
         TeldatiaModuleManager.guiModule.ChangeViewToMissionSystem();
         OpenFirstNode();
@@ -142,7 +127,7 @@ public class MissionTests
         OpenFirstNode();
         GameRun.Until(() => Label(row + "/missionName") == "森林");
         // The won mission's card slides out, then the next one's slides in and can be tapped.
-        Frames(120);
+        PartnerTests.Frames(120);
         Tap(row);
         GameRun.Until(() => MissionCountryView.Page == MissionCountryView.MissionPage.Stage);
 
@@ -152,7 +137,7 @@ public class MissionTests
     [Fact]
     public void TheActivityListShowsEachListsMissionWithItsStarsAndLock()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
 
         OpenActivityList();
 
@@ -168,7 +153,7 @@ public class MissionTests
     [Fact]
     public void AMissionWonShowsItsStarsAndRewardsThenUnlocksTheNextList()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         OpenActivityList();
         int exp = TotalExp();
         int money = Data.playerService.Money;
@@ -181,7 +166,7 @@ public class MissionTests
         GameRun.Until(() => GameObject.Find("UI Root/MissionActivityView/Stage/battleButton") != null);
         Tap("UI Root/MissionActivityView/Stage/battleButton");
         GameRun.Until(() => GameObject.Find("UI Root/TeamUpView/editTeamUI/teamMember_1/partnerLv") != null && Label("UI Root/TeamUpView/editTeamUI/teamMember_1/partnerLv") != "");
-        Frames(2);
+        PartnerTests.Frames(2);
         Tap("UI Root/TeamUpView/editTeamUI/confirmEditButton");
         GameRun.Until(() => GameObject.Find("UI Root/TeamUpView/battleSetObject/battleStartButton") != null);
         Tap("UI Root/TeamUpView/battleSetObject/battleStartButton");
@@ -213,7 +198,7 @@ public class MissionTests
     [Fact]
     public void AWeakTeamLosesAndTheListKeepsItsProgress()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
 
         FightToReport(ACTIVITY_EXPLORE, WEAK);
 
@@ -226,7 +211,7 @@ public class MissionTests
     [Fact]
     public void DailyMissionsOpenNowAreListedWithTheirCountsAndOneFoughtCountsUp()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         TeldatiaModuleManager.guiModule.ChangeViewToDailyMission();
         string row = "UI Root/MissionDailyView/missionGrid/missionObject";
         GameRun.Until(() => GameObject.Find(row + "0") != null);
@@ -240,7 +225,7 @@ public class MissionTests
         Tap("UI Root/BattleReportView/NextButton");
         GameRun.Until(() => GameObject.Find(row + "0/missionName") != null && Label(row + "0/missionName") == "討伐二");
         // The fought mission's card has slid out, once, for the next one.
-        Frames(120);
+        PartnerTests.Frames(120);
 
         Assert.Equal("討伐二", Label(row + "0/missionName"));
         Assert.Equal("1/2", Label(row + "0/missionProgress"));
@@ -249,7 +234,7 @@ public class MissionTests
     [Fact]
     public void AStoryPlaysItsLinesThenOpensTheMissionsStageAndSavesTheTutorialStep()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         Data.tutorialService.progress = 10;
         MissionCountryView.Page = MissionCountryView.MissionPage.Kingdom;
         MissionData mission = Data.missionService.GetMissionData(1300000001);
@@ -270,7 +255,7 @@ public class MissionTests
     [Fact]
     public void OnceTheTutorialAllowsItALostBattleOpensTheGuideToTheSystemsThatMakeTheTeamStronger()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         Data.tutorialService.progress = 201;
 
         FightToReport(ACTIVITY_EXPLORE, WEAK);
@@ -286,7 +271,7 @@ public class MissionTests
     [Fact]
     public void AFallenHeroIsReplacedByTheNextWaitingOneAndTheWinLosesTheNoPartnerDownStar()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
 
         FightToReport(ACTIVITY_EXPLORE, WEAK, STRONG);
 
@@ -298,7 +283,7 @@ public class MissionTests
     [Fact]
     public void TheTimeRunningOutLosesTheBattle()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { WEAK }, -1);
         GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBattleRunning);
         Assert.Equal(Constants.BattleTime.THREE_MINUTE, BattleManager.battleView.GetAlarm().RemainTime, 1);
@@ -318,7 +303,7 @@ public class MissionTests
     [Fact]
     public void TheBossEntersWithItsShowAndDiesWithItsShowBeforeTheWin()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(1300000003), new List<long> { STRONG }, -1);
         GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBossShowing);
 
@@ -335,7 +320,7 @@ public class MissionTests
     [Fact]
     public void AStrangersHelperFightsBesideTheTeamAndTheReportOffersToInviteThem()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         View.SendPacketToServer<GetBattleHelperListPacketRes>(new GetBattleHelperListPacket(), Data.battleService.OnReceiveGetBattleHelperListToDo);
         GameRun.Until(() => Data.battleService.BattleHelpers != null);
         BattleHelper helper = Data.battleService.BattleHelpers[0];
@@ -366,7 +351,7 @@ public class MissionTests
     [Fact]
     public void AWinMovesAListOnOneMissionUpToItsEndAndAddsTheStarsAndALossChangesNothing()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         IMissionService missions = Data.missionService;
         MissionListData master = missions.GetMissionListData(3000010001);
         MissionListData explore = missions.GetMissionListData(3003010001);
@@ -414,7 +399,7 @@ public class MissionTests
     [Fact]
     public void ACountryFetchedAgainTakesTheListsTheServerHoldsAndKeepsTheOthers()
     {
-        LogIn();
+        GameRun.LogInToHomeScene();
         IMissionService missions = Data.missionService;
         Win(missions.GetMissionData(1300000114), 0);
 

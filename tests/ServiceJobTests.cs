@@ -24,14 +24,6 @@ public class ServiceJobTests
         end();
     }
 
-    static T Ask<T>(object packet)
-    {
-        T answer = default(T);
-        View.SendPacketToServer<T>(packet, res => answer = res);
-        GameRun.Until(() => answer != null);
-        return answer;
-    }
-
     [Fact]
     public void ChartsGiveTheActivitiesThePlayersStandingAndAnExchange()
     {
@@ -72,15 +64,15 @@ public class ServiceJobTests
         Assert.False(daily.IsTodayReceived());
 
         int diamonds = player.ECoin;
-        DailyRewardPacketRes taken = Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 15, type = 0 });
+        DailyRewardPacketRes taken = GameRun.Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 15, type = 0 });
         daily.SetupReceiveDailyRewardItem(14, taken);
         Assert.True(daily.IsTodayReceived());
         Assert.Equal(diamonds + 20, player.ECoin);
-        Assert.Equal(-1, Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 15, type = 0 }).errorCode);
+        Assert.Equal(-1, GameRun.Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 15, type = 0 }).errorCode);
 
-        Assert.Equal(-3, Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 14, type = 0 }).errorCode);
+        Assert.Equal(-3, GameRun.Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 14, type = 0 }).errorCode);
         int money = player.Money;
-        DailyRewardPacketRes backSigned = Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 14, type = 1 });
+        DailyRewardPacketRes backSigned = GameRun.Ask<DailyRewardPacketRes>(new DailyRewardPacket() { day = 14, type = 1 });
         daily.SetupBackSigngResPacket(13, backSigned);
         Assert.Equal(diamonds + 20 - 50, player.ECoin);
         Assert.Equal(money + 14000, player.Money);
