@@ -145,6 +145,7 @@ public class LeagueService : ServiceBase, ILeagueService {
             if (res.errorCode == 0) {
                 leagueName = name;
                 askJoinLeagues.Clear();
+                dataModule.bagService.AddItem(Constants.ItemId.SHOP_COIN, -(int)ParameterData.Find(ParameterEnum.LEAGUE_CREAT_COST));
             }
             errorCode(res.errorCode);
         });
@@ -466,6 +467,7 @@ public class LeagueService : ServiceBase, ILeagueService {
                 }
                 foundation += investmentData.gainLeagueFund;
                 experience += investmentData.gainLeagueExp;
+                dataModule.bagService.AddItem(investmentData.useMoney.id, -investmentData.cost);
             }
             OnLeagueStudyResearchPacketRes(res);
             i_getLeagueStudyResearchCallback(res.errorCode, res.leagueCoin);
@@ -555,8 +557,8 @@ public class LeagueService : ServiceBase, ILeagueService {
     }
 
     /// <summary>
-    /// Worships with the offering of that number: the league's funds and experience grow by what
-    /// it gives, and the league coins go to the bag.
+    /// Worships with the offering of that number: its cost is taken, the league's funds and
+    /// experience grow by what it gives, and the league coins go to the bag.
     /// </summary>
     public void WorshipGoddess(int type, Action<int> callback) {
         View.SendPacketToServer<LeagueWorshipPacketRes>(new LeagueWorshipPacket() { type = type }, res => {
@@ -566,6 +568,7 @@ public class LeagueService : ServiceBase, ILeagueService {
                 foundation += data.gainLeagueFund;
                 experience += data.gainLeagueExp;
                 totalContribution += data.gainLeagueExp;
+                dataModule.bagService.AddItem(data.useMoney.id, -data.cost);
                 dataModule.bagService.AddItem(res.leagueCoin, true);
             }
             callback(res.errorCode);

@@ -12,6 +12,9 @@ public class LeagueStudyView : MonoBehaviour
 	public GameObject StudyLeaderInfoWindow;
 	public GameObject StudyInfoWindow;
 	public LeagueBuyStudyDetailInfo StudyDetailInfo;
+	[Tooltip("投資項目的花費")]
+	public UILabel[] Cost;
+	public UISaveData[] BtnStudy;
 
 	private Packet.LeagueResearch research;
 	private LeagueResearchData researchData;
@@ -25,15 +28,21 @@ public class LeagueStudyView : MonoBehaviour
 		StudyLeaderInfoWindow.SetActive(status == LeagueEnum.eLeagueStudyStatic.LeagueStudyleaderInfo);
 		StudyInfoWindow.SetActive(status == LeagueEnum.eLeagueStudyStatic.LeagueStudyInfo);
 		StudyDetailInfo.setStudyDetailTextInfo(researchData.projectName, researchData.description);
+		for (int i = 0; i < BtnStudy.Length; i++)
+		{
+			LeagueInvestmentData investment = TeldatiaModuleManager.dataModule.leagueService.getLeagueInvestmentData((int)LeagueEnum.eLeagueInvestmentStatic.LeagueInvestment, i + 1);
+			GUIModule.SetupText(Cost[i], investment.cost.ToString());
+			BtnStudy[i].SetData(investment.investmentNumber);
+		}
 	}
 
 	/// <summary>
 	/// 以投資項目研究
 	/// </summary>
-	public void OnStudyClick(int investmentNumber = 1)
+	public void OnStudyClick(object investmentNumber)
 	{
 		ILeagueService service = TeldatiaModuleManager.dataModule.leagueService;
-		LeagueInvestmentData investment = service.getLeagueInvestmentData((int)LeagueEnum.eLeagueInvestmentStatic.LeagueInvestment, investmentNumber);
+		LeagueInvestmentData investment = service.getLeagueInvestmentData((int)LeagueEnum.eLeagueInvestmentStatic.LeagueInvestment, (int)investmentNumber);
 		LoadingAnimation.Open(LoadingAnimationType.NoMask);
 		service.SendLeagueStudyResearchPacket(research.researchType, (Packet.LeagueStudyResearchPacket.StudyType)investment.investmentNumber, investment, (errorCode, leagueCoin) =>
 		{
@@ -41,6 +50,7 @@ public class LeagueStudyView : MonoBehaviour
 			{
 				TeldatiaModuleManager.dataModule.bagService.AddItem(leagueCoin, true);
 				ShowLeagueStudyWindowsStatic(LeagueEnum.eLeagueStudyStatic.LeagueStudyOver, research, researchData);
+				LeagueView.Inst.UpdateData();
 			}
 			LoadingAnimation.Close();
 		});
@@ -58,6 +68,7 @@ public class LeagueStudyView : MonoBehaviour
 			{
 				research = TeldatiaModuleManager.dataModule.leagueService.getLeagueResearchList().First(x => x.researchType == researchData.researchType);
 				ShowLeagueStudyWindowsStatic(LeagueEnum.eLeagueStudyStatic.LeagueStudySelect, research, researchData);
+				LeagueView.Inst.UpdateData();
 			}
 			LoadingAnimation.Close();
 		});

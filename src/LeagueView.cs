@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -21,6 +22,10 @@ public class LeagueView : View
 	public LeagueMissionView missionView;
 	public GameObject memberWindow;
 	public GameObject managerWindow;
+	public GameObject studyWindow;
+	public UIGrid studyGrid;
+	[Tooltip("研究項目的樣板")]
+	public LeagueStudyDetail studyDetail;
 
 	public UILabel NameText;
 	public UILabel LevelText;
@@ -52,7 +57,7 @@ public class LeagueView : View
 	GameObject[] Windows()
 	{
 		return new GameObject[] { leagueYetWindow, createWindow.gameObject, joinWindow.gameObject, joinApplyWindow.gameObject,
-			eventView.gameObject, foodView.gameObject, goddessView.gameObject, missionView.gameObject, memberWindow, managerWindow };
+			eventView.gameObject, foodView.gameObject, goddessView.gameObject, missionView.gameObject, memberWindow, managerWindow, studyWindow };
 	}
 
 	protected override IEnumerator OnStart(object param)
@@ -202,6 +207,45 @@ public class LeagueView : View
 	{
 		missionView.gameObject.SetActive(true);
 		StartCoroutine(missionView.Initialize(null));
+	}
+
+	/// <summary>
+	/// 聯盟研究: the researches the league has opened, then the others
+	/// </summary>
+	public void OnStudyClick()
+	{
+		ILeagueService service = dataModule.leagueService;
+		LoadingAnimation.Open(LoadingAnimationType.NoMask);
+		service.SendLeagueGetResearchListPacket((errorCode, researchs) =>
+		{
+			LoadingAnimation.Close();
+			if (errorCode != 0)
+			{
+				return;
+			}
+			foreach (Transform child in studyGrid.transform)
+			{
+				DestroyImmediate(child.gameObject);
+			}
+			foreach (LeagueResearchData data in service.getOpenLeagueResearchList())
+			{
+				AddStudyDetail(data).setStudyDetailList(service.getLeagueResearchList().First(x => x.researchType == data.researchType), data, true);
+			}
+			foreach (LeagueResearchData data in service.getCloseLeagueResearchList())
+			{
+				AddStudyDetail(data).setCloseStudyDetailList(data, false);
+			}
+			studyGrid.Reposition();
+			studyWindow.SetActive(true);
+		});
+	}
+
+	LeagueStudyDetail AddStudyDetail(LeagueResearchData data)
+	{
+		GameObject go = NGUITools.AddChild(studyGrid.gameObject, studyDetail.gameObject);
+		go.name = "Study" + data.researchType;
+		go.SetActive(true);
+		return go.GetComponent<LeagueStudyDetail>();
 	}
 
 	public void OnBattleClick()

@@ -125,7 +125,8 @@ public partial class VirtualServer : INetwork {
       leagueResearchs.Add(new LeagueResearch() { researchType = 2, lv = 5, exp = 193500 });
       leagueResearchs.Add(new LeagueResearch() { researchType = 3, lv = 3, exp = 128999 });
     }
-    resPacket.researchs.AddRange(leagueResearchs);
+    // Copies, as the client keeps what it receives and adds its studies' exp itself.
+    resPacket.researchs.AddRange(leagueResearchs.Select(x => new LeagueResearch() { researchType = x.researchType, lv = x.lv, exp = x.exp }));
     yield return new UnityEngine.WaitForSeconds(0.5f);
     AddPacket(resPacket);
   }
@@ -134,7 +135,7 @@ public partial class VirtualServer : INetwork {
     // fund and experience.
     LeagueInvestmentData investment = TeldatiaModuleManager.dataModule.leagueService.getLeagueInvestmentData((int)LeagueEnum.eLeagueInvestmentStatic.LeagueInvestment, (int)sendPacket.type);
     LeagueResearch research = leagueResearchs == null ? null : leagueResearchs.FirstOrDefault(x => x.researchType == sendPacket.researchId);
-    LeagueStudyResearchPacketRes resPacket = new LeagueStudyResearchPacketRes() { errorCode = research == null || investment == null ? -1 : 0 };
+    LeagueStudyResearchPacketRes resPacket = new LeagueStudyResearchPacketRes() { errorCode = research == null || investment == null ? -1 : HoldsCost(investment) ? 0 : (int)ErrorCodeEnum.Leag_NoMoney };
     if (resPacket.errorCode == 0) {
       research.exp += investment.gainResearchInvestment;
       leagueFoundation += investment.gainLeagueFund;
@@ -314,9 +315,16 @@ public partial class VirtualServer : INetwork {
     List<LeagueInvestmentData> worshipList = TeldatiaModuleManager.dataModule.leagueService.GetWorshipList();
     LeagueWorshipPacketRes resPacket = new LeagueWorshipPacketRes();
 
-    // Unknown worship types answer with errorCode -1 and leave leagueCoin unset.
+    // Unknown worship types answer with errorCode -1 and leave leagueCoin unset; a second worship
+    // and one short of its cost are refused.
     LeagueInvestmentData worshipInfo = worshipList.FirstOrDefault(x => x.id == (int)packet.type);
-    if (worshipInfo != null) {
+    if (worshipInfo != null && isWorshiped) {
+      resPacket.errorCode = (int)ErrorCodeEnum.Leag_noMoreTimes;
+    }
+    else if (worshipInfo != null && !HoldsCost(worshipInfo)) {
+      resPacket.errorCode = (int)ErrorCodeEnum.Leag_NoMoney;
+    }
+    else if (worshipInfo != null) {
       resPacket.errorCode = 0;
       resPacket.leagueCoin = LeagueCoin(worshipInfo.gainLeagueCoin);
       leagueFoundation += worshipInfo.gainLeagueFund;
@@ -345,6 +353,10 @@ public partial class VirtualServer : INetwork {
     AddPacket(resPacket);
   }
 
+  bool HoldsCost(LeagueInvestmentData investment) {
+    return TeldatiaModuleManager.dataModule.bagService.FindByItemId(investment.useMoney.id).amount >= investment.cost;
+  }
+
   Pack LeagueCoin(int amount) {
     return new Pack() { itemId = ParameterData.Find(ParameterEnum.COIN_ID_LEAGUE), amount = amount, id = 123456 };
   }
@@ -353,17 +365,16 @@ public partial class VirtualServer : INetwork {
   // A round's join, pairing and fight last these seconds; the next round's join opens a while
   // after the fight ends.
   const int LEAGUE_BATTLE_JOIN_SECONDS = 5;
-  const int LEAGUE_BATTLE_PAIR_SECONDS = 1;
-  const int LEAGUE_BATTLE_FIGHT_SECONDS = 20;
+  const int LEAGUE_BATTLE_PAIR_SECONDS = 60;
+  const int LEAGUE_BATTLE_FIGHT_SECONDS = 180;
   const int LEAGUE_BATTLE_NEXT_JOIN_SECONDS = 60;
   const int LEAGUE_BATTLE_ACTION_POINT_MAX = 10;
 
   System.DateTime lbJoinTime, lbPairTime, lbOpenTime, lbEndTime;
   bool lbJoined;
   bool lbFought;
-  int lbLeagueMoney = 10000;
   int lbActionPoint;
-  int lbMyScore, lbEnemyScore, lbBreakTeams;
+  int lbMyScore, lbBreakTeams;
   int lbWin, lbLose, lbTie;
   Dictionary<int, int> lbGridStates = new Dictionary<int, int>();
   Dictionary<int, List<LeagueBattleTeamData>> lbGridTeams = new Dictionary<int, List<LeagueBattleTeamData>>();
@@ -389,7 +400,8 @@ public partial class VirtualServer : INetwork {
     }
     if (lbJoined && !lbFought) {
       lbFought = true;
-      if (lbMyScore > lbEnemyScore) { lbWin++; } else if (lbMyScore < lbEnemyScore) { lbLose++; } else { lbTie++; }
+      int enemyScore = LeagueBattleEnemyScore();
+      if (lbMyScore > enemyScore) { lbWin++; } else if (lbMyScore < enemyScore) { lbLose++; } else { lbTie++; }
     }
     return LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Over;
   }
@@ -407,7 +419,6 @@ public partial class VirtualServer : INetwork {
     lbFought = false;
     lbActionPoint = LEAGUE_BATTLE_ACTION_POINT_MAX;
     lbMyScore = 0;
-    lbEnemyScore = 0;
     lbBreakTeams = 0;
     lbFlags.Clear();
     lbGridStates.Clear();
@@ -465,14 +476,22 @@ public partial class VirtualServer : INetwork {
       myPartnerNumbers = lbGridTeams[gridIndex].Where(x => x.own).Sum(x => x.characterList.partnerDatas.Count) };
   }
 
-  LeagueBattleScoreBcPacket LeagueBattleScore() {
-    int myResource = 0, enemyResource = 0;
+  /// <summary>
+  /// The resources of the grids a side holds; the enemy's score is its grids' resources, as ours
+  /// grows by the resource of each grid we take.
+  /// </summary>
+  int LeagueBattleResource(LeagueBattleGetGridStatePacketRes.GridState side) {
     TerritoryWarData[] grids = TeldatiaModuleManager.dataModule.LoadSourceData<TerritoryWarData>();
-    foreach (KeyValuePair<int, int> grid in lbGridStates) {
-      if (grid.Value == (int)LeagueBattleGetGridStatePacketRes.GridState.MyTeam) { myResource += grids[grid.Key].resoure; }
-      if (grid.Value == (int)LeagueBattleGetGridStatePacketRes.GridState.OtherTeam) { enemyResource += grids[grid.Key].resoure; }
-    }
-    return new LeagueBattleScoreBcPacket() { myNumber = 1, myScore = lbMyScore, actionPoint = lbActionPoint, myResource = myResource, enemyResource = enemyResource };
+    return lbGridStates.Where(x => x.Value == (int)side).Sum(x => grids[x.Key].resoure);
+  }
+
+  int LeagueBattleEnemyScore() {
+    return LeagueBattleResource(LeagueBattleGetGridStatePacketRes.GridState.OtherTeam);
+  }
+
+  LeagueBattleScoreBcPacket LeagueBattleScore() {
+    return new LeagueBattleScoreBcPacket() { myNumber = 1, myScore = lbMyScore, actionPoint = lbActionPoint,
+      myResource = LeagueBattleResource(LeagueBattleGetGridStatePacketRes.GridState.MyTeam), enemyResource = LeagueBattleEnemyScore() };
   }
 
   private IEnumerator OnLeagueBattleGetBattleOpenStatePacket(LeagueBattleGetBattleOpenStatePacket packet) {
@@ -484,7 +503,7 @@ public partial class VirtualServer : INetwork {
       openTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbOpenTime),
       endTime = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbEndTime),
       isJoin = lbJoined,
-      leagueMoney = lbLeagueMoney,
+      leagueMoney = leagueFoundation,
       state = state,
       leagueData = LeagueBattleLeague(true)
     };
@@ -494,7 +513,7 @@ public partial class VirtualServer : INetwork {
   }
 
   /// <summary>
-  /// The league joins the round, paying the parameter's cost from its money; the join is
+  /// The league joins the round, paying the parameter's cost from its funds; the join is
   /// broadcast.
   /// </summary>
   private IEnumerator OnLeagueBattleJoinBattlePacket(LeagueBattleJoinBattlePacket packet) {
@@ -503,11 +522,11 @@ public partial class VirtualServer : INetwork {
     if (LeagueBattlePhase() != LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState.Join || lbJoined) {
       resPacket.errorCode = -420103;
     }
-    else if (lbLeagueMoney < cost) {
+    else if (leagueFoundation < cost) {
       resPacket.errorCode = -420102;
     }
     else {
-      lbLeagueMoney -= cost;
+      leagueFoundation -= cost;
       lbJoined = true;
     }
     yield return null;
@@ -636,7 +655,7 @@ public partial class VirtualServer : INetwork {
   private IEnumerator OnLeagueBattleGetRankingPacket(LeagueBattleGetRankingPacket packet) {
     LeagueBattlePhase();
     LeagueBattleGetRankingPacketRes resPacket = new LeagueBattleGetRankingPacketRes() { errorCode = lbFought ? 0 : -420103,
-      finalResult = lbMyScore > lbEnemyScore ? LeagueBattleGetRankingPacketRes.FinalResult.WIN : lbMyScore < lbEnemyScore ? LeagueBattleGetRankingPacketRes.FinalResult.LOSE : LeagueBattleGetRankingPacketRes.FinalResult.TIE,
+      finalResult = lbMyScore > LeagueBattleEnemyScore() ? LeagueBattleGetRankingPacketRes.FinalResult.WIN : lbMyScore < LeagueBattleEnemyScore() ? LeagueBattleGetRankingPacketRes.FinalResult.LOSE : LeagueBattleGetRankingPacketRes.FinalResult.TIE,
       fightingDate = TeldatiaModuleManager.timeModule.ConvertToServerTime(lbOpenTime),
       myLeagueData = LeagueBattleLeague(true), pkLeagueData = LeagueBattleLeague(false) };
     if (lbFought) {

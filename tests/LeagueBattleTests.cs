@@ -51,7 +51,7 @@ public class LeagueBattleTests
         OpenBattle();
         Click(Battle + "/2D/FightReadyUI/buttonOk");
         UntilState(StateID.ReadyPairingState);
-        Wait(7);
+        Wait(66);
         UntilState(StateID.FightNormalState);
         GameRun.Until(() => Text(Battle + "/2D/FightUI/labelEnemyName") == "敵方聯盟");
         Assert.Equal("10/10", Text(Battle + "/2D/FightUI/labelActionAcount"));
@@ -78,7 +78,7 @@ public class LeagueBattleTests
         BaseApp.SendPackOnece<LeagueBattleSetFlagPacketRes>(new LeagueBattleSetFlagPacket() { flagIndex = 0, gridIndex = 4 }, res => { });
         GameRun.Until(() => Control.GetModel().GetFightState().flagDatas.Any(x => x.flagIndex == 0 && x.gridIndex == 4));
 
-        Wait(21);
+        Wait(181);
         UntilState(StateID.FightOverAnimationState);
         for (int frame = 0; frame < 120; frame++)
         {
@@ -92,6 +92,32 @@ public class LeagueBattleTests
         Assert.Equal("400", Text(Battle + "/2D/FightRankUI/gridView/gbPlayer(Clone)/labelScore"));
         Assert.Equal("1", Text(Battle + "/2D/FightRankUI/myResult/labelWin"));
         Assert.Equal(LeagueBattleGetRankingPacketRes.FinalResult.WIN, Control.GetModel().GetRankData().finalResult);
+    }
+
+    [Fact]
+    public void ARoundWithFewerGridsThanTheEnemyHoldsIsLostAndJoiningTakesTheLeaguesFunds()
+    {
+        OpenBattle();
+        ILeagueService league = TeldatiaModuleManager.dataModule.leagueService;
+        int done = 0;
+        league.GetInfoReady(errorCode => done++);
+        GameRun.Until(() => done == 1);
+        int funds = league.Foundation;
+        Assert.Equal(funds.ToString(), Text(Battle + "/2D/FightReadyUI/labelLeagueMoney"));
+        Click(Battle + "/2D/FightReadyUI/buttonOk");
+        UntilState(StateID.ReadyPairingState);
+        Wait(66);
+        UntilState(StateID.FightNormalState);
+        Assert.Equal(0, GameRun.Ask<LeagueBattleSetGridAtkPacketRes>(new LeagueBattleSetGridAtkPacket() { gridIndex = 3 }).errorCode);
+
+        Wait(181);
+        UntilState(StateID.FightOverAnimationState);
+        LeagueBattleGetRankingPacketRes ranking = GameRun.Ask<LeagueBattleGetRankingPacketRes>(new LeagueBattleGetRankingPacket());
+        Assert.Equal(LeagueBattleGetRankingPacketRes.FinalResult.LOSE, ranking.finalResult);
+        Assert.Equal(1, ranking.myLeagueData.leagueLose);
+        league.GetInfoReady(errorCode => done++);
+        GameRun.Until(() => done == 2);
+        Assert.Equal(funds - (int)ParameterData.Find(ParameterEnum.LEAGUE_JOIN_TERRITORY_WAR_COST), league.Foundation);
     }
 
     [Fact]
@@ -113,7 +139,7 @@ public class LeagueBattleTests
     public void ALeagueThatDidNotJoinWatchesTheFightAndItsAttacksAreRefused()
     {
         OpenBattle();
-        Wait(7);
+        Wait(66);
         UntilState(StateID.FightNoJoinState);
         Assert.NotNull(GameObject.Find(Battle + "/2D/FightNoJoinUI"));
 
@@ -129,7 +155,7 @@ public class LeagueBattleTests
         OpenBattle();
         Click(Battle + "/2D/FightReadyUI/buttonOk");
         UntilState(StateID.ReadyPairingState);
-        Wait(7);
+        Wait(66);
         UntilState(StateID.FightNormalState);
 
         LeagueBattleSetGridAtkPacketRes answer = null;

@@ -7,6 +7,8 @@ public class LeagueTests
 {
     static ILeagueService League { get { return TeldatiaModuleManager.dataModule.leagueService; } }
 
+    static int Diamonds { get { return TeldatiaModuleManager.dataModule.bagService.itemEcoin.amount; } }
+
     static void Click(string path)
     {
         UICamera.Notify(GameObject.Find(path), "OnClick", null);
@@ -32,12 +34,14 @@ public class LeagueTests
         Click("UI Root/LeagueView/leagueYetWindow/BtnCreate");
         GameRun.Until(() => GameObject.Find("UI Root/LeagueView/createWindow") != null);
         GameObject.Find("UI Root/LeagueView/createWindow/InputName").GetComponent<UIInput>().value = "新聯盟";
+        int diamonds = Diamonds;
         Click("UI Root/LeagueView/createWindow/BtnYes");
 
         GameRun.Until(() => GameObject.Find("UI Root/LeagueView/NameText").GetComponent<UILabel>().text == "新聯盟");
         Assert.True(League.IsAlreadyJoin());
         Assert.Null(GameObject.Find("UI Root/LeagueView/createWindow"));
         Assert.Equal("Lv.1", GameObject.Find("UI Root/LeagueView/LevelText").GetComponent<UILabel>().text);
+        Assert.Equal(diamonds - (int)ParameterData.Find(ParameterEnum.LEAGUE_CREAT_COST), Diamonds);
     }
 
     [Fact]
@@ -141,7 +145,7 @@ public class LeagueTests
     }
 
     [Fact]
-    public void TasksResearchFeastAndWorshipChangeTheFoundationAndContributionAsAnswered()
+    public void TasksFeastAndWorshipChangeTheFoundationAndContributionAsAnswered()
     {
         OpenInLeague();
         int foundation = League.Foundation;
@@ -159,26 +163,19 @@ public class LeagueTests
 
         Click("UI Root/LeagueView/BtnGoddess");
         GameRun.Until(() => Text("UI Root/LeagueView/goddessView/2/Title") == "鑽石膜拜");
+        int diamonds = Diamonds;
         Click("UI Root/LeagueView/goddessView/2/BtnWorship");
         GameRun.Until(() => Text("UI Root/LeagueView/goddessView/FoundationNumberText") == "300");
+        Assert.Equal(diamonds - 20, Diamonds);
         Assert.Equal(foundation + 400, League.Foundation);
         Assert.False(League.CanWorship());
         Assert.Equal("30", Text("UI Root/LeagueView/goddessView/LeagueCoinNumberText"));
         Assert.Null(GameObject.Find("UI Root/LeagueView/goddessView/2/BtnWorship"));
-
-        int study = 0;
-        League.SendLeagueGetResearchListPacket((errorCode, list) => study++);
-        GameRun.Until(() => study == 1);
-        League.SendLeagueBuyResearchPacket(4, errorCode => study++);
-        GameRun.Until(() => study == 2);
-        Assert.Equal(foundation + 400 - 1000, League.Foundation);
-        LeagueInvestmentData investment = League.getLeagueInvestmentData(2, 2);
-        League.SendLeagueStudyResearchPacket(4, (LeagueStudyResearchPacket.StudyType)2, investment, (errorCode, coin) => study++);
-        GameRun.Until(() => study == 3);
-        Assert.Equal(300, League.getLeagueResearchList().First(x => x.researchType == 4).exp);
-        Assert.Equal(foundation + 400 - 1000 + 300, League.Foundation);
-        Assert.False(League.CanResearch());
-        Assert.Contains(League.getOpenLeagueResearchList(), x => x.researchType == 4);
+        int refused = 0;
+        League.WorshipGoddess(2, errorCode => refused = errorCode);
+        GameRun.Until(() => refused != 0);
+        Assert.Equal((int)ErrorCodeEnum.Leag_noMoreTimes, refused);
+        Assert.Equal(diamonds - 20, Diamonds);
 
         ITimeModule time = TeldatiaModuleManager.timeModule;
         time.SetServerTime(time.ConvertToServerTime(time.Now.Date.AddHours(12)));
@@ -187,12 +184,54 @@ public class LeagueTests
         Assert.Equal("1000", Text("UI Root/LeagueView/foodView/Open_NumberText"));
         Click("UI Root/LeagueView/foodView/Open_BtnYes");
         GameRun.Until(() => !League.IsFeastTimeClosed);
-        Assert.Equal(foundation + 400 - 1000 + 300 - 1000, League.Foundation);
+        Assert.Equal(foundation + 400 - 1000, League.Foundation);
         int ap = TeldatiaModuleManager.dataModule.bagService.FindByItemId(Constants.ItemId.ACTION_POINT).amount;
         Click("UI Root/LeagueView/BtnFeast");
         GameRun.Until(() => GameObject.Find("UI Root/LeagueView/foodView/Receive_BtnYes") != null && GameObject.Find("UI Root/LeagueView/foodView/Receive_BtnYes").GetComponent<UIButton>().onClick.Count > 0);
         Click("UI Root/LeagueView/foodView/Receive_BtnYes");
         GameRun.Until(() => League.HadFinishedEating);
         Assert.Equal(ap + 30, TeldatiaModuleManager.dataModule.bagService.FindByItemId(Constants.ItemId.ACTION_POINT).amount);
+    }
+
+    [Fact]
+    public void AWorshipShortOfItsCostIsRefusedAndOpensThePurchase()
+    {
+        OpenInLeague();
+        TeldatiaModuleManager.dataModule.bagService.AddItem(Constants.ItemId.SHOP_COIN, 10 - Diamonds);
+        Click("UI Root/LeagueView/BtnGoddess");
+        GameRun.Until(() => Text("UI Root/LeagueView/goddessView/2/Title") == "鑽石膜拜");
+        Click("UI Root/LeagueView/goddessView/2/BtnWorship");
+        GameRun.Until(() => Object.FindObjectOfType<BuyDiamondWindow>() != null);
+        Assert.True(League.CanWorship());
+        Assert.Equal(10, Diamonds);
+    }
+
+    [Fact]
+    public void TheLeaderOpensAResearchAndStudiesItFromTheLeagueView()
+    {
+        OpenInLeague();
+        int foundation = League.Foundation;
+        int diamonds = Diamonds;
+        string study = "UI Root/LeagueView/studyWindow/";
+        Click("UI Root/LeagueView/BtnStudy");
+        GameRun.Until(() => GameObject.Find(study + "studyGrid/Study4") != null);
+        Assert.Equal("193499/200000", Text(study + "studyGrid/Study1/ListOpenBarExText"));
+        Assert.Equal("火屬性經驗加成", Text(study + "studyGrid/Study4/ListCloseTitleText"));
+
+        Click(study + "studyGrid/Study4/BtnStudy");
+        Click(study + "studyView/StudyLeaderInfoWindow/BtnBuy");
+        GameRun.Until(() => GameObject.Find(study + "studyView/StudySelectWindow") != null);
+        Assert.Equal(foundation - 1000, League.Foundation);
+        Assert.Equal("20", Text(study + "studyView/StudySelectWindow/2/Cost"));
+        Click(study + "studyView/StudySelectWindow/2/BtnStudy");
+        GameRun.Until(() => GameObject.Find(study + "studyView/StudyOverWindow") != null);
+        Assert.Equal(300, League.getLeagueResearchList().First(x => x.researchType == 4).exp);
+        Assert.Equal(foundation - 1000 + 300, League.Foundation);
+        Assert.Equal(diamonds - 20, Diamonds);
+        Assert.False(League.CanResearch());
+
+        Click("UI Root/LeagueView/BtnStudy");
+        GameRun.Until(() => GameObject.Find(study + "studyGrid/Study4/ListOpen") != null);
+        Assert.Equal("300/1000", Text(study + "studyGrid/Study4/ListOpenBarExText"));
     }
 }
