@@ -186,6 +186,7 @@ public class MissionService : ServiceBase, IMissionService
     public void MergeBattleResultPacketRes(BattleResultPacketRes battleResultPacketRes)
     {
         dataModule.battleService.mBattleResultPacketRes = battleResultPacketRes;
+        dataModule.storeService.SaveTravelStoreEndTime(battleResultPacketRes);
     }
 
     public void SaveBattlePacketToBattleService(BattlePacket bp)

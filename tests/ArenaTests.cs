@@ -163,6 +163,19 @@ public class ArenaTests
     }
 
     [Fact]
+    public void AnEmptyDefendTeamIsNotSetAndSaysSo()
+    {
+        OpenArena();
+        Tap(TOP + "defendTeamButton");
+        GameRun.Until(() => Find(TEAM + "editTeamUI/confirmEditButton") != null);
+        Frames(2);
+        Tap(TEAM + "editTeamUI/confirmEditButton");
+        GameRun.Until(() => Find(TEAM + "MessageWindow(Clone)/message") != null);
+        Assert.Equal("防守隊伍至少需要一名夥伴", Text(TEAM + "MessageWindow(Clone)/message"));
+        Assert.Equal(0, Data.arenaService.GetDefendTeamSelf().Count(x => x > 0));
+    }
+
+    [Fact]
     public void TheClassesPageShowsTheRewardsOfThePlayersClassAndEachClasssLeastPoints()
     {
         OpenArena();

@@ -116,6 +116,7 @@ public class BagTests
         Assert.Equal("3", Text(Content + "/ChestWindow/ThurmText"));
         Click(Content + "/ChestWindow/UseButton");
         GameRun.Until(() => GameObject.Find("UI Root/Bag_new/FloatingMessage(Clone)") != null);
+        Assert.Equal("鑰匙數量不足", Text("UI Root/Bag_new/FloatingMessage(Clone)/floatingMessageText"));
 
         for (int i = 0; i < 100; i++)
         {
@@ -169,6 +170,7 @@ public class BagTests
         TapItem(1702001011);
         Click(Content + "/TextureIcon");
         GameRun.Until(() => GameObject.Find("UI Root/Bag_new/FloatingMessage(Clone)") != null);
+        Assert.Equal("此寶石已達合成上限", Text("UI Root/Bag_new/FloatingMessage(Clone)/floatingMessageText"));
     }
 
     [Fact]

@@ -13,8 +13,7 @@ static class GameRun
     public static void Start()
     {
         PlayerLoop.Reset();
-        new GameObject("GameManager").AddComponent<GameManager>();
-        new GameObject("CrossAreaConsole").AddComponent<CrossAreaConsole>();
+        PlayerLoop.LoadScene("GameMainScene");
         Until(() => ViewManager.Inst != null && ViewManager.Inst.CurrentView is LoginView);
     }
 

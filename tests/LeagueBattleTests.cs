@@ -124,10 +124,8 @@ public class LeagueBattleTests
     public void GameManager2sSceneStartsItsModulesAndLogsInToTheLeagueBattleView()
     {
         PlayerLoop.Reset();
-        GameObject scene = new GameObject("GameManager2");
-        scene.AddComponent<GameManager2>();
-        scene.AddComponent<TestLogin>().enabled = false;
-        new GameObject("CrossAreaConsole").AddComponent<CrossAreaConsole>();
+        PlayerLoop.LoadScene("LeagueBattleScene");
+        GameObject scene = GameObject.Find("GameManager2");
 
         UntilState(StateID.ReadyWaitJoinState);
         Assert.Equal(1, TeldatiaModuleManager.dataModule.leagueService.LeagueId);

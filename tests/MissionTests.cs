@@ -196,6 +196,35 @@ public class MissionTests
     }
 
     [Fact]
+    public void AWonBattlesDropsGoToTheBagAndTheHomepageThenShows()
+    {
+        GameRun.LogInToHomeScene();
+        // The drops carry each item of the offline server's drop table.
+        long[] drops = { 1700000003, 1700000006, 1703000008, 1705000055, 1705000057 };
+        TeldatiaModuleManager.networkModule.AddPacketHandler<BattleResultPacketRes>(res => res.items.acquisition.packs.AddRange(drops.Select(id => new Pack() { itemId = id, amount = 2 })));
+        FightToReport(ACTIVITY_EXPLORE, STRONG);
+        foreach (long id in drops)
+        {
+            Assert.Equal(2, Data.bagService.FindByItemId(id).amount);
+        }
+
+        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
+        GameRun.Until(() => GameObject.Find("UI Root/Homepage/HomepagePlayerInfoPane/eCoin") != null
+            && Label("UI Root/Homepage/HomepagePlayerInfoPane/eCoin") == Data.bagService.itemEcoin.amount.ToString());
+    }
+
+    [Fact]
+    public void AfterAWonBattleTheTravelMerchantsStoreOpensFromTheHomepage()
+    {
+        GameRun.LogInToHomeScene();
+        FightToReport(ACTIVITY_EXPLORE, STRONG);
+        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
+        GameRun.Until(() => GameObject.Find("home_001") != null && GameObject.Find("UI Root/Homepage/BusinessManPanel") != null);
+        Tap("UI Root/Homepage/BusinessManPanel");
+        GameRun.Until(() => GameObject.Find("UI Root/StoreSystem") != null);
+    }
+
+    [Fact]
     public void AWeakTeamLosesAndTheListKeepsItsProgress()
     {
         GameRun.LogInToHomeScene();
