@@ -205,12 +205,12 @@ public class MissionTests
         FightToReport(ACTIVITY_EXPLORE, STRONG);
         foreach (long id in drops)
         {
-            Assert.Equal(2, Data.bagService.FindByItemId(id).amount);
+            Assert.Equal(Data.battleService.RewardItems.packs.Where(x => x.itemId == id).Sum(x => x.amount), Data.bagService.FindByItemId(id).amount);
         }
 
+        // The homepage's hints take in the bag's items before its name plate shows the VIP class.
         TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
-        GameRun.Until(() => GameObject.Find("UI Root/Homepage/HomepagePlayerInfoPane/eCoin") != null
-            && Label("UI Root/Homepage/HomepagePlayerInfoPane/eCoin") == Data.bagService.itemEcoin.amount.ToString());
+        GameRun.Until(() => GameObject.Find("UI Root/Homepage/VipNickName") != null && Label("UI Root/Homepage/VipNickName") == Data.playerService.vipData.className);
     }
 
     [Fact]
