@@ -29,12 +29,10 @@ public class AchievementService : ServiceBase, IAchievementService {
     public void AchievementStateInit() {
         IsAchievementStateInit = false;
         updateType = false;
-        INetworkModule network = TeldatiaModuleManager.networkModule;
-        network.AddPacketHandler<Packet.GetAchievementStatePacketRes>(resPacket => {
+        View.SendPacketToServer<Packet.GetAchievementStatePacketRes>(new Packet.GetAchievementStatePacket(), resPacket => {
             AchievementState = resPacket;
             IsAchievementStateInit = true;
-        }, 1);
-        network.SendPacket(new Packet.GetAchievementStatePacket(), true);
+        });
     }
 
     /// <summary>

@@ -19,7 +19,6 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 	// grid index -> partner id
 	private Dictionary<int, long> cleansingPartners = new Dictionary<int, long>();
 	private List<int> finishGridList = new List<int>();
-	private bool isResponse;
 	private long bossHp;
 	private int bossIndex;
 	private long[] attackTeamIds;
@@ -88,20 +87,6 @@ public class AngelEyeService : ServiceBase, IAngelEyeService
 				cleansingPartners.Clear();
 				finishGridList.Clear();
 			}
-		});
-	}
-
-	/// <summary>
-	/// Sends a request and waits for its answer; GetResponse tells whether an answer has come since
-	/// the last request was sent.
-	/// </summary>
-	private IEnumerator Request<T>(object packet, Action<T> onResponse)
-	{
-		isResponse = false;
-		yield return View.SendPacketAndWait<T>(packet, res =>
-		{
-			onResponse(res);
-			isResponse = true;
 		});
 	}
 

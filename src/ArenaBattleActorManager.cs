@@ -2,8 +2,6 @@
 /// The actors of an arena fight: the player's attack team and the rival's defend team, each in
 /// its team's slot order (an empty slot null).
 /// </summary>
-public class ArenaBattleActorManager : ActorManager
+public class ArenaBattleActorManager : TrialTowerActorManager
 {
-	public Hero[] Attackers;
-	public Hero[] Defenders;
 }

@@ -38,12 +38,7 @@ public class ArenaBattleStageManager : StageManager
 		List<Transform> points = StageRoot.go.GetComponentsInChildren<CrossAreaPoint>().Where(x => x.area == 1 && x.type == CrossAreaPoint.Type.End)
 			.OrderBy(x => x.index).Select(x => x.transform).ToList();
 		TakeOutHeros(points);
-		bool autoAttackMove = dataModule.battleService.PVPAutoAttackMove;
-		foreach (Hero hero in BattleManager.actorManager.heros)
-		{
-			hero.SetAutoAttack(autoAttackMove);
-		}
-		BattleManager.battleView.ShowChangeModeBtn(autoAttackMove);
+		SetInitAutoAttackMove(dataModule.battleService.PVPAutoAttackMove);
 		yield break;
 	}
 
@@ -95,22 +90,7 @@ public class ArenaBattleStageManager : StageManager
 			thisHero = actorManager.Attackers.First(x => x != null && !x.IsDie());
 			BattleManager.cameraManager.EnableMoving(thisHero);
 		}
-		StartCoroutine(DieRoutine(diedHeroController, isGameOver, isPlayerLose));
-	}
-
-	IEnumerator DieRoutine(Hero heroController, bool isGameOver, bool isPlayerLose)
-	{
-		yield return StartCoroutine(BattleManager.buffManager.RemoveActorAllBuff(heroController));
-		heroController.AnimatorPlay(Assets.Scripts.Battle.Model.AnimStateName.Dead);
-		if (isGameOver)
-		{
-			StartCoroutine(ReportRoutine(isPlayerLose));
-		}
-		else
-		{
-			yield return new WaitForSeconds(1f);
-			TakeBack(heroController);
-		}
+		StartCoroutine(DieCoroutine(diedHeroController, isGameOver, isPlayerLose));
 	}
 
 	/// <summary>

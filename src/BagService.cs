@@ -175,8 +175,7 @@ public class BagService : ServiceBase, IBagService
 	/// </summary>
 	public void UseItemPacket(Pack usedItem, Action<UseItemPacketRes> useItemRes)
 	{
-		INetworkModule network = TeldatiaModuleManager.networkModule;
-		network.AddPacketHandler<UseItemPacketRes>(resPacket =>
+		View.SendPacketToServer<UseItemPacketRes>(new UseItemPacket() { item = usedItem }, resPacket =>
 		{
 			if (resPacket.errorCode == 0)
 			{
@@ -184,7 +183,6 @@ public class BagService : ServiceBase, IBagService
 			}
 			useItemRes(resPacket);
 		});
-		network.SendPacket(new UseItemPacket() { item = usedItem });
 	}
 
 	/// <summary>

@@ -9,14 +9,12 @@ public class BattleReportInviteFriendWindow : FrontView
 {
 	[SerializeField] UILabel playerLabel;
 
-	Packet.BattleHelper battleHelper;
 	Action closeAction;
 
 	public static void OpenByResource(Packet.BattleHelper battleHelper, Action closeAction)
 	{
 		GetFrontView<BattleReportInviteFriendWindow>(window =>
 		{
-			window.battleHelper = battleHelper;
 			window.closeAction = closeAction;
 			window.playerLabel.text = battleHelper.playerId.ToString();
 			window.Open();

@@ -22,19 +22,11 @@ public class ChartsService : ServiceBase, IChartsService {
     public IEnumerator UpdateData() {
         yield return SendChartsGetActivityPacket();
 
-        bool isReceived = false;
-        var networkModule = TeldatiaModuleManager.networkModule;
-        networkModule.AddPacketHandler<ChartsGetMyContributionPacketRes>(resPacket => {
+        yield return View.SendPacketAndWait<ChartsGetMyContributionPacketRes>(new ChartsGetMyContributionPacket(), resPacket => {
             if (resPacket.errorCode == 0) {
                 myActivityInfos = resPacket.myActivityInfos;
             }
-            isReceived = true;
-        }, 1);
-        networkModule.SendPacket(new ChartsGetMyContributionPacket(), true);
-
-        while (!isReceived) {
-            yield return null;
-        }
+        });
 
         if (onRefreshDetail != null) {
             onRefreshDetail();
@@ -62,28 +54,16 @@ public class ChartsService : ServiceBase, IChartsService {
         if (TeldatiaModuleManager.playerPrefsModule.GetBool(key)) {
             yield break;
         }
-        bool isReceived = false;
-        GetRankReward(detail.activityId, (rewards, requiredContribution) => isReceived = true);
-        while (!isReceived) {
-            yield return null;
-        }
+        yield return View.SendPacketAndWait<ChartsGetActivityRewardListPacketRes>(new ChartsGetActivityRewardListPacket() { activityId = (int)detail.activityId }, resPacket => { });
         TeldatiaModuleManager.playerPrefsModule.SetBool(key, true);
     }
 
     public IEnumerator SendChartsGetActivityPacket() {
-        bool isReceived = false;
-        var networkModule = TeldatiaModuleManager.networkModule;
-        networkModule.AddPacketHandler<ChartsGetActivityPacketRes>(resPacket => {
+        yield return View.SendPacketAndWait<ChartsGetActivityPacketRes>(new ChartsGetActivityPacket(), resPacket => {
             if (resPacket.errorCode == 0) {
                 activityDetails = resPacket.details;
             }
-            isReceived = true;
-        }, 1);
-        networkModule.SendPacket(new ChartsGetActivityPacket(), true);
-
-        while (!isReceived) {
-            yield return null;
-        }
+        });
     }
 
     public List<ChartsActivityDetail> GetChartsActivityDetail() {

@@ -74,18 +74,9 @@ public class CrossAreaBattleInitializer : CommonBattleInitializer
 			defender.Pause();
 		}
 
-		TrialTowerActorManager towerActors = actors as TrialTowerActorManager;
-		if (towerActors != null)
-		{
-			towerActors.Attackers = attackers;
-			towerActors.Defenders = defenders;
-		}
-		else
-		{
-			ArenaBattleActorManager arenaActors = (ArenaBattleActorManager)actors;
-			arenaActors.Attackers = attackers;
-			arenaActors.Defenders = defenders;
-		}
+		TrialTowerActorManager towerActors = (TrialTowerActorManager)actors;
+		towerActors.Attackers = attackers;
+		towerActors.Defenders = defenders;
 		yield break;
 	}
 

@@ -6,11 +6,8 @@ using UnityEngine;
 /// An elite monster's death show: the other monsters stop while it falls and drops its loot, after
 /// an ultimate being shown has ended.
 /// </summary>
-public class EliteDeadShow : MonoBehaviour
+public abstract class EliteDeadShow : MonoBehaviour
 {
-	/// <summary>Seconds the fall is shown.</summary>
-	const float DEAD_SHOW_TIME = 0.5f;
-
 	protected GameObject tweenCamera;
 	protected Monster monster;
 
@@ -22,38 +19,16 @@ public class EliteDeadShow : MonoBehaviour
 		monster = GetComponent<Monster>();
 	}
 
-	public virtual IEnumerator StartDeadShow()
-	{
-		DeadStartSet();
-		if (BattleManager.stageManager.IsUltShow)
-		{
-			yield return StartCoroutine(UltToDeadShow());
-		}
-		else
-		{
-			yield return StartCoroutine(AttackToDeadShow());
-		}
-		BattleManager.stageManager.ResumeAllMonsters();
-		IsDestroy = true;
-	}
+	public abstract IEnumerator StartDeadShow();
 
 	protected void DeadStartSet()
 	{
 		BattleManager.stageManager.PauseAllMonsters();
 	}
 
-	protected virtual IEnumerator UltToDeadShow()
-	{
-		yield return StartCoroutine(StopUltShow());
-		yield return StartCoroutine(AttackToDeadShow());
-	}
+	protected abstract IEnumerator UltToDeadShow();
 
-	protected virtual IEnumerator AttackToDeadShow()
-	{
-		PlayDeadAction();
-		OnDropLoots();
-		yield return new WaitForSeconds(DEAD_SHOW_TIME);
-	}
+	protected abstract IEnumerator AttackToDeadShow();
 
 	/// <summary>
 	/// Waits for the ultimate being shown to end.

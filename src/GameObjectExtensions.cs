@@ -4,11 +4,7 @@ public static class GameObjectExtensions
 {
 	public static void SetLayerRecursively(GameObject go, int layer)
 	{
-		go.layer = layer;
-		foreach (Transform child in go.transform)
-		{
-			SetLayerRecursively(child.gameObject, layer);
-		}
+		NGUITools.SetLayer(go, layer);
 	}
 
 	/// <summary>

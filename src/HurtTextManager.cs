@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The battle's damage numbers, projected through the battle's 3D camera, or through a show's
-/// camera while one runs.
+/// The battle's damage numbers. No renderer draws them here: Change3DCamera, the camera a show
+/// hands over, changes nothing.
 /// </summary>
 public class HurtTextManager : MonoBehaviour
 {

@@ -465,9 +465,7 @@ public class LeagueService : ServiceBase, ILeagueService {
                 if (research != null) {
                     research.exp += investmentData.gainResearchInvestment;
                 }
-                foundation += investmentData.gainLeagueFund;
-                experience += investmentData.gainLeagueExp;
-                dataModule.bagService.AddItem(investmentData.useMoney.id, -investmentData.cost);
+                PayInvestment(investmentData);
             }
             OnLeagueStudyResearchPacketRes(res);
             i_getLeagueStudyResearchCallback(res.errorCode, res.leagueCoin);
@@ -563,16 +561,24 @@ public class LeagueService : ServiceBase, ILeagueService {
     public void WorshipGoddess(int type, Action<int> callback) {
         View.SendPacketToServer<LeagueWorshipPacketRes>(new LeagueWorshipPacket() { type = type }, res => {
             if (res.errorCode == 0) {
-                LeagueInvestmentData data = GetWorshipList().FirstOrDefault(x => x.investmentNumber == type);
+                LeagueInvestmentData data = getLeagueInvestmentData(Constants.LeagueSystem.WorshipType, type);
                 myInfo.isWorshiped = true;
-                foundation += data.gainLeagueFund;
-                experience += data.gainLeagueExp;
+                PayInvestment(data);
                 totalContribution += data.gainLeagueExp;
-                dataModule.bagService.AddItem(data.useMoney.id, -data.cost);
                 dataModule.bagService.AddItem(res.leagueCoin, true);
             }
             callback(res.errorCode);
         });
+    }
+
+    /// <summary>
+    /// An investment paid: its cost is taken, and the league's funds and experience grow by what it
+    /// gives.
+    /// </summary>
+    void PayInvestment(LeagueInvestmentData data) {
+        foundation += data.gainLeagueFund;
+        experience += data.gainLeagueExp;
+        dataModule.bagService.AddItem(data.useMoney.id, -data.cost);
     }
 
     public LeagueLevelData GetLevelDataNow() {
@@ -665,7 +671,7 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// The time until the league battle's fight opens.
     /// </summary>
     public TimeSpan GetBattleStartTimeSpan {
-        get { return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.ConvertToLocalTime(battleOpenState.openTime) - TeldatiaModuleManager.timeModule.Now; }
+        get { return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.GetDistance(battleOpenState.openTime); }
     }
 
     public LeagueBattleGetBattleOpenStatePacketRes.LeagueTimeState BattleTimeState {
@@ -680,6 +686,6 @@ public class LeagueService : ServiceBase, ILeagueService {
     /// The time until the league battle's fight ends.
     /// </summary>
     public TimeSpan LeagueBattleTimeSpan() {
-        return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.ConvertToLocalTime(battleOpenState.endTime) - TeldatiaModuleManager.timeModule.Now;
+        return battleOpenState == null ? TimeSpan.Zero : TeldatiaModuleManager.timeModule.GetDistance(battleOpenState.endTime);
     }
 }

@@ -142,6 +142,7 @@ public class LeagueView : View
 			LoadingAnimation.Close();
 			if (errorCode != 0)
 			{
+				NewMessageWindow.ErrorCode(dataModule.GetGameText(GameTextEnum.LEAGUE_TITLE_MESSAGE), errorCode);
 				return;
 			}
 			StringBuilder text = new StringBuilder();
@@ -175,6 +176,10 @@ public class LeagueView : View
 			{
 				managerWindow.SetActive(false);
 				leagueYetWindow.SetActive(true);
+			}
+			else
+			{
+				NewMessageWindow.ErrorCode(dataModule.GetGameText(GameTextEnum.LEAGUE_TITLE_MESSAGE), errorCode);
 			}
 		});
 	}
@@ -221,6 +226,7 @@ public class LeagueView : View
 			LoadingAnimation.Close();
 			if (errorCode != 0)
 			{
+				NewMessageWindow.ErrorCode(dataModule.GetGameText(GameTextEnum.LEAGUE_TITLE_MESSAGE), errorCode);
 				return;
 			}
 			foreach (Transform child in studyGrid.transform)

@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The player's level-up effect, shown from one level to the next before the callback goes on.
+/// The player's level-up effect: its time passes before the callback goes on (no renderer draws
+/// the effect here).
 /// </summary>
 public static class LevelUpEffectLauncher
 {

@@ -13,7 +13,6 @@ public class LoopScrollView : MonoBehaviour
 
 	GameObject template;
 	int showCount;
-	IList datas;
 	Action<ScrollItem> onClick;
 	List<ScrollItem> items = new List<ScrollItem>();
 
@@ -28,7 +27,6 @@ public class LoopScrollView : MonoBehaviour
 
 	public void UpdateData(IList datas)
 	{
-		this.datas = datas;
 		for (int i = 0; i < showCount && firstDataIndex + i < datas.Count; i++)
 		{
 			if (i == items.Count)

@@ -28,6 +28,14 @@ public class MineExplorePane : MonoBehaviour
 		yield return StartCoroutine(request);
 		Mine mine = mineService.GetRobMine();
 		GUIModule.SetupText(mineName, mine == null ? Constants.MineGameText.MINE_NOT_FOUND : string.Format(Constants.MineGameText.MINE_GUARDER_NAME, mine.ownerName, mine.id));
+		ShowGuarders(guarders, mine);
+	}
+
+	/// <summary>
+	/// Each place shows the pit's guarder standing there, if any.
+	/// </summary>
+	internal static void ShowGuarders(MineGuarderObject[] guarders, Mine mine)
+	{
 		for (int i = 0; i < guarders.Length; i++)
 		{
 			GuarderInfo guarder = mine == null ? null : mine.guarders.FirstOrDefault(x => x.locate == i);

@@ -29,15 +29,7 @@ public class MineGuardPane : MonoBehaviour
 	{
 		yield return StartCoroutine(mineService.GetAllMineData());
 		mine = mineService.GetMineListData().FirstOrDefault();
-		for (int i = 0; i < guarders.Length; i++)
-		{
-			GuarderInfo guarder = mine == null ? null : mine.guarders.FirstOrDefault(x => x.locate == i);
-			guarders[i].gameObject.SetActive(guarder != null);
-			if (guarder != null)
-			{
-				guarders[i].SetPartner(guarder.partner, guarder.hp);
-			}
-		}
+		MineExplorePane.ShowGuarders(guarders, mine);
 		if (mine == null)
 		{
 			GUIModule.SetupText(mineName, Constants.MineGameText.MINE_NOT_FOUND);

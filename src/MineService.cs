@@ -24,7 +24,6 @@ public class MineService : ServiceBase, IMineService
 	private List<PartnerHP> robTeamHp = new List<PartnerHP>();
 	private Acquisition robReward;
 	private List<Diary> diaries = new List<Diary>();
-	private bool isResponse;
 
 	public List<Mine> GetMineListData()
 	{
@@ -107,20 +106,6 @@ public class MineService : ServiceBase, IMineService
 	public bool IsRobFree()
 	{
 		return robMine != null && robMine.guarders.All(x => x.hp <= 0);
-	}
-
-	/// <summary>
-	/// Sends a request and waits for its answer; GetResponse tells whether an answer has come since
-	/// the last request was sent.
-	/// </summary>
-	private IEnumerator Request<T>(object packet, Action<T> onResponse)
-	{
-		isResponse = false;
-		yield return View.SendPacketAndWait<T>(packet, res =>
-		{
-			onResponse(res);
-			isResponse = true;
-		});
 	}
 
 	/// <summary>

@@ -9,7 +9,8 @@ public class PackageSystemHomeView : MonoBehaviour
 	private Action closeFunc;
 
 	/// <summary>
-	/// Shows the packages of the type; closeFunc runs when the window is closed.
+	/// Opens the window on the type of package (a blank page: the packages and their purchase go
+	/// through the package system service); closeFunc runs when the window is closed.
 	/// </summary>
 	public void SelectPackageSystemStatic(PackageSystemEnum.ePackageSystemType packageSystemType, Action closeFunc)
 	{

@@ -120,7 +120,6 @@ public class PartnerInformationUIControl : MonoBehaviour
     public void SwitchPartnerFunction(PartnerFunctionEnum function_)
     {
         CloseFunctions();
-        SetPartnerSystemLayer(function_);
         informationObject.SetActive(function_ == PartnerFunctionEnum.information);
         switch (function_)
         {
@@ -134,7 +133,6 @@ public class PartnerInformationUIControl : MonoBehaviour
                 StartCoroutine(OpenTalentTreeSystem());
                 break;
             case PartnerFunctionEnum.equip:
-            case PartnerFunctionEnum.equipList:
                 partnerEquipSystem.OpenPartnerEquipSystem(partner, equipPartIndex, this);
                 break;
             case PartnerFunctionEnum.treasure:
@@ -144,6 +142,10 @@ public class PartnerInformationUIControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The equip windows tell which of them is on top; the partner system's back button goes by
+    /// its current page, so nothing here keeps it.
+    /// </summary>
     public void SetPartnerSystemLayer(PartnerFunctionEnum layer_)
     {
     }

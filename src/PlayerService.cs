@@ -72,7 +72,7 @@ public class PlayerService : ServiceBase, IPlayerService
     /// </summary>
     public int ApMax
     {
-        get { return GetLevelData().maxAP; }
+        get { return GetLevelData(Level).maxAP; }
     }
 
     public int Level { get; set; }
@@ -89,7 +89,7 @@ public class PlayerService : ServiceBase, IPlayerService
     /// </summary>
     public int GetPlayerExpMax(int level)
     {
-        PlayerLevelData data = TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().FirstOrDefault(x => x.level == level);
+        PlayerLevelData data = GetLevelData(level);
         return data == null ? -1 : data.playerExp;
     }
 
@@ -128,7 +128,7 @@ public class PlayerService : ServiceBase, IPlayerService
     /// </summary>
     public int FriendsLimit
     {
-        get { return GetLevelData().maxFriend + vipData.friendMaxUp; }
+        get { return GetLevelData(Level).maxFriend + vipData.friendMaxUp; }
     }
 
     public string ip { get; set; }
@@ -296,9 +296,9 @@ public class PlayerService : ServiceBase, IPlayerService
         return TeldatiaModuleManager.dataModule.partnerService.GetPartnerDataByID(playerIconID);
     }
 
-    private PlayerLevelData GetLevelData()
+    private PlayerLevelData GetLevelData(int level)
     {
-        return TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().FirstOrDefault(x => x.level == Level);
+        return TeldatiaModuleManager.dataModule.LoadSourceData<PlayerLevelData>().FirstOrDefault(x => x.level == level);
     }
 
     private int GetItemAmount(long itemId)

@@ -335,11 +335,16 @@ public class StageManager : MonoBehaviour
 
 	protected virtual IEnumerator DieCoroutine(Hero heroController, bool isGameOver)
 	{
+		return DieCoroutine(heroController, isGameOver, true);
+	}
+
+	protected IEnumerator DieCoroutine(Hero heroController, bool isGameOver, bool isPlayerLose)
+	{
 		yield return StartCoroutine(BattleManager.buffManager.RemoveActorAllBuff(heroController));
 		heroController.AnimatorPlay(AnimStateName.Dead);
 		if (isGameOver)
 		{
-			StartCoroutine(ReportRoutine(true));
+			StartCoroutine(ReportRoutine(isPlayerLose));
 		}
 		else
 		{
@@ -391,7 +396,11 @@ public class StageManager : MonoBehaviour
 	/// </summary>
 	protected void SetInitAutoAttackMove()
 	{
-		bool autoAttackMove = dataModule.battleService.PVEAutoAttackMove;
+		SetInitAutoAttackMove(dataModule.battleService.PVEAutoAttackMove);
+	}
+
+	protected void SetInitAutoAttackMove(bool autoAttackMove)
+	{
 		foreach (Hero hero in BattleManager.actorManager.heros)
 		{
 			hero.SetAutoAttack(autoAttackMove);

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The characters of the story's steps: a step's characters come in over its admission speed and
-/// go over its exit speed, in seconds; StorySystem hears when they are in and when they are gone.
+/// go over its exit speed, in seconds, and StorySystem hears when they are in and when they are
+/// gone (no renderer draws their art here).
 /// </summary>
 public class StoryCharManager : MonoBehaviour
 {

@@ -10,14 +10,12 @@ public class Ult : MonoBehaviour
 	/// <summary>Seconds the skill is shown before it strikes.</summary>
 	const float SHOW_TIME = 1f;
 
-	Camera tempCamera;
-
 	/// <summary>
 	/// The camera of the skill's camera work; null when it plays without.
 	/// </summary>
 	public Camera GetTempCamera()
 	{
-		return tempCamera;
+		return null;
 	}
 
 	public IEnumerator NoCameraWorkPlay(SkillData skillData, Hero hero, int skillIndex)

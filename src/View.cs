@@ -32,16 +32,17 @@ public class View : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sends a packet and waits for its answer, which goes to responceEvent.
+	/// Sends a packet and waits for its answer, which goes to responceEvent; the loading animation
+	/// shows while waiting when isLoading is set.
 	/// </summary>
-	public static IEnumerator SendPacketAndWait<T>(object packet, Action<T> responceEvent)
+	public static IEnumerator SendPacketAndWait<T>(object packet, Action<T> responceEvent, bool isLoading = false)
 	{
 		bool answered = false;
 		SendPacketToServer<T>(packet, resPacket =>
 		{
 			responceEvent(resPacket);
 			answered = true;
-		});
+		}, isLoading);
 		while (!answered)
 			yield return null;
 	}

@@ -1078,7 +1078,7 @@ public partial class VirtualServer : INetwork
 			resPacket.errorCode = -2;//非好友
 		else if (!giftFromIds.Contains(sendPacket.id))
 			resPacket.errorCode = -4;//沒有禮物
-		else if (IsFriendPointFull())
+		else if (TeldatiaModuleManager.dataModule.bagService.IsItemFull(Constants.ItemId.FRIEND_POINT))
 			resPacket.errorCode = -5;//友情點已滿
 		else
 		{
@@ -1101,7 +1101,7 @@ public partial class VirtualServer : INetwork
 		List<int> ids = sendPacket.ids.Where(x => giftFromIds.Contains(x) && friendIds.Contains(x)).Distinct().ToList();
 		if (ids.Count == 0)
 			resPacket.errorCode = -3;//沒有禮物
-		else if (IsFriendPointFull())
+		else if (TeldatiaModuleManager.dataModule.bagService.IsItemFull(Constants.ItemId.FRIEND_POINT))
 			resPacket.errorCode = -2;//友情點已滿
 		else
 		{
@@ -1120,12 +1120,6 @@ public partial class VirtualServer : INetwork
 		yield return new WaitForSeconds(0.5f);
 
 		AddPacket(resPacket);
-	}
-
-	private bool IsFriendPointFull()
-	{
-		Packet.Pack friendPoint = TeldatiaModuleManager.dataModule.bagService.FindByItemId(Constants.ItemId.FRIEND_POINT);
-		return friendPoint.detail != null && friendPoint.amount >= friendPoint.detail.limit;
 	}
 
 	IEnumerator OnDeleteFriendPacket(Packet.DeleteFriendPacket sendPacket)

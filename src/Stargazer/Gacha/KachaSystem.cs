@@ -66,22 +66,14 @@ namespace Stargazer.Gacha
 			CloseResult();
 
 			KachaVerCheckPacketRes verRes = null;
-			View.SendPacketToServer<KachaVerCheckPacketRes>(new KachaVerCheckPacket(), res => verRes = res, true);
-			while (verRes == null)
-			{
-				yield return null;
-			}
+			yield return View.SendPacketAndWait<KachaVerCheckPacketRes>(new KachaVerCheckPacket(), res => verRes = res, true);
 			kachaService.SaveVersionPacketRes(verRes);
 
 			// A new version replaces the stored machines.
 			if (verRes.version != kachaService.GetKachaVersion())
 			{
 				KachaGetDataPacketRes dataRes = null;
-				View.SendPacketToServer<KachaGetDataPacketRes>(new KachaGetDataPacket(), res => dataRes = res, true);
-				while (dataRes == null)
-				{
-					yield return null;
-				}
+				yield return View.SendPacketAndWait<KachaGetDataPacketRes>(new KachaGetDataPacket(), res => dataRes = res, true);
 				kachaService.MergeKachaGetDataPacketRes(dataRes);
 				kachaService.MergeKachaVerCheckPacketRes(verRes);
 				kachaService.ClearData();

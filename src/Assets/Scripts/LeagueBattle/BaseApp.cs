@@ -36,8 +36,7 @@ namespace Assets.Scripts.LeagueBattle
         /// </summary>
         public static void SendPackOnece<T>(object packet, Action<T> callback)
         {
-            GetNetwork().AddPacketHandler<T>(callback);
-            GetNetwork().SendPacket(packet);
+            global::View.SendPacketToServer(packet, callback);
         }
 
         public static void AddNotifyControl(BaseComponet component)

@@ -3,13 +3,14 @@ using UnityEngine;
 namespace Assets.Scripts.LeagueBattle.Model
 {
     /// <summary>
-    /// The league battle's music and sound effects. Sound is not played here.
+    /// The league battle's music and sound effects: its own clips are not had here, so only the
+    /// music playing before is stopped.
     /// </summary>
     public class MusicManager : MonoBehaviour
     {
         public void PlayBack() { }
         public void PlayEnd() { }
-        public void StopBGM() { }
+        public void StopBGM() { TeldatiaModuleManager.audioMoule.StopBGM(); }
 
         public static void PlaySE_Start() { }
         public static void PlaySE_JoinOk() { }

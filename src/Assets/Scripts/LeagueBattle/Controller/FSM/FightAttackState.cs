@@ -12,12 +12,12 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
     public abstract class FightAttackState : FSMState
     {
         protected BaseComponet view;
-        private Transition toOver;
+        private StateID overState;
 
         protected FightAttackState(LeagueBattleControl lbc, StateID state, string viewPath, StateID overState)
             : base(lbc, state)
         {
-            toOver = new Transition(overState);
+            this.overState = overState;
             preState = lbc.fsm.GetState(StateID.FightNormalState);
             view = (BaseComponet)lbc.transform.Find(viewPath).GetComponent(typeof(BaseComponet));
         }
@@ -27,14 +27,22 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
             view.Show(false);
         }
 
-        protected void Attack(long teamId)
+        /// <summary>
+        /// The action on the selected grid, with the player's fight team.
+        /// </summary>
+        internal static LeagueBattleSetGridAtkPacket GridAtkPacket(LeagueBattleControl lbc, long teamId, LeagueBattleSetGridAtkPacketRes.Action action)
         {
             LeagueBattleSetGridAtkPacket packet = new LeagueBattleSetGridAtkPacket();
             packet.teamId = teamId;
             packet.gridIndex = lbc.GetModel().GetSelectItemModel().gridIndex;
-            packet.action = (int)LeagueBattleSetGridAtkPacketRes.Action.Atk;
+            packet.action = (int)action;
             packet.partnerId.AddRange(lbc.GetModel().fightPartner);
-            BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(packet, Response);
+            return packet;
+        }
+
+        protected void Attack(long teamId)
+        {
+            BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(GridAtkPacket(lbc, teamId, LeagueBattleSetGridAtkPacketRes.Action.Atk), Response);
         }
 
         private void Response(LeagueBattleSetGridAtkPacketRes res)
@@ -44,7 +52,7 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
                 MessageWindow.OpenByResources(MessageWindowTypeEnum.Confirm, string.Empty, Model.GameTextManager.GetErrorCodeMessage(res.errorCode) ?? res.errorCode.ToString());
                 return;
             }
-            Transition transition = new Transition(toOver.stateId);
+            Transition transition = new Transition(overState);
             transition.SetMessage(res);
             lbc.fsm.PerformTransition(transition);
         }

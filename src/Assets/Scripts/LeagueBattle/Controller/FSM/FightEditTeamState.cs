@@ -14,12 +14,7 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
 
         public override void OnEnter(FSMState preState, object message)
         {
-            LeagueBattleSetGridAtkPacket packet = new LeagueBattleSetGridAtkPacket();
-            packet.teamId = -1;
-            packet.gridIndex = lbc.GetModel().GetSelectItemModel().gridIndex;
-            packet.action = (int)LeagueBattleSetGridAtkPacketRes.Action.Def;
-            packet.partnerId.AddRange(lbc.GetModel().fightPartner);
-            BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(packet, res =>
+            BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(FightAttackState.GridAtkPacket(lbc, -1, LeagueBattleSetGridAtkPacketRes.Action.Def), res =>
             {
                 if (res.errorCode == 0 && res.gridData != null)
                 {
