@@ -3,12 +3,6 @@ using Xunit;
 
 public class AccountTests
 {
-    static void Click(string path)
-    {
-        GameRun.Until(() => GameObject.Find(path) != null);
-        UICamera.Notify(GameObject.Find(path), "OnClick", null);
-    }
-
     static string Text(string path)
     {
         GameObject label = GameObject.Find(path);
@@ -33,18 +27,18 @@ public class AccountTests
         Assert.Equal(data.playerService.ArenaPoint + "/" + data.playerService.ArenaPointMax, Text(view + "Label_ArenaPoint"));
 
         string[,] refused = { { "一二三四五六七八九", data.GetGameText(GameTextEnum.NICKNAME_TOO_LONG) }, { "笨蛋王", data.GetGameText(GameTextEnum.NICKNAME_HAS_BAN_WORD) } };
-        Click(view + "Btn_ChangeNickname");
+        GameRun.Click(view + "Btn_ChangeNickname");
         for (int i = 0; i < refused.GetLength(0); i++)
         {
             GameObject.Find(view + "ChangeNicknameInput").GetComponent<UIInput>().value = refused[i, 0];
-            Click(view + "Btn_SendChangeNickname");
+            GameRun.Click(view + "Btn_SendChangeNickname");
             GameRun.Until(() => Text(view + "NewMessageWindow(Clone)/message") == refused[i, 1]);
-            Click(view + "NewMessageWindow(Clone)/confirmButton");
+            GameRun.Click(view + "NewMessageWindow(Clone)/confirmButton");
         }
         Assert.Equal("暱稱", data.playerService.Nickname);
 
         GameObject.Find(view + "ChangeNicknameInput").GetComponent<UIInput>().value = "新名字";
-        Click(view + "Btn_SendChangeNickname");
+        GameRun.Click(view + "Btn_SendChangeNickname");
         GameRun.Until(() => Text(view + "Label_NickName") == "新名字");
         Assert.Equal("新名字", data.playerService.Nickname);
         Assert.Null(GameObject.Find(view + "NickNameWindow"));
@@ -60,13 +54,13 @@ public class AccountTests
         GameRun.Until(() => Text(view + "InviteCodeSelf") == "A123456789");
 
         GameObject.Find(view + "InviteEnter").GetComponent<UIInput>().value = "A123456789";
-        Click(view + "InviteButton");
+        GameRun.Click(view + "InviteButton");
         GameRun.Until(() => Text(view + "NewMessageWindow(Clone)/message") == TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.INVITE_IS_MYSELF));
         Assert.False(homepage.IsAlreadyInputSomeoneInvitedCode());
 
         PartnerTests.Frames(20);
         GameObject.Find(view + "InviteEnter").GetComponent<UIInput>().value = "B000000001";
-        Click(view + "InviteButton");
+        GameRun.Click(view + "InviteButton");
         GameRun.Until(() => Text(view + "InviteCodeOthers") == "B000000001");
         Assert.False(GameObject.Find(view + "InviteButton").GetComponent<Collider>().enabled);
         Assert.Empty(GameObject.Find(view + "InviteButton").GetComponent<UIButton>().onClick);
@@ -82,7 +76,7 @@ public class AccountTests
         Assert.NotNull(GameObject.Find(view + "InviteAchievedGrid/01/BTN_Receive"));
         int diamonds = TeldatiaModuleManager.dataModule.playerService.ECoin;
         PartnerTests.Frames(20);
-        Click(view + "InviteAchievedGrid/05/BTN_Get");
+        GameRun.Click(view + "InviteAchievedGrid/05/BTN_Get");
         GameRun.Until(() => GameObject.Find(view + "InviteAchievedGrid/05/BTN_Receive") != null);
         Assert.Equal(diamonds + 100, TeldatiaModuleManager.dataModule.playerService.ECoin);
         Assert.False(homepage.IsInviteCodeRewardCanReceive());

@@ -5,21 +5,13 @@ using Xunit;
 
 public class AchievementTests
 {
-    static void Click(string path)
-    {
-        GameRun.Until(() => GameObject.Find(path) != null);
-        UICamera.Notify(GameObject.Find(path), "OnClick", null);
-    }
-
     /// <summary>
     /// Logs in and sends a friend a gift, the action the first achievement and activity count.
     /// </summary>
     static void LogInAndSendAGift()
     {
         GameRun.LogIn();
-        bool sent = false;
-        View.SendPacketToServer<GiftToFriendPacketRes>(new GiftToFriendPacket() { id = 20001 }, res => sent = res.errorCode == 0);
-        GameRun.Until(() => sent);
+        Assert.Equal(0, GameRun.Ask<GiftToFriendPacketRes>(new GiftToFriendPacket() { id = 20001 }).errorCode);
     }
 
     [Fact]
@@ -37,16 +29,14 @@ public class AchievementTests
         Assert.NotNull(GameObject.Find(view + "everyDayHint"));
         Assert.Equal("0/3", GameObject.Find(view + "achievementListScrollView/achievementPrefab1/progress").GetComponent<UILabel>().text);
 
-        Click(view + "achievementListScrollView/achievementPrefab0/buttenReceive");
+        GameRun.Click(view + "achievementListScrollView/achievementPrefab0/buttenReceive");
         GameRun.Until(() => AchievementManager.Instance.AchievementList.Any(x => x.id == 1 && x.type == 2) && GameObject.Find(view + "everyDayHint") == null);
         Assert.Equal(money + 1000, player.Money);
 
-        bool refused = false;
-        View.SendPacketToServer<AchievementRewardPacketRes>(new AchievementRewardPacket() { type = 0, id = 1 }, res => refused = res.errorCode == -2);
-        GameRun.Until(() => refused);
+        Assert.Equal(-2, GameRun.Ask<AchievementRewardPacketRes>(new AchievementRewardPacket() { type = 0, id = 1 }).errorCode);
         Assert.Equal(money + 1000, player.Money);
 
-        Click(view + "lifelongButton");
+        GameRun.Click(view + "lifelongButton");
         GameRun.Until(() => AchievementManager.Instance.AchievementList.Count == 1);
         Assert.Equal(1, AchievementManager.Instance.AchievementList[0].progress);
         Assert.Equal(0, AchievementManager.Instance.AchievementList[0].type);
@@ -68,7 +58,7 @@ public class AchievementTests
         Assert.NotNull(GameObject.Find(view + "detailGrid/Detail2/unfinishedButten"));
         Assert.True(TeldatiaModuleManager.dataModule.activityService.ActivityHint);
 
-        Click(view + "detailGrid/Detail1/receiveButten");
+        GameRun.Click(view + "detailGrid/Detail1/receiveButten");
         GameRun.Until(() => GameObject.Find(view + "detailGrid/Detail1/receiveButten") == null);
         Assert.Equal(money + 1000, player.Money);
         Assert.False(TeldatiaModuleManager.dataModule.activityService.ActivityHint);

@@ -10,16 +10,6 @@ public class ArenaTests
     const string PAGE = VIEW + "/ArenaBattleNew/";
     const string TEAM = "TeamUpView/";
 
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
-
-    static GameObject Find(string path)
-    {
-        return GameObject.Find("UI Root/" + path);
-    }
-
     /// <summary>
     /// Logs in and taps the homepage's arena, up to its rivals.
     /// </summary>
@@ -33,7 +23,7 @@ public class ArenaTests
     /// <summary>
     /// The team editor's strongest team, confirmed, then its button.
     /// </summary>
-    static void ConfirmTeam(string button)
+    internal static void ConfirmTeam(string button)
     {
         GameRun.Until(() => Find(TEAM + "editTeamUI/autoEditButton") != null);
         Frames(2);

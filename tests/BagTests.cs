@@ -118,10 +118,7 @@ public class BagTests
         GameRun.Until(() => GameObject.Find("UI Root/Bag_new/FloatingMessage(Clone)") != null);
         Assert.Equal("鑰匙數量不足", Text("UI Root/Bag_new/FloatingMessage(Clone)/floatingMessageText"));
 
-        for (int i = 0; i < 100; i++)
-        {
-            PlayerLoop.RunFrame();
-        }
+        PartnerTests.Frames(100);
         Assert.Equal(99, data.bagService.FindByItemId(ApPotion).amount);
         Assert.Equal(3, data.bagService.FindByItemId(1701002008).amount);
         Assert.Equal(data.bagService.itemAp.detail.limit, data.playerService.AP);

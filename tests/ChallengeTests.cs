@@ -9,9 +9,7 @@ public class ChallengeTests
     public void TheAchievementsFeatureTheFirstEveryDayOneWithItsProgressAndRewardThenTakeIt()
     {
         GameRun.LogIn();
-        bool sent = false;
-        View.SendPacketToServer<GiftToFriendPacketRes>(new GiftToFriendPacket() { id = 20001 }, res => sent = res.errorCode == 0);
-        GameRun.Until(() => sent);
+        Assert.Equal(0, GameRun.Ask<GiftToFriendPacketRes>(new GiftToFriendPacket() { id = 20001 }).errorCode);
         IPlayerService player = TeldatiaModuleManager.dataModule.playerService;
         int money = player.Money;
         const string challenge = "AchievementSystem/challengePrefab/";

@@ -3,6 +3,7 @@ using System.Linq;
 using Packet;
 using UnityEngine;
 using Xunit;
+using static PartnerTests;
 
 /// <summary>
 /// Equipment, treasures and holy treasures as the homepage's buttons reach them. The login's
@@ -20,11 +21,6 @@ public class EquipmentTests
     const long Material1 = 1701000001;
     const long Material2 = 1701000010;
     const long SwordSlice = 1709000001;
-
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
 
     static Partner OpenWarrior()
     {

@@ -37,6 +37,15 @@ static class GameRun
     }
 
     /// <summary>
+    /// Logs in, up to the homepage shown with its VIP name plate set.
+    /// </summary>
+    public static void LogInToHomepage()
+    {
+        LogIn();
+        Until(() => ViewManager.Inst.CurrentView is HomepageView && ((HomepageView)ViewManager.Inst.CurrentView).VipNickName.text != "");
+    }
+
+    /// <summary>
     /// Runs frames until the condition holds; fails after the frames (600 unless given).
     /// </summary>
     public static void Until(Func<bool> condition, int frames = 600)
@@ -60,6 +69,21 @@ static class GameRun
     }
 
     /// <summary>
+    /// Starts the routine on the view manager, as the game's pages do, and runs frames until it has ended.
+    /// </summary>
+    public static void Run(IEnumerator routine)
+    {
+        bool done = false;
+        Run(Then(routine, () => done = true), () => done);
+    }
+
+    static IEnumerator Then(IEnumerator routine, Action end)
+    {
+        yield return ViewManager.Inst.StartCoroutine(routine);
+        end();
+    }
+
+    /// <summary>
     /// Sends the packet to the server and runs frames until its answer comes.
     /// </summary>
     public static T Ask<T>(object packet) where T : class
@@ -68,5 +92,14 @@ static class GameRun
         View.SendPacketToServer<T>(packet, res => answer = res);
         Until(() => answer != null);
         return answer;
+    }
+
+    /// <summary>
+    /// Runs frames until the object at the full path is there, then taps it.
+    /// </summary>
+    public static void Click(string path)
+    {
+        Until(() => GameObject.Find(path) != null);
+        UICamera.Notify(GameObject.Find(path), "OnClick", null);
     }
 }

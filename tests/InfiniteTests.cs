@@ -8,16 +8,6 @@ public class InfiniteTests
     const string VIEW = "InfiniteView/";
     const string TEAM = "TeamUpView/";
 
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
-
-    static GameObject Find(string path)
-    {
-        return GameObject.Find("UI Root/" + path);
-    }
-
     /// <summary>
     /// Logs in, up to the homepage's scene, and taps its endless battle, up to the week's record.
     /// </summary>

@@ -14,8 +14,7 @@ public class KachaTests
     /// </summary>
     static DataModule OpenKacha()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => ViewManager.Inst.CurrentView is HomepageView && ((HomepageView)ViewManager.Inst.CurrentView).VipNickName.text != "");
+        GameRun.LogInToHomepage();
         // The homepage asks for the IAP store's list; it is in once its goods are.
         GameRun.Until(() => TeldatiaModuleManager.iapSdkModule.SellItemList.Count > 0);
         Tap("UI Root/Homepage/KachaPanel");
@@ -44,10 +43,7 @@ public class KachaTests
         Tap("UI Root/KachaSystem/" + window + "/confirmButton");
         GameRun.Until(() => answer != null);
         // The draw buttons take no tap for half a second after one.
-        for (int i = 0; i < 20; i++)
-        {
-            PlayerLoop.RunFrame();
-        }
+        PartnerTests.Frames(20);
         return answer;
     }
 

@@ -80,10 +80,7 @@ public class LeagueBattleTests
 
         Wait(181);
         UntilState(StateID.FightOverAnimationState);
-        for (int frame = 0; frame < 120; frame++)
-        {
-            PlayerLoop.RunFrame();
-        }
+        PartnerTests.Frames(120);
         Click(Battle + "/2D/FightUI");
         UntilState(StateID.FightOverState);
         Click(Battle + "/2D/FightOverUI/view0/buttonRank");
@@ -141,10 +138,7 @@ public class LeagueBattleTests
         UntilState(StateID.FightNoJoinState);
         Assert.NotNull(GameObject.Find(Battle + "/2D/FightNoJoinUI"));
 
-        LeagueBattleSetGridAtkPacketRes answer = null;
-        BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(new LeagueBattleSetGridAtkPacket() { gridIndex = 3 }, res => answer = res);
-        GameRun.Until(() => answer != null);
-        Assert.Equal(-420103, answer.errorCode);
+        Assert.Equal(-420103, GameRun.Ask<LeagueBattleSetGridAtkPacketRes>(new LeagueBattleSetGridAtkPacket() { gridIndex = 3 }).errorCode);
     }
 
     [Fact]
@@ -156,13 +150,8 @@ public class LeagueBattleTests
         Wait(66);
         UntilState(StateID.FightNormalState);
 
-        LeagueBattleSetGridAtkPacketRes answer = null;
-        BaseApp.SendPackOnece<LeagueBattleSetGridAtkPacketRes>(new LeagueBattleSetGridAtkPacket() { gridIndex = 6 }, res => answer = res);
-        GameRun.Until(() => answer != null);
-        Assert.Equal(-420107, answer.errorCode);
-        LeagueBattleGetFightStatePacketRes state = null;
-        BaseApp.SendPackOnece<LeagueBattleGetFightStatePacketRes>(new LeagueBattleGetFightStatePacket(), res => state = res);
-        GameRun.Until(() => state != null);
+        Assert.Equal(-420107, GameRun.Ask<LeagueBattleSetGridAtkPacketRes>(new LeagueBattleSetGridAtkPacket() { gridIndex = 6 }).errorCode);
+        LeagueBattleGetFightStatePacketRes state = GameRun.Ask<LeagueBattleGetFightStatePacketRes>(new LeagueBattleGetFightStatePacket());
         Assert.Equal(10, state.score.actionPoint);
         Assert.Equal((int)LeagueBattleGetGridStatePacketRes.GridState.OtherTeam, state.gridDatas[6].state);
     }

@@ -11,16 +11,6 @@ public class MineTests
     const string GUARD = MINES + "mineGuardPane/";
     const string EXPLORE = MINES + "mineExplorePane/";
 
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
-
-    static GameObject Find(string path)
-    {
-        return GameObject.Find("UI Root/" + path);
-    }
-
     /// <summary>
     /// Logs in and opens the angel eye, whose map holds the treasure pits' pages.
     /// </summary>

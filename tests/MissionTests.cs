@@ -3,17 +3,13 @@ using System.Linq;
 using Packet;
 using UnityEngine;
 using Xunit;
+using static PartnerTests;
 
 public class MissionTests
 {
     const long STRONG = 2101000011;
     const long WEAK = 2101000001;
     const long ACTIVITY_EXPLORE = 1300000301;
-
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
 
     static void Tap(string path)
     {
@@ -350,7 +346,7 @@ public class MissionTests
     public void AStrangersHelperFightsBesideTheTeamAndTheReportOffersToInviteThem()
     {
         GameRun.LogInToHomeScene();
-        View.SendPacketToServer<GetBattleHelperListPacketRes>(new GetBattleHelperListPacket(), Data.battleService.OnReceiveGetBattleHelperListToDo);
+        Data.battleService.OnReceiveGetBattleHelperListToDo(GameRun.Ask<GetBattleHelperListPacketRes>(new GetBattleHelperListPacket()));
         GameRun.Until(() => Data.battleService.BattleHelpers != null);
         BattleHelper helper = Data.battleService.BattleHelpers[0];
         Assert.Equal(Constants.BattleAdjustSystemConstants.BattleHelperStatus_NotFriend, helper.state);

@@ -18,6 +18,11 @@ public class PartnerTests
     const string TalentTree = Information + "TalentTreeSystem/";
     const long Warrior = 2101000001;
 
+    internal static DataModule Data
+    {
+        get { return TeldatiaModuleManager.dataModule; }
+    }
+
     /// <summary>
     /// The object at that path under the UI root, active or not.
     /// </summary>
@@ -26,6 +31,14 @@ public class PartnerTests
         Transform t = GameObject.Find("UI Root").transform.Find(path.TrimEnd('/'));
         Assert.True(t != null, path);
         return t.gameObject;
+    }
+
+    /// <summary>
+    /// The active object at the path under the UI root, or null.
+    /// </summary>
+    internal static GameObject Find(string path)
+    {
+        return GameObject.Find("UI Root/" + path);
     }
 
     internal static void Tap(string path)
@@ -332,9 +345,6 @@ public class PartnerTests
     {
         AddExpByItemPacket packet = new AddExpByItemPacket() { partnerId = Warrior };
         packet.items.Add(item);
-        AddExpByItemPacketRes answer = null;
-        View.SendPacketToServer<AddExpByItemPacketRes>(packet, res => answer = res, false);
-        GameRun.Until(() => answer != null);
-        return answer;
+        return GameRun.Ask<AddExpByItemPacketRes>(packet);
     }
 }

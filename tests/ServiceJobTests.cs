@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -11,19 +10,6 @@ using Xunit;
 /// </summary>
 public class ServiceJobTests
 {
-    static void Run(IEnumerator routine)
-    {
-        bool done = false;
-        TeldatiaThread.Start(Finish(routine, () => done = true));
-        GameRun.Until(() => done);
-    }
-
-    static IEnumerator Finish(IEnumerator routine, Action end)
-    {
-        yield return routine;
-        end();
-    }
-
     [Fact]
     public void ChartsGiveTheActivitiesThePlayersStandingAndAnExchange()
     {
@@ -31,7 +17,7 @@ public class ServiceJobTests
         IChartsService charts = TeldatiaModuleManager.dataModule.chartsService;
         TeldatiaModuleManager.guiModule.ChangeViewToChartsSystem();
         GameRun.Until(() => GameObject.Find("UI Root/ChartsSystem") != null);
-        Run(charts.UpdateData());
+        GameRun.Run(charts.UpdateData());
 
         Assert.Equal(new[] { 1, 2, 3 }, charts.GetSortChartsActivityDetail().Select(x => x.activityId));
         ChartsMyActivityInfo info = charts.GetChartsMyActivityInfo(2);
@@ -86,17 +72,17 @@ public class ServiceJobTests
         GameRun.LogIn();
         IAlbumService album = TeldatiaModuleManager.dataModule.albumService;
         TeldatiaModuleManager.guiModule.ChangeViewToAlbum();
-        Run(album.SyncChapterData());
-        Run(album.SyncFettersData());
-        Run(album.SyncCharacterData());
-        Run(album.SyncCharacterDetailData(2101000001));
+        GameRun.Run(album.SyncChapterData());
+        GameRun.Run(album.SyncFettersData());
+        GameRun.Run(album.SyncCharacterData());
+        GameRun.Run(album.SyncCharacterDetailData(2101000001));
 
         Assert.Equal(new long[] { 1, 2 }, album.chapterData.Select(x => x.id));
         Assert.Equal(new[] { 1 }, album.fettersData.Select(x => x.id));
         Assert.Equal(new long[] { 1, 2 }, album.characterData.Select(x => x.id));
         Assert.Equal(new long[] { 1501001011, 1501001012 }, album.stories.Select(x => x.id));
 
-        Run(album.SyncCharacterDetailData(2103000001));
+        GameRun.Run(album.SyncCharacterDetailData(2103000001));
         Assert.Empty(album.stories);
     }
 

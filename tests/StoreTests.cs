@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -9,8 +7,7 @@ public class StoreTests
 {
     static DataModule OpenHomepage()
     {
-        GameRun.LogIn();
-        GameRun.Until(() => ViewManager.Inst.CurrentView is HomepageView && ((HomepageView)ViewManager.Inst.CurrentView).VipNickName.text != "");
+        GameRun.LogInToHomepage();
         GameRun.Until(() => TeldatiaModuleManager.iapSdkModule.SellItemList.Count > 0);
         return TeldatiaModuleManager.dataModule;
     }
@@ -31,22 +28,6 @@ public class StoreTests
         }
     }
 
-    /// <summary>
-    /// Runs a service's request on the view manager, as a view does, until it ends.
-    /// </summary>
-    static void Run(IEnumerator request)
-    {
-        bool done = false;
-        ViewManager.Inst.StartCoroutine(Then(request, () => done = true));
-        GameRun.Until(() => done);
-    }
-
-    static IEnumerator Then(IEnumerator request, Action end)
-    {
-        yield return ViewManager.Inst.StartCoroutine(request);
-        end();
-    }
-
     [Fact]
     public void TheStoreListsAStoresGoodsSellsOneForItsMoneyAndRefreshesTheListForDiamonds()
     {
@@ -57,11 +38,11 @@ public class StoreTests
         // The offline server makes up its stores, and some lists hold no open one.
         for (int i = 0; i < 20 && (stores.StoreList == null || stores.StoreList.Count == 0); i++)
         {
-            Run(stores.UpdateStoreData());
+            GameRun.Run(stores.UpdateStoreData());
         }
         Store store = stores.StoreList[0];
 
-        Run(stores.UpdateGoodsData(store));
+        GameRun.Run(stores.UpdateGoodsData(store));
         StoreGoods goods = stores.GetGoodsPacket(store).storeGoodsList[0];
         int cost = goods.specialOffer < 0 ? goods.sellPrice : goods.specialOffer;
         data.bagService.AddItem(goods.useMoney, cost);
@@ -70,7 +51,7 @@ public class StoreTests
         TeldatiaModuleManager.networkModule.AddPacketHandler<BuyGoodsPacketRes>(res => bought = res);
         int held = 0;
         TeldatiaModuleManager.networkModule.AddPacketHandler<BuyGoodsPacketRes>(res => held = data.bagService.FindByItemId(res.item.packs[0].itemId).amount);
-        Run(stores.BuyGoods(store, goods));
+        GameRun.Run(stores.BuyGoods(store, goods));
 
         Assert.True(stores.GetResponse());
         Pack got = bought.item.packs[0];
@@ -82,7 +63,7 @@ public class StoreTests
         int diamonds = data.playerService.ECoin;
         RefreshGoodsPacketRes refreshed = null;
         TeldatiaModuleManager.networkModule.AddPacketHandler<RefreshGoodsPacketRes>(res => refreshed = res);
-        Run(stores.RefreshGoodsData(store));
+        GameRun.Run(stores.RefreshGoodsData(store));
 
         Assert.True(stores.GetResponse());
         Assert.Equal(diamonds - refreshCost, data.playerService.ECoin);

@@ -9,11 +9,6 @@ public class TrialTowerTests
     const string VIEW = "TrialTowerView";
     const string TEAM = "TeamUpView";
 
-    static DataModule Data
-    {
-        get { return TeldatiaModuleManager.dataModule; }
-    }
-
     /// <summary>
     /// The window of that name opened over the tower's view.
     /// </summary>
@@ -41,24 +36,9 @@ public class TrialTowerTests
     static void StartFight()
     {
         Tap(VIEW + "/FightButton");
-        GameRun.Until(() => Find(TEAM + "/editTeamUI/autoEditButton") != null);
-        Frames(2);
-        Tap(TEAM + "/editTeamUI/autoEditButton");
-        GameRun.Until(() => Find(TEAM + "/editTeamUI/confirmEditButton").GetComponent<UIButton>().isEnabled
-            && Find(TEAM + "/editTeamUI/teamMember_1").GetComponent<SingleTeamMember>().PARTNER_ID > 0);
-        Tap(TEAM + "/editTeamUI/confirmEditButton");
-        GameRun.Until(() => Find(TEAM + "/battleSetObject/battleStartButton") != null);
-        Tap(TEAM + "/battleSetObject/battleStartButton");
+        ArenaTests.ConfirmTeam(TEAM + "/battleSetObject/battleStartButton");
         GameRun.Until(() => BattleManager.Instance != null && BattleManager.stageManager.IsBattleRunning);
         Tap("TrialTowerBattleViewTopNew/changeMode");
-    }
-
-    /// <summary>
-    /// The active object at the path under the UI root, or null.
-    /// </summary>
-    static GameObject Find(string path)
-    {
-        return GameObject.Find("UI Root/" + path);
     }
 
     static void TapWindowButton(string button)
