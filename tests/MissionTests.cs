@@ -214,8 +214,15 @@ public class MissionTests
     {
         GameRun.LogInToHomeScene();
         FightToReport(ACTIVITY_EXPLORE, STRONG);
+        // The offline server's store list is random: each one holds the travel store the battle opened.
+        for (int i = 0; i < 10; i++)
+        {
+            Data.storeService.StoreList = GameRun.Ask<GetStorePacketRes>(new GetStorePacket()).storeList;
+            Assert.Contains(Data.storeService.StoreList, store => store.IsTravelStore());
+        }
         TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
-        GameRun.Until(() => GameObject.Find("home_001") != null && GameObject.Find("UI Root/Homepage/BusinessManPanel") != null);
+        // The homepage's update, which takes the travel store from the store list, ends with the name plate.
+        GameRun.Until(() => GameObject.Find("UI Root/Homepage/VipNickName") != null && Label("UI Root/Homepage/VipNickName") == Data.playerService.vipData.className);
         Tap("UI Root/Homepage/BusinessManPanel");
         GameRun.Until(() => GameObject.Find("UI Root/StoreSystem") != null);
     }
