@@ -28,53 +28,61 @@ static class Program
 		}
 	}
 
+	/// <summary>
+	/// Runs each command of standard input as it is read, so that a pause in the input lets the
+	/// machine's clock move on; with none, runs the default frames and prints the screen.
+	/// </summary>
 	static int Run()
 	{
-
-		List<string> commands = new List<string>();
-		if (Console.IsInputRedirected)
+		bool any = false;
+		string line;
+		while (Console.IsInputRedirected && (line = Console.ReadLine()) != null)
 		{
-			string line;
-			while ((line = Console.ReadLine()) != null)
-			{
-				if (line.Trim().Length > 0)
-					commands.Add(line.Trim());
-			}
+			if (line.Trim().Length == 0)
+				continue;
+			any = true;
+			int? result = Run(line.Trim());
+			if (result != null)
+				return result.Value;
 		}
-		if (commands.Count == 0)
+		if (!any)
 		{
-			commands.Add("frames " + DefaultFrames);
-			commands.Add("show");
-		}
-
-		foreach (string command in commands)
-		{
-			string[] parts = command.Split(new char[] { ' ' }, 3);
-			switch (parts[0])
-			{
-				case "frames":
-					for (int i = int.Parse(parts[1]); i > 0; i--)
-						PlayerLoop.RunFrame();
-					break;
-				case "show":
-					foreach (GameObject root in PlayerLoop.Roots)
-						Show(root, root.name);
-					break;
-				case "click":
-					// A tap where no button is shown does nothing.
-					UICamera.Notify(Find(command.Substring(6)), "OnClick", null);
-					break;
-				case "type":
-					Type(command.Substring(5));
-					break;
-				case "quit":
-					return 0;
-				default:
-					Console.Error.WriteLine("unknown command: " + command);
-					return 1;
-			}
+			Run("frames " + DefaultFrames);
+			Run("show");
 		}
 		return 0;
+	}
+
+	/// <summary>
+	/// Runs one command; the program's result when it ends the run, else null.
+	/// </summary>
+	static int? Run(string command)
+	{
+		string[] parts = command.Split(new char[] { ' ' }, 3);
+		switch (parts[0])
+		{
+			case "frames":
+				for (int i = int.Parse(parts[1]); i > 0; i--)
+					PlayerLoop.RunFrame();
+				break;
+			case "show":
+				foreach (GameObject root in PlayerLoop.Roots)
+					Show(root, root.name);
+				break;
+			case "click":
+				// A tap where no button is shown does nothing.
+				UICamera.Notify(Find(command.Substring(6)), "OnClick", null);
+				break;
+			case "type":
+				Type(command.Substring(5));
+				break;
+			case "quit":
+				return 0;
+			default:
+				Console.Error.WriteLine("unknown command: " + command);
+				return 1;
+		}
+		return null;
 	}
 
 	/// <summary>
