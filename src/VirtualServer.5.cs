@@ -399,9 +399,9 @@ public partial class VirtualServer : INetwork
                 res.storeList.Add(store);
             }
         }
-        // The travel store that battle results open (store 20, type 2) is always in the list.
-        if (storeCount <= 2)
-            res.storeList.Add(new Packet.Store { id = 20, type = 2, mainMoney = Constants.ItemId.MONEY, openTime = -1, closeTime = -1 });
+        // The travel store that battle results open (store 20) is always in the list.
+        if (storeCount <= (int)Packet.Store.StoreType.Travel)
+            res.storeList.Add(new Packet.Store { id = 20, type = (int)Packet.Store.StoreType.Travel, mainMoney = Constants.ItemId.MONEY, openTime = -1, closeTime = -1 });
 
         AddPacket(res);
         yield return null;

@@ -72,6 +72,15 @@ public class MissionTests
         return Enumerable.Range(1, player.Level - 1).Sum(x => player.GetPlayerExpMax(x)) + player.Exp;
     }
 
+    /// <summary>
+    /// The homepage, up to the end of its update: its name plate shows the VIP class.
+    /// </summary>
+    static void BackToHomepage()
+    {
+        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
+        GameRun.Until(() => GameObject.Find("UI Root/Homepage/VipNickName") != null && Label("UI Root/Homepage/VipNickName") == Data.playerService.vipData.className);
+    }
+
     const string NODE = "UI Root/MissionCountryView/missionMap/gridsParent/Node_0";
 
     /// <summary>
@@ -205,8 +214,7 @@ public class MissionTests
         }
 
         // The homepage's hints take in the bag's items before its name plate shows the VIP class.
-        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
-        GameRun.Until(() => GameObject.Find("UI Root/Homepage/VipNickName") != null && Label("UI Root/Homepage/VipNickName") == Data.playerService.vipData.className);
+        BackToHomepage();
     }
 
     [Fact]
@@ -217,12 +225,11 @@ public class MissionTests
         // The offline server's store list is random: each one holds the travel store the battle opened.
         for (int i = 0; i < 10; i++)
         {
-            Data.storeService.StoreList = GameRun.Ask<GetStorePacketRes>(new GetStorePacket()).storeList;
+            GameRun.Run(Data.storeService.UpdateStoreData());
             Assert.Contains(Data.storeService.StoreList, store => store.IsTravelStore());
         }
-        TeldatiaModuleManager.guiModule.ChangeViewToHomepage();
-        // The homepage's update, which takes the travel store from the store list, ends with the name plate.
-        GameRun.Until(() => GameObject.Find("UI Root/Homepage/VipNickName") != null && Label("UI Root/Homepage/VipNickName") == Data.playerService.vipData.className);
+        // The homepage's update takes the travel store from the store list before the name plate.
+        BackToHomepage();
         Tap("UI Root/Homepage/BusinessManPanel");
         GameRun.Until(() => GameObject.Find("UI Root/StoreSystem") != null);
     }
