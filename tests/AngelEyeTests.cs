@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -59,8 +60,9 @@ public class AngelEyeTests
         Assert.InRange(AngelEye.GetAngelEyeGrid(0).type, 3, 8);
 
         Package reward = null;
+        Dictionary<long, int> held = GameRun.BagAmounts();
         GameRun.Run(AngelEye.GetCleansingReward(0, x => reward = x), () => AngelEye.GetResponse());
-        Assert.All(reward.acquisition.packs, x => Assert.True(bag.FindByItemId(x.itemId).amount >= x.amount));
+        GameRun.AssertAddedToBag(held, reward.acquisition.packs);
     }
 
     [Fact]
@@ -79,11 +81,11 @@ public class AngelEyeTests
         Assert.Equal(mission, TeldatiaModuleManager.dataModule.battleService.mMissionData);
 
         AngelEyeBossBattleResultPacketRes result = null;
+        Dictionary<long, int> held = GameRun.BagAmounts();
         GameRun.Run(AngelEye.BossBattleFinish(0, x => result = x), () => AngelEye.GetResponse());
         Assert.Equal(3, result.rank);
         Assert.Equal(3, result.rewards.acquisition.packs.Count);
-        IBagService bag = TeldatiaModuleManager.dataModule.bagService;
-        Assert.All(result.rewards.acquisition.packs, x => Assert.True(bag.FindByItemId(x.itemId).amount >= x.amount));
+        GameRun.AssertAddedToBag(held, result.rewards.acquisition.packs.Concat(result.threeStartTreasure.packs));
     }
 
     [Fact]

@@ -1,5 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Packet;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +95,33 @@ static class GameRun
         View.SendPacketToServer<T>(packet, res => answer = res);
         Until(() => answer != null);
         return answer;
+    }
+
+    /// <summary>
+    /// The amount of each item the bag holds, by item id.
+    /// </summary>
+    public static Dictionary<long, int> BagAmounts()
+    {
+        return TeldatiaModuleManager.dataModule.bagService.items.ToDictionary(x => x.itemId, x => x.amount);
+    }
+
+    /// <summary>
+    /// Asserts that the bag holds, of each item the packs name, what it held before with the packs added
+    /// in turn, each total capped at the item's limit as the bag caps it.
+    /// </summary>
+    public static void AssertAddedToBag(Dictionary<long, int> before, IEnumerable<Pack> packs)
+    {
+        IBagService bag = TeldatiaModuleManager.dataModule.bagService;
+        Dictionary<long, int> expected = new Dictionary<long, int>(before);
+        foreach (Pack pack in packs)
+        {
+            int amount;
+            expected.TryGetValue(pack.itemId, out amount);
+            amount += pack.amount;
+            ItemData data = bag.GetItemDataById(pack.itemId);
+            expected[pack.itemId] = data != null && data.limit > 0 && amount > data.limit ? data.limit : amount;
+        }
+        Assert.All(packs, x => Assert.Equal(expected[x.itemId], bag.FindByItemId(x.itemId).amount));
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static PartnerTests;
@@ -64,12 +65,15 @@ public class InfiniteTests
         Assert.Equal(72, Data.infiniteService.battleRankPoint);
 
         bool ended = false;
+        Dictionary<long, int> held = GameRun.BagAmounts();
         Data.infiniteService.SendBattleEndPacket(() => ended = true);
         GameRun.Until(() => ended);
         Packet.InfiniteBattleResultPacketRes result = Data.infiniteService.infiniteBattleResultPacketRes;
         Assert.Equal(72, result.rankPoint);
         Assert.Contains(result.cards, x => x.item.itemId == result.reward.itemId && x.ratio == result.ratio);
-        Assert.True(Data.bagService.FindByItemId(result.reward.itemId).amount >= result.reward.amount);
+        GameRun.AssertAddedToBag(held, new[] { result.reward });
+        // Tickets the reward gave are spent, so that none is left.
+        Data.bagService.AddItem(Constants.ItemId.INFINITE_TICKET, -Data.bagService.itemInfiniteTicket.amount);
 
         // No ticket left: the battle is not sent, and the endless battle's page comes back.
         StartBattle();
@@ -117,11 +121,11 @@ public class InfiniteTests
         Assert.Equal(0, Data.infiniteService.GetBingoData(0).id);
 
         int errorCode = -1;
+        Dictionary<long, int> held = GameRun.BagAmounts();
         Data.infiniteService.GetBingoReward(0, 1, (code, cells) => errorCode = code);
         GameRun.Until(() => errorCode == 0);
 
-        Packet.Pack reward = Data.infiniteService.newPurifyReward.packs[0];
-        Assert.True(Data.bagService.FindByItemId(reward.itemId).amount >= reward.amount);
+        GameRun.AssertAddedToBag(held, Data.infiniteService.newPurifyReward.packs);
         Assert.Equal(1, Data.infiniteService.GetBingoData(0).linkCount);
     }
 

@@ -82,7 +82,7 @@ public class KachaTests
         data.partnerService.partners = new Partner[0];
         int diamonds = data.playerService.ECoin;
         int holyTreasures = data.holyTreasureService.HolyTreasures.Count;
-        Dictionary<long, int> bag = data.bagService.items.ToDictionary(x => x.itemId, x => x.amount);
+        Dictionary<long, int> bag = GameRun.BagAmounts();
 
         int cost;
         KachaPacketRes answer = Draw("tenKachaButton", "CostWindow(Clone)", out cost);
@@ -93,10 +93,7 @@ public class KachaTests
         {
             Assert.NotNull(data.partnerService.GetMyPartnerByID(result.partner.id));
         }
-        foreach (Pack pack in answer.kachaResultList.Where(x => x.acquisition != null).SelectMany(x => x.acquisition.packs).Where(x => x.itemId != Constants.ItemId.SHOP_COIN))
-        {
-            Assert.True(data.bagService.FindByItemId(pack.itemId).amount >= (bag.ContainsKey(pack.itemId) ? bag[pack.itemId] : 0) + pack.amount);
-        }
+        GameRun.AssertAddedToBag(bag, answer.kachaResultList.Where(x => x.acquisition != null).SelectMany(x => x.acquisition.packs).Where(x => x.itemId != Constants.ItemId.SHOP_COIN));
         Assert.Equal(holyTreasures + 1, data.holyTreasureService.HolyTreasures.Count);
         Assert.Equal(answer.kachaResultList[0].partner.detail.name, GameObject.Find("UI Root/KachaSystem/tenResult/kachaItemsGrid/item0/nameText").GetComponent<UILabel>().text);
         Assert.Equal(answer.kachaResultList[9].itemAmount.item.name, GameObject.Find("UI Root/KachaSystem/tenResult/kachaItemsGrid/item9/nameText").GetComponent<UILabel>().text);

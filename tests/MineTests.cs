@@ -147,13 +147,13 @@ public class MineTests
             Tap(EXPLORE + "exploreButton");
             GameRun.Until(() => Data.mineService.GetRobMine() != before);
         }
-        long tickets = Data.bagService.FindByItemId(Constants.ItemId.EXPAND_TICKET).amount;
+        Dictionary<long, int> held = GameRun.BagAmounts();
 
         Tap(EXPLORE + "freeRobButton");
         GameRun.Until(() => Data.mineService.GetRobMineReward() != null);
 
         Pack share = Data.mineService.GetRobMineReward().packs.Single();
-        Assert.True(Data.bagService.FindByItemId(share.itemId).amount >= share.amount);
-        Assert.Equal(tickets, Data.bagService.FindByItemId(Constants.ItemId.EXPAND_TICKET).amount);
+        // No ticket is taken: the tickets change only by a share of them.
+        GameRun.AssertAddedToBag(held, new[] { share, new Pack() { itemId = Constants.ItemId.EXPAND_TICKET, amount = 0 } });
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -46,17 +47,14 @@ public class StoreTests
         StoreGoods goods = stores.GetGoodsPacket(store).storeGoodsList[0];
         int cost = goods.specialOffer < 0 ? goods.sellPrice : goods.specialOffer;
         data.bagService.AddItem(goods.useMoney, cost);
-        int money = data.bagService.FindByItemId(goods.useMoney).amount;
+        Dictionary<long, int> held = GameRun.BagAmounts();
         BuyGoodsPacketRes bought = null;
         TeldatiaModuleManager.networkModule.AddPacketHandler<BuyGoodsPacketRes>(res => bought = res);
-        int held = 0;
-        TeldatiaModuleManager.networkModule.AddPacketHandler<BuyGoodsPacketRes>(res => held = data.bagService.FindByItemId(res.item.packs[0].itemId).amount);
         GameRun.Run(stores.BuyGoods(store, goods));
 
         Assert.True(stores.GetResponse());
-        Pack got = bought.item.packs[0];
-        Assert.Equal(money - cost + (got.itemId == goods.useMoney ? got.amount : 0), data.bagService.FindByItemId(goods.useMoney).amount);
-        Assert.Equal(held + (got.itemId == goods.useMoney ? -cost : 0) + got.amount, data.bagService.FindByItemId(got.itemId).amount);
+        // The price is taken, then the goods come in.
+        GameRun.AssertAddedToBag(held, new[] { new Pack() { itemId = goods.useMoney, amount = -cost }, bought.item.packs[0] });
 
         RefreshGoodsPacketRes before = stores.GetGoodsPacket(store);
         int refreshCost = stores.GetRefreshCostShopCoin(before);
