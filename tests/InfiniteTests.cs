@@ -72,7 +72,7 @@ public class InfiniteTests
         Assert.Equal(72, result.rankPoint);
         Assert.Contains(result.cards, x => x.item.itemId == result.reward.itemId && x.ratio == result.ratio);
         GameRun.AssertAddedToBag(held, new[] { result.reward });
-        // Tickets the reward gave are spent, so that none is left.
+        // Tickets the reward gave are dropped, so that none is left.
         Data.bagService.AddItem(Constants.ItemId.INFINITE_TICKET, -Data.bagService.itemInfiniteTicket.amount);
 
         // No ticket left: the battle is not sent, and the endless battle's page comes back.

@@ -56,6 +56,8 @@ public class StoreTests
         // The price is taken, then the goods come in.
         GameRun.AssertAddedToBag(held, new[] { new Pack() { itemId = goods.useMoney, amount = -cost }, bought.item.packs[0] });
 
+        // Refresh tickets the goods gave are dropped, so that the refresh is paid in diamonds.
+        data.bagService.AddItem(Constants.ItemId.STORE_REFRESH_TICKET, -data.bagService.FindByItemId(Constants.ItemId.STORE_REFRESH_TICKET).amount);
         RefreshGoodsPacketRes before = stores.GetGoodsPacket(store);
         int refreshCost = stores.GetRefreshCostShopCoin(before);
         int diamonds = data.playerService.ECoin;
