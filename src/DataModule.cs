@@ -74,7 +74,7 @@ public class DataModule : DataModule2
 
     /// <summary>
     /// Sets each linking field to the row of the other table whose field holds the key listed for
-    /// that row in DataRelative (an array field: to the rows of its keys).
+    /// that row in DataRelative (an array field: to the rows of its keys, empty where it has none).
     /// </summary>
     void LinkRows()
     {
@@ -86,10 +86,10 @@ public class DataModule : DataModule2
                 Array refRows = (Array)cache[info.RefToTableClassName];
                 FieldInfo myField = rows.GetType().GetElementType().GetField(info.MyFieldName);
                 FieldInfo refField = refRows.GetType().GetElementType().GetField(info.RefToTableClassFieldName);
-                for (int i = 0; i < rows.Length && i < info.RefKeyValue.Length; i++)
+                for (int i = 0; i < rows.Length; i++)
                 {
-                    // An array field lists its keys split by '|'.
-                    string[] keys = info.RefKeyValue[i].Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                    // An array field lists its keys split by '|'; a row past the listed keys has none.
+                    string[] keys = (i < info.RefKeyValue.Length ? info.RefKeyValue[i] : string.Empty).Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                     Array linked = Array.CreateInstance(refRows.GetType().GetElementType(), keys.Length);
                     for (int k = 0; k < keys.Length; k++)
                     {

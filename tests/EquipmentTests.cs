@@ -148,7 +148,13 @@ public class EquipmentTests
         // At two stars the star rank bonus applies: 30 attack x 1100 thousandths.
         Assert.Equal("33", PartnerTests.Text(EquipInfo + "equipEvolveWindow/currentAbilityValue_1"));
 
-        // The third star asks 30 slices: refused.
+        // The third star asks 30 slices: refused, and the window shows where to get them; the roll
+        // always offers the slices' pack, which an item with no kit skips.
+        Data.LoadSourceData<ParameterData>().First(x => x.key == (int)ParameterEnum.SELECTIVE_KIT_MATERIAL_TRIGGER_CHANCE).value = 100;
+        PartnerTests.Tap(EquipInfo + "equipEvolveWindow/evolveButton");
+        GameRun.Until(() => UnityEngine.Object.FindObjectOfType<GetEquipMaterialHintWindow>() != null);
+        PartnerTests.Frames(20);
+        Assert.Equal("鐵劍碎片", UnityEngine.Object.FindObjectOfType<GetEquipMaterialHintWindow>().transform.Find("mainItemName").GetComponent<UILabel>().text);
         Assert.Equal(-2, GameRun.Ask<EquipmentEvolvePacketRes>(new EquipmentEvolvePacket() { equipmentSid = 1 }).errorCode);
     }
 
