@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Packet;
 using UnityEngine;
@@ -26,11 +27,11 @@ public class ServiceJobTests
         Assert.Equal("-", charts.GetRankToString(9));
         Assert.Equal("1,234,567", charts.GetThousands(1234567));
 
+        Dictionary<long, int> before = GameRun.BagAmounts();
         Acquisition got = null;
         charts.ExchangePersonalReward(2, 1, items => got = items);
         GameRun.Until(() => got != null);
-        Pack pack = got.packs[0];
-        Assert.True(TeldatiaModuleManager.dataModule.bagService.FindByItemId(pack.itemId).amount >= pack.amount);
+        GameRun.AssertAddedToBag(before, got.packs);
     }
 
     [Fact]
