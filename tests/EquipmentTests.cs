@@ -154,7 +154,7 @@ public class EquipmentTests
         PartnerTests.Tap(EquipInfo + "equipEvolveWindow/evolveButton");
         GameRun.Until(() => UnityEngine.Object.FindObjectOfType<GetEquipMaterialHintWindow>() != null);
         PartnerTests.Frames(20);
-        Assert.Equal("鐵劍碎片", UnityEngine.Object.FindObjectOfType<GetEquipMaterialHintWindow>().transform.Find("mainItemName").GetComponent<UILabel>().text);
+        Assert.Equal("鐵劍碎片", PartnerTests.Text("PartnerSystemVer3/GetEquipMaterialHintWindow(Clone)/mainItemName"));
         Assert.Equal(-2, GameRun.Ask<EquipmentEvolvePacketRes>(new EquipmentEvolvePacket() { equipmentSid = 1 }).errorCode);
     }
 
