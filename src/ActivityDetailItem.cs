@@ -48,7 +48,9 @@ public class ActivityDetailItem:MonoBehaviour {
 
             // Type 0 shows progress against the maximum, for example 3/10. Any other state shows
             // the finish text.
-            if (playerActivityDetail.type == 0) {
+            if (playerActivityDetail == null) {
+                detailProgress.text = string.Empty;
+            } else if (playerActivityDetail.type == 0) {
                 detailProgress.text = playerActivityDetail.progress + "/" + activityDetailNow.maxProgress;
             } else {
 
@@ -69,7 +71,7 @@ public class ActivityDetailItem:MonoBehaviour {
             }
 
             // 0 shows the unfinished button, 1 the receive button, 2 (claimed) neither.
-            switch (playerActivityDetail.type) {
+            switch (playerActivityDetail == null ? 2 : playerActivityDetail.type) {
                 case 0:
                     receiveButten.SetActive(false);
                     unfinishedButten.SetActive(true);
@@ -96,8 +98,8 @@ public class ActivityDetailItem:MonoBehaviour {
     }
 
     private void GetActivityDetail(){
-        // When the player's activity has no detail list, playerActivityDetail keeps its previous
-        // value, which is null on the first show.
+        // When the player's activity has no detail list, playerActivityDetail stays null.
+        playerActivityDetail = null;
         if (ActivityManager.Instance.PlayerActivityList.Where(x => x.id == ActivityView.Instance.MainActivity.id).FirstOrDefault(x => x.id == ActivityView.Instance.MainActivity.id).detail != null) {
             playerActivityDetail = ActivityManager.Instance.PlayerActivityList.Where(x => x.id == ActivityView.Instance.MainActivity.id).FirstOrDefault(x => x.id == ActivityView.Instance.MainActivity.id).detail.Where(x => x.id == activityDetailNow.id).FirstOrDefault();
         }
