@@ -16,6 +16,8 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
         private GameObject gbDefeat;
         private GameObject gbTie;
         private Transition toFightOver;
+        private Coroutine waitRoutine;
+        private bool active;
 
         public FightOverAnimationState(LeagueBattleControl lbc, StateID state)
             : base(lbc, state)
@@ -31,12 +33,14 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
             // The loading animation stays open through the three-second wait and closes just
             // before the ranking request is sent.
             LoadingAnimation.Open(LoadingAnimationType.NoMask);
-            lbc.StartCoroutine(WaitAndPrint(3));
+            active = true;
+            waitRoutine = lbc.StartCoroutine(WaitAndPrint(3));
         }
 
         private IEnumerator WaitAndPrint(float waitTime)
         {
             yield return new WaitForSeconds(waitTime);
+            waitRoutine = null;
             LoadingAnimation.Close();
             LeagueBattleGetRankingPacket send = new LeagueBattleGetRankingPacket();
             BaseApp.SendPackOnece<LeagueBattleGetRankingPacketRes>(send, Response);
@@ -47,6 +51,13 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
         /// </summary>
         public override void OnExit()
         {
+            active = false;
+            if (waitRoutine != null)
+            {
+                lbc.StopCoroutine(waitRoutine);
+                waitRoutine = null;
+                LoadingAnimation.Close();
+            }
             gbVictory.SetActive(false);
             gbDefeat.SetActive(false);
             gbTie.SetActive(false);
@@ -63,6 +74,10 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
         /// </summary>
         public void Response(LeagueBattleGetRankingPacketRes res)
         {
+            if (!active)
+            {
+                return;
+            }
             if (res.errorCode == 0)
             {
                 if (res.finalResult == LeagueBattleGetRankingPacketRes.FinalResult.WIN)
