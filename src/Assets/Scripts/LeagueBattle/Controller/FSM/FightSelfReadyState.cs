@@ -113,9 +113,12 @@ namespace Assets.Scripts.LeagueBattle.Controller.FSM
                 // On success the given-up team's partners are removed from fightPartner. Their ids
                 // are looked up again through SelectTeamId.
                 long[] partnerIds = lbc.GetModel().GetTeamPartnerIds(lbc.GetModel().SelectTeamId);
-                foreach (long i in partnerIds)
+                if (partnerIds != null)
                 {
-                    lbc.GetModel().fightPartner.Remove(i);
+                    foreach (long i in partnerIds)
+                    {
+                        lbc.GetModel().fightPartner.Remove(i);
+                    }
                 }
             }
         }
