@@ -159,7 +159,7 @@ namespace Assets.Scripts.LeagueBattle
 
             if (cache.ContainsKey(clsName))
             {
-                return (T[])cache[clsName];
+                return ((IEnumerable)cache[clsName]).Cast<T>().ToArray();
             }
 
             // Logs and returns null when nothing is cached, so callers must check for null.
