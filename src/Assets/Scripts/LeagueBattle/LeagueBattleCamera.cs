@@ -33,9 +33,9 @@ namespace Assets.Scripts.LeagueBattle
         public void Initialize(int width, int height)
         {
             mapCamera = GetComponent<Camera>();
-            // The UI camera copies the map camera's transform and field of view, so both render
-            // with the same projection.
-            uiCamera.transform.localPosition = mapCamera.transform.localPosition;
+            // The UI camera copies the map camera's transform, with a fixed +5000 x offset, and
+            // field of view, so both render with the same projection.
+            uiCamera.transform.localPosition = mapCamera.transform.localPosition + new Vector3(5000, 0, 0);
             uiCamera.transform.localRotation = mapCamera.transform.localRotation;
             uiCamera.transform.localScale = mapCamera.transform.localScale;
             uiCamera.fieldOfView = mapCamera.fieldOfView;
