@@ -154,7 +154,7 @@ namespace Assets.Scripts.LeagueBattle.Model
         }
         public bool IsRight(int index)
         {
-            return index >= total - rows;
+            return ParseColumnIndex(index) >= cols - 1;
         }
         public bool IsTop(int index)
         {
