@@ -52,8 +52,9 @@ public class FightRankView : BaseComponet
         var list = gridView.GetChildList();
         foreach (var i in list)
         {
-            DestroyImmediate(i);
+            DestroyImmediate(i.gameObject);
         }
+        playerResultList.Clear();
     }
 
     public void UpdateView(LeagueBattleGetRankingPacketRes res)
