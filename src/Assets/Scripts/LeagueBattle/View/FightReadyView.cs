@@ -66,7 +66,7 @@ public class FightReadyView : BaseComponet
         }
         else
         {
-            labelTime.text = dt.ToString("d hh:mm:ss");
+            labelTime.text = dt.ToString("d HH:mm:ss");
         }
     }
 
