@@ -42,7 +42,7 @@ namespace Assets.Scripts.LeagueBattle.View
                     }
                     else
                     {
-                        labelOpenOver.text = time.ToString("d hh:mm:ss");
+                        labelOpenOver.text = (time.Day - 1) + " " + time.ToString("HH:mm:ss");
                     }
                 }
             }
