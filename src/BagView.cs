@@ -284,7 +284,7 @@ public class BagView : View {
     /// <param name="item"></param>
     /// <param name="useAmount"></param>
     private void ManagerSendUseItem(Pack item, int useAmount) {
-        // Closed in OnUseItemRes when errorCode is 0.
+        // Closed in OnUseItemRes.
         LoadingAnimation.Open(LoadingAnimationType.NoMask);
         // TUT25620 道具使用確認視窗
         if (item.detail.effect == (int)Constants.EffectType.Chest && item.detail.value2 != 0) {
@@ -341,8 +341,8 @@ public class BagView : View {
 
             StartCoroutine(UpdateBagList());
             UpdateContentData(null);
-            LoadingAnimation.Close();
         }
+        LoadingAnimation.Close();
     }
 
     /// <summary>
@@ -411,6 +411,9 @@ public class BagView : View {
             // Plays the result and then re-runs the window's OnEnable, so the counts reflect the
             // updated bag.
             if (usedWindow != null) usedWindow.SynthesisResult();
+        }
+        else {
+            LoadingAnimation.Close();
         }
     }
 
