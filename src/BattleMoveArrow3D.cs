@@ -17,6 +17,8 @@ public class BattleMoveArrow3D : MonoBehaviour {
 
     void Update()
     {
+        if(src!=null)
+            transform.position=src.transform.position;
         if(src!=null&&dst!=null)
             transform.LookAt(dst.transform.position,src.transform.up);
     }
@@ -26,9 +28,8 @@ public class BattleMoveArrow3D : MonoBehaviour {
         Inst.src = from;
         Inst.dst = to;
         Inst.gameObject.SetActive(true);
-        // Parented to the source at zero local offset so it follows that unit.
-        Inst.transform.parent = from.transform;
-        Inst.transform.localPosition = Vector3.zero;
+        // Placed at the source's position and moved with it each frame so it follows that unit.
+        Inst.transform.position = from.transform.position;
     }
     public static void Hide()
     {
