@@ -643,7 +643,6 @@ public class BattleReportView : View
         if (TeldatiaModuleManager.dataModule.friendService.CheckIsThisFriendInviting(battleHelper.playerId))
         {
             nextAction();
-            ShowLevelUpWindow();
             return;
         }
 
@@ -652,7 +651,6 @@ public class BattleReportView : View
             battleHelper.state == 1)
         {
             nextAction();
-            ShowLevelUpWindow();
             return;
         }
 
@@ -668,7 +666,6 @@ public class BattleReportView : View
             if (friend != null)
             {
                 nextAction();
-                ShowLevelUpWindow();
                 return;
             }
 
@@ -679,7 +676,6 @@ public class BattleReportView : View
         if (friendUsingCount >= TeldatiaModuleManager.dataModule.playerService.FriendsLimit)
         {
             nextAction();
-            ShowLevelUpWindow();
             return;
         }
 
