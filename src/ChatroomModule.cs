@@ -239,11 +239,11 @@ public class ChatroomModule : TeldatiaModule
 			switch(chatChannelType)
 			{
 				case ChatChannelType.GLOBAL:
-					globalChatMessage.chatMessages = iPacket.messages;
+					globalChatMessage.chatMessages = iPacket.messages ?? new List<ChatMessage>();
 					globalChatMessage.chatMessages.Sort((x , y) => {return x.speakTime.CompareTo(y.speakTime);});
 				break;
 				case ChatChannelType.LEAGUE:
-					associationChatMessage.chatMessages = iPacket.messages;
+					associationChatMessage.chatMessages = iPacket.messages ?? new List<ChatMessage>();
 					associationChatMessage.chatMessages.Sort((x , y) => {return x.speakTime.CompareTo(y.speakTime);});
 				break;
 				case ChatChannelType.PRIVATE:
@@ -262,6 +262,10 @@ public class ChatroomModule : TeldatiaModule
 							if(privateChatMessageCollect.ContainsKey(message.targetId))
 							{//有聊天對象
 								privateChatMessageCollect[message.targetId].chatMessages.Add(message);
+								if(message.speaker.playerId != TeldatiaModuleManager.dataModule.playerService.playerId && !privateChatMessagePlayers.Exists(x=>x.chatMember.playerId == message.targetId))
+								{
+									privateChatMessagePlayers.Add(new ChatMemberListStructure(){chatMember = message.speaker,speakTime = privateChatMessageCollect[message.targetId].chatMessages[0].speakTime, hasNewMessage = false});
+								}
 							}
 							else
 							{//沒有聊天對象
