@@ -370,6 +370,7 @@ public class ChatroomUIControl : MonoBehaviour
         yield return StartCoroutine(chatroomModule.SyncChatSearchPlayer(iKeyWord));
 
         // Reads the module's result only after the search sync coroutine has finished.
+        yield return StartCoroutine(DestroyUIGrid(this.searchPlayersListGrid));
         SetPlayersList(PlayerListType.Search, this.chatroomModule.chatMemberSearchByKeyWord);
     }
     /// <summary>
