@@ -315,8 +315,8 @@ public class CompositeEquipInfo : FrontView
         }
 
         // Switching buttons and title bar colliders are turned off so the player cannot leave or
-        // tap again while the request and animation run. WaitCompositeAnimation turns them back
-        // on.
+        // tap again while the request and animation run. WaitCompositeAnimation, or an error
+        // reply, turns them back on.
         for (int i = 0; i < needSwitchButtons.Count; i++)
         {
             if (needSwitchButtons[i] != null)
@@ -367,7 +367,7 @@ public class CompositeEquipInfo : FrontView
         var errorCode = (Packet.Error.Code)packetRes_.errorCode;
         switch(errorCode)
         {
-            // Only OK is handled. The local bag is lowered by the same cost, the fragment row is
+            // On OK, the local bag is lowered by the same cost, the fragment row is
             // refreshed, and the new item is marked new before it is added.
             case Packet.Error.Code.OK:
                 var compositeEquipSliceCost = TeldatiaModuleManager.dataModule.equipService.GetEquipEvolveMaterialCost(0);
@@ -379,6 +379,25 @@ public class CompositeEquipInfo : FrontView
                 TeldatiaModuleManager.dataModule.equipService.AddNewEquipment(packetRes_.equipment);
 
                 StartCoroutine(WaitCompositeAnimation(packetRes_.equipment.sid));
+                break;
+
+            // Any other code turns the switching buttons and title bar colliders back on.
+            default:
+                for (int i = 0; i < needSwitchButtons.Count; i++)
+                {
+                    if (needSwitchButtons[i] != null)
+                    {
+                        needSwitchButtons[i].isEnabled = true;
+                    }
+                }
+
+                for (int i = 0; i < titleBarColliders.Count; i++)
+                {
+                    if (titleBarColliders[i] != null)
+                    {
+                        titleBarColliders[i].enabled = true;
+                    }
+                }
                 break;
         }
     }
