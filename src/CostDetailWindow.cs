@@ -431,7 +431,7 @@ public class CostDetailWindow : MonoBehaviour
 
             if (treasureData.exclusiveBuffGroup != null)
             {
-                exclusivePartnerName = treasureData.exclusivePartner.name;
+                if (treasureData.exclusivePartner != null) { exclusivePartnerName = treasureData.exclusivePartner.name; }
                 // Takes the rank 1 entry. FirstOrDefault gives null when there is none, and the
                 // next check covers that.
                 TreasureBuffGroupData _exclusiveBuffGroup = treasureData.exclusiveBuffGroup.FirstOrDefault(x => x.rank == 1);
@@ -639,13 +639,14 @@ public class CostDetailWindow : MonoBehaviour
     private void SetExclusivePartnerIcon(ItemData _itemData)
     {
         // Whole treasures (10) and fragments (11) are both resolved through
-        // GetTreasureDataBySliceID with the item id. The result and its exclusivePartner must not
-        // be null. The load runs on ViewManager.Inst because the panel is still inactive when this
-        // is called.
+        // GetTreasureDataBySliceID with the item id. The result must not be null; a treasure with
+        // no exclusivePartner shows the default portrait. The load runs on ViewManager.Inst because
+        // the panel is still inactive when this is called.
         if (_itemData.type.Equals(10) || _itemData.type.Equals(11))
         {
             TreasureData foundTreasureData = TeldatiaModuleManager.dataModule.treasureService.GetTreasureDataBySliceID(_itemData.id);
-            ViewManager.Inst.StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(foundTreasureData.exclusivePartner.icon, (tex) =>
+            string partnerIconName = foundTreasureData.exclusivePartner != null ? foundTreasureData.exclusivePartner.icon : "ImgHeroIcon_000";
+            ViewManager.Inst.StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(partnerIconName, (tex) =>
             {
                 exclusivePartnerIcon.mainTexture = tex;
                 exclusivePartnerIcon.uvRect = new Rect(Vector2.zero, Vector2.one);
