@@ -89,6 +89,7 @@ public class CountDownMessageWindow : FrontView
     public void OpenByScene(string _message, System.DateTime? _coolFinishTime, System.Action _confirmEndFunc, string _confirmButtonName = "確  定")
     {
         confirmEndFunc = _confirmEndFunc;
+        message.text = _message;
         yesButtonName.text = _confirmButtonName;
         // A null finish time hides the countdown, and the window never closes by itself. A value
         // starts the countdown that Update checks.
