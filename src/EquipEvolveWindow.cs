@@ -183,6 +183,16 @@ public class EquipEvolveWindow : FrontView
 
         int index = 0;
 
+        for (int i = 0; i < this.currentAbilityName.Count; i++)
+        {
+            this.currentAbilityName[i].text = string.Empty;
+        }
+
+        for (int i = 0; i < this.currentAbilityValue.Count; i++)
+        {
+            this.currentAbilityValue[i].text = string.Empty;
+        }
+
         foreach (int key in currentAbilityDic.Keys)
         {
             // Only two label slots exist. Further abilities are logged and dropped, and the
@@ -508,15 +518,15 @@ public class EquipEvolveWindow : FrontView
                         TeldatiaModuleManager.dataModule.bagService.DecreaseItemAmount(itemPack.id, TeldatiaModuleManager.dataModule.equipService.GetEquipEvolveMaterialCost(this.equipment.starRank));
                     }
 
-                    // When evolveId is null, no stock or gold is deducted and starRank is not
-                    // raised, yet the animation and refresh still run.
+                    // When evolveId is null, no stock or gold is deducted, yet starRank is still
+                    // raised and the animation and refresh still run.
                     TeldatiaModuleManager.dataModule.playerService.Money -= TeldatiaModuleManager.dataModule.equipService.GetEquipEvolveMoneyCost(this.equipment.starRank);
-
-                    // Raise the rank only after both deductions. The material and gold costs are
-                    // looked up by the current starRank, so raising it first would charge the next
-                    // level's price.
-                    this.equipment.starRank += 1;
                 }
+
+                // Raise the rank only after both deductions. The material and gold costs are
+                // looked up by the current starRank, so raising it first would charge the next
+                // level's price.
+                this.equipment.starRank += 1;
 
                 StartCoroutine(WaitStarAnimation());
             }
