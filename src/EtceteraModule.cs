@@ -128,7 +128,7 @@ public class EtceteraModule : TeldatiaModule, IEtceteraModule
 		
 			// Truncated to an int, so 2.625 becomes 2. Off Android the value is 1, so coordinates
 			// stay in pixels.
-			return (int)sdpi;
+			return Math.Max(1, (int)sdpi);
 		}
 	}
 	#endregion
