@@ -127,7 +127,7 @@ public class FriendSystemUIControl : View
 	{
 		// Clears the isSend flag that the gift responses set, then redraws only if the list tab is
 		// showing.
-		foreach (var friend in TeldatiaModuleManager.dataModule.friendService.Friends)
+		foreach (var friend in TeldatiaModuleManager.dataModule.friendService.Friends ?? new List<Packet.Friend>())
 		{
 			friend.isSend = 0;
 		}
