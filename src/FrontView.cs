@@ -346,9 +346,10 @@ public class FrontView : MonoBehaviour
         {
             return 0;
         }
-        // Counts every listed view of that priority, active or not, without reading real depths.
-        // Example: three Depth2000 views give 2060.
-        return (int)_priority + (viewList.Count * ADD_DEPTH);
+        // Counts every listed view of that priority, active or not, and never returns less than
+        // ADD_DEPTH above the highest real depth. Example: three Depth2000 views give 2060.
+        int maxDepth = viewList.Max(x => x.GetComponent<UIPanel>().depth);
+        return Mathf.Max((int)_priority + (viewList.Count * ADD_DEPTH), maxDepth + ADD_DEPTH);
     }
 
     public static int FrontViewAmount
