@@ -114,7 +114,11 @@ public class HolyTreasureInfoWindowBase : MonoBehaviour
         // Model mode fills in the text after the model load finishes. Texture mode fills in the
         // text at once while the icon loads asynchronously.
         if (treasureShowType == TreasureShowTypeEnum.model)
+        {
+            if (loadTreasureModelCoroutine != null)
+                StopCoroutine(loadTreasureModelCoroutine);
             loadTreasureModelCoroutine = StartCoroutine(LoadTreasureModel());
+        }
         else
         {
             StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset<Texture2D>(holyTreasure.detail.spriteName, delegate (Texture2D tex_) {
@@ -131,14 +135,15 @@ public class HolyTreasureInfoWindowBase : MonoBehaviour
     private IEnumerator LoadTreasureModel()
     {
         HallowsData holyTreasureData_ = TeldatiaModuleManager.dataModule.holyTreasureService.GetHolyTreasureData(holyTreasure.holyTreasureId);
+        int loadingId_ = holyTreasure.id;
 
         // A model is only created when none exists, so an existing model is kept.
         if (holyTreasureData_ != null && holyTreasureModel == null)
         {
             yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(holyTreasureData_.assetShowId, delegate (GameObject prefab)
             {
-                // A missing prefab leaves no model, but the text is still updated after the load.
-                if (prefab == null)
+                // A missing prefab, an existing model or a different treasure now shown leaves no new model, but the text is still updated after the load.
+                if (prefab == null || holyTreasureModel != null || holyTreasure == null || holyTreasure.id != loadingId_)
                     return;
 
                 holyTreasureModel = CreateUtils.CreateByPrefab(prefab, holyTreasureModelCamera.gameObject.transform, true);
