@@ -266,8 +266,10 @@ public class HolyTreasureSystem : MonoBehaviour
 
 				// If another partner holds the treasure, that partner is detached (-1) and flagged
 				// for sync before this partner takes the sid. This keeps one sid from being held
-				// by two partners locally.
+				// by two partners locally. If the holder is this partner, the request was an
+				// unload and the partner stays at -1.
 				Packet.Partner usedPartner = TeldatiaModuleManager.dataModule.holyTreasureService.GetHolyTreasureUser(currentSelectedHolyTreasureSId);
+				bool isUnload = usedPartner != null && usedPartner.id == partner.id;
 				if (usedPartner != null)
 				{
 					TeldatiaModuleManager.dataModule.partnerService.AddNeedSyncPartnerID(usedPartner.id);
@@ -275,14 +277,18 @@ public class HolyTreasureSystem : MonoBehaviour
 				}
 				
 				TeldatiaModuleManager.dataModule.partnerService.AddNeedSyncPartnerID(partner.id);
-				partner.holyTreasureSid = currentSelectedHolyTreasureSId;
+				partner.holyTreasureSid = isUnload ? -1 : currentSelectedHolyTreasureSId;
 				
 				holyTreasureListObject.SetActive(false);
 				compareHolyTreasureWindow.CloseCompareTreasure();
 
 				partnerInformationUI.CheckCreateHolyTreasure();
 				Packet.HolyTreasure myTreasure = TeldatiaModuleManager.dataModule.holyTreasureService.GetMyHolyTreasureByID(partner.holyTreasureSid);
-				if (myTreasure.detail.exclusiveBuffGroup == null || myTreasure.detail.exclusiveBuffGroup.Length <= 0 ||
+				if (myTreasure == null)
+				{
+					OpenHolyTreasureList();
+				}
+				else if (myTreasure.detail.exclusiveBuffGroup == null || myTreasure.detail.exclusiveBuffGroup.Length <= 0 ||
 					myTreasure.detail.exclusiveBuffGroup[0].buffId == null)
 				{
 					holyTreasureFunctionWindow_NoBuff.OpenTreasureInfo(partner.holyTreasureSid);
