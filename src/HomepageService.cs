@@ -72,11 +72,11 @@ public class HomepageService : ServiceBase, IHomepageService {
         if (dif.TotalMilliseconds <= 0) {
             // 尚未到達寶箱時間
             IsWaitTimeZero = false;
+            // 計算剩餘時間
+            TeldatiaThread.Start(WaitTimeFinished(-dif.TotalMinutes));
         } else {
             // 到達寶箱時間後才可尋找
             IsWaitTimeZero = true;
-            // 計算剩餘時間
-            TeldatiaThread.Start(WaitTimeFinished(dif.TotalMinutes));
         }
         IsCalculateRewardTimeYet = false;
         RewardShowCount = PlayerPrefsModule.GetInt("BonusCountToday", 0, true);
