@@ -246,6 +246,10 @@ public static class IntervalDataExtensions
 		startDate 	= Combine(startDate	, intervalData.startTime, 	0);
 		endDate 	= Combine(endDate	, intervalData.endTime	, 	0);
 
+		// Before the start date, search from just before its first opening.
+		if(dt < startDate)
+			dt = startDate.AddTicks(-1);
+
 		// 今日にできるか？
 		var openToday = Combine(dt, intervalData.startTime, 0);
 		// Today counts only while dt is before today's start; at or after it, the search moves on
@@ -297,6 +301,10 @@ public static class IntervalDataExtensions
 		// Both bounds take the daily times, as in GetNextOpening.
 		startDate 	= Combine(startDate	, intervalData.startTime, 	0);
 		endDate 	= Combine(endDate	, intervalData.endTime	, 	0);
+
+		// Before the start date, search from its first opening.
+		if(dt < startDate)
+			dt = startDate;
 		
 		// 今日にできるか？
 		DateTime todayTarget = ((intervalData.endDateTime =="-1")? 
