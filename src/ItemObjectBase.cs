@@ -67,6 +67,10 @@ public class ItemObjectBase : MonoBehaviour
         this.sliceImg.enabled = false;
         this.unidentifiedImg.enabled = false;
         this.itemAmountText.enabled = false;
+        if (this.itemAmountFull != null)
+        {
+            this.itemAmountFull.SetActive(false);
+        }
 
         if (this.longPressListener != null)
         {
