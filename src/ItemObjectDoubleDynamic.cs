@@ -74,6 +74,7 @@ public class ItemObjectDoubleDynamic : ItemObjectBase
     {
         // A new request stops the previous animation; the multiplier keeps its current value.
         this.StopDynamicDouble();
+        this.StopDynamicAdd();
 
         this.dynamicDoubleCoroutine = StartCoroutine(this.DynamicDouble(isDouble, isPlaySE, isLucky));
         yield return this.dynamicDoubleCoroutine;
@@ -98,8 +99,8 @@ public class ItemObjectDoubleDynamic : ItemObjectBase
     {
         this.itemDoubleObject.SetActive(isDouble && !isLucky);
         // Doubles or halves the multiplier: 1 becomes 2 when turned on and 2 becomes 1 when turned
-        // off; integer halving turns 1 into 0.
-        this.multiple = isDouble ? this.multiple * 2 : this.multiple / 2;
+        // off; it never drops below 1.
+        this.multiple = isDouble ? this.multiple * 2 : Mathf.Max(1, this.multiple / 2);
         if (this.multiple <= 1)
         {
             // At 1 or below the plain amount is restored at once, without counting.
