@@ -135,6 +135,7 @@ public class KachaEquipmentSuitWindow : FrontView
 		}
 		else
 		{
+			jobIcon.gameObject.SetActive(true);
 			GUIModule.SetSprite(jobIcon, suitJob.iconAtlas, suitJob.icon);
 		}
 
