@@ -60,7 +60,7 @@ public class KachaItemObject : ItemObject
 			var tempPos_ = transform.TransformPoint(transform.localPosition + new Vector3(0, 100, 0));
 			var tempParent_ = transform.parent.parent.parent.parent.parent.parent.parent.parent;
 			var tempUiPos = NGUIMath.WorldToLocalPoint(tempPos_, useCamera, ViewManager.Inst.UI_Camera.GetComponent<Camera>(), tempParent_);
-			EquipmentDetailWindow.OpenByResources(this.ItemData, tempParent_, tempPos_);
+			EquipmentDetailWindow.OpenByResources(this.ItemData, tempParent_, tempUiPos);
 		}
 		else
 		{
@@ -85,7 +85,7 @@ public class KachaItemObject : ItemObject
 			var tempParent_ = transform.parent.parent.parent.parent.parent.parent.parent.parent;
 			var tempUiPos = NGUIMath.WorldToLocalPoint(tempPos_, useCamera, ViewManager.Inst.UI_Camera.GetComponent<Camera>(), tempParent_);
 
-            TreasureDetailWindow.OpenByResources(treasureData, tempParent_, tempPos_);
+            TreasureDetailWindow.OpenByResources(treasureData, tempParent_, tempUiPos);
 		}
         else
         {
