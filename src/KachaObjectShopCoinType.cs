@@ -482,6 +482,7 @@ public class KachaObjectShopCoinType : KachaObjectBase {
             // Resetting the job marks that no equipment CGs are held, so the next equipment page
             // fetches them again.
             currentEquipJob = -1;
+			equipmentPartnerCgs = null;
 		}
 	}
 
