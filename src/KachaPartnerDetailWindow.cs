@@ -134,6 +134,7 @@ public class KachaPartnerDetailWindow : FrontView
 
     void SetBuff(PartnerData _partnerData)
     {
+        buffDescText.text = buffNameText.text = string.Empty;
         List<int> haveBuffSequenceList = new List<int>();
 
         for (int i = 0; i < _partnerData.talent.Length; i++)
