@@ -44,8 +44,16 @@ public class LeagueFoodView : MonoBehaviour
 	//設定食用後狀態
 	private IEnumerator setFoodListInfo(int[] i_LeagueFoodData, long[] i_LeaguFoodIconData){
 		List<LeagueFoodScrollInfo> m_FeastInfoList = new List<LeagueFoodScrollInfo>();
+		for(int c = Receive_Grid.transform.childCount - 1; c >= 0; c--){
+			Transform oldRow = Receive_Grid.transform.GetChild(c);
+			if(oldRow.gameObject != Receive_InfoGameObject){
+				oldRow.gameObject.SetActive(false);
+				Destroy(oldRow.gameObject);
+			}
+		}
 		for(int i = 0; i < i_LeagueFoodData.Length; i++){
 			LeagueFoodScrollInfo foodScrollObject = CreateUtils.CreateByPrefab<LeagueFoodScrollInfo>(Receive_InfoGameObject, Receive_Grid.transform, true);
+			foodScrollObject.gameObject.SetActive(true);
 			var m_UserNumber = setNowUserNumberData(i);
 			foodScrollObject.setFoodChangeInfo(m_UserNumber.ToString(), (i_LeagueFoodData[i] + m_UserNumber).ToString());
 			m_FeastInfoList.Add(foodScrollObject);
@@ -154,8 +162,8 @@ public class LeagueFoodView : MonoBehaviour
 						// funds match without a refetch.
 						m_dataModule.leagueService.Foundation -= m_dataModule.leagueService.getLeagueFeastDataNow().feastOpen;
 						setFoodOpenStatic();
-						LoadingAnimation.Close();
 					}
+					LoadingAnimation.Close();
 				});
 			}
 		}
