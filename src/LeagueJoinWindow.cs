@@ -308,9 +308,9 @@ public class LeagueJoinWindow : MonoBehaviour
     {
         if (errorCode == 0)
         {
-            // This check uses the stored applications, not this reply's alreadyAsks. If any
-            // application is stored, an empty page does not stop auto-loading.
-            if (infoList.Count == 0 && askLeagueList.Count == 0)  //沒有其他項目
+            // This check uses only this reply's page. An empty page stops auto-loading, whether
+            // or not any application is stored.
+            if (infoList.Count == 0)  //沒有其他項目
             {
                 //不須再更新
                 noMoreLeagues = true;
