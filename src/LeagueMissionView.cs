@@ -384,8 +384,11 @@ public class LeagueMissionView : View
 		// and labels below run right away, without waiting for the reply.
 		System.Action<int , List<long>> LeagueGetTask_CallBack = ( errorCode , taskIds )=>
 		{
-			long[] Tasks = taskIds.ToArray();
-			SetMissionInfos( Tasks );
+			if( errorCode == 0 && taskIds != null )
+			{
+				long[] Tasks = taskIds.ToArray();
+				SetMissionInfos( Tasks );
+			}
 			LoadingAnimation.Close() ;
 		};
 		_dataModule.leagueService.SendLeagueGetTaskListPacket(Packet.LeagueGetTaskListPacket.GetTaskType.NORMAL ,LeagueGetTask_CallBack );
