@@ -48,7 +48,7 @@ public class LogoView : MonoBehaviour
 	VersionInfo.Platform platform;
 	string BINDING_TEXT, CHANGE_TEXT, LOGIN_TEXT;
 
-	bool canTouchToStart;
+	bool canTouchToStart = true;
 
 	[SerializeField]protected GameObject		trackingSdkManagerOriginal;
 
@@ -125,7 +125,7 @@ public class LogoView : MonoBehaviour
 		yield return StartCoroutine(GetVersionInfo());
 
 		// 自動登入
-		if(LoginData.versionInfo.type == VersionInfo.Type.Approval && WebLoginService.Inst.accounts.IsFirstLogin == true)
+		if(LoginData.versionInfo != null && LoginData.versionInfo.type == VersionInfo.Type.Approval && WebLoginService.Inst.accounts.IsFirstLogin == true)
 		{
 			TryLogin();
 		}
@@ -180,7 +180,7 @@ public class LogoView : MonoBehaviour
 		this.touchStartButton.SetActive(!isFirstLogin);
 
 		// For Approval versions the binding button keeps whatever state it already has.
-		if(LoginData.versionInfo.type != VersionInfo.Type.Approval)
+		if(LoginData.versionInfo == null || LoginData.versionInfo.type != VersionInfo.Type.Approval)
 		{
 			this.bindingAccountButton.SetActive(!isFirstLogin && WebLoginService.Inst.accounts.LoginType.Equals(LoginType.Try));
 		}
@@ -308,9 +308,10 @@ public class LogoView : MonoBehaviour
 
 	public void OnClick_TouchToStart()
 	{
-		if (canTouchToStart) {
-			canTouchToStart = false;
+		if (!canTouchToStart) {
+			return;
 		}
+		canTouchToStart = false;
 		
 		// With a session already held, login is skipped and the version check runs directly.
 		if (!string.IsNullOrEmpty(LoginData.sid) && !string.IsNullOrEmpty(LoginData.token)) {
@@ -407,8 +408,9 @@ public class LogoView : MonoBehaviour
 				canTouchToStart = true;
 				break;
 			case VersionInfo.Status.New:
-				// After the redirect alert closes, nothing else runs.
+				// After the redirect alert closes, the player may tap start again.
 				yield return StartCoroutine(Redirect(LoginData.versionInfo));
+				canTouchToStart = true;
 				break;
 			default:
 				this.NextScene();
