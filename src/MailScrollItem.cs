@@ -82,6 +82,10 @@ public class MailScrollItem : NodeBehaviour
                 {
                     sliceIcon.gameObject.SetActive(false);
                 }
+                if (newIcon != null)
+                {
+                    newIcon.gameObject.SetActive(false);
+                }
             }
             else
             {
