@@ -354,6 +354,7 @@ public class MarqueeModule : TeldatiaModule, IMarqueeModule
                 // Time-limited specific-time banners enter the on-time list without waiting for
                 // their start time.
                 AddMarqueeToSystemOnTimeList(mar);
+                defaultTimeMarqueeList.Add(mar);
             }
             else
             {
@@ -406,14 +407,12 @@ public class MarqueeModule : TeldatiaModule, IMarqueeModule
         }
 
         long timeNext = long.MaxValue;
-        // Takes the earliest start time among kept banners. A banner's end time is compared only
-        // when its start time does not lower the current minimum.
+        // Takes the earliest upcoming start or end time among kept banners.
         foreach (var mar in keepList)
         {
-            if (timeNext > mar.startTime)
-                timeNext = mar.startTime;
-            else if (timeNext > mar.endTime)
-                timeNext = mar.endTime;
+            long next = (mar.startTime > timeNow) ? mar.startTime : mar.endTime;
+            if (timeNext > next)
+                timeNext = next;
         }
 
         if (timeNext != long.MaxValue)
@@ -438,19 +437,18 @@ public class MarqueeModule : TeldatiaModule, IMarqueeModule
     private void CheckOnTimeRule()
     {
         DateTime minSpecificTime = DateTime.MaxValue;
+        DateTime timeNow = TeldatiaModuleManager.timeModule.Now;
         foreach (var mar in defaultSystemOnTimeList)
         {
             foreach (var time in mar.SpecificTime)
             {
-                // The stored value is three minutes after the matched time, so 12:00 yields a
-                // timer for 12:03. Later times are compared against that offset value, not the raw
-                // time.
-                if (time < minSpecificTime)
-                    minSpecificTime = time.AddMinutes(3);
+                // The stored value is the earliest specific time still ahead of now.
+                if (time > timeNow && time < minSpecificTime)
+                    minSpecificTime = time;
             }
         }
 
-        // With no specific times, no new SpecificTimer is scheduled and existing ones are left in
+        // With no upcoming specific times, no new SpecificTimer is scheduled and existing ones are left in
         // place.
         if (minSpecificTime == DateTime.MaxValue)
         {
