@@ -136,9 +136,9 @@ public class MineGuarderObject : MonoBehaviour
         PartnerData partnerData = partnerService.GetPartnerDataByID(this.partner.detail.id);
 
         // With no data for this partner, the current model is destroyed and no new one is loaded.
-        if(null == partnerData && null != this.model)
+        if(null == partnerData)
         {
-            UnityEngine.Object.DestroyImmediate(this.model);
+            if(null != this.model) UnityEngine.Object.DestroyImmediate(this.model);
             yield break;
         }
 
