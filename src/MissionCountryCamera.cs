@@ -51,6 +51,8 @@ public class MissionCountryCamera : MonoBehaviour {
         }
 
         mapItem = _mapItem;
+        StopCoroutine("ZoomOut");
+        HOTween.Kill(transform);
         StartCoroutine("ZoomIn");
     }
 

@@ -27,5 +27,9 @@ namespace Holoville.HOTween
         public static void Kill()
         {
         }
+
+        public static void Kill(object target)
+        {
+        }
     }
 }
