@@ -48,9 +48,12 @@ public class MissionDailyView : MissionListView
     /// <returns></returns>
     protected override IEnumerator OnStart(object param)
     {
-        dailyLive2d.ShowLive2D(CameraBack.Inst.GetComponent<Camera>());
-        // Each touch on the character plays a random expression.
-        dailyLive2d.OpenTouchMode(() => { dailyLive2d.RandomShowLive2DExpression(); });
+        if (null != dailyLive2d)
+        {
+            dailyLive2d.ShowLive2D(CameraBack.Inst.GetComponent<Camera>());
+            // Each touch on the character plays a random expression.
+            dailyLive2d.OpenTouchMode(() => { dailyLive2d.RandomShowLive2DExpression(); });
+        }
 
         // The base OnStart needs a List<MissionData>; the daily missions to show are passed as
         // that list.
