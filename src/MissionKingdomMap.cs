@@ -133,6 +133,7 @@ public class MissionKingdomMap : MonoBehaviour
                 if (prefab == null)
                     return;
 
+                deleteModel();
                 partnerModel = CreateUtils.CreateByPrefab(prefab, modelAnchor);
                 partnerAnimator = partnerModel.GetComponent<Animator>();
                 setModelPos();
