@@ -105,7 +105,10 @@ public class MissionMap : MissionGridMapAbstract
         for (int i = 0; i < MapGrids.Count; i++)
         {
             if (!map.ContainsKey(i))
+            {
+                nodeIdsData.Add(-1);
                 continue;
+            }
             
             if (MapGrids[i] == null)
             {
