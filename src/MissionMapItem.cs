@@ -35,6 +35,7 @@ public class MissionMapItem : MissionGridObjectAbstract
 
     private UISprite[] monsterSprites;
     private GameObject nodeFbx;
+    private bool isNodeFbxLock = false;
     private RemindObject remindObject;
 
     private bool IsNodeOpening = false;
@@ -53,7 +54,7 @@ public class MissionMapItem : MissionGridObjectAbstract
     /// <summary>
     /// Clears the flags and hides road, node and monster so a reused cell shows nothing from its
     /// previous grid. The road model is destroyed here. The node model is kept and is only replaced
-    /// in SetNode when its model name differs.
+    /// in SetNode when its model name differs or it carries the lock material.
     /// </summary>
     public override void Initialize(int index)
     {
@@ -199,6 +200,7 @@ public class MissionMapItem : MissionGridObjectAbstract
         {
             // The model sits 50 units above the cell, tilted 50 degrees on X.
             nodeFbx = MissionCountryView.Inst.MissionPreloadManager.GetFBX_Inst(nodeData.model, transform);
+            isNodeFbxLock = false;
             nodeFbx.transform.localPosition = Vector3.up * 50;
             nodeFbx.transform.localRotation = Quaternion.Euler(50f, 0f, 0f);
         };
@@ -211,13 +213,13 @@ public class MissionMapItem : MissionGridObjectAbstract
         else
         {
             monsterObject.SetActive(false);
-            // An existing model is reused when its name matches nodeData.model; otherwise it is
-            // replaced.
+            // An existing model is reused when its name matches nodeData.model and it does not
+            // carry the lock material; otherwise it is replaced.
             if (nodeFbx == null)
             {
                 ActionForLargeNode();
             }
-            else if (nodeData.model != nodeFbx.name)
+            else if (nodeData.model != nodeFbx.name || isNodeFbxLock)
             {
                 DestroyNodeFBX();
                 ActionForLargeNode();
@@ -235,7 +237,10 @@ public class MissionMapItem : MissionGridObjectAbstract
             lockIcon.SetActive(false);
             // The lock material is derived from the model's current material.
             if (isLock)
+            {
                 nodeFbx.GetComponent<Renderer>().material = MissionCountryView.Inst.MissionMap.GetLockNodeMat(nodeFbx.GetComponent<Renderer>().material);
+                isNodeFbxLock = true;
+            }
 
             OpenNodeName(nodeData == null ? string.Empty : nodeData.name);
 
