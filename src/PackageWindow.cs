@@ -93,6 +93,13 @@ public class PackageWindow : RewardWindow
         Init();
         maxDoubleCount = _maxDoubleCount;
         confirmEndFunc = _confirmEndFunc;
+        isToggle = false;
+        if (checkToggle.value)
+        {
+            // The reset call is swallowed by OnToggle, so no double preview runs on old items.
+            hasToggleInit = false;
+            checkToggle.value = false;
+        }
         doubleGroup.SetActive(_isDoubleMode);
         costAmountText.text = ParameterData.Find(ParameterEnum.DOUBLE_COST).ToString();
         // The double toggle stays unclickable while items are revealed. StartCreatePackage
@@ -258,8 +265,8 @@ public class PackageWindow : RewardWindow
     public void OnToggle(bool _isToggle)
     {
         isToggle = _isToggle;
-        // The first call is only swallowed to mark initialisation. hasToggleInit is never reset,
-        // so later openings of this instance handle every call.
+        // The first call is only swallowed to mark initialisation. Init resets hasToggleInit when
+        // it unticks a reused toggle, so that call is swallowed too.
         if (!hasToggleInit)
         {
             hasToggleInit = true;
