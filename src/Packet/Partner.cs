@@ -173,6 +173,11 @@ namespace Packet
             {
                 Equipment equipment = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(this.equipmentSids[k]);
 
+                if (equipment == null)
+                {
+                    continue;
+                }
+
                 _unEquipList = _unEquipList.Where(x => x.detail.equipPart != equipment.detail.equipPart).ToList();
             }
 
