@@ -186,6 +186,7 @@ namespace Packet
         case (int) Store.StoreType.Vip:
         return string.Format(TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.STORE_LOCK_MESSAGE_VIP_ENOUGH));
         case (int) Store.StoreType.Travel:
+        case (int) Store.StoreType.Tutorial:
         return string.Format(TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.STORE_LOCK_MESSAGE_NON_OPEN_TRAVEL));
         case (int) Store.StoreType.Arena:
         return string.Format(TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.STORE_LOCK_MESSAGE_NON_OPEN_PVP));
