@@ -19,18 +19,20 @@ public class PartnerBondingInfoWindow : FrontView
     //開啟此ui並設定顯示資訊
     public void OpenPartnerBondingInfoWindow(Packet.Partner partner_, System.Action closeFunc_)
     {
-        // Each slot is filled only when its bond group exists. A null group leaves that slot
-        // untouched.
+        // Each slot is filled only when its bond group exists. A null group hides that slot.
+        bondingInfo_1.gameObject.SetActive(partner_.detail.bondingGroup1 != null);
         if(partner_.detail.bondingGroup1 != null)
         {
             bondingInfo_1.UpdateBondingInfo(partner_, partner_.detail.bondingGroup1);
         }
 
+        bondingInfo_2.gameObject.SetActive(partner_.detail.bondingGroup2 != null);
         if(partner_.detail.bondingGroup2 != null)
         {
             bondingInfo_2.UpdateBondingInfo(partner_, partner_.detail.bondingGroup2);
         }
 
+        bondingInfo_3.gameObject.SetActive(partner_.detail.bondingGroup3 != null);
         if(partner_.detail.bondingGroup3 != null)
         {
             bondingInfo_3.UpdateBondingInfo(partner_, partner_.detail.bondingGroup3);
