@@ -93,6 +93,7 @@ public class PartnerTotalTalentInfoWindow : FrontView
 
 		var activeSkillTalentDataDict = new Dictionary< TalentData, bool >();
 		var buffTalentDataDict = new Dictionary< TalentData, bool >();
+		var skillTalentTreeDict = new Dictionary< TalentData, TalentTree >();
 
 		TalentTree talent_ = null;
 		TalentData talentData = null;
@@ -124,6 +125,7 @@ public class PartnerTotalTalentInfoWindow : FrontView
 				// Locked talents (lv 0) are still listed, flagged false so their row is drawn in
 				// gray. Dictionary.Add throws if the same key is added twice.
 				activeSkillTalentDataDict.Add(talentData, (talent_.lv > 0));
+				skillTalentTreeDict.Add(talentData, talent_);
 			}
 			// 加Buff天賦資料
 			else if (talentData.buffId != null) {
@@ -195,15 +197,15 @@ public class PartnerTotalTalentInfoWindow : FrontView
 			SkillData skillData_ = null;
 			switch (i.skillGroupOn) {
 				case 1:
-					skillData_ = partner_.detail.activeSkillGroup1.FirstOrDefault(x => x.level == talent_.starRank);
+					skillData_ = partner_.detail.activeSkillGroup1.FirstOrDefault(x => x.level == skillTalentTreeDict[i].starRank);
 					break;
 
 				case 2:
-					skillData_ = partner_.detail.activeSkillGroup2.FirstOrDefault(x => x.level == talent_.starRank);
+					skillData_ = partner_.detail.activeSkillGroup2.FirstOrDefault(x => x.level == skillTalentTreeDict[i].starRank);
 					break;
 
 				case 3:
-					skillData_ = partner_.detail.activeSkillGroup3.FirstOrDefault(x => x.level == talent_.starRank);
+					skillData_ = partner_.detail.activeSkillGroup3.FirstOrDefault(x => x.level == skillTalentTreeDict[i].starRank);
 					break;
 			}
 
