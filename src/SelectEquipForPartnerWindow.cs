@@ -230,6 +230,11 @@ public class SelectEquipForPartnerWindow : MonoBehaviour
         for (int x = 0; x < partner.equipmentSids.Count; x++)
         {
             Packet.Equipment currentEquipment_ = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(partner.equipmentSids[x]);
+            if (currentEquipment_ == null)
+            {
+                continue;
+            }
+
             if (currentEquipment_.detail.equipPart == equipment_.detail.equipPart)
             {
                 isPartnerHaveThisPart = true;
