@@ -107,6 +107,12 @@ public class SinglePartnerCanWearEquip : MonoBehaviour
 
     private void UpdateContent()
     {
+        // A row with no bound piece (the unload row) has no item data to show.
+        if (equipment == null)
+        {
+            return;
+        }
+
         ItemData currentEquipData_ = TeldatiaModuleManager.dataModule.equipService.GetEquipData(equipment.equipId);
 
         // Unknown item data leaves the row unfilled.
