@@ -140,7 +140,7 @@ public class SingleTalentController : MonoBehaviour
 				if (talentData == null) {
 					talentData = TeldatiaModuleManager.dataModule.partnerService.GetTalentDataByPartnerIDAndSequence(partner.id, talentTree.sequence, 1, 1);
 				}
-				talentLv.text = talentData.name;
+				talentLv.text = talentData != null ? talentData.name : "沒有資料";
 				break;
 
 			case TalentTreeSystem.TalentShowTypeEnum.lvAndStarRank:
