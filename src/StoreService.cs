@@ -152,6 +152,9 @@ public class StoreService : ServiceBase, IStoreService
 			// list, with the saved times copied onto it.
 			Packet.Store fromTravelStore = Newtonsoft.Json.JsonConvert.DeserializeObject<Packet.Store>( travelJson );
 			Packet.Store fromStore = list.FirstOrDefault( x => x.id.Equals( fromTravelStore.id ) );
+			if ( fromStore == null ) {
+				return retList;
+			}
 			fromStore.openTime = fromTravelStore.openTime;
 			fromStore.closeTime = fromTravelStore.closeTime;
 			retList.Add( fromStore );
@@ -476,7 +479,7 @@ public class StoreService : ServiceBase, IStoreService
 			if ( _sameStoreGoods.IsLimitGoods() ) {
 				_sameStoreGoods.buyCount--;
 				if ( _sameStoreGoods.buyCount <= 0 ) {
-					_storeGoods.SetSoldOut();
+					_sameStoreGoods.SetSoldOut();
 				}
 			}
 		}
