@@ -120,7 +120,7 @@ public class StorySceneManager : MonoBehaviour
     {
         // Each comma-separated name must match a SceneStatus member, or Enum.Parse throws. For
         // example, "Move,Shake" starts two effects.
-        string[] sceneEffects = storyData.sceneEffect.Split(',');       // 取得 表演場景 效果「複數」
+        string[] sceneEffects = StorySystem.IsFieldNull(storyData.sceneEffect) ? null : storyData.sceneEffect.Split(',');       // 取得 表演場景 效果「複數」
         if (sceneEffects == null)
         {
             End();
