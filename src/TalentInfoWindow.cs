@@ -107,21 +107,16 @@ public class TalentInfoWindow : FrontView
 					break;
 			}
 
-			if (skillDatas == null || skillDatas.Length <= 0) {
-				talentIntro.text = string.Empty;
-				return;
-			}
-
-			var skillData = skillDatas.FirstOrDefault(x => x.level == talentTree.starRank);
+			var skillData = (skillDatas == null || skillDatas.Length <= 0) ? null : skillDatas.FirstOrDefault(x => x.level == talentTree.starRank);
 			if (skillData == null) {
 				talentIntro.text = string.Empty;
-				return;
 			}
+			else {
+				int sp = skillData.spCost;
+				sp += Convert.ToInt32(talentData.skillSPPlus);
 
-			int sp = skillData.spCost;
-			sp += Convert.ToInt32(talentData.skillSPPlus);
-
-			talentIntro.text = "[280000]" + string.Format(skillData.effectIntro, sp);
+				talentIntro.text = "[280000]" + string.Format(skillData.effectIntro, sp);
+			}
 		}
 		else if (talentData.buffId != null) {
 			talentIntro.text = talentData.description + talentData.buffId.description;
@@ -233,7 +228,9 @@ public class TalentInfoWindow : FrontView
 		// These calls read talentTree.sequence, so they must run before ClearContent sets
 		// talentTree to null.
 		talentTreeSystem.SetGesture();
-		talentTreeSystem.CheckTalentPointPlayAnimAfterCloseWindow(talentTree.sequence);
+		if (talentTree != null) {
+			talentTreeSystem.CheckTalentPointPlayAnimAfterCloseWindow(talentTree.sequence);
+		}
 		talentTreeSystem.UpdateCrystalCount();
 
 		ClearContent();
