@@ -58,6 +58,7 @@ public class TalentTreeLineController : MonoBehaviour
         for (int i = 0; i < checkTalentPoints.Count; i++)
         {
             TalentTree thisTalentTree_ = checkTalentPoints[i].TALENT_TREE;
+            if (thisTalentTree_ == null) continue;
             // Needs SetPartner to have been called first.
             TalentData thisTalentData_ = TeldatiaModuleManager.dataModule.partnerService.GetTalentDataByPartnerIDAndSequence(partner.id, thisTalentTree_.sequence, thisTalentTree_.lv, thisTalentTree_.starRank);
             if (thisTalentTree_.lv > 0 && thisTalentData_ == null)
