@@ -161,7 +161,7 @@ public sealed class TeldatiaDebug
 	#region jsonNet
 	public static string ToString(object obj)
 	{
-		return JsonConvert.ToString(obj);
+		return JsonConvert.SerializeObject(obj);
 	}
 	#endregion
 }
