@@ -63,7 +63,7 @@ public class TreasureService : ServiceBase, ITreasureService {
             treasureDatas = dataModule.LoadSourceData<TreasureData>();
         }
 
-        var data = treasureDatas.FirstOrDefault(x => x.exclusivePartner.id == partnerID_);
+        var data = treasureDatas.FirstOrDefault(x => x.exclusivePartner != null && x.exclusivePartner.id == partnerID_);
 
         return data;
     }
@@ -93,7 +93,7 @@ public class TreasureService : ServiceBase, ITreasureService {
         }
 
         var obtainedTreasure = GetMyTreasure(treasureSId_);
-        var treasureData = GetTreasureData(obtainedTreasure.treasureId);
+        var treasureData = obtainedTreasure != null ? GetTreasureData(obtainedTreasure.treasureId) : null;
 
         for (int i = 0; i < partners.Length; i++) {
             var tempTreasureSId = partners[i].treasureSid;
