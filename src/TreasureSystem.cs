@@ -234,9 +234,9 @@ public class TreasureSystem : MonoBehaviour
     /// </summary>
     public void PartnerTreasureSelected()
     {
-        // Only treasures exclusive to this partner's job count here. With none, a message is shown
-        // and the view stays as it is.
-        List<Treasure> jobTreasures = TeldatiaModuleManager.dataModule.treasureService.Treasures.Where(x => x.detail.exclusivePartner.jobType.id == partner.detail.jobType.id).ToList();
+        // Only treasures usable by this partner's job count here, including those open to every
+        // job. With none, a message is shown and the view stays as it is.
+        List<Treasure> jobTreasures = TeldatiaModuleManager.dataModule.treasureService.Treasures.Where(x => x.detail.exclusivePartner == null || x.detail.exclusivePartner.jobType.id == partner.detail.jobType.id).ToList();
         if (jobTreasures.Count <= 0)
         {
             MessageWindow.OpenByResources(MessageWindowTypeEnum.X, string.Empty, TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.NOTHING_OF_SAME_JOB_TREASURE)
