@@ -352,6 +352,7 @@ public class TrialTower3DManager : MonoBehaviour {
         // During the climb, upper models play Start and skip the defeat check.
         if (IsGoUp) {
             partnerModel.GetComponent<Animator>().Play(AnimStateName.Start.ToString());
+            partnerModelIds.Remove(partnerModel.transform.parent.GetComponent<UISaveData>().GetData<CreatePartnerModelAll.SingleCreatPartner>().partner.id);
         }
         else {
             CheckDeadThenShow(partnerModel);
