@@ -77,9 +77,11 @@ public class TutorialService : ServiceBase, ITutorialService
 
     public void CompleteFirstStoryTutorial()
     {
-        // Unconditional, so unlike the other Complete methods this also lowers any higher progress
-        // back to 1.
-        progress = 1;
+        // Only raises progress to 1; higher values are kept.
+        if (progress <= 1)
+        {
+            progress = 1;
+        }
     }
 
     public void CompleteSecondStoryTutorial()
