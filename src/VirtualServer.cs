@@ -687,7 +687,7 @@ public partial class VirtualServer : INetwork
 
 		Packet.ArenaStartFightPacketRes resPacket = new Packet.ArenaStartFightPacketRes()
 		{
-			errorCode = 199
+			errorCode = 0
 			, nowBP = new Packet.Pack() { id = 7, itemId = Constants.ItemId.PVP_COIN, amount = bpItem.amount - 1 }
         };
         
