@@ -30,7 +30,7 @@ namespace CellularChessBoard.Algorithm
 
 		public bool IsRight(int index)
 		{
-			return index >= total - rows;
+			return ParseColumnIndex(index) >= cols - 1;
 		}
 
 		public bool IsTop(int index)
