@@ -58,7 +58,7 @@ public class FightReadyView : BaseComponet
 
     public void UpdateView(DateTime dt)
     {
-        // Day 1 prints the time alone, for example "5:03:07". Other days add the day number: "3
+        // Day 1 prints the time alone, for example "5:03:07". Other days add the whole days: "3
         // 05:03:07".
         if (dt.Day == 1)
         {
@@ -66,7 +66,7 @@ public class FightReadyView : BaseComponet
         }
         else
         {
-            labelTime.text = dt.ToString("d HH:mm:ss");
+            labelTime.text = (dt.Day - 1) + " " + dt.ToString("HH:mm:ss");
         }
     }
 
