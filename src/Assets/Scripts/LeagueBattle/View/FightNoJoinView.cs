@@ -35,15 +35,15 @@ public class FightNoJoinView : BaseComponet
             if (model.gameOverTime != null)
             {
                 var dt = model.gameOverTime.GetDurationTime();
-                // Day 1 prints the time alone, for example "5:03:07". Day 3 at the same time
-                // prints "3 05:03:07".
+                // Day 1 prints the time alone, for example "5:03:07". Day 4 at the same time
+                // prints its whole days: "3 05:03:07".
                 if(dt.Day == 1)
                 {
                     labelOpenOver.text = dt.ToString("H:mm:ss");
                 }
                 else
                 {
-                    labelOpenOver.text = dt.ToString("d hh:mm:ss");
+                    labelOpenOver.text = (dt.Day - 1) + " " + dt.ToString("HH:mm:ss");
                 }
             }
         }
