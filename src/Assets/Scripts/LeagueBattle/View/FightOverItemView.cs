@@ -34,14 +34,14 @@ public class FightOverItemView : BaseComponet
     public void UpdateView(DateTime dt)
     {
         // DateTime.Day is never below 1, so this is the same test as Day == 1: Day 1 gives
-        // "5:03:07", Day 2 gives "2 05:03:07".
+        // "5:03:07", Day 2 gives "1 05:03:07".
         if(dt.Day <= 1)
         {
             labelTime.text = dt.ToString("H:mm:ss");
         }
         else
         {
-            labelTime.text = dt.ToString("d hh:mm:ss");
+            labelTime.text = (dt.Day - 1) + " " + dt.ToString("HH:mm:ss");
         }
     }
 
