@@ -125,6 +125,20 @@ public class BagTests
     }
 
     [Fact]
+    public void AUseTheServerRefusesClosesTheLoadingAnimation()
+    {
+        OpenBag();
+        IBagService bag = TeldatiaModuleManager.dataModule.bagService;
+        TapItem(ApPotion);
+        Click(Content + "/UseButton");
+        bag.RemoveItemByItemId(ApPotion, 99);
+
+        Click(Content + "/UseWindow/UseButton");
+        Assert.NotNull(GameObject.Find("UI Root/LoadingAnimation"));
+        GameRun.Until(() => GameObject.Find("UI Root/LoadingAnimation") == null);
+    }
+
+    [Fact]
     public void ThreeGemsAndTheirMaterialsMakeOneGemOfTheNextLevel()
     {
         OpenBag();
