@@ -118,6 +118,27 @@ public class LeagueBattleTests
     }
 
     [Fact]
+    public void ATapBeforeTheResultBannerComesLeavesNoBannerOverTheFightOverScreen()
+    {
+        OpenBattle();
+        Click(Battle + "/2D/FightReadyUI/buttonOk");
+        UntilState(StateID.ReadyPairingState);
+        Wait(66);
+        UntilState(StateID.FightNormalState);
+        Wait(181);
+        UntilState(StateID.FightOverAnimationState);
+
+        Click(Battle + "/2D/FightUI");
+        UntilState(StateID.FightOverState);
+        PartnerTests.Frames(150);
+
+        Assert.Equal(StateID.FightOverState, Control.fsm.CurrentStateID);
+        Assert.Null(GameObject.Find(Battle + "/2D/Victory"));
+        Assert.Null(GameObject.Find(Battle + "/2D/Defeat"));
+        Assert.Null(GameObject.Find(Battle + "/2D/Draw"));
+    }
+
+    [Fact]
     public void GameManager2sSceneStartsItsModulesAndLogsInToTheLeagueBattleView()
     {
         PlayerLoop.Reset();
