@@ -388,6 +388,36 @@ public class MissionTests
     }
 
     [Fact]
+    public void ALevelUpWithAnAlreadyInvitedHelperShowsTheButtonsOnlyOnceItsEffectHasPlayed()
+    {
+        GameRun.LogInToHomeScene();
+        Data.battleService.OnReceiveGetBattleHelperListToDo(GameRun.Ask<GetBattleHelperListPacketRes>(new GetBattleHelperListPacket()));
+        GameRun.Until(() => Data.battleService.BattleHelpers != null);
+        BattleHelper helper = Data.battleService.BattleHelpers[0];
+        Data.friendService.AddInvitingFriend(new Friend() { id = helper.playerId });
+        // One exp short of the next level, so the battle's exp levels the player up.
+        Data.playerService.Exp = Data.playerService.MaxExp - 1;
+        AudioSource bgm = ((AudioModule)TeldatiaModuleManager.audioMoule).GetComponent<AudioSource>();
+
+        Data.missionService.ChangeViewToBattle(Data.missionService.GetMissionData(ACTIVITY_EXPLORE), new List<long> { STRONG }, helper.id);
+        GameRun.Until(() => Data.battleService.IsBattleResultPacketReceived(), 3000);
+        string next = "UI Root/BattleReportView/NextButton";
+        string confirm = "UI Root/BattleReportView/PackageWindow(Clone)/confirmButton";
+        GameRun.Until(() => GameObject.Find(next) == null);
+        GameRun.Until(() => GameObject.Find(next) != null || GameObject.Find(confirm) != null || bgm.volume == 0.5f);
+        if (GameObject.Find(confirm) != null)
+        {
+            GameRun.Until(() => GameObject.Find(confirm).GetComponent<UIButton>().isEnabled);
+            Tap(confirm);
+        }
+        // The level-up effect lowers the music; the buttons wait for its end, which restores it.
+        GameRun.Until(() => GameObject.Find(next) != null || bgm.volume == 0.5f);
+        Assert.Null(GameObject.Find(next));
+        GameRun.Until(() => GameObject.Find(next) != null);
+        Assert.Equal(1f, bgm.volume);
+    }
+
+    [Fact]
     public void AWinMovesAListOnOneMissionUpToItsEndAndAddsTheStarsAndALossChangesNothing()
     {
         GameRun.LogInToHomeScene();
