@@ -31,6 +31,9 @@ public class SinglePartnerSuitInfo : MonoBehaviour
 		for (int i = 0; i < partner_.equipmentSids.Count; i++)
 		{
 			Packet.Equipment equipment_ = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(partner_.equipmentSids[i]); ;
+			if(equipment_ == null){
+				continue;
+			}
 			ItemData equipData_ = TeldatiaModuleManager.dataModule.equipService.GetEquipData(equipment_.equipId);
 			if(equipData_ == null){
 				continue;
