@@ -36,6 +36,8 @@ public class SinglePartnerSuitEquip : MonoBehaviour
             if (partner_.equipmentSids[i] <= 0)
                 continue;
             Packet.Equipment myEquipment_ = TeldatiaModuleManager.dataModule.equipService.GetMyEquipment(partner_.equipmentSids[i]);
+            if (myEquipment_ == null)
+                continue;
             ItemData myEquipData_ = TeldatiaModuleManager.dataModule.equipService.GetEquipData(myEquipment_.equipId);
             if (myEquipData_ != null && myEquipData_.equipPart == equipData_.equipPart)
             {
