@@ -254,6 +254,32 @@ public class BagTests
     }
 
     [Fact]
+    public void APackageWindowReopenedWithoutDoublingAfterADoubleConfirmsWithoutCharging()
+    {
+        OpenBag();
+        const string Window = "UI Root/Bag_new/PackageWindow(Clone)/";
+        Package doubled = new Package() { acquisition = new Acquisition() };
+        doubled.acquisition.packs.Add(new Pack() { itemId = 1700002001, amount = 3 });
+        PackageWindow.OpenDoubleByResources(doubled, 1);
+        GameRun.Until(() => GameObject.Find(Window + "confirmButton").GetComponent<UIButton>().isEnabled);
+        GameObject.Find(Window + "checkToggle").GetComponent<UIToggle>().value = true;
+        Click(Window + "confirmButton");
+        GameRun.Click("UI Root/Bag_new/NewMessageWindow(Clone)/confirmButton");
+        GameRun.Until(() => GameObject.Find(Window.TrimEnd('/')) == null);
+        long coin = TeldatiaModuleManager.dataModule.bagService.itemEcoin.amount;
+
+        Package package = new Package() { acquisition = new Acquisition() };
+        package.acquisition.packs.Add(new Pack() { itemId = 1700002001, amount = 3 });
+        bool confirmed = false;
+        PackageWindow.OpenNoDoubleByResources(package, () => confirmed = true);
+        GameRun.Until(() => GameObject.Find(Window + "confirmButton") != null && GameObject.Find(Window + "confirmButton").GetComponent<UIButton>().isEnabled);
+        Click(Window + "confirmButton");
+
+        Assert.True(confirmed);
+        Assert.Equal(coin, TeldatiaModuleManager.dataModule.bagService.itemEcoin.amount);
+    }
+
+    [Fact]
     public void TheItemTooltipPopupTextAndBagFullWindowShowAndClose()
     {
         OpenBag();
