@@ -86,12 +86,19 @@ public class ItemDetailWinSetter : MonoBehaviour
                 jobIcon.spriteName = jobData.icon;
                 break;
             case ItemID.TREASURE_SLICE:
-                // Treasures and their slices use the job of the exclusive partner. A slice is
-                // looked up by item id and a whole treasure by data.value.
-                jobIcon.spriteName = TeldatiaModuleManager.dataModule.treasureService.GetTreasureDataBySliceID(itemData.id).exclusivePartner.jobType.icon;
-                break;
             case ItemID.TREASURE:
-                jobIcon.spriteName = TeldatiaModuleManager.dataModule.treasureService.GetTreasureData(itemData.value).exclusivePartner.jobType.icon;
+                // Treasures and their slices use the job of the exclusive partner. A slice is
+                // looked up by item id and a whole treasure by data.value. A treasure open to
+                // every job has no exclusive partner and shows no job icon.
+                var treasureData = itemData.type == ItemID.TREASURE_SLICE ? TeldatiaModuleManager.dataModule.treasureService.GetTreasureDataBySliceID(itemData.id) : TeldatiaModuleManager.dataModule.treasureService.GetTreasureData(itemData.value);
+                if (treasureData.exclusivePartner != null)
+                {
+                    jobIcon.spriteName = treasureData.exclusivePartner.jobType.icon;
+                }
+                else
+                {
+                    jobIcon.gameObject.SetActive(false);
+                }
                 break;
             default:
                 jobIcon.gameObject.SetActive(false);
