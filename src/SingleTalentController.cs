@@ -134,6 +134,11 @@ public class SingleTalentController : MonoBehaviour
 	}
 
 	public void SwitchTalentShow(TalentTreeSystem.TalentShowTypeEnum showType_) {
+		// A node with no tree data keeps its label, as in CheckTalent.
+		if (talentTree == null) {
+			return;
+		}
+
 		switch (showType_) {
 			case TalentTreeSystem.TalentShowTypeEnum.name:
 				var talentData = TeldatiaModuleManager.dataModule.partnerService.GetTalentDataByPartnerIDAndSequence(partner.id, talentTree.sequence, talentTree.lv, talentTree.starRank);
