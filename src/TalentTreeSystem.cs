@@ -478,7 +478,7 @@ public class TalentTreeSystem : MonoBehaviour
             return;
         }
 
-        SingleTalentController talentUI_ = talentControllers.FirstOrDefault(x => x != null && x.TALENT_TREE.sequence == talent_.sequence);
+        SingleTalentController talentUI_ = talentControllers.FirstOrDefault(x => x != null && x.TALENT_TREE != null && x.TALENT_TREE.sequence == talent_.sequence);
 
         // A first unlock closes the open-node window and plays the line and effect sequence now.
         // Other upgrades wait until the info window closes.
@@ -556,7 +556,7 @@ public class TalentTreeSystem : MonoBehaviour
 
         needToUpdatePointAfterCloseTalentInfoWindow = false;
 
-        SingleTalentController talentUI_ = talentControllers.FirstOrDefault(x => x != null && x.TALENT_TREE.sequence == sequence_);
+        SingleTalentController talentUI_ = talentControllers.FirstOrDefault(x => x != null && x.TALENT_TREE != null && x.TALENT_TREE.sequence == sequence_);
 
         if (talentUI_ == null)
             return;
