@@ -292,6 +292,26 @@ public class MissionTests
     }
 
     [Fact]
+    public void AStoryWatchedAgainPastTheFirstStoryKeepsTheTutorialStep()
+    {
+        GameRun.LogInToHomeScene();
+        Data.tutorialService.progress = 100;
+        GameRun.Until(() => PlayerPrefs.GetInt("tutorial_progress", 0) == 100);
+
+        TeldatiaModuleManager.guiModule.WatchStory(Data.missionService.GetMissionData(1300000001).story);
+        string text = "UI Root/StorySystem/storyTextManager/storyText/text";
+        GameRun.Until(() => GameObject.Find(text) != null && Label(text) == "這裡是哪裡……");
+        Tap("UI Root/StorySystem/fullScreen");
+        GameRun.Until(() => Label(text) == "前面有魔物，準備戰鬥！");
+        Tap("UI Root/StorySystem/fullScreen");
+        GameRun.Until(() => GameObject.Find("UI Root/StorySystem") == null);
+        Frames(20);
+
+        Assert.Equal(100, Data.tutorialService.progress);
+        Assert.Equal(100, PlayerPrefs.GetInt("tutorial_progress", 0));
+    }
+
+    [Fact]
     public void OnceTheTutorialAllowsItALostBattleOpensTheGuideToTheSystemsThatMakeTheTeamStronger()
     {
         GameRun.LogInToHomeScene();
