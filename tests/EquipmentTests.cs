@@ -239,6 +239,28 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void ATreasureOpenToEveryJobIsPutOnAMage()
+    {
+        GameRun.LogIn();
+        // A treasure with no exclusive partner is open to every job.
+        Data.treasureService.GetTreasureData(1806000001).exclusivePartner = null;
+        PartnerTests.Tap("Homepage/PartnerButton");
+        GameRun.Until(() => GameObject.Find("UI Root/PartnerSystemVer3/partnerList/partnerGrid/SinglePartner_2101000003") != null);
+        PartnerTests.Frames(2);
+        PartnerTests.Tap("PartnerSystemVer3/partnerList/partnerGrid/SinglePartner_2101000003/partnerButton");
+        Partner mage = Data.partnerService.GetMyPartnerByID(2101000003);
+        PartnerTests.Tap(Information + "treasureButton");
+        GameRun.Until(() => GameObject.Find("UI Root/" + Treasures + "treasureGrid/SingleTreasure_0") != null);
+
+        PartnerTests.Tap(Treasures + "treasureGrid/SingleTreasure_0/treasureButton");
+        Confirm<NewMessageWindow>("confirmButton");
+        GameRun.Until(() => mage.treasureSid == 1);
+        PartnerTests.Frames(2);
+
+        Assert.Equal("使用中", PartnerTests.Text(Treasures + "treasureFunctionWindow/useState"));
+    }
+
+    [Fact]
     public void AHolyTreasureFromTheHomepageIsGivenToTheChosenPartner()
     {
         GameRun.LogIn();
