@@ -280,6 +280,26 @@ public class BagTests
     }
 
     [Fact]
+    public void ThePackageWindowsDoubleTickedAgainAfterAnUntickShowsTheDoubledAmount()
+    {
+        OpenBag();
+        Package package = new Package() { acquisition = new Acquisition() };
+        package.acquisition.packs.Add(new Pack() { itemId = 1700002001, amount = 3 });
+        PackageWindow.OpenDoubleByResources(package, 1);
+        GameRun.Until(() => GameObject.Find("UI Root/Bag_new/PackageWindow(Clone)/confirmButton").GetComponent<UIButton>().isEnabled);
+        UIToggle toggle = GameObject.Find("UI Root/Bag_new/PackageWindow(Clone)/checkToggle").GetComponent<UIToggle>();
+
+        toggle.value = true;
+        PartnerTests.Frames(30);
+        toggle.value = false;
+        PartnerTests.Frames(30);
+        toggle.value = true;
+
+        UILabel doubled = Rewards("PackageWindow")[0].transform.Find("itemDoubleAmountText").GetComponent<UILabel>();
+        GameRun.Until(() => doubled.text == "6");
+    }
+
+    [Fact]
     public void TheItemTooltipPopupTextAndBagFullWindowShowAndClose()
     {
         OpenBag();
