@@ -133,6 +133,19 @@ public class LaunchTests
     }
 
     [Fact]
+    public void AVersionListWithoutThisVersionStillShowsTheTermsAndTheStartSaysTheVersionIsMissing()
+    {
+        using (Serve(FilesWith("[{ \"platform\": \"Android\", \"version\": \"0.9.0tw\", \"type\": \"Normal\", \"status\": \"Normal\" }]")))
+        {
+            Run();
+            Tap("LogoView/loginPlatform/tryLoginButton");
+            Tap("LogoView/touchStartButton/touchToStartButton");
+            GameRun.Until(() => Alert() != null);
+            Assert.Equal("版本不存在：Android-1.0.0tw.", Alert());
+        }
+    }
+
+    [Fact]
     public void RegisteringATakenAccountIsRefused()
     {
         using (Serve(Files))
