@@ -194,6 +194,30 @@ public class LeagueTests
     }
 
     [Fact]
+    public void TheFeastReopenedBeforeEatingShowsItsFiveRowsOnce()
+    {
+        OpenInLeague();
+        ITimeModule time = TeldatiaModuleManager.timeModule;
+        time.SetServerTime(time.ConvertToServerTime(time.Now.Date.AddHours(12)));
+        Click("UI Root/LeagueView/BtnFeast");
+        GameRun.Until(() => GameObject.Find("UI Root/LeagueView/foodView/Open_BtnYes").GetComponent<UIButton>().onClick.Count > 0);
+        Click("UI Root/LeagueView/foodView/Open_BtnYes");
+        GameRun.Until(() => !League.IsFeastTimeClosed);
+        Click("UI Root/LeagueView/BtnFeast");
+        GameRun.Until(() => GameObject.Find("UI Root/LeagueView/foodView/Receive_BtnClose") != null && GameObject.Find("UI Root/LeagueView/foodView/Receive_BtnClose").GetComponent<UIButton>().onClick.Count > 0);
+        Click("UI Root/LeagueView/foodView/Receive_BtnClose");
+        GameRun.Until(() => GameObject.Find("UI Root/LeagueView/foodView") == null);
+
+        Click("UI Root/LeagueView/BtnFeast");
+        GameRun.Until(() => GameObject.Find("UI Root/LeagueView/foodView/Receive_BtnYes") != null);
+        PlayerLoop.RunFrame();
+        LeagueFoodScrollInfo[] rows = GameObject.Find("UI Root/LeagueView/foodView").GetComponentsInChildren<LeagueFoodScrollInfo>(true)
+            .Where(x => x.name.EndsWith("(Clone)")).ToArray();
+        Assert.Equal(5, rows.Length);
+        Assert.All(rows, x => Assert.True(x.gameObject.activeInHierarchy));
+    }
+
+    [Fact]
     public void AWorshipShortOfItsCostIsRefusedAndOpensThePurchase()
     {
         OpenInLeague();
