@@ -136,6 +136,20 @@ public class HomepageTests
     }
 
     [Fact]
+    public void AMarqueeSetForASpecificTimeShowsWhenThatTimeComes()
+    {
+        OpenHomepage();
+        ITimeModule time = TeldatiaModuleManager.timeModule;
+        Packet.Marquee marquee = new Packet.Marquee() { sid = 2, type = Packet.Marquee.MarqueeType.DEFAULT, message = "定時公告", isTimeLimit = true, isSpecificTime = true,
+            startTime = time.ConvertToServerTime(time.Now), endTime = time.ConvertToServerTime(time.Now.AddMinutes(10)), inervalTime = 10, repeat = 1 };
+        marquee.SpecificTime.Add(time.Now.AddMinutes(5));
+        TeldatiaModuleManager.FindModule<IMarqueeModule>().AddMarquees(new[] { marquee });
+        time.SetServerTime(time.ConvertToServerTime(time.Now.AddMinutes(5).AddSeconds(1)));
+
+        GameRun.Until(() => Array.Exists(Homepage("Marquee").GetComponentsInChildren<UILabel>(), label => label.text.StartsWith("定時公告")));
+    }
+
+    [Fact]
     public void AHolyTreasureGainedLightsTheTreasureHintUntilItsListIsSeen()
     {
         HomepageView view = OpenHomepage();
