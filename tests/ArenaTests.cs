@@ -122,7 +122,7 @@ public class ArenaTests
         OpenArena();
         Tap(TOP + "refreshButton");
         GameRun.Until(() => Text(TOP + "rival3/PlayerName") == "賣哥安勒帕");
-        Data.bagService.AddItem(Data.bagService.itemEcoin.itemId, 19 - (int)Data.bagService.itemEcoin.amount);
+        Data.bagService.AddItem(Data.bagService.itemEcoin.itemId, 19 - Data.bagService.itemEcoin.amount);
         bool sent = false;
         TeldatiaModuleManager.networkModule.AddPacketHandler<Packet.ArenaRefreshMatchListPacketRes>(res => sent = true);
 
