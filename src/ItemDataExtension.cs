@@ -32,32 +32,32 @@ public static class ItemDataExtension
 
 	public static bool IsSlice(this ItemData itemData)
 	{
-		if (itemData.type.Equals(6) ||
-			itemData.type.Equals(9) ||
-			itemData.type.Equals(11) ||
-			itemData.type.Equals(13))
+		if (itemData.type.Equals(Constants.ItemType.SLICE_PARTNER) ||
+			itemData.type.Equals(Constants.ItemType.SLICE_EQUIPMENT) ||
+			itemData.type.Equals(Constants.ItemType.SLICE_TREASURE) ||
+			itemData.type.Equals(Constants.ItemType.SLICE_PET))
 			return true;
 		return false;
 	}
 
 	public static bool IsTalentCrystal(this ItemData itemData)
 	{
-		return itemData.type.Equals(7);
+		return itemData.type.Equals(Constants.ItemType.TALENT_CRYSTAL);
 	}
 
 	public static bool IsEquipment(this ItemData itemData)
 	{
-		return itemData.type.Equals(8);
+		return itemData.type.Equals(Constants.ItemType.EQUIPMENT);
 	}
 
 
 	public static bool IsHolyTreasure(this ItemData itemData)
 	{
-		return itemData.type.Equals(12);
+		return itemData.type.Equals(Constants.ItemType.HOLY_TREASURE);
 	}
 	
 	public static bool IsTreasure(this ItemData itemData)
 	{
-		return itemData.type.Equals(10);
+		return itemData.type.Equals(Constants.ItemType.TREASURE);
 	}
 }
