@@ -135,25 +135,25 @@ public class CostDetailWindow : MonoBehaviour
             itemCount.gameObject.SetActive(false);
             // Types 9 and 11 are equipment and treasure fragments, 6 is a character fragment and 7
             // gets the stone overlay. Every other type shows no overlay.
-            if (_icon.type.Equals(9))
+            if (_icon.type.Equals(Constants.ItemType.SLICE_EQUIPMENT))
             {
                 //裝備碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_icon.type.Equals(11))
+            else if (_icon.type.Equals(Constants.ItemType.SLICE_TREASURE))
             {
                 //寶箱碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_icon.type.Equals(6))
+            else if (_icon.type.Equals(Constants.ItemType.SLICE_PARTNER))
             {
                 //角色碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_icon.type.Equals(7))
+            else if (_icon.type.Equals(Constants.ItemType.TALENT_CRYSTAL))
             {
                 //英靈石
                 sliceImg.gameObject.SetActive(true);
@@ -205,25 +205,25 @@ public class CostDetailWindow : MonoBehaviour
             itemCount.gameObject.SetActive(true);
             itemCount.text = _icon.amount.ToString();
             ItemData _detail = _icon.detail;
-            if (_detail.type.Equals(9))
+            if (_detail.type.Equals(Constants.ItemType.SLICE_EQUIPMENT))
             {
                 //裝備碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_detail.type.Equals(11))
+            else if (_detail.type.Equals(Constants.ItemType.SLICE_TREASURE))
             {
                 //寶箱碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_detail.type.Equals(6))
+            else if (_detail.type.Equals(Constants.ItemType.SLICE_PARTNER))
             {
                 //角色碎片
                 sliceImg.gameObject.SetActive(true);
                 sliceImg.spriteName = IMG_SLICE;
             }
-            else if (_detail.type.Equals(7))
+            else if (_detail.type.Equals(Constants.ItemType.TALENT_CRYSTAL))
             {
                 //英靈石
                 sliceImg.gameObject.SetActive(true);
@@ -344,8 +344,8 @@ public class CostDetailWindow : MonoBehaviour
         itemNumber.text = TeldatiaModuleManager.dataModule.GetGameText(GameTextEnum.MAIL_MULTIPLY, _itemAmount);
         // Type 9 is an equipment fragment and 11 a treasure fragment. Type 12 is handled as
         // hallows below.
-        bool isEquipSlice = itemData.type.Equals(9);
-        bool isTreasuresSlice = itemData.type.Equals(11);
+        bool isEquipSlice = itemData.type.Equals(Constants.ItemType.SLICE_EQUIPMENT);
+        bool isTreasuresSlice = itemData.type.Equals(Constants.ItemType.SLICE_TREASURE);
         if (isEquipSlice)
         {
             //裝備碎片
@@ -445,7 +445,7 @@ public class CostDetailWindow : MonoBehaviour
                 }
             }
         }
-        else if (itemData.type == 12)
+        else if (itemData.type == Constants.ItemType.HOLY_TREASURE)
         {
             // Hallows are looked up by itemData.value, not by id.
             HallowsData hallowsData = TeldatiaModuleManager.dataModule.holyTreasureService.GetHolyTreasureData(itemData.value);
@@ -499,19 +499,19 @@ public class CostDetailWindow : MonoBehaviour
         // The icon starts hidden, so types other than 6, 9 and 11, and any failed lookup below,
         // show no job icon.
         jobIcon.enabled = false;
-        bool isPartnerSlice = itemData.type.Equals(6);
+        bool isPartnerSlice = itemData.type.Equals(Constants.ItemType.SLICE_PARTNER);
         if (isPartnerSlice)
         {
             SetPartnerJobIcon(itemData);
             return;
         }
-        bool isEquipSlice = itemData.type.Equals(9);
+        bool isEquipSlice = itemData.type.Equals(Constants.ItemType.SLICE_EQUIPMENT);
         if (isEquipSlice)
         {
             SetEquipJobIcon(itemData);
             return;
         }
-        bool isTreasureSlice = itemData.type.Equals(11);
+        bool isTreasureSlice = itemData.type.Equals(Constants.ItemType.SLICE_TREASURE);
         if (isTreasureSlice)
         {
             SetTreasureJobIcon(itemData);
@@ -615,19 +615,19 @@ public class CostDetailWindow : MonoBehaviour
         // Type 8 is whole equipment, 9 an equipment fragment, 10 a whole treasure and 11 a
         // treasure fragment. Headers are only switched on; neither this method nor Init turns them
         // off.
-        if (_itemData.type.Equals(8))
+        if (_itemData.type.Equals(Constants.ItemType.EQUIPMENT))
         {
             itemTypeWholeEquip.SetActive(true);
         }
-        else if (_itemData.type.Equals(9))
+        else if (_itemData.type.Equals(Constants.ItemType.SLICE_EQUIPMENT))
         {
             itemTypeEquip.SetActive(true);
         }
-        else if (_itemData.type.Equals(10))
+        else if (_itemData.type.Equals(Constants.ItemType.TREASURE))
         {
             itemTypeWholeTreasures.SetActive(true);
         }
-        else if (_itemData.type.Equals(11))
+        else if (_itemData.type.Equals(Constants.ItemType.SLICE_TREASURE))
         {
             itemTypeTreasures.SetActive(true);
         }
@@ -642,7 +642,7 @@ public class CostDetailWindow : MonoBehaviour
         // GetTreasureDataBySliceID with the item id. The result must not be null; a treasure with
         // no exclusivePartner shows the default portrait. The load runs on ViewManager.Inst because
         // the panel is still inactive when this is called.
-        if (_itemData.type.Equals(10) || _itemData.type.Equals(11))
+        if (_itemData.type.Equals(Constants.ItemType.TREASURE) || _itemData.type.Equals(Constants.ItemType.SLICE_TREASURE))
         {
             TreasureData foundTreasureData = TeldatiaModuleManager.dataModule.treasureService.GetTreasureDataBySliceID(_itemData.id);
             string partnerIconName = foundTreasureData.exclusivePartner != null ? foundTreasureData.exclusivePartner.icon : "ImgHeroIcon_000";
