@@ -73,7 +73,7 @@ public class KachaEquipmentSuitWindow : FrontView
 			return;
 		}
 		// Only items whose type is 8 are accepted. Anything else logs a warning and opens nothing.
-		if (itemData.type != 8)
+		if (itemData.type != Constants.ItemType.EQUIPMENT)
 		{
 			TeldatiaDebug.LogWarning("KachaEquipmentSuitWindow.OpenByResources()：傳入的道具 itemData 非裝備！");
 			return;
