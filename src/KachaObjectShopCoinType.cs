@@ -311,7 +311,7 @@ public class KachaObjectShopCoinType : KachaObjectBase {
 			}
 
 			// Show Equipment
-			if (itemData.type == 12)
+			if (itemData.type == Constants.ItemType.HOLY_TREASURE)
 			{
 				RecycleEquipmentPartnerCG();
 				currentHolyTreasure = TeldatiaModuleManager.dataModule.holyTreasureService.GetHolyTreasureData(itemData.value);
@@ -425,7 +425,7 @@ public class KachaObjectShopCoinType : KachaObjectBase {
 			
 		equipmentUI.SetActive(true);
 		// The suit button appears only for type 8 items whose suit list is non-empty.
-		equipmentSuitButton.SetActive( itemData.type == 8 && itemData.suit != null && itemData.suit.Length > 0);
+		equipmentSuitButton.SetActive( itemData.type == Constants.ItemType.EQUIPMENT && itemData.suit != null && itemData.suit.Length > 0);
 
 		// 如果有職業裝
 		bool hasJob									= itemData.lockType != 0;
