@@ -49,7 +49,7 @@ public class EquipService : ServiceBase, IEquipService
         // null or empty, so an empty load is retried on every call.
         if (equipDatas == null || equipDatas.Length == 0)
         {
-            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == 8).ToArray();
+            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == Constants.ItemType.EQUIPMENT).ToArray();
         }
         return equipDatas.FirstOrDefault(x => x.id == equipItemID_);
     }
@@ -221,7 +221,7 @@ public class EquipService : ServiceBase, IEquipService
     {
         if (equipDatas == null || equipDatas.Length <= 0)
         {
-            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == 8).ToArray();
+            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == Constants.ItemType.EQUIPMENT).ToArray();
         }
         List<ItemData> suitEquip_ = new List<ItemData>();
         for(int i=0;i< equipDatas.Length; i++)
@@ -305,7 +305,7 @@ public class EquipService : ServiceBase, IEquipService
         // This reloads item data on every call. It returns the first type 3 item whose value
         // equals the gem ability id.
         ItemData[] itemDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>();
-        return itemDatas.Where(x => x.type == 3).FirstOrDefault(x => x.value == gemAbilityID_);
+        return itemDatas.Where(x => x.type == Constants.ItemType.GEM).FirstOrDefault(x => x.value == gemAbilityID_);
     }
 
     /// <summary>
@@ -400,7 +400,7 @@ public class EquipService : ServiceBase, IEquipService
     {
         if (equipDatas == null || equipDatas.Length == 0)
         {
-            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == 8).ToArray();
+            equipDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>().Where(x => x.type == Constants.ItemType.EQUIPMENT).ToArray();
         }
         // Entries without a sliceItem are skipped, so a slice id never matches them.
         return equipDatas.FirstOrDefault(x => x.sliceItem!=null && x.sliceItem.id == equipSliceID_);
@@ -578,7 +578,7 @@ public class EquipService : ServiceBase, IEquipService
         // The second reason to show the hint: a type 9 item stack holds enough for the rank 0
         // material cost, the player has the rank 0 money cost, and the composite condition is
         // unlocked.
-        List<Pack> compositeList_ = TeldatiaModuleManager.dataModule.bagService.items.Where(x => x.detail.type == 9).ToList();
+        List<Pack> compositeList_ = TeldatiaModuleManager.dataModule.bagService.items.Where(x => x.detail.type == Constants.ItemType.SLICE_EQUIPMENT).ToList();
         if (compositeList_ != null && compositeList_.Count > 0 && TeldatiaModuleManager.dataModule.playerService.Money >= TeldatiaModuleManager.dataModule.equipService.GetEquipEvolveMoneyCost(0)) {
             int compositeMatCost_ = TeldatiaModuleManager.dataModule.equipService.GetEquipEvolveMaterialCost(0);
             List<Pack> enoughMaterialCompositeList_ = compositeList_.Where(x => x.amount >= compositeMatCost_).ToList();
