@@ -118,7 +118,7 @@ namespace Stargazer.Gacha
 						yield return StartCoroutine(TeldatiaModuleManager.assetModule.LoadAsset(partner.model, go => AddToPool(modelPool, partner.id, go)));
 					}
 				}
-				foreach (ItemData item in machine.ShowEquipmentItemDatas().Where(x => x.type == 12))
+				foreach (ItemData item in machine.ShowEquipmentItemDatas().Where(x => x.type == Constants.ItemType.HOLY_TREASURE))
 				{
 					HallowsData holy = dataModule.holyTreasureService.GetHolyTreasureData(item.value);
 					if (holy == null || modelPool.ContainsKey(item.id))
