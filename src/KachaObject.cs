@@ -420,7 +420,7 @@ public class KachaObject : TeldatiaWrapItem
             else
             {
                 // Items of these detail types never count toward a full bag.
-                if (item.detail.type == 0 || item.detail.type == 1 || item.detail.type == 14 || item.detail.type == 5 || item.detail.type == 15)
+                if (item.detail.type == Constants.ItemType.COIN || item.detail.type == Constants.ItemType.POINT || item.detail.type == Constants.ItemType.TICKET || item.detail.type == Constants.ItemType.EXP || item.detail.type == Constants.ItemType.EFFECT)
                 {
                     continue;
                 }
