@@ -72,10 +72,10 @@ public class AIController : Controller
 
         if(actor is Hero)
         {
-            if (actor.group == 0)
+            if (actor.group == Constants.GroupList.HERO)
                 foreach (Monster m in BattleManager.actorManager.monsters) candidates.Add(m);
 
-            else if (actor.group == 1 || actor.group == 2)
+            else if (actor.group == Constants.GroupList.Attacker || actor.group == Constants.GroupList.Defender)
                 foreach (Hero h in BattleManager.actorManager.heros)
                     if (h != null && !h.IsDie() && h.group != actor.group) candidates.Add(h);
         }
