@@ -269,15 +269,15 @@ public class FriendSystemUIControl : View
 		// dropped.
 		for (int i=0 ; i<packetRes_.friends.Count ; i++)
 		{
-			if (packetRes_.friends[i].status == 0)
+			if (packetRes_.friends[i].status == Constants.FriendSystemConstant.FriendStatus_Inviting)
 			{
 				friendService.AddInvitingFriend(packetRes_.friends[i]);
 			}
-			else if (packetRes_.friends[i].status == 1)
+			else if (packetRes_.friends[i].status == Constants.FriendSystemConstant.FriendStatus_InviteMe)
 			{
 				friendService.AddFriendToInviteMeList(packetRes_.friends[i]);
 			}
-			else if (packetRes_.friends[i].status == 2)
+			else if (packetRes_.friends[i].status == Constants.FriendSystemConstant.FriendStatus_IsFriend)
 			{
 				friendService.AddNewFriendToList(packetRes_.friends[i]);
 			}
