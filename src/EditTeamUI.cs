@@ -159,7 +159,7 @@ public class EditTeamUI : MonoBehaviour {
                 else {
 					int hp = TeldatiaModuleManager.dataModule.trialService.GetPlayerPartnerHP(teamIDs[i]);
 					Packet.Partner teamPartner_ = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(teamIDs[i]);
-					int hpMax = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
+					int hpMax = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
                     hpMask[0].SetupValue(hp, hpMax, teamIDs[i], teamMemberUIs[i].PARTNER_ICON_SPRITE);
                 }
             }
@@ -226,7 +226,7 @@ public class EditTeamUI : MonoBehaviour {
                 }
                 else {
 					int hp = TeldatiaModuleManager.dataModule.trialService.GetPlayerPartnerHP(partners[i].id);
-					int hpMax = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(partners[i]).hp;
+					int hpMax = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(partners[i]).hp;
                     hpMask[0].SetupValue(hp, hpMax, partners[i].id, joinPartner.PARTNER_ICON_SPRITE);
                 }
             }
@@ -282,7 +282,7 @@ public class EditTeamUI : MonoBehaviour {
                     else {
                         int hp = TeldatiaModuleManager.dataModule.trialService.GetPlayerPartnerHP(teamMemberUIs[i].PARTNER_ID);
                         Partner teamPartner_ = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(teamMemberUIs[i].PARTNER_ID);
-                        int hpMax = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
+                        int hpMax = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
                         hpMask[0].SetupValue(hp, hpMax, teamMemberUIs[i].PARTNER_ID, teamMemberUIs[i].PARTNER_ICON_SPRITE);
                     }
                 }
@@ -325,7 +325,7 @@ public class EditTeamUI : MonoBehaviour {
                             SingleHpMask[] hpMask1 = teamMemberUIs[j].GetComponentsInChildren<SingleHpMask>(true);
                             int hp1 = TeldatiaModuleManager.dataModule.trialService.GetPlayerPartnerHP(teamMemberUIs[j + 1].PARTNER_ID);
                             Partner teamPartner1_ = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(teamMemberUIs[j + 1].PARTNER_ID);
-                            int hpMax1 = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner1_).hp;
+                            int hpMax1 = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner1_).hp;
                             hpMask1[0].SetupValue(hp1, hpMax1, teamMemberUIs[j + 1].PARTNER_ID, teamMemberUIs[j].PARTNER_ICON_SPRITE);
 
                             SingleHpMask[] hpMask2 = teamMemberUIs[j + 1].GetComponentsInChildren<SingleHpMask>(true);
@@ -343,7 +343,7 @@ public class EditTeamUI : MonoBehaviour {
                             else {
                                 int hp = TeldatiaModuleManager.dataModule.trialService.GetPlayerPartnerHP(teamMemberUIs[j].PARTNER_ID);
                                 Partner teamPartner_ = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(teamMemberUIs[j + 1].PARTNER_ID);
-                                int hpMax = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
+                                int hpMax = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
                                 hpMask[0].SetupValue(hp, hpMax, teamMemberUIs[j].PARTNER_ID, teamMemberUIs[j].PARTNER_ICON_SPRITE);
                             }
                         }                        
@@ -621,7 +621,7 @@ public class EditTeamUI : MonoBehaviour {
                         SingleHpMask[] hpMask = teamMemberUIs[curTeamIdx_].GetComponentsInChildren<SingleHpMask>(true);
                         int hp = dataModule.trialService.GetPlayerPartnerHP(teamMemberUIs[curTeamIdx_].PARTNER_ID);
                         Partner teamPartner_ = dataModule.partnerService.GetMyPartnerByID(teamMemberUIs[curTeamIdx_].PARTNER_ID);
-                        int hpMax = (int)dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
+                        int hpMax = dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
                         hpMask[0].SetupValue(hp, hpMax, teamMemberUIs[curTeamIdx_].PARTNER_ID, teamMemberUIs[curTeamIdx_].PARTNER_ICON_SPRITE);
                     }
 
@@ -657,7 +657,7 @@ public class EditTeamUI : MonoBehaviour {
             var trialService = TeldatiaModuleManager.dataModule.trialService;
 			int hp = trialService.GetPlayerPartnerHP(memberId_);
 			Partner teamPartner_ = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerByID(memberId_);
-			int hpMax = (int)TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
+			int hpMax = TeldatiaModuleManager.dataModule.partnerService.GetMyPartnerTotalAbility(teamPartner_).hp;
             obj.GetComponent<SingleHpMask>().SetupValue(hp, hpMax, memberId_, defaultSprite);
         }));
     }
