@@ -92,7 +92,7 @@ public partial class VirtualServer : INetwork
             rank = 5,
             rankPoint = 100,
             maxRound = 10,
-            costTime = (long)costTime.Ticks,
+            costTime = costTime.Ticks,
         };
 
         yield return new WaitForSeconds(0.5f);
@@ -129,7 +129,7 @@ public partial class VirtualServer : INetwork
                 rank = 5,
                 rankPoint = 100,
                 maxRound = 3,
-                costTime = (long)costTime.Ticks,
+                costTime = costTime.Ticks,
             }
         };
         // Fills ranks 1 through 10 in order.
@@ -193,7 +193,7 @@ public partial class VirtualServer : INetwork
                 rank = 6,
                 rankPoint = 300,
                 maxRound = 99,
-                costTime = (long)new TimeSpan(2, 10, 30).Ticks,
+                costTime = new TimeSpan(2, 10, 30).Ticks,
             },
         };
 
