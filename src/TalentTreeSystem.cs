@@ -353,7 +353,7 @@ public class TalentTreeSystem : MonoBehaviour
         thisTimeDoingSequence = sequence_;
         recUpTalentNodeToDo = ReceiveEvent_;
 
-        View.SendPacketToServer<UpgradeTalentNodePacketRes>((object)sendPacket_, new System.Action<UpgradeTalentNodePacketRes>(ReceiveUpgradeTalentNodeRes), true);
+        View.SendPacketToServer<UpgradeTalentNodePacketRes>(sendPacket_, new System.Action<UpgradeTalentNodePacketRes>(ReceiveUpgradeTalentNodeRes), true);
     }
 
     private int thisTimeDoingSequence = -1;
@@ -422,7 +422,7 @@ public class TalentTreeSystem : MonoBehaviour
         thisTimeDoingSequence = sequence_;
         recUpTalentNodeToDo = ReceiveEvent_;
 
-        View.SendPacketToServer<UpgradeTalentNodeStarRankPacketRes>((object)sendPacket_, new System.Action<UpgradeTalentNodeStarRankPacketRes>(ReceiveUpgradeTalentStarRankRes), true);
+        View.SendPacketToServer<UpgradeTalentNodeStarRankPacketRes>(sendPacket_, new System.Action<UpgradeTalentNodeStarRankPacketRes>(ReceiveUpgradeTalentStarRankRes), true);
     }
 
     public void ReceiveUpgradeTalentStarRankRes(UpgradeTalentNodeStarRankPacketRes packetRes_)
@@ -603,7 +603,7 @@ public class TalentTreeSystem : MonoBehaviour
         // error code.
         SwitchPointAndButton(false);
 
-        View.SendPacketToServer<ResetTalentTreePacketRes>((object)resetTalentTreePacket, new System.Action<ResetTalentTreePacketRes>(ReceiveResetTalentTreePacket), true);
+        View.SendPacketToServer<ResetTalentTreePacketRes>(resetTalentTreePacket, new System.Action<ResetTalentTreePacketRes>(ReceiveResetTalentTreePacket), true);
     }
 
     /// <summary>
