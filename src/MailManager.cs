@@ -261,7 +261,7 @@ public class MailManager : MonoBehaviour
             TeldatiaModuleManager.dataModule.bagService.AddAcquisition(resPacket.items);
             // Mail with from 0 is removed from the list once claimed. Other mail stays in the
             // list, marked as read and claimed.
-            if (SelectMail.from == 0)
+            if (SelectMail.from == (int)MailConstant.FromSystem)
             {
                 MailManager.mailList.Remove(SelectMail);
             }

@@ -43,7 +43,7 @@ public class MailScrollItem : NodeBehaviour
         }
         else
         {
-            if (mailNow.from == 0)//系統自己的
+            if (mailNow.from == (int)MailConstant.FromSystem)//系統自己的
             {
                 titleString.text = ExtMailData.titleCompile(mailNow);
                 fromName.text = ExtMailData.fromTextCompile(mailNow);
