@@ -130,11 +130,11 @@ namespace Packet
         if (this.starRank < Convert.ToInt32(ParameterData.Find(ParameterEnum.MAX_STAR_RANK)))
         {
             Pack pack = TeldatiaModuleManager.dataModule.bagService.FindByItemId(this.detail.sliceItem.id);
-            int q = this.starRank;
-            q++;
-            int qq = TeldatiaModuleManager.dataModule.partnerService.GetPartnerReqClipAmount(q);
+            int nextStarRank = this.starRank;
+            nextStarRank++;
+            int requiredClipAmount = TeldatiaModuleManager.dataModule.partnerService.GetPartnerReqClipAmount(nextStarRank);
 
-            if (pack.amount >= qq)
+            if (pack.amount >= requiredClipAmount)
             {
                 return true;
             }
