@@ -96,7 +96,7 @@ public class MineGuarderObject : MonoBehaviour
         Debug.Log("須補上對方所有角色星等總合");
         // The total ability is computed from empty equipment, treasure, holy treasure and research
         // lists and a 0 argument.
-        PartnerTotalAbility attt = partnerService.GetRivalPartnerTotalAbility(partner
+        PartnerTotalAbility totalAbility = partnerService.GetRivalPartnerTotalAbility(partner
                                                                               , new List<Equipment>()
                                                                               , new List<Treasure>()
                                                                               , new List<HolyTreasure>()
@@ -106,7 +106,7 @@ public class MineGuarderObject : MonoBehaviour
                              "PartnerTotalAbility能力取得的部分，" +
                              "尚未放入真實的 List<Equipment> 與 List<Treasure> 去計算");
         //以服務生成敵人的HP
-        this.partnerHpSlider.value = hp / attt.hp;
+        this.partnerHpSlider.value = hp / totalAbility.hp;
         this.partnerHpSlider.gameObject.SetActive(true);
     }
 
