@@ -688,7 +688,7 @@ public partial class VirtualServer : INetwork {
       info.attachments.Add(new MailAttachment() { itemId = ItemId.CD_CLEAR_TICKET, amount = 1017 });
       info.attachments.Add(new MailAttachment() { itemId = ItemId.RAID_TICKET, amount = 1018 });
       info.attachments.Add(new MailAttachment() { itemId = ItemId.ACTIVITY_KACHA_TICKET, amount = 1019 });
-      info.attachments.Add(new MailAttachment() { itemId = 1703000027L, amount = 1020 });
+      info.attachments.Add(new MailAttachment() { itemId = ItemId.MONEY_KACHA_TICKET, amount = 1020 });
       info.attachments.Add(new MailAttachment() { itemId = ItemId.NORMAL_KACHA_TICKET, amount = 1021 });
       info.attachments.Add(new MailAttachment() { itemId = 1705000003L, amount = 15 });
       mailList.Add(info);
