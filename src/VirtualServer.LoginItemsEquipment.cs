@@ -69,7 +69,7 @@ public partial class VirtualServer : INetwork
 		bagInitPacket.items.Add(new Packet.Pack() { id = 102, itemId = Constants.ItemId.EXPAND_TICKET, amount = UnityEngine.Random.Range(10, 31) });
 
 		bagInitPacket.items.Add(new Packet.Pack() { id = 103, itemId = 1705000001, amount = 900 });
-        bagInitPacket.items.Add(new Packet.Pack() { id = 104, itemId = 1701001016, amount = 2 });
+        bagInitPacket.items.Add(new Packet.Pack() { id = 104, itemId = Constants.ItemId.CHATROOM_LOUDSPEAKER, amount = 2 });
 		bagInitPacket.items.Add(new Packet.Pack() { id = 105, itemId = 1709000001, amount = 30 });
 		bagInitPacket.items.Add(new Packet.Pack() { id = 106, itemId = 1709000011, amount = 5 });
 		bagInitPacket.items.Add(new Packet.Pack() { id = 107, itemId = 1703000006, amount = 5 });
