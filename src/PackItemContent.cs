@@ -79,7 +79,7 @@ public class PackItemContent : UIGetSaveData
 
 	private bool IsShowUseButton (Pack item)
 	{
-		if (item.detail.type == 15)
+		if (item.detail.type == Constants.ItemType.EFFECT)
 		{
 			if (item.detail.effect == ParameterData.Find (ParameterEnum.ITEM_EFFECT_MISSION_MAIN_LINE) ||
 			    item.detail.effect == ParameterData.Find (ParameterEnum.ITEM_EFFECT_MISSION_NORMAL) ||
@@ -104,11 +104,11 @@ public class PackItemContent : UIGetSaveData
 			// types are still recorded, but every button stays off.
 			switch (type)
 			{
-			case 15:
+			case Constants.ItemType.EFFECT:
 				UsedButton [0].SetActive (true);
 				break;
 			
-			case 4:
+			case Constants.ItemType.MATERIAL:
 				UsedButton [1].SetActive (true);
 				break;
 			}
@@ -137,7 +137,7 @@ public class PackItemContent : UIGetSaveData
 	{
 		switch (nowButtenType)
 		{
-		case 15:
+		case Constants.ItemType.EFFECT:
 			// Items with effect 18 and a nonzero value2 open UsedWindow[4] instead of
 			// UsedWindow[0]. Both need a UseItemWindow, and usedItem must be set before SetActive
 			// so OnEnable can read it.
@@ -153,11 +153,11 @@ public class PackItemContent : UIGetSaveData
 			}
 			break;
 
-		case 4:
+		case Constants.ItemType.MATERIAL:
             GetEquipMaterialHintWindow.OpenByResources (thisItem.detail);
 			break;
 
-		case 3:
+		case Constants.ItemType.GEM:
 			// A null forgingId or forgingEquip means the gem can't be upgraded further. A floating
 			// message is shown instead of the window.
 			if (thisItem.detail.forgingId == null ||
