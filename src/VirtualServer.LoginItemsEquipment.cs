@@ -283,7 +283,7 @@ public partial class VirtualServer : INetwork
 
 			// Only detail type 15 adds an ACTION_POINT pack, sized by the used item's detail
 			// value. Other types reply with errorCode 0 and an empty pack list.
-			if (packet.item.detail.type == 15)
+			if (packet.item.detail.type == Constants.ItemType.EFFECT)
 			{
 				Packet.Pack newItem = new Packet.Pack() { itemId = Constants.ItemId.ACTION_POINT, amount = handleItem.detail.value };
 				Packet.Pack oldItem = TeldatiaModuleManager.dataModule.bagService.FindByItemId(newItem.itemId);
@@ -720,7 +720,7 @@ public partial class VirtualServer : INetwork
 		ItemData[] itemDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>();
 		// Type 8 items are left out here, while GetVirtualEquipment picks only type 8. The
 		// filtered list must not be empty, or the index lookup throws.
-		List<ItemData> itemDataList = itemDatas.Where(x => x.type != 8).ToList();
+		List<ItemData> itemDataList = itemDatas.Where(x => x.type != Constants.ItemType.EQUIPMENT).ToList();
 		// Pack id is 0 to 999999 and amount 1 to 100, since the int maximum is exclusive.
 		Packet.Pack pack = new Packet.Pack()
 		{
@@ -735,7 +735,7 @@ public partial class VirtualServer : INetwork
 	public static Packet.ItemAmount GetVirtualItemAmount()
 	{
 		ItemData[] itemDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>();
-		List<ItemData> itemDataList = itemDatas.Where(x => x.type != 8).ToList();
+		List<ItemData> itemDataList = itemDatas.Where(x => x.type != Constants.ItemType.EQUIPMENT).ToList();
 		// Amount is 1 to 10.
 		Packet.ItemAmount itemAmount = new Packet.ItemAmount()
 		{
@@ -749,7 +749,7 @@ public partial class VirtualServer : INetwork
 	public static Packet.Equipment GetVirtualEquipment()
 	{
 		ItemData[] itemDatas = TeldatiaModuleManager.dataModule.LoadSourceData<ItemData>();
-		List<ItemData> itemDataList = itemDatas.Where(x => x.type == 8).ToList();
+		List<ItemData> itemDataList = itemDatas.Where(x => x.type == Constants.ItemType.EQUIPMENT).ToList();
 		Packet.Equipment equipment = new Packet.Equipment()
 		{
 			equipId = itemDataList[UnityEngine.Random.Range(0, itemDataList.Count)].id
@@ -809,7 +809,7 @@ public partial class VirtualServer : INetwork
 				package.acquisition.packs.Add(pack);
 			}
 
-			List<Packet.Pack> packs = package.acquisition.packs.Where(x => x.detail.type != 0 && x.detail.type != 8).ToList();
+			List<Packet.Pack> packs = package.acquisition.packs.Where(x => x.detail.type != Constants.ItemType.COIN && x.detail.type != Constants.ItemType.EQUIPMENT).ToList();
 			// If no pack passes the type filter, the list is empty, Random.Range(0, 0) returns 0,
 			// and indexing throws ArgumentOutOfRangeException.
 			Packet.Pack luckyPack = packs[UnityEngine.Random.Range(0, packs.Count)];
