@@ -56,7 +56,7 @@ public class SelectInlaidGemWindow : MonoBehaviour
 			singleSelectedGemObject = go_;
 		}));
 
-		List<Packet.Pack> gemItems_ = TeldatiaModuleManager.dataModule.bagService.items.Where(x => x.detail.type == 3).ToList();
+		List<Packet.Pack> gemItems_ = TeldatiaModuleManager.dataModule.bagService.items.Where(x => x.detail.type == Constants.ItemType.GEM).ToList();
 
 		string[] gemIconNames_ = gemItems_.Select(x => x.detail.spriteName).ToArray();
 		DynamicBatchingTexture dbTexture_ = null;
