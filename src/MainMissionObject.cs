@@ -294,7 +294,7 @@ public class MainMissionObject : MonoBehaviour {
                 return;
             }
 
-            //R#62以後新需求 若MissionIsOutIng為trun代表任務還在滑行中 中斷點擊功能
+            //若MissionIsOutIng為trun代表任務還在滑行中 中斷點擊功能
             if(isMissionMoveOut) return;
 
             //過內travel
