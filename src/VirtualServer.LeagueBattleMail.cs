@@ -317,7 +317,7 @@ public partial class VirtualServer : INetwork {
 
     // Unknown worship types answer with errorCode -1 and leave leagueCoin unset; a second worship
     // and one short of its cost are refused.
-    LeagueInvestmentData worshipInfo = worshipList.FirstOrDefault(x => x.id == (int)packet.type);
+    LeagueInvestmentData worshipInfo = worshipList.FirstOrDefault(x => x.id == packet.type);
     if (worshipInfo != null && isWorshiped) {
       resPacket.errorCode = (int)ErrorCodeEnum.Leag_noMoreTimes;
     }
