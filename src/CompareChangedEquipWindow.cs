@@ -56,10 +56,15 @@ public class CompareChangedEquipWindow : FrontView
     public static void OpenByResource(Transform parent_, Vector3 pos_, Packet.Equipment currentEquipment_, Packet.Equipment changedEquipment_, Action<Packet.Equipment> confirmFunc_ = null)
     {
         // Reuses the one shared instance across calls. OnDestroy sets it back to null, so the next
-        // call after a destroy makes a new one.
+        // call after a destroy loads a new one from its prefab.
         if (inst == null)
         {
-            inst = new CompareChangedEquipWindow();
+            GetFrontView<CompareChangedEquipWindow>(window =>
+            {
+                inst = window;
+                inst.OpenByScene(parent_, pos_, currentEquipment_, changedEquipment_, confirmFunc_);
+            });
+            return;
         }
 
         inst.OpenByScene(parent_, pos_, currentEquipment_, changedEquipment_, confirmFunc_);        

@@ -79,7 +79,12 @@ public class EquipForgeWindow : FrontView
     {
         if (inst == null)
         {
-            inst = new EquipForgeWindow();
+            GetFrontView<EquipForgeWindow>(window =>
+            {
+                inst = window;
+                inst.OpenByScene(parent_, pos_, equipment_);
+            });
+            return;
         }
         inst.OpenByScene(parent_, pos_, equipment_);
     }

@@ -133,6 +133,20 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void TheForgeAndCompareWindowsOpenedWithNoneInTheSceneLoadTheirPrefabs()
+    {
+        GameRun.LogIn();
+        Equipment sword = Data.equipService.GetMyEquipment(1);
+
+        EquipForgeWindow.OpenByResource(null, Vector3.zero, sword);
+        CompareChangedEquipWindow.OpenByResource(null, Vector3.zero, sword, Data.equipService.GetMyEquipment(2));
+        GameRun.Until(() => EquipForgeWindow.inst != null && CompareChangedEquipWindow.inst != null);
+
+        Assert.Equal("+1", EquipForgeWindow.inst.transform.Find("nextForgeLevel").GetComponent<UILabel>().text);
+        Assert.True(CompareChangedEquipWindow.inst.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void EvolvingRaisesTheStarForTheSlicesAndMoneyOfItsStarRank()
     {
         Equipment sword = OpenSword();
