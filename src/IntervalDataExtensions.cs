@@ -140,11 +140,12 @@ public static class IntervalDataExtensions
 
 	/// <summary>
 	/// hhmmString needs hour and minute parts, e.g. "9:30" with second 0 gives 09:30:00 on dt's
-	/// date.
+	/// date. "-1", the unbounded marker, stands for 0:00, so an unbounded daily end falls at the
+	/// next midnight.
 	/// </summary>
 	static DateTime Combine(DateTime dt, string hhmmString, int second)
 	{
-		var components = hhmmString.Split(':').Select((x)=>{ return int.Parse(x); }).ToArray();
+		var components = (hhmmString == "-1" ? "0:00" : hhmmString).Split(':').Select((x)=>{ return int.Parse(x); }).ToArray();
 		return new DateTime(dt.Year, dt.Month, dt.Day, components[0], components[1], second);
 	}
 
@@ -230,7 +231,7 @@ public static class IntervalDataExtensions
 
 	/// <summary>
 	/// Next daily start strictly after dt, or MinValue once dt reaches endDate or no allowed day is
-	/// left; startTime and endTime must be in H:mm form.
+	/// left; startTime and endTime must be in H:mm form or "-1".
 	/// </summary>
 	public static DateTime GetNextOpening(this IntervalData intervalData, DateTime dt)
 	{

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 public class DataTests
@@ -15,5 +16,14 @@ public class DataTests
         Assert.Equal(3, row.group);
         Assert.Equal(6, row.bonusAmount);
         Assert.True(row.isCompleted);
+    }
+
+    [Fact]
+    public void AnIntervalOpenAllDayOpensAtItsStartDateAndEndsEachDayAtMidnight()
+    {
+        IntervalData interval = new IntervalData() { startDateTime = "2020/01/01 00:00", endDateTime = "-1", startTime = "-1", endTime = "-1" };
+
+        Assert.Equal(new DateTime(2020, 1, 1), interval.GetNextOpening(new DateTime(2019, 6, 1)));
+        Assert.Equal(new DateTime(2021, 3, 5), interval.GetNowEnding(new DateTime(2021, 3, 4, 12, 0, 0)));
     }
 }
