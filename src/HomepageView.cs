@@ -389,7 +389,8 @@ public class HomepageView : View
 		//檢查任務是否全部完成
 		bool m_IsOpenBeginnerMission = false;
 		// The beginner banner is created when mission data exists for the current progress and has
-		// not timed out, or when getMissionIsComplete returns true.
+		// not timed out, or when getMissionIsComplete returns true; but not for a close time of -1,
+		// whose banner getFirstOpenBeginnerMission makes.
 		if (dataModule.beginnerMissionService.getRookieMissionDataCount(dataModule.beginnerMissionService.getBeginnerMissionprogress()) != null && !dataModule.beginnerMissionService.getTimeOutPace())
 		{
 			m_IsOpenBeginnerMission = true;
@@ -399,7 +400,7 @@ public class HomepageView : View
 			m_IsOpenBeginnerMission = true;
 		}
 
-		if (m_IsOpenBeginnerMission)
+		if (m_IsOpenBeginnerMission && dataModule.beginnerMissionService.BeginnerMissionCloseTime != -1)
 		{
 			StartCoroutine(TeldatiaModuleManager.guiModule.CreateGameObject(eHomepage.ActivePrefabName.activityBanner.ToString(), transform, (GameObject obj) =>
 			{
